@@ -1,0 +1,62 @@
+// Stand-in for Unity's device and clock facts (Application, Time, Debug): the language follows
+// the machine's UI culture and the reachability whether a network is up; a test or the host may
+// set either.
+using System;
+using System.Globalization;
+using System.Net.NetworkInformation;
+
+namespace UnityEngine
+{
+    public enum SystemLanguage { English, Korean, Japanese, Chinese, ChineseSimplified, ChineseTraditional }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        static SystemLanguage? language;
+        static NetworkReachability? reachability;
+
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                if (language.HasValue) return language.Value;
+                switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                {
+                    case "ko": return SystemLanguage.Korean;
+                    case "ja": return SystemLanguage.Japanese;
+                    case "zh": return SystemLanguage.Chinese;
+                    default: return SystemLanguage.English;
+                }
+            }
+            set { language = value; }
+        }
+
+        public static NetworkReachability internetReachability
+        {
+            get
+            {
+                if (reachability.HasValue) return reachability.Value;
+                return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+            }
+            set { reachability = value; }
+        }
+    }
+
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float timeScale = 1f;
+
+        internal static void Advance(float realDelta)
+        {
+            deltaTime = realDelta * timeScale;
+            time += deltaTime;
+        }
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for UnityEngine.Transform: a node in the object tree with a local position, rotation
+// and scale; world values are worked out through the parents.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        Transform parent_;
+        public Vector3 localPosition;
+        public Quaternion localRotation = Quaternion.identity;
+        public Vector3 localScale = Vector3.one;
+
+        public Transform parent { get { return parent_; } set { SetParent(value); } }
+        public Transform root { get { return parent_ == null ? this : parent_.root; } }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+
+        public void SetParent(Transform newParent) { SetParent(newParent, true); }
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            Vector3 p = position;
+            Quaternion r = rotation;
+            parent_?.children.Remove(this);
+            parent_ = newParent;
+            newParent?.children.Add(this);
+            if (worldPositionStays) { position = p; rotation = r; }
+        }
+
+        public Vector3 position
+        {
+            get { return parent_ == null ? localPosition : parent_.TransformPoint(localPosition); }
+            set { localPosition = parent_ == null ? value : parent_.InverseTransformPoint(value); }
+        }
+        public Quaternion rotation
+        {
+            get { return parent_ == null ? localRotation : parent_.rotation * localRotation; }
+            set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale { get { return parent_ == null ? localScale : Vector3.Scale(parent_.lossyScale, localScale); } }
+
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
+
+        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 s = lossyScale, local = Quaternion.Inverse(rotation) * (p - position);
+            return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+        }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+
+        /// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
+        public Transform Find(string name)
+        {
+            Transform t = this;
+            foreach (string part in name.Split('/'))
+            {
+                t = t.children.FirstOrDefault(c => c.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+        public Transform FindChild(string name) { return Find(name); }
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            position += relativeTo == Space.Self ? rotation * translation : translation;
+        }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = localRotation * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
+        public void LookAt(Transform target) { LookAt(target.position); }
+        public void LookAt(Vector3 worldPosition)
+        {
+            Vector3 d = worldPosition - position;
+            if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
+        }
+    }
+}
