@@ -243,6 +243,9 @@ public class DataManager : MonoBehaviour {
         // Needs the same password and salt as Save, or the encrypted keys below will not decode.
         ZPlayerPrefs.Initialize("YOUR_PASSWORD", "YOUR_SALT");
 
+        PlayerData.Instance.meleeName = PlayerPrefs.GetString("melee");
+        PlayerData.Instance.cannonName = PlayerPrefs.GetString("cannon");
+
         PlayerData.Instance.gameStateCheckNum = PlayerPrefs.GetInt("gameStateCheckNum");
         PlayerData.Instance.robotSelect = PlayerPrefs.GetInt("robotSelect");
         PlayerData.Instance.playerName = PlayerPrefs.GetString("playerName");

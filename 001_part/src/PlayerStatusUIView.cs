@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle status UI on the "Canvas"-tagged object.
+/// </summary>
+public class PlayerStatusUIView : MonoBehaviour {
+}

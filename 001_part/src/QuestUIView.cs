@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The quest status UI.
+/// </summary>
+public class QuestUIView : MonoBehaviour {
+}
