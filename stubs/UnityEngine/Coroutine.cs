@@ -21,27 +21,20 @@ namespace UnityEngine
         internal override bool KeepWaiting { get { return Time.time < until; } }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         YieldInstruction waitingOn;
         bool done;
-        internal readonly string method;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
             stack.Push(routine);
-            method = routine.GetType().Name.Split('>')[0].TrimStart('<');
         }
 
         internal override bool KeepWaiting { get { return !done; } }
-        internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
 
         internal void Stop()
         {

@@ -60,7 +60,7 @@ namespace UnityEngine
             {
                 if (b.running) b.Disable();
                 if (b.awoken) b.Call("OnDestroy");
-                b.CancelInvoke();
+                b.invocations.Clear();
             }
             obj.destroyed = true;
             if (obj is Component comp && !(obj is Transform)) comp.gameObject.components.Remove(comp);

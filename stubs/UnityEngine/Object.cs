@@ -39,13 +39,14 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
+            while (go != null && go.transform.parent != null) go = go.transform.parent.gameObject;
+            if (go != null) go.dontDestroyOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
+        public static Object Instantiate(Object original) { return Clone(original); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Instantiate(original, null);
+            Object copy = Clone(original);
             Transform t = GameObjectOf(copy).transform;
             t.position = position;
             t.rotation = rotation;
@@ -53,14 +54,14 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        public static Object Instantiate(Object original, Transform parent)
+        /// <summary>Copies the object's tree, pointing references inside it at the copies; names it "X(Clone)".</summary>
+        static Object Clone(Object original)
         {
             GameObject source = GameObjectOf(original);
             if (source == null) throw new ArgumentException("Instantiate takes a GameObject or a Component");
             var map = new Dictionary<object, object>();
             GameObject copy = source.CloneTree(map);
             copy.name = source.name + "(Clone)";
-            if (parent != null) copy.transform.SetParent(parent, false);
             foreach (var pair in map)
                 if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             copy.Activate();
@@ -97,11 +98,6 @@ namespace UnityEngine
             }
             return value;
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return Host.LiveComponents().OfType<T>().FirstOrDefault(c => (c as Component).gameObject.activeInHierarchy);
-        }
     }
 
     public class GameObject : Object
@@ -111,13 +107,11 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             Host.gameObjects.Add(this);
             AddComponent<Transform>();
-            foreach (Type t in components) AddComponent(t);
         }
         internal GameObject(string name, bool bare) { this.name = name; Host.gameObjects.Add(this); }
 
@@ -156,8 +150,6 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToArray()) child.gameObject.ForEachBehaviour(act);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
@@ -174,15 +166,12 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            if (includeInactive || activeInHierarchy) found.AddRange(components.OfType<T>());
-            foreach (Transform child in transform.children) found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+            if (activeInHierarchy) found.AddRange(components.OfType<T>());
+            foreach (Transform child in transform.children) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
             return found.ToArray();
         }
 
@@ -195,7 +184,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public static GameObject Find(string name)
         {
@@ -245,13 +233,9 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-        public bool CompareTag(string tag) { return gameObject.tag == tag; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             gameObject.SendMessage(methodName, value, options);
@@ -274,7 +258,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled { get { return enabled_ && gameObject.activeInHierarchy; } }
     }
 
     public class ScriptableObject : Object
@@ -320,20 +303,7 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-        }
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in coroutines.ToArray()) if (c.Runs(routine)) c.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in coroutines.ToArray()) if (c.method == methodName) c.Stop();
-        }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
@@ -341,11 +311,5 @@ namespace UnityEngine
         {
             invocations.Add(new Host.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { invocations.Clear(); }
-        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
-        public bool IsInvoking(string methodName) { return invocations.Any(i => i.method == methodName); }
-        public bool IsInvoking() { return invocations.Count > 0; }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

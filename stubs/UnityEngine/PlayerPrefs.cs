@@ -57,7 +57,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { return Get(key, "s") ?? defaultValue; }
 
         public static bool HasKey(string key) { return Store.ContainsKey(key); }
-        public static void DeleteKey(string key) { Store.Remove(key); }
         public static void DeleteAll() { Store.Clear(); }
 
         public static void Save()
