@@ -63,7 +63,7 @@ namespace UnityEngine
             GameObject copy = source.CloneTree(map);
             copy.name = source.name + "(Clone)";
             foreach (var pair in map)
-                if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
+                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             copy.Activate();
             return original is Component ? (Object)map[original] : copy;
         }
@@ -116,7 +116,6 @@ namespace UnityEngine
         internal GameObject(string name, bool bare) { this.name = name; Host.gameObjects.Add(this); }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelf_; } }
         public bool activeInHierarchy
         {
@@ -232,7 +231,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }

@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform: a node in the object tree with a local position, rotation
 // and scale; world values are worked out through the parents.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parent_;
@@ -17,7 +16,6 @@ namespace UnityEngine
         public Transform parent { get { return parent_; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
