@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { RequireReceiver }
 
     public class Object
     {
@@ -180,7 +180,7 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour b && !b.destroyed) received |= b.Call(methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
                 throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
         }
 
