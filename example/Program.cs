@@ -1,21 +1,41 @@
-// The start: plays the Unity host's part. It builds what the game's first scene holds (the
-// DataManager with its game data and the PlayerData), runs frames, loads the saved progress and
-// prints the player's main numbers. "set FIELD VALUE" changes one PlayerData value and saves it,
-// so the next run shows it.
+// The start: plays the Unity host's part. With no scene it builds what the game's first scene
+// holds (the DataManager with its game data and the PlayerData), runs frames, loads the saved
+// progress and prints the player's main numbers; "set FIELD VALUE" changes one PlayerData value
+// and saves it, so the next run shows it. "SCENE [word ...]" builds that scene (Scene.cs and the
+// scene's own file) and takes each word as the player's act.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 static class Program
 {
+    // Each scene's builder is in its own file; the town also shows the inventory, the crafting
+    // windows and the score objects, the field its quest objects.
+    static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
+    {
+        { "town", () => { TownScene.Build(); ItemsScene.Build(); CraftScene.Build(); ScoreScene.Build(); } },
+        { "shop", ShopScene.Build },
+        { "field", () => { FieldScene.Build(); QuestScene.Build(); } },
+        { "tutorial", QuestScene.BuildTutorial },
+        { "battle", BattleScene.Build },
+        { "slot", SlotScene.Build },
+        { "lobby", SlotScene.BuildLobby },
+        { "puzzle", PuzzleScene.Build },
+        { "card", PuzzleScene.BuildCard },
+    };
+
     static void Main(string[] args)
     {
-        var root = new GameObject("DataManager");
-        root.AddComponent<DataManager>();
-        root.AddComponent<PlayerData>();
-        Host.Frame();
-
-        DataManager.Load();
+        if (args.Length > 0 && Scenes.TryGetValue(args[0], out Action build))
+        {
+            Scene.Boot();
+            build();
+            Scene.Play(args.Skip(1));
+            return;
+        }
+        Scene.Boot();
         if (args.Length == 3 && args[0] == "set")
         {
             var field = typeof(PlayerData).GetField(args[1]);

@@ -125,7 +125,7 @@ public class BattleManager : Photon.MonoBehaviour{
 	}
 	void OnLeftRoom()
 	{
-		SceneManager.LoadScene ("BattleRobby");
+		UnityEngine.SceneManagement.SceneManager.LoadScene ("BattleRobby");
 	}
 	void GetConnectPlayerCount()
 	{

@@ -270,7 +270,7 @@ public class ButtonManager : MonoBehaviour {
 	/// saves again just before loading.
 	/// </summary>
 	public void StageChangeButtonEvent(int stage) {
-		if (stage >= 0 && stage < SceneManager.sceneCountInBuildSettings) {
+		if (stage >= 0 && stage < UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings) {
 			// Job Reset Event
 			PlayerData.Instance.merchantCount++;
 			PlayerData.Instance.miniGameCount++;
@@ -341,7 +341,7 @@ public class ButtonManager : MonoBehaviour {
 		// SaveData Event
 		DataManager.Save();
 		Inventory.Instance.SaveInventory();
-		SceneManager.LoadScene (42);
+		UnityEngine.SceneManagement.SceneManager.LoadScene (42);
 	}
 	public void EquipButtonEvent() {
 		CharacterPanel.Instance.CalcState();

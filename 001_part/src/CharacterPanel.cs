@@ -17,9 +17,26 @@ public class CharacterPanel : MonoBehaviour {
     public int optionStamina;
     public int optionMaxboom;
     public int optionMaxbullet;
+    public int optionAttack;
+    public int optionBoomAttack;
+    public int optionCritical;
+
+    public int OptionMinAttack, OptionMaxAttack;
+    public int OptionLongMinAttack, OptionLongMaxAttack, OptionLongSkillNum;
+
+    public int currentSturn, currentCombo, currentDefence, currentIsSkill;
+    public float currentSpeed, longAttackSpeed;
 
     void Awake()
     {
         _instance = this;
+    }
+
+    public void SetStateProcess()
+    {
+    }
+
+    public void CalcState()
+    {
     }
 }

@@ -357,7 +357,7 @@ public class PhotonInit : MonoBehaviour
 		PhotonNetwork.isMessageQueueRunning = false;
 		// The queue stays paused during the load, so incoming messages wait instead of being
 		// dispatched into the scene being unloaded.
-		AsyncOperation ao = SceneManager.LoadSceneAsync("BattleField");
+		AsyncOperation ao = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("BattleField");
 		
 		yield return ao;
 	}

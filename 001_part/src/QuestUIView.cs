@@ -4,4 +4,8 @@ using UnityEngine;
 /// The quest status UI.
 /// </summary>
 public class QuestUIView : MonoBehaviour {
+
+    public void QuestStatusView()
+    {
+    }
 }

@@ -125,7 +125,7 @@ public class Lobby : MonoBehaviour
 						// Icons named "ComingSoon Logo" never load a scene and never show a lock,
 						// whatever the level.
 						if (slotData[i].levelToUnlock <= PlayerPrefs.GetInt("Level") && slotData[i].Icon.name != "ComingSoon Logo")
-							SceneManager.LoadScene(slotData[i].sceneName);
+							UnityEngine.SceneManagement.SceneManager.LoadScene(slotData[i].sceneName);
 					}
 
 					if (slotData[i].levelToUnlock > PlayerPrefs.GetInt("Level") && slotData[i].Icon.name != "ComingSoon Logo")

@@ -379,7 +379,7 @@ public class UserData : MonoBehaviour
 	// 앱이 종료될 때 작동함
 	public void OnApplicationQuit (){
 		// 슬롯머신 화면에서 종료하는 경우 저장함
-		if(SceneManager.GetActiveScene().name == "SlotMachine")
+		if(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SlotMachine")
 			SlotMachineDataSave ();
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for Unity's device and clock facts (Application, Time, Debug): the language follows
-// the machine's UI culture and the reachability whether a network is up; a test or the host may
-// set either.
+// Stand-in for Unity's device and clock facts (Application, Time, Debug, Screen): the language
+// follows the machine's UI culture and the reachability whether a network is up (a test or the host
+// may set either), the platform is the machine's, and the screen has a fixed size.
 using System;
 using System.Globalization;
 using System.Net.NetworkInformation;
@@ -10,8 +10,19 @@ namespace UnityEngine
     public enum SystemLanguage { English, Korean, Japanese, Chinese, ChineseSimplified, ChineseTraditional }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, LinuxPlayer, Android }
+
     public static class Application
     {
+        /// <summary>The machine this runs on.</summary>
+        public static RuntimePlatform platform
+        {
+            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+        }
+
+        /// <summary>Ends the player at the end of the frame: every script gets OnApplicationQuit and every object goes.</summary>
+        public static void Quit() { Host.quitting = true; }
+
         static SystemLanguage? language;
         static NetworkReachability? reachability;
 
@@ -58,5 +69,12 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
+    }
+
+    /// <summary>A fixed landscape screen of 1280 x 720 pixels.</summary>
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
     }
 }

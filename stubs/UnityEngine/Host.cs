@@ -1,6 +1,7 @@
-// Stand-in for the Unity player loop: the one entry the host (the example or a test) calls,
-// Host.Frame, advances the clock and runs a frame of messages (Start, Update, coroutines,
-// Invoke, LateUpdate), then ends the frame's Destroy calls and loads a requested scene.
+// Stand-in for the Unity player loop: the entry the host (the example or a test) calls,
+// Host.Frame, advances the clock and runs a frame of messages (Start, Update, navigation agents,
+// coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested quit,
+// and loads a requested scene. Host.Click is the host's click for the next OnGUI pass.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,12 +11,17 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> gameObjects = new List<GameObject>();
         internal static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
+        internal static bool quitting;
+        static Vector2? click;
 
         internal class Invocation
         {
             public string method;
             public float due, repeat;
         }
+
+        /// <summary>The objects the scenes hold now, for the host to show.</summary>
+        public static IEnumerable<GameObject> Objects { get { return LiveObjects(); } }
 
         internal static IEnumerable<GameObject> LiveObjects() { return gameObjects.Where(g => !g.destroyed).ToArray(); }
         internal static IEnumerable<Component> LiveComponents() { return LiveObjects().SelectMany(g => g.components).Where(c => !c.destroyed).ToArray(); }
@@ -29,6 +35,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Running())
                 if (!b.started && b.running) { b.started = true; b.Call("Start"); }
             foreach (MonoBehaviour b in Running()) if (b.running && b.started) b.Call("Update");
+            foreach (NavMeshAgent a in LiveComponents().OfType<NavMeshAgent>()) a.Step(Time.deltaTime);
             foreach (MonoBehaviour b in Running())
             {
                 foreach (Coroutine c in b.coroutines.ToArray()) if (b.running) c.Step();
@@ -40,9 +47,24 @@ namespace UnityEngine
                 }
             }
             foreach (MonoBehaviour b in Running()) if (b.running && b.started) b.Call("LateUpdate");
+            Vector3 m = Input.mousePosition;
+            Event.current = click.HasValue ? new Event { type = EventType.MouseUp, screenPosition = click.Value }
+                : new Event { type = EventType.Repaint, screenPosition = new Vector2(m.x, Screen.height - m.y) };
+            click = null;
+            foreach (MonoBehaviour b in Running()) if (b.running && b.started) { b.Call("OnGUI"); GUI.EndPass(); }
+            Event.current = null;
             foreach (var d in pendingDestroy.ToArray())
                 if (d.at <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
+            if (quitting)
+            {
+                quitting = false;
+                foreach (MonoBehaviour b in Running()) b.Call("OnApplicationQuit");
+                foreach (GameObject go in LiveObjects().Where(g => g.transform.parent == null)) DestroyNow(go);
+            }
         }
+
+        /// <summary>Clicks the screen at <paramref name="position"/> (pixels from the top left) in the next OnGUI pass.</summary>
+        public static void Click(Vector2 position) { click = position; }
 
         internal static void DestroyNow(Object obj)
         {

@@ -22,8 +22,8 @@ namespace UnityEngine
         internal static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-        internal float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
-        internal Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+        public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
@@ -167,6 +167,8 @@ namespace UnityEngine
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f, 1); } }
+        public static Color magenta { get { return new Color(1, 0, 1, 1); } }
+        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
     }
 
     public struct Rect

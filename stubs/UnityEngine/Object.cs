@@ -104,6 +104,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf_ = true;
+        internal bool asset;
         public string tag = "Untagged";
         public int layer;
 
@@ -116,6 +117,7 @@ namespace UnityEngine
         internal GameObject(string name, bool bare) { this.name = name; Host.gameObjects.Add(this); }
 
         public Transform transform { get { return (Transform)components[0]; } }
+        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelf_; } }
         public bool activeInHierarchy
         {
@@ -154,6 +156,11 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
+            if (c is Transform t && components.Count > 0)
+            {
+                t.TakePlaceOf(transform); // a RectTransform replaces the plain Transform
+                return components[0] = t;
+            }
             components.Add(c);
             if (c is MonoBehaviour b && activeInHierarchy)
             {
@@ -204,9 +211,18 @@ namespace UnityEngine
             return Host.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
 
+        // A prefab handed in by the host: out of the scene, and its copies start active.
+        internal void MakeAsset()
+        {
+            asset = true;
+            Host.gameObjects.Remove(this);
+            foreach (Transform child in transform.children) child.gameObject.MakeAsset();
+            asset = transform.parent == null;
+        }
+
         internal GameObject CloneTree(Dictionary<object, object> map)
         {
-            var copy = new GameObject(name, true) { tag = tag, layer = layer, activeSelf_ = activeSelf_ };
+            var copy = new GameObject(name, true) { tag = tag, layer = layer, activeSelf_ = activeSelf_ || asset };
             map[this] = copy;
             foreach (Component c in components)
             {
@@ -234,6 +250,13 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        /// <summary>The first T on this object or the nearest parent that has one (active objects only).</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+                if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found) return found;
+            return default(T);
+        }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {

@@ -17,6 +17,15 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
+        internal void TakePlaceOf(Transform old)
+        {
+            localPosition = old.localPosition; localRotation = old.localRotation; localScale = old.localScale;
+            parent_ = old.parent_;
+            if (parent_ != null) parent_.children[parent_.children.IndexOf(old)] = this;
+            children.AddRange(old.children);
+            foreach (Transform child in children) child.parent_ = this;
+        }
+
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Added to the player for the carry quest.
+/// </summary>
+public class QuestPushObject : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+// The town's sale, crafting, upgrade and prize-wheel windows.
+public static class CraftScene
+{
+    public static void Build()
+    {
+    }
+}

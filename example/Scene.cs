@@ -1,0 +1,195 @@
+// The host's part, shared by every scene of the start (and by the tests): builds objects with the
+// game's components on them as a scene file would, fills a component's unset inspector references
+// with blank objects named after the field, runs frames, takes the player's words and prints what
+// the screen shows (the labels that changed and the windows opened or closed).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scene
+{
+    /// <summary>Words a scene adds beside the generic ones: "prefix" → handler of the rest of the word.</summary>
+    public static readonly Dictionary<string, Action<string>> Words = new Dictionary<string, Action<string>>();
+
+    static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
+    static Dictionary<GameObject, bool> shownActive = new Dictionary<GameObject, bool>();
+
+    /// <summary>What the first scene holds: the DataManager with the game data and the PlayerData; progress loaded.</summary>
+    public static PlayerData Boot()
+    {
+        if (DataManager.Instance == null)
+        {
+            var root = new GameObject("DataManager");
+            root.AddComponent<DataManager>();
+            root.AddComponent<PlayerData>();
+            Host.Frame();
+        }
+        DataManager.Load();
+        return PlayerData.Instance;
+    }
+
+    /// <summary>A new object with the component T (its inspector references filled), under parent when given.</summary>
+    public static T Add<T>(string name, GameObject parent = null, string tag = null, int arrays = 12) where T : Component
+    {
+        GameObject go = Object(name, parent, tag);
+        T c = go.AddComponent<T>();
+        Fill(c, arrays);
+        return c;
+    }
+
+    /// <summary>
+    /// A prefab: built inactive by <paramref name="build"/> (so none of its scripts runs), then
+    /// handed to Resources under <paramref name="path"/>; its copies start active.
+    /// </summary>
+    public static GameObject Prefab(string path, Action<GameObject> build = null)
+    {
+        var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+        go.SetActive(false);
+        build?.Invoke(go);
+        Resources.Register(path, go);
+        return go;
+    }
+
+    /// <summary>A blank object, under parent when given.</summary>
+    public static GameObject Object(string name, GameObject parent = null, string tag = null)
+    {
+        var go = new GameObject(name);
+        if (tag != null) go.tag = tag;
+        if (parent != null) go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    /// <summary>
+    /// Fills the component's unset public (and [SerializeField]) references of a blank kind: a
+    /// GameObject, Transform or UI widget named after the field, an array of them as long as
+    /// <paramref name="arrays"/>. Fields of the game's own component types are left to the builder.
+    /// </summary>
+    public static void Fill(Component c, int arrays = 12)
+    {
+        for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                if (f.GetValue(c) != null && !(f.GetValue(c) is Array a0 && a0.Length == 0)) continue;
+                Type ft = f.FieldType, et = ft.IsArray ? ft.GetElementType() : ft;
+                if (!Blank(et)) continue;
+                if (!ft.IsArray) { f.SetValue(c, Make(et, f.Name, c.gameObject)); continue; }
+                Array a = Array.CreateInstance(et, arrays);
+                for (int i = 0; i < arrays; i++) a.SetValue(Make(et, f.Name + i, c.gameObject), i);
+                f.SetValue(c, a);
+            }
+    }
+
+    static bool Blank(Type t)
+    {
+        return t == typeof(GameObject) || t == typeof(Transform) || t.Assembly == typeof(GameObject).Assembly
+            && typeof(Component).IsAssignableFrom(t) && t.Namespace == "UnityEngine.UI"
+            || t == typeof(Sprite) || t == typeof(AudioClip) || t == typeof(Texture);
+    }
+
+    static object Make(Type t, string name, GameObject owner)
+    {
+        if (t == typeof(Sprite) || t == typeof(AudioClip) || t == typeof(Texture))
+        {
+            var asset = (UnityEngine.Object)Activator.CreateInstance(t);
+            asset.name = name;
+            return asset;
+        }
+        GameObject go = Object(name, owner);
+        if (t == typeof(GameObject)) return go;
+        if (t == typeof(Transform)) return go.transform;
+        return go.AddComponent(t);
+    }
+
+    /// <summary>Runs frames for the given game time.</summary>
+    public static void Run(float seconds = 1.5f)
+    {
+        for (float t = 0; t < seconds; t += 0.05f) Host.Frame(0.05f);
+    }
+
+    /// <summary>
+    /// The player's act: "enter:NAME" walks into NAME's trigger, "exit:NAME" out of it, "wait:S"
+    /// lets S seconds pass, a scene's own word, or a handler name (with ":ARG" for one argument),
+    /// a click on the button that calls it or an animation event's message.
+    /// </summary>
+    public static void Act(string word)
+    {
+        string[] parts = word.Split(new[] { ':' }, 2);
+        string arg = parts.Length > 1 ? parts[1] : null;
+        if (Words.TryGetValue(parts[0], out Action<string> own)) own(arg);
+        else if (parts[0] == "enter" || parts[0] == "exit")
+        {
+            GameObject player = GameObject.FindWithTag("Player");
+            Collider touch = player.GetComponent<Collider>() ?? player.AddComponent<Collider>();
+            GameObject target = GameObject.Find(arg) ?? throw new ArgumentException("nothing named " + arg);
+            Send(target, parts[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", touch);
+        }
+        else if (parts[0] == "wait") Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+        else Click(parts[0], arg);
+        Run();
+    }
+
+    /// <summary>Calls the handler on the live component that has it, as a button's click or an animation event would.</summary>
+    public static void Click(string handler, string arg = null)
+    {
+        foreach (MonoBehaviour b in Live<MonoBehaviour>())
+        {
+            MethodInfo m = b.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (m == null || m.GetParameters().Length > 1) continue;
+            object[] args = m.GetParameters().Length == 0 ? null
+                : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+            object result = m.Invoke(b, args);
+            if (result is System.Collections.IEnumerator routine) b.StartCoroutine(routine);
+            return;
+        }
+        throw new ArgumentException("no component has " + handler);
+    }
+
+    /// <summary>Sends a message to every script on the object, as the engine does; no receiver is fine.</summary>
+    public static void Send(GameObject target, string message, object value = null)
+    {
+        try { target.SendMessage(message, value); }
+        catch (MissingMethodException) { }
+    }
+
+    /// <summary>The live components of type T in the scene.</summary>
+    public static IEnumerable<T> Live<T>() where T : Component
+    {
+        return Host.Objects.SelectMany(g => g.GetComponentsInChildren<T>().Where(c => c.gameObject == g));
+    }
+
+    /// <summary>Prints the labels that changed and the objects opened or closed since the last call.</summary>
+    public static void Show()
+    {
+        foreach (Text t in Live<Text>())
+        {
+            if (!t.gameObject.activeInHierarchy) continue;
+            if (shownTexts.TryGetValue(t, out string old) && old == t.text) continue;
+            shownTexts[t] = t.text;
+            if (!string.IsNullOrEmpty(t.text)) Console.WriteLine($"  {t.name}: {t.text}");
+        }
+        foreach (GameObject go in Host.Objects)
+        {
+            bool active = go.activeSelf;
+            if (shownActive.TryGetValue(go, out bool was) && was == active) continue;
+            if (shownActive.ContainsKey(go) || !active) Console.WriteLine($"  {(active ? "open" : "closed")}: {go.name}");
+            shownActive[go] = active;
+        }
+    }
+
+    /// <summary>Takes each word as the player's act and prints what shows after it.</summary>
+    public static void Play(IEnumerable<string> words)
+    {
+        Run();
+        Console.WriteLine("start");
+        Show();
+        foreach (string word in words)
+        {
+            Console.WriteLine("> " + word);
+            Act(word);
+            Show();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// The town's score objects (leaderboards) and the quit dialog.
+public static class ScoreScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,250 @@
+// Stand-in for Photon PUN 1's client (PhotonNetwork) and the game server it talks to, which is
+// not rebuilt: one client in this process and a local list of rooms. Each answer of the server
+// waits in the message queue while isMessageQueueRunning is false and is otherwise handled at
+// once: it sets the client's state and sends its callback by name (OnJoinedLobby, OnJoinedRoom,
+// OnPhotonRandomJoinFailed, OnLeftRoom, ...) to every active MonoBehaviour, as PUN does.
+// There is no second client: a test delivers another player's arrival, departure or RPC with
+// the Simulate* methods, as the server would.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public enum ClientState { PeerCreated, ConnectingToMasterserver, JoinedLobby, Joining, Joined, Leaving, Disconnected }
+
+public static class PhotonNetwork
+{
+    static readonly List<Room> rooms = new List<Room>();
+    static readonly Queue<Action> incoming = new Queue<Action>();
+    static readonly List<GameObject> instantiated = new List<GameObject>();
+    static bool queueRunning = true, dispatching;
+
+    public static ClientState connectionStateDetailed { get; private set; } = ClientState.PeerCreated;
+    public static bool connected
+    {
+        get
+        {
+            ClientState s = connectionStateDetailed;
+            return s != ClientState.PeerCreated && s != ClientState.ConnectingToMasterserver && s != ClientState.Disconnected;
+        }
+    }
+    public static PhotonPlayer player { get; } = new PhotonPlayer();
+    public static string playerName { get { return player.name; } set { player.name = value; } }
+    public static Room room { get; private set; }
+    public static bool isMasterClient { get { return room != null && room.masterId == player.ID; } }
+
+    /// <summary>While false, the server's messages wait; setting it true handles the waiting ones.</summary>
+    public static bool isMessageQueueRunning
+    {
+        get { return queueRunning; }
+        set { queueRunning = value; Dispatch(); }
+    }
+
+    /// <summary>Connects and joins the default lobby.</summary>
+    public static void ConnectUsingSettings(string gameVersion)
+    {
+        if (connectionStateDetailed != ClientState.PeerCreated && connectionStateDetailed != ClientState.Disconnected)
+        {
+            Debug.Log("ConnectUsingSettings: already connected or connecting");
+            return;
+        }
+        connectionStateDetailed = ClientState.ConnectingToMasterserver;
+        Receive(JoinedLobby);
+    }
+
+    /// <summary>Leaves the room, if any, and closes the connection; nothing more comes from the server.</summary>
+    public static void Disconnect()
+    {
+        if (!connected && connectionStateDetailed != ClientState.ConnectingToMasterserver) return;
+        bool wasInRoom = room != null;
+        incoming.Clear();
+        Exit();
+        connectionStateDetailed = ClientState.Disconnected;
+        if (wasInRoom) Receive(() => Send("OnLeftRoom"));
+        Receive(() => Send("OnDisconnectedFromPhoton"));
+    }
+
+    /// <summary>The rooms the lobby lists: the open, visible ones.</summary>
+    public static RoomInfo[] GetRoomList()
+    {
+        if (!connected) return new RoomInfo[0];
+        return rooms.Where(r => r.open && r.visible).ToArray<RoomInfo>();
+    }
+
+    public static void CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
+    {
+        if (!InLobby("CreateRoom")) return;
+        RoomOptions options = roomOptions ?? new RoomOptions();
+        Receive(() =>
+        {
+            if (rooms.Any(r => r.name == roomName)) { Failed("OnPhotonCreateRoomFailed", 32766, "A game with this name exists already"); return; }
+            var created = new Room(roomName, options);
+            rooms.Add(created);
+            Enter(created);
+            Send("OnCreatedRoom");
+            Send("OnJoinedRoom");
+        });
+    }
+
+    public static void JoinRoom(string roomName)
+    {
+        if (!InLobby("JoinRoom")) return;
+        Receive(() =>
+        {
+            Room r = rooms.FirstOrDefault(x => x.name == roomName);
+            if (r == null) Failed("OnPhotonJoinRoomFailed", 32758, "Game does not exist");
+            else if (!r.open) Failed("OnPhotonJoinRoomFailed", 32764, "Game closed");
+            else if (r.IsFull) Failed("OnPhotonJoinRoomFailed", 32765, "Game full");
+            else { Enter(r); Send("OnJoinedRoom"); }
+        });
+    }
+
+    /// <summary>Joins the first open, visible room with space; fails when there is none.</summary>
+    public static void JoinRandomRoom()
+    {
+        if (!InLobby("JoinRandomRoom")) return;
+        Receive(() =>
+        {
+            Room r = rooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull);
+            if (r == null) Failed("OnPhotonRandomJoinFailed", 32760, "No match found");
+            else { Enter(r); Send("OnJoinedRoom"); }
+        });
+    }
+
+    /// <summary>Leaves the room (destroying what this client instantiated in it) and returns to the lobby.</summary>
+    public static void LeaveRoom()
+    {
+        if (connectionStateDetailed != ClientState.Joined) { Debug.Log("LeaveRoom: not in a room"); return; }
+        connectionStateDetailed = ClientState.Leaving;
+        Receive(() => { Exit(); Send("OnLeftRoom"); });
+        Receive(JoinedLobby);
+    }
+
+    /// <summary>Copies the prefab that Resources.Load finds under that name at the
+    /// given place; its PhotonViews are owned by the local player, already when it wakes.</summary>
+    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
+    {
+        if (room == null) { Debug.Log("PhotonNetwork.Instantiate " + prefabName + ": the client is in no room"); return null; }
+        GameObject prefab = Resources.Load(prefabName) as GameObject;
+        if (prefab == null) { Debug.Log("PhotonNetwork.Instantiate: no prefab named " + prefabName); return null; }
+        List<PhotonView> views = new List<PhotonView>();
+        ViewsUnder(prefab, views);
+        int[] owners = views.Select(v => v.ownerId).ToArray();
+        foreach (PhotonView v in views) v.ownerId = player.ID;
+        GameObject copy;
+        try { copy = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation); }
+        finally { for (int i = 0; i < views.Count; i++) views[i].ownerId = owners[i]; }
+        if (views.Count == 0) copy.AddComponent<PhotonView>().ownerId = player.ID;
+        instantiated.Add(copy);
+        return copy;
+    }
+
+
+    /// <summary>A test's stand-in for a second client joining the local player's room.</summary>
+    public static PhotonPlayer SimulatePlayerJoin(string name)
+    {
+        Room r = room;
+        if (r == null) throw new InvalidOperationException("the local player is in no room");
+        if (r.IsFull) throw new InvalidOperationException("room " + r.name + " is full");
+        var other = new PhotonPlayer { name = name };
+        Receive(() =>
+        {
+            other.ID = r.nextId++;
+            r.players.Add(other);
+            if (room == r) Send("OnPhotonPlayerConnected", other);
+        });
+        return other;
+    }
+
+    /// <summary>A test's stand-in for that client leaving the room.</summary>
+    public static void SimulatePlayerLeave(PhotonPlayer other)
+    {
+        Receive(() =>
+        {
+            Room r = rooms.FirstOrDefault(x => x.players.Contains(other));
+            if (r == null) return;
+            RemovePlayer(r, other);
+            if (room == r) Send("OnPhotonPlayerDisconnected", other);
+        });
+    }
+
+    /// <summary>A test's stand-in for an RPC another client sent to this view.</summary>
+    public static void SimulateRPC(PhotonView view, string methodName, params object[] parameters)
+    {
+        Receive(() => view.Execute(methodName, parameters));
+    }
+
+    static bool InLobby(string operation)
+    {
+        if (connectionStateDetailed == ClientState.JoinedLobby) return true;
+        Debug.Log(operation + ": the client is not in the lobby (" + connectionStateDetailed + ")");
+        return false;
+    }
+
+    static void JoinedLobby()
+    {
+        connectionStateDetailed = ClientState.JoinedLobby;
+        Send("OnJoinedLobby");
+        Send("OnReceivedRoomListUpdate");
+    }
+
+    static void Failed(string callback, short code, string message)
+    {
+        connectionStateDetailed = ClientState.JoinedLobby;
+        Send(callback, new object[] { code, message });
+    }
+
+    static void Enter(Room r)
+    {
+        player.ID = r.nextId++;
+        r.players.Add(player);
+        if (r.players.Count == 1) r.masterId = player.ID;
+        room = r;
+        connectionStateDetailed = ClientState.Joined;
+    }
+
+    static void Exit()
+    {
+        if (room == null) return;
+        RemovePlayer(room, player);
+        player.ID = -1;
+        room = null;
+        foreach (GameObject go in instantiated) if (go) UnityEngine.Object.Destroy(go);
+        instantiated.Clear();
+    }
+
+    static void RemovePlayer(Room r, PhotonPlayer p)
+    {
+        r.players.Remove(p);
+        if (r.players.Count == 0) rooms.Remove(r);
+        else if (r.masterId == p.ID) r.masterId = r.players.Min(x => x.ID);
+    }
+
+    static void ViewsUnder(GameObject go, List<PhotonView> views)
+    {
+        views.AddRange(go.components.OfType<PhotonView>());
+        foreach (Transform child in go.transform.children) ViewsUnder(child.gameObject, views);
+    }
+
+    // A message from the server: handled now unless the queue is paused or already being handled.
+    static void Receive(Action message)
+    {
+        incoming.Enqueue(message);
+        Dispatch();
+    }
+
+    static void Dispatch()
+    {
+        if (dispatching) return;
+        dispatching = true;
+        try { while (queueRunning && incoming.Count > 0) incoming.Dequeue()(); }
+        finally { dispatching = false; }
+    }
+
+    // Sends a callback by name to every active MonoBehaviour.
+    static void Send(string callback, object arg = null)
+    {
+        foreach (Component c in Host.LiveComponents())
+            if (c is UnityEngine.MonoBehaviour b && b.running && !b.destroyed) b.Call(callback, arg);
+    }
+}

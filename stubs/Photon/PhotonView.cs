@@ -1,0 +1,117 @@
+// Stand-in for Photon PUN 1's networked-object parts (PhotonView, PhotonTargets, the PunRPC
+// attribute, Photon.MonoBehaviour, PhotonStream, PhotonMessageInfo). An RPC to All, AllBuffered
+// or (on the master client) MasterClient runs its [PunRPC] method on this view's GameObject at
+// once, as PUN runs the local copy; Others and OthersBuffered reach nobody, as there is no
+// second client.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+
+[AttributeUsage(AttributeTargets.Method)]
+public class PunRPC : Attribute { }
+
+public class PhotonView : UnityEngine.MonoBehaviour
+{
+    /// <summary>The owning player's ID; 0 for an object of the scene, which the master client owns.</summary>
+    public int ownerId;
+
+    public bool isMine
+    {
+        get { return ownerId == PhotonNetwork.player.ID || ownerId == 0 && PhotonNetwork.isMasterClient; }
+    }
+
+    public void RPC(string methodName, PhotonTargets target, params object[] parameters)
+    {
+        if (!PhotonNetwork.connected) { Debug.Log("RPC " + methodName + ": not connected"); return; }
+        if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered
+            || target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient)
+            Execute(methodName, parameters);
+    }
+
+    /// <summary>Runs the [PunRPC] method of that name that takes these arguments, public or
+    /// private, on each script of this GameObject that has one.</summary>
+    internal void Execute(string methodName, object[] args)
+    {
+        if (!this) return;
+        args = args ?? new object[0];
+        bool found = false;
+        foreach (Component c in gameObject.components.ToArray())
+        {
+            if (!(c is UnityEngine.MonoBehaviour b) || !b) continue;
+            MethodInfo m = Find(b.GetType(), methodName, args);
+            if (m == null) continue;
+            found = true;
+            object result;
+            try { result = m.Invoke(b, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            if (result is IEnumerator routine) b.StartCoroutine(routine);
+        }
+        if (!found) Debug.Log("RPC " + methodName + ": no [PunRPC] method for these arguments on " + name);
+    }
+
+    static MethodInfo Find(Type type, string methodName, object[] args)
+    {
+        for (Type t = type; t != typeof(UnityEngine.MonoBehaviour); t = t.BaseType)
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (m.Name != methodName || !m.IsDefined(typeof(PunRPC), false)) continue;
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == args.Length && ps.Select((p, i) => args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok))
+                    return m;
+            }
+        return null;
+    }
+}
+
+namespace Photon
+{
+    /// <summary>A script of a networked object: finds the object's PhotonView.</summary>
+    public class MonoBehaviour : UnityEngine.MonoBehaviour
+    {
+        public PhotonView photonView { get { return GetComponent<PhotonView>(); } }
+    }
+}
+
+/// <summary>What OnPhotonSerializeView writes to (the owner) or reads from (a copy), in order.</summary>
+public class PhotonStream
+{
+    readonly List<object> data;
+    int next;
+
+    public PhotonStream(bool write, object[] incomingData)
+    {
+        isWriting = write;
+        data = new List<object>(incomingData ?? new object[0]);
+    }
+
+    public bool isWriting { get; }
+    public bool isReading { get { return !isWriting; } }
+
+    public void SendNext(object obj)
+    {
+        if (!isWriting) throw new InvalidOperationException("SendNext on a stream being read");
+        data.Add(obj);
+    }
+
+    public object ReceiveNext()
+    {
+        if (isWriting) throw new InvalidOperationException("ReceiveNext on a stream being written");
+        return data[next++];
+    }
+
+    /// <summary>Writes the value, or overwrites it with the next one read.</summary>
+    public void Serialize<T>(ref T value)
+    {
+        if (isWriting) data.Add(value);
+        else value = (T)data[next++];
+    }
+}
+
+/// <summary>Details of a received message; the game reads none of them.</summary>
+public struct PhotonMessageInfo { }

@@ -1,0 +1,136 @@
+// Stand-in for the engine components the game's scripts hold (colliders, rigid bodies, legacy
+// Animation and the Animator, audio, particles, renderers, cameras, the character controller): each
+// keeps the values the game gives it and draws, plays or simulates nothing. Trigger messages come
+// from the host.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+    public class BoxCollider : Collider { }
+    public class SphereCollider : Collider { }
+
+    /// <summary>No physics step: the body keeps the velocity it is given and turns when told.</summary>
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool useGravity = true;
+        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
+    }
+
+    public class Renderer : Component { }
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+    }
+
+    public class TextMesh : Component
+    {
+        public string text;
+    }
+
+    public enum TransparencySortMode { Default, Perspective, Orthographic }
+
+    /// <summary>A perspective camera (60 degrees high) over the fixed-size screen; it draws nothing.</summary>
+    public class Camera : Behaviour
+    {
+        public TransparencySortMode transparencySortMode;
+
+        /// <summary>The first enabled camera tagged "MainCamera".</summary>
+        public static Camera main
+        {
+            get { return Host.LiveComponents().OfType<Camera>().FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera"); }
+        }
+
+        /// <summary>The world point at the screen pixel (x, y), position.z units in front of the camera.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float halfHeight = position.z * (float)Math.Tan(30 * Mathf.Deg2Rad), halfWidth = halfHeight * Screen.width / Screen.height;
+            float nx = position.x / Screen.width * 2 - 1, ny = position.y / Screen.height * 2 - 1;
+            Transform t = transform;
+            return t.position + t.TransformDirection(new Vector3(nx * halfWidth, ny * halfHeight, position.z));
+        }
+    }
+
+    public enum PlayMode { StopSameLayer, StopAll }
+
+    /// <summary>The settings of one clip of an Animation.</summary>
+    public class AnimationState
+    {
+        public float speed = 1f;
+        public int layer;
+    }
+
+    /// <summary>Legacy Animation: remembers the clip it plays until another Play, CrossFade or Stop.
+    /// Clips hold no data here, so a clip never ends and fires no event by itself.</summary>
+    public class Animation : Behaviour
+    {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        string playing;
+
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
+                return s;
+            }
+        }
+        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
+        public void CrossFade(string animation) { playing = animation; }
+        public void Stop() { playing = null; }
+        public bool IsPlaying(string name) { return playing != null && playing == name; }
+    }
+
+    /// <summary>Mecanim Animator: holds the triggers set on it until its state machine (engine data, not
+    /// here) would consume them.</summary>
+    public class Animator : Behaviour
+    {
+        readonly HashSet<string> triggers = new HashSet<string>();
+        public void SetTrigger(string name) { triggers.Add(name); }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        /// <summary>Plays the clip over whatever plays; a placeholder clip has no length, so it is over at once.</summary>
+        public void PlayOneShot(AudioClip clip) { }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public Color startColor = Color.white;
+    }
+
+    /// <summary>Moves its transform by what it is told to move; no physics.</summary>
+    public class CharacterController : Collider
+    {
+        public void Move(Vector3 motion) { transform.position += motion; }
+    }
+
+    /// <summary>No physics scene here, so a ray hits nothing.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            return false;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+    }
+}
