@@ -1,7 +1,304 @@
-// The battle lobby (scene 39) and BattleField: PhotonInit, the robots, BattleManager.
+// The battle lobby (scene 39, "BattleRobby") with PhotonInit and the robots, reached by the town's
+// battle button, and BattleField with BattleManager, the HUDs, the waiting-phase bosses, Dondon and
+// the drops, as the scenes hold them; the robot, boss, projectile and drop prefabs are handed in. A
+// loader kept across loads builds each scene when the game loads it (and hands in the other
+// client's robot once the room holds two), and prints when a panel's alpha shows or hides it.
+// Words: room:NAME (another player opens a room, the list shows it), join:NAME (a click on its
+// row), arrive (a rival joins the room, as the server delivers it), rival:EVENT (an event of the
+// rival robot's clip), rpc:NAME[:N] (an RPC the rival's client sends its robot), leave (the rival
+// leaves), event:NAME:EVENT (an event of NAME's clip, e.g. event:Monster:EnemyDie), move:X:Z (the
+// joystick held that way for a second), hit:NAME (the player's melee reaches NAME).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
 public static class BattleScene
 {
+    public static PhotonPlayer rival;
+    public static GameObject rivalRobot;
+    static GameObject cbt, fx, coin, ruby;
+
     public static void Build()
     {
+        Prefabs();
+        UnityEngine.Object.DontDestroyOnLoad(Scene.Object("SceneLoader").AddComponent<SceneLoader>());
+        // The player comes from the town: its start fills health and loadout, and its battle button
+        // resets the battle state, saves and loads the lobby.
+        Scene.Add<CharacterPanel>("CharacterPanel");
+        Scene.Add<Inventory>("Inventory");
+        GameObject town = Scene.Object("ButtonManager");
+        town.SetActive(false);
+        ButtonManager buttons = town.AddComponent<ButtonManager>();
+        buttons.pView = Scene.Add<PlayerStatusUIView>("PlayerStatusUIView", town);
+        Scene.Fill(buttons);
+        buttons.SceneIniProcess();
+        buttons.BattleButtonEvent();
+        Scene.Words["room"] = name => rival = PhotonNetwork.SimulateRoom(name, 2, "Rival");
+        Scene.Words["join"] = name => Scene.Live<NetRoomData>().First(r => r.roomName == name).GetComponent<Button>().onClick.Invoke();
+        Scene.Words["arrive"] = _ => rival = PhotonNetwork.SimulatePlayerJoin("Rival");
+        Scene.Words["leave"] = _ => PhotonNetwork.SimulatePlayerLeave(rival);
+        Scene.Words["rival"] = clipEvent => Scene.Send(rivalRobot, clipEvent);
+        Scene.Words["event"] = word => Scene.Send(GameObject.Find(word.Split(':')[0]), word.Split(':')[1]);
+        Scene.Words["rpc"] = rpc => PhotonNetwork.SimulateRPC(rivalRobot.GetComponent<PhotonView>(), rpc.Split(':')[0],
+            rpc.Split(':').Skip(1).Select(n => (object)int.Parse(n)).ToArray());
+        Scene.Words["move"] = xz =>
+        {
+            NetPlayerBase me = Scene.Live<NetPlayerBase>().First(r => r.photonView.isMine);
+            me._moveDir = new Vector3(float.Parse(xz.Split(':')[0], CultureInfo.InvariantCulture), 0, float.Parse(xz.Split(':')[1], CultureInfo.InvariantCulture));
+            Scene.Run(1f);
+            me._moveDir = Vector3.zero;
+        };
+        Scene.Words["hit"] = name => Scene.Send(GameObject.Find(name), "EnemyDamage",
+            Scene.Live<NetPlayerData>().First(d => d.photonView.isMine).WeaponBaseDamageAmount());
+    }
+
+    /// <summary>A new object with T whose own fields <paramref name="set"/> fills before the rest are filled blank; it wakes filled.</summary>
+    static T Add<T>(string name, Action<T> set = null, GameObject parent = null, string tag = null, int arrays = 12) where T : Component
+    {
+        GameObject go = Scene.Object(name, parent, tag);
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        Scene.Fill(c, arrays);
+        go.SetActive(true);
+        return c;
+    }
+
+    static GameObject At(string name, float x, float z, GameObject parent = null, float turn = 0)
+    {
+        GameObject go = Scene.Object(name, parent);
+        go.transform.localPosition = new Vector3(x, 0, z);
+        go.transform.localRotation = Quaternion.Euler(0, turn, 0);
+        return go;
+    }
+
+    public static GameObject Lobby()
+    {
+        Scene.Add<CharacterPanel>("CharacterPanel");
+        Scene.Add<Inventory>("Inventory");
+        PhotonInit init = Add<PhotonInit>("PhotonInit", p =>
+        {
+            p.roomItem = Scene.Prefab("RoomItem", g => { g.tag = "Room_Item"; g.AddComponent<Button>(); Scene.Fill(g.AddComponent<NetRoomData>()); });
+            p.scrollContents = Scene.Object("RoomList");
+            p.scrollContents.AddComponent<GridLayoutGroup>();
+            p.pView = Scene.Add<PlayerStatusUIView>("PlayerStatusUIView");
+            p.startPoint = Scene.Object("StartPoint").transform;
+            p.robots = new[] { "Proto", "Speed", "Heavy", "Bomber" }.Select(n => Scene.Object(n, p.startPoint.gameObject)).ToArray();
+        }, arrays: 18);
+        foreach (GameObject window in new[] { init.finishWindow, init.cuationWindow, init.stateWindow })
+            window.SetActive(false);
+        for (int i = 0; i < init.robots.Length; i++)
+            init.robots[i].SetActive(i == PlayerData.Instance.robotSelect);
+        init.robots[PlayerData.Instance.robotSelect].tag = "Player";
+        init.robots[PlayerData.Instance.robotSelect].AddComponent<PlayerBase>();
+        return init.gameObject;
+    }
+
+    public static GameObject Field()
+    {
+        foreach (string equipped in new[] { PlayerPrefs.GetString("netWeaponName"), PlayerPrefs.GetString("netCannonName") })
+            Scene.Prefab("Equipments/" + equipped);
+        BattleSoundManager sound = Add<BattleSoundManager>("BGMManager", s => s._aSource = s.gameObject.AddComponent<AudioSource>(), arrays: 3);
+        CanvasGroup board = Scene.Object("StateWindow_Root").AddComponent<CanvasGroup>();
+        foreach (string side in new[] { "My", "Other" })
+        {
+            foreach (string label in new[] { "Link_{0}HealthText", "Link_{0}Name", "Link_{0}BoombEx", "Link_{0}BulletEx", "Link_{0}LevelText" })
+                Scene.Add<Text>(string.Format(label, side), board.gameObject);
+            Scene.Add<Image>("Health_" + side + "Guage", board.gameObject);
+            Scene.Add<Image>("Dash_" + side + "Gauge", board.gameObject);
+        }
+        GameObject result = Scene.Object("Result_Window");
+        result.AddComponent<CanvasGroup>();
+        Scene.Add<Text>("Link_resultText", result);
+        GameObject exit = Scene.Object("Exit_Button");
+        Add<NetEndGameProcess>("NetEndGameProcess").endGameWindow.SetActive(false);
+        NetMonsterView state = Add<NetMonsterView>("State_Root", tag: "State_Root");
+        state.dieWindow.SetActive(false);
+        Scene.Object("CameraRoot");
+        Scene.Object("CameraRotate").AddComponent<Animation>();
+        Scene.Object("BulletTarget", tag: "BulletTarget");
+        for (int i = 1; i <= 4; i++)
+            At("EscapePos0" + i, i % 2 * 30 - 15, i / 3 * 30 - 15);
+        Transform spawn1 = At("SpanPoint01", 0, 0).transform, spawn2 = At("SpanPoint02", 0, 3, null, 180).transform;
+        NetItemPickUpProcess pickup = Add<NetItemPickUpProcess>("ItemCanvas", tag: "Canvas", arrays: 2);
+        pickup.getItemWindowPrefab.SetActive(false);
+        NetMonsterManager manager = Add<NetMonsterManager>("NetBossMansterManager", m =>
+        {
+            // The bosses appear and drop 6 units in front of the player.
+            m.transform.position = new Vector3(0, 0, 6);
+            m.bossMonsters = new[] { Boss("Golem", 200), Boss("Crab", 201) };
+            m.baseMonsterNum = m.monsterSelectNum = 2;
+            m.bSounManager = sound;
+            m.respawnFx = fx;
+            m.monsterItems = Enumerable.Repeat(Item("Horn", i => i.horn = true), 14).ToArray();
+            m.commonItems = new[] { Item("Bone", i => i.bone = true) };
+            m.coinItems = new[] { coin };
+            m.gemItems = Enumerable.Repeat(ruby, 4).ToArray();
+        }, arrays: 20);
+        GameObject dondonRoot = Scene.Object("DondonRoot");
+        Transform[] path = Enumerable.Range(0, 10).Select(i => At("DondonPath" + i, 10 + i % 2 * 4, i * 2, dondonRoot).transform).ToArray();
+        Add<NetDondonProcess>("Dondon", d =>
+        {
+            d.gameObject.AddComponent<AudioSource>();
+            d.gameObject.AddComponent<Animation>();
+            d.gameObject.AddComponent<NavMeshAgent>();
+            Scene.Add<Image>("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", d.gameObject)));
+            d.pathPos = path;
+            d.dondonRoot = dondonRoot;
+            d.coinPrefab = coin;
+            d.rubbyPrefab = ruby;
+            d.cbtPrefab = cbt;
+            d.health = d.maxHealth = 100;
+            d.nameNumber = 202;
+        }, dondonRoot);
+        return Add<BattleManager>("BattleManager", b =>
+        {
+            b.stateWindow = state.gameObject;
+            b.monsterCountWindow = manager.monsterCountWindow;
+            b.monsterManager = manager.gameObject;
+            b.SpawnPos01 = spawn1;
+            b.SpawnPos02 = spawn2;
+            b.exitButton = exit;
+            b.resultWindow = result;
+            b.Cgroup = board;
+            b.bSounManager = sound;
+        }, arrays: 3).gameObject;
+    }
+
+    /// <summary>The other client's robot, as the server hands it in once the room holds two, with the buffered RPCs its Start sent.</summary>
+    public static void Rival()
+    {
+        Transform at = GameObject.Find(PhotonNetwork.isMasterClient ? "SpanPoint02" : "SpanPoint01").transform;
+        rivalRobot = PhotonNetwork.SimulateInstantiate(rival, "NetworkSpeed", at.position, at.rotation);
+        PhotonView view = rivalRobot.GetComponent<PhotonView>();
+        foreach (object[] rpc in new[]
+        {
+            new object[] { "AddPlayerName", rival.name }, new object[] { "AddownerId", rival.ID }, new object[] { "AddLevel", 3 },
+            new object[] { "AddMaxHealth", 2000 }, new object[] { "AddTotalAttack", 150 }, new object[] { "AddCurrentDefence", 20 },
+            new object[] { "HealthInit", 1 }, new object[] { "OtherName", rival.name }, new object[] { "OtherHealth", 2000 },
+            new object[] { "SendLevel", 3 }, new object[] { "SendBoomEx", 5 }, new object[] { "SendBulletEx", 5 },
+        })
+            PhotonNetwork.SimulateRPC(view, (string)rpc[0], rpc[1]);
+    }
+
+    static void Prefabs()
+    {
+        cbt = Scene.Prefab("HudText", g => { g.AddComponent<RectTransform>(); g.AddComponent<Text>(); g.AddComponent<Animator>(); });
+        fx = Scene.Prefab("Fx");
+        coin = Item("Coin", i => i.coin = true);
+        ruby = Item("Ruby", i => i.ruby = true);
+        GameObject misile = Projectile<NetHeavyMisile>("Misile", null);
+        GameObject bullet = Projectile<NetBulletMove>("Bullet", b => b.gameObject.AddComponent<SphereCollider>());
+        Robot("NetworkProto", g => null);
+        Robot("NetworkSpeed", g => new[] { Projectile<NetSpeedRobotBullet>("SpeedBullet", null), Projectile<NetSpeedOpteon>("Opteon", o => o.bullet = misile) });
+        Robot("NetworkHeavy", g => new[] { misile, fx, fx, At("MisilePos", 0, 1, g) });
+        Robot("NetworkBomber", g => new[] { fx, Projectile<NetEliteMisilsProcess>("EliteMisils", e => e.bullet = misile, 5),
+            Projectile<NetEliteBoom>("EliteBoom", e => e._ani = e.gameObject.AddComponent<Animation>()), fx, At("BoomPos", 0, 1, g) });
+
+        void Robot(string name, Func<GameObject, GameObject[]> booms) => Scene.Prefab(name, g =>
+        {
+            g.tag = "Player";
+            g.AddComponent<PhotonView>();
+            Scene.Object("NetHudCanvas", g);
+            NetPlayerBase b = g.AddComponent<NetPlayerBase>();
+            b._ani = g.AddComponent<Animation>();
+            b._aSource = g.AddComponent<AudioSource>();
+            b.robotBooms = booms(g);
+            b._bulletPrefabs = Enumerable.Repeat(bullet, 4).ToArray();
+            b._coolDown = 3;
+            b._attackDistance = 8;
+            b._bigAttackDistance = 8;
+            b._spinDistance = 6;
+            Scene.Fill(b);
+            b.optionRobot = null;
+            b.weaponTrail.AddComponent<Xft.XWeaponTrail>();
+            b._attackPos.localPosition = new Vector3(0, 0, 1.5f);
+            foreach (GameObject part in new[] { b._bigBoomb, b._dashFx, b._dieFx, b._shieldRoot })
+                part.SetActive(false);
+            NetPlayerData d = g.AddComponent<NetPlayerData>();
+            d.cbtPrefab = cbt;
+            Scene.Fill(d, 4);
+            Scene.Fill(g.AddComponent<WeaponManager>(), 7);
+            g.AddComponent<PlayerNetworkMover>();
+        });
+    }
+
+    static GameObject Projectile<T>(string name, Action<T> set, int arrays = 12) where T : Component => Scene.Prefab("Projectiles/" + name, g =>
+    {
+        g.AddComponent<AudioSource>();
+        T c = g.AddComponent<T>();
+        set?.Invoke(c);
+        Scene.Fill(c, arrays);
+    });
+
+    static GameObject Item(string name, Action<NetItemProcess> flag) => Scene.Prefab("Items/" + name, g =>
+    {
+        NetItemProcess item = g.AddComponent<NetItemProcess>();
+        flag(item);
+        Scene.Fill(item);
+    });
+
+    static GameObject Boss(string name, int nameRow) => Scene.Prefab("Bosses/" + name, g =>
+    {
+        g.tag = "Monster";
+        foreach (Type part in new[] { typeof(AudioSource), typeof(NavMeshAgent), typeof(Animation), typeof(CharacterController) })
+            g.AddComponent(part);
+        GameObject canvas = Scene.Object("EnemyCanvas", g);
+        Scene.Add<Image>("Health", Scene.Object("HealthBG", canvas));
+        Scene.Add<Text>("Link_LevelText", canvas);
+        At("AttackPos", 0, 1, g);
+        GameObject patrol = At("PatrolPos01", 0, 4, g), shots = At("LongAttackPos01", 0, 2, g);
+        At("PatrolPos02", 4, 0, patrol);
+        At("PatrolPos03", -4, 0, patrol);
+        for (int i = 2; i <= 5; i++)
+            At("LongAttackPos0" + i, i - 3.5f, 0, shots);
+        NetBossProcess boss = g.AddComponent<NetBossProcess>();
+        boss.attack01 = "Attack01";
+        boss.attack02 = "Attack02";
+        boss.attack03 = "Attack03";
+        boss.attackDist = 5;
+        boss.monsterNumber = nameRow;
+        boss.cbtPrefab = cbt;
+        boss.longDamageFxPrefab = Projectile<NetEnemyBossBullet>("BossShot", null);
+        Scene.Fill(boss, 4);
+    });
+}
+
+/// <summary>
+/// The host's scene loading: builds the battle scene the game loads, hands in the other client's
+/// robot once the room holds two and the message queue runs, and prints when a panel's alpha shows
+/// or hides it.
+/// </summary>
+class SceneLoader : MonoBehaviour
+{
+    /// <summary>An object of the scene built last; a scene load takes it away.</summary>
+    public GameObject built;
+    readonly Dictionary<CanvasGroup, bool> shown = new Dictionary<CanvasGroup, bool>();
+
+    void Update()
+    {
+        if (built)
+            return;
+        UnityEngine.SceneManagement.Scene active = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+        built = active.name == "BattleField" ? BattleScene.Field() : active.name == "BattleRobby" ? BattleScene.Lobby() : Scene.Object("scene " + active.name);
+    }
+
+    void LateUpdate()
+    {
+        if (built && built.name == "BattleManager" && BattleScene.rival != null && !BattleScene.rivalRobot && PhotonNetwork.room != null
+            && PhotonNetwork.room.playerCount == 2 && PhotonNetwork.isMessageQueueRunning)
+            BattleScene.Rival();
+        foreach (CanvasGroup group in Scene.Live<CanvasGroup>())
+        {
+            bool visible = group.alpha > 0;
+            if (shown.TryGetValue(group, out bool was) && was == visible)
+                continue;
+            if (shown.ContainsKey(group) || !visible)
+                Console.WriteLine($"  {(visible ? "shown" : "hidden")}: {group.name}");
+            shown[group] = visible;
+        }
     }
 }

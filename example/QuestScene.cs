@@ -1,10 +1,463 @@
-// The accepted quest's objects in a field, and the tutorial field.
+// The accepted quest's objects in a field, and the tutorial field. A field's QuestGenerator holds a
+// quest prefab for each quest level of its range (QuestData has placeholder rows, so the levels
+// take the kinds below five at a time: 0-4 the search NPC, 5-9 protect, 10-14 escort, 15-19 carry,
+// 20-24 the pig, 25-29 the long defence, 30-34 the camps, 35-39 the castle, 40-44 the centipede,
+// 45-49 Dondon, then again from the search NPC; each counts for its level's questId) and places the
+// accepted one; the quest NPC's dialog is the QuestAdjudge on the "Canvas". Words: "arrive:NAME"
+// walks NAME (the escorted NPC, a carried box, the pig) into its quest's arrive point; in the
+// tutorial "send:NAME:MESSAGE[:VALUE]" sends NAME a hit or an animation event, and "steps" prints
+// TutorialManager's flags.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
 public static class QuestScene
 {
+    public static readonly Func<string, GameObject>[] Kinds = { Search, Protect, Escort, Carry, Pig, Defence, Camps, Castle, Centipede, Dondon };
+    // The first quest level each field serves (QuestGenerator.Start), and the end of the last.
+    static readonly int[] FirstLevel = { 0, 43, 94, 160, 200 };
+
+    // The parts the quest objects share: the damage number, an effect, a coin and a field monster.
+    static GameObject cbt, fx, coin, monster;
+
+    /// <summary>Field N (1 forest, 2 winter, 3 desert, 4 volcano) from the start's words ("field N ..."), else 1.</summary>
     public static void Build()
     {
+        string[] args = Environment.GetCommandLineArgs();
+        int at = Array.IndexOf(args, "field");
+        Build(at >= 0 && at + 1 < args.Length && int.TryParse(args[at + 1], out int n) ? n : 1);
     }
+
+    public static QuestGenerator Build(int field)
+    {
+        Base();
+        GameObject canvas = GameObject.FindWithTag("Canvas");
+        if (canvas.GetComponent<QuestAdjudge>() == null)
+        {
+            QuestAdjudge q = canvas.AddComponent<QuestAdjudge>();
+            q.joystick = GameObject.Find("Joystick");
+            Scene.Fill(q);
+        }
+        Scene.Words["arrive"] = name => Scene.Send(Scene.Live<QuestArrivePoint>().First().gameObject, "OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>());
+        GameObject at = Scene.Object("QuestGenerator");
+        QuestGenerator g = at.AddComponent<QuestGenerator>();
+        g.isForest = field == 1;
+        g.isWinter = field == 2;
+        g.isDesert = field == 3;
+        g.isVolcano = field == 4;
+        g.questPrefabs = new GameObject[200];
+        for (int level = FirstLevel[field - 1]; level < FirstLevel[field]; level++)
+            g.questPrefabs[level] = Kinds[level / 5 % Kinds.Length]("q" + level);
+        g.questPos = new[] { Scene.Object("QuestPos", at).transform };
+        g.questPos[0].position = new Vector3(18, 0, 18);
+        return g;
+    }
+
+    /// <summary>The field's objects the quest scripts look up, where the field has not built them.</summary>
+    public static void Base()
+    {
+        if (cbt == null)
+        {
+            cbt = Scene.Prefab("Quest/CBT", c =>
+            {
+                c.AddComponent<RectTransform>();
+                c.AddComponent<Text>();
+                c.AddComponent<Animator>();
+            });
+            fx = Scene.Prefab("Quest/Fx");
+            coin = Scene.Prefab("Quest/Coin", c =>
+            {
+                c.AddComponent<SphereCollider>();
+                GetCoinProcess g = c.AddComponent<GetCoinProcess>();
+                g.isGold = true;
+                g.baseGold = 10;
+                g.pickItemFxPrefab = fx;
+            });
+            monster = Monster();
+        }
+        if (CharacterPanel.Instance == null) Scene.Add<CharacterPanel>("CharacterPanel");
+        if (GameObject.FindWithTag("Player") == null)
+        {
+            GameObject robot = Scene.Object("Player", null, "Player");
+            robot.AddComponent<CharacterController>();
+            Scene.Object("BulletTarget", robot, "BulletTarget");
+            PlayerBase pBase = robot.AddComponent<PlayerBase>();
+            pBase._ani = robot.AddComponent<Animation>();
+            Scene.Fill(pBase);
+        }
+        if (GameObject.FindWithTag("Canvas") == null)
+        {
+            PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
+            foreach (GameObject w in new[] { view.levelUpFx, view.getItemWindow, view.stateWindow, view.questFailureWindow }) w.SetActive(false);
+        }
+        if (GameObject.Find("SceneManager") == null) Scene.Add<MonsterItemGenerator>("SceneManager");
+        if (GameObject.Find("BossCamRotate") == null) Scene.Object("BossCamRotate");
+        if (GameObject.Find("TelePortBaseRoot") == null)
+        {
+            // The field's teleport base, asleep: the quest objects and monsters only read its trigger and isEnter.
+            GameObject tp = Scene.Object("TelePortBaseRoot");
+            tp.SetActive(false);
+            TeleportBase tBase = tp.AddComponent<TeleportBase>();
+            Scene.Fill(tBase, 4);
+            tBase.enabled = false;
+            tp.SetActive(true);
+        }
+        // The quest's arrive point turns the base's sphere trigger back on (QuestArrivePoint.Start).
+        GameObject teleport = GameObject.Find("TelePortBaseRoot");
+        if (teleport.GetComponent<SphereCollider>() == null) teleport.AddComponent<SphereCollider>();
+        for (int i = 1; i <= 4; i++)
+            if (GameObject.Find("EscapePos0" + i) == null) Scene.Object("EscapePos0" + i).transform.position = new Vector3(i * 10, 0, -10);
+    }
+
+    // ---- the quest kinds ----
+
+    public static GameObject Search(string questId) { return Npc("Search", questId, (fsm, root) => fsm.isSearch = true); }
+    public static GameObject Protect(string questId) { return Npc("Protect", questId, (fsm, root) => fsm.isProtect = true); }
+    public static GameObject Escort(string questId) { return Npc("Escort", questId, (fsm, root) => fsm.isEscort = fsm.isStand = true); }
+    public static GameObject Carry(string questId) { return Npc("Carry", questId, (fsm, root) => CarryObject(fsm, root, Box())); }
+    public static GameObject Pig(string questId) { return Npc("Pig", questId, (fsm, root) => CarryObject(fsm, root, QuestPig())); }
+
+    /// <summary>
+    /// The quest NPC (tagged "QuestNpc", under the quest's root, which the answer removes) with its
+    /// eight waypoints, the monsters of the protect and escort quests, and its arrive point.
+    /// </summary>
+    static GameObject Npc(string kind, string questId, Action<QuestFSM, GameObject> type)
+    {
+        return Scene.Prefab("Quest/" + kind, root =>
+        {
+            GameObject npc = Scene.Object("QuestNpc", root, "QuestNpc");
+            npc.transform.localScale = new Vector3(3, 1, 3);
+            npc.AddComponent<CharacterController>();
+            npc.AddComponent<SphereCollider>();
+            npc.AddComponent<ResultItemProcess>().questId = questId;
+            QuestFSM fsm = npc.AddComponent<QuestFSM>();
+            fsm.ID = "토마스";
+            fsm.moveSpeed = 3;
+            fsm.turnSpeed = 360;
+            fsm.isQuestion = true;
+            fsm.questitonNumber = 270;
+            fsm.answerNumber = 271;
+            fsm.finalmentNumber = 272;
+            fsm.questMark = Scene.Object("QuestMark", npc);
+            fsm.wayPoint = Scene.Object("WayPoints", root).transform;
+            for (int i = 0; i < 8; i++) Scene.Object("WayPoint" + i, fsm.wayPoint.gameObject).transform.position = new Vector3(i * 4, 0, 10);
+            QuestSpawnMonster spawn = npc.AddComponent<QuestSpawnMonster>();
+            spawn.monsterPrefab = monster;
+            spawn.spawnPos = new[] { Scene.Object("SpawnPos", root).transform };
+            spawn.spawnPos[0].position = new Vector3(0, 0, -12);
+            spawn.maxTime = 5;
+            GameObject arrive = Scene.Object("ArrivePoint", root);
+            arrive.transform.position = new Vector3(28, 0, 10);
+            arrive.transform.localScale = new Vector3(4, 1, 4);
+            arrive.AddComponent<SphereCollider>();
+            QuestArrivePoint point = arrive.AddComponent<QuestArrivePoint>();
+            point.qFsm = fsm;
+            point.qSpawnMonster = spawn;
+            type(fsm, root);
+        });
+    }
+
+    /// <summary>The carry quest: the object to bring is placed when the quest starts, and its area opens.</summary>
+    static void CarryObject(QuestFSM fsm, GameObject root, GameObject carried)
+    {
+        fsm.isCarry = true;
+        QuestCarryObject carry = fsm.gameObject.AddComponent<QuestCarryObject>();
+        carry.CarryObject = carried;
+        carry.objectPos = new[] { Scene.Object("ObjectPos", root).transform };
+        carry.objectPos[0].position = new Vector3(5, 0, 5);
+        carry.arriveArea = root.transform.FindChild("ArrivePoint").gameObject;
+        carry.arriveArea.SetActive(false);
+    }
+
+    /// <summary>A box the player pushes: tagged "QuestNpc", so its arrive point takes it.</summary>
+    static GameObject Box()
+    {
+        return Scene.Prefab("Quest/Box", box =>
+        {
+            box.tag = "QuestNpc";
+            box.AddComponent<BoxCollider>();
+            box.AddComponent<Rigidbody>();
+        });
+    }
+
+    /// <summary>The pig that walks after the player, tagged "QuestNpc" as the box.</summary>
+    static GameObject QuestPig()
+    {
+        return Scene.Prefab("Quest/QuestPig", pig =>
+        {
+            pig.tag = "QuestNpc";
+            pig.AddComponent<SphereCollider>();
+            pig.AddComponent<Animation>();
+            pig.AddComponent<CharacterController>();
+            QuestCarryPigProcess p = pig.AddComponent<QuestCarryPigProcess>();
+            p.speed = 4;
+            p.traceDist = 15;
+            p.stopDist = 2;
+        });
+    }
+
+    /// <summary>The long defence: "Defence" with its dialog trigger, door and waves, and the wall its monsters strike.</summary>
+    public static GameObject Defence(string questId)
+    {
+        return Scene.Prefab("Quest/Defence", d =>
+        {
+            d.tag = "Defence";
+            d.transform.localScale = new Vector3(8, 1, 8);
+            d.AddComponent<SphereCollider>();
+            d.AddComponent<ResultItemProcess>().questId = questId;
+            HealthBar(d);
+            QuestLongDefence q = d.AddComponent<QuestLongDefence>();
+            q.health = q.maxHealth = 1000;
+            q.finishMonsterCount = 3;
+            q.attackDivi = 10;
+            q.healthMulti = 1;
+            q.monsterTypeA = q.monsterTypeB = monster;
+            q.cbtPrefab = cbt;
+            q.pickItemFxPrefab = fx;
+            q.spawnPoint = Enumerable.Range(0, 3).Select(i => At(Scene.Object("SpawnPoint" + i, d), i * 6 - 6, 15).transform).ToArray();
+            q.door = Scene.Object("Door", d);
+            q.door.SetActive(false);
+            q.searchPointPrap = Scene.Object("SearchPoint", d);
+            Scene.Object("DefenceWall", d, "QuestNpc").AddComponent<QuestDefenceHit>();
+        });
+    }
+
+    /// <summary>The camps: three camps the bombs destroy, two monsters beside them.</summary>
+    public static GameObject Camps(string questId)
+    {
+        GameObject camp = Scene.Prefab("Quest/Camp", c =>
+        {
+            c.tag = "Stuff";
+            c.AddComponent<ResultItemProcess>().questId = questId;
+            HealthBar(c);
+            QuestCampProcess p = c.AddComponent<QuestCampProcess>();
+            p.cbtPrefab = cbt;
+            p.pickItemFxPrefab = fx;
+            p.uiText = Scene.Object("uiText", c).AddComponent<Text>();
+        });
+        return Scene.Prefab("Quest/Camps", root =>
+        {
+            QuestCampGenerater g = root.AddComponent<QuestCampGenerater>();
+            g.attackDivi = 10;
+            g.healthMulti = 1;
+            g.expPer = 20;
+            g.campPrap = camp;
+            g.campPos = Enumerable.Range(0, 3).Select(i => At(Scene.Object("CampPos" + i, root), i * 8 - 8, 0).transform).ToArray();
+            g.monsterPraps = new[] { monster };
+            g.monsterPos = Enumerable.Range(0, 2).Select(i => At(Scene.Object("MonsterPos" + i, root), i * 8 - 4, 6).transform).ToArray();
+        });
+    }
+
+    /// <summary>The castle: it sends monsters while the player stands at it, and takes the player's hits.</summary>
+    public static GameObject Castle(string questId)
+    {
+        return Scene.Prefab("Quest/Castle", c =>
+        {
+            c.tag = "Monster";
+            c.transform.localScale = new Vector3(10, 1, 10);
+            c.AddComponent<SphereCollider>();
+            c.AddComponent<ResultItemProcess>().questId = questId;
+            QuestCastleProcess q = c.AddComponent<QuestCastleProcess>();
+            q.root = c;
+            q.cbtPrefab = cbt;
+            q.dieFxPrefab = fx;
+            q.healthBar = HealthBar(c);
+            q.attackDivi = 10;
+            q.healthMulti = 1;
+            q.maxTime = 5;
+            q.monsterTypeA = q.monsterTypeB = monster;
+            q.spawnPos = Enumerable.Range(0, 4).Select(i => At(Scene.Object("SpawnPos" + i, c), i * 4 - 6, -8).transform).ToArray();
+        });
+    }
+
+    /// <summary>The centipede boss: its body shoots stones and strikes with its tail by animation events.</summary>
+    public static GameObject Centipede(string questId)
+    {
+        GameObject stone = Scene.Prefab("Quest/CentiStone", s =>
+        {
+            s.AddComponent<SphereCollider>();
+            EnemyBossBullet b = s.AddComponent<EnemyBossBullet>();
+            b.attackPerDivi = 10;
+            b.BulletHitTypeFx = fx;
+        });
+        GameObject tail = Scene.Prefab("Quest/CentiTailRoot", root =>
+        {
+            GameObject t = Scene.Object("CentiTail", root);
+            t.AddComponent<AudioSource>();
+            t.AddComponent<Animation>();
+            CentiTail c = t.AddComponent<CentiTail>();
+            c.root = root;
+            c.dustFx = Scene.Object("DustFx", t);
+            c.dustBoomFx = Scene.Object("DustBoomFx", t);
+            c.dustFx.SetActive(false);
+            c.dustBoomFx.SetActive(false);
+            c.hitGroundFx = fx;
+        });
+        return Scene.Prefab("Quest/Centipede", boss =>
+        {
+            boss.tag = "Monster";
+            boss.AddComponent<AudioSource>();
+            boss.AddComponent<Animation>();
+            boss.AddComponent<ResultItemProcess>().questId = questId;
+            HealthBar(boss);
+            QuestCentipede q = boss.AddComponent<QuestCentipede>();
+            q.aClips = new[] { new AudioClip { name = "CentiAttack" }, new AudioClip { name = "CentiDie" } };
+            q.cbtPrefab = cbt;
+            q.dieFxPrefab = fx;
+            q.coinPrefab = coin;
+            q.resultExp = 100;
+            q._attackDistance = 6;
+            q._camChangeDistance = 15;
+            q.itemName = Scene.Object("itemName", boss).AddComponent<Text>();
+            GameObject body = Scene.Object("CentiBody", boss);
+            body.AddComponent<AudioSource>();
+            CentiBulletShoot shoot = body.AddComponent<CentiBulletShoot>();
+            shoot.stoneBulletPrefab = stone;
+            shoot.cintiTailRoot = tail;
+            shoot.stonePos = Scene.Object("StonePos", body).transform;
+        });
+    }
+
+    /// <summary>Dondon: it runs along ten path points once the player comes in sight; touching it ends the quest.</summary>
+    public static GameObject Dondon(string questId)
+    {
+        return Scene.Prefab("Quest/DondonRoot", root =>
+        {
+            GameObject d = Scene.Object("Dondon", root);
+            d.AddComponent<SphereCollider>();
+            d.AddComponent<Animation>();
+            d.AddComponent<NavMeshAgent>();
+            d.AddComponent<ResultItemProcess>().questId = questId;
+            QuestDondonGetWay q = d.AddComponent<QuestDondonGetWay>();
+            q.root = root;
+            q.questEndFxPrefab = fx;
+            q.dashFx = Scene.Object("DashFx", d);
+            q.eyesightDistance = 10;
+            q.maxTime = 1;
+            q.pathPos = Enumerable.Range(0, 10).Select(i => At(Scene.Object("PathPos" + i, root), i * 6, 10).transform).ToArray();
+        });
+    }
+
+    // ---- the parts the quest objects share ----
+
+    /// <summary>A field monster (EnemyAIProcess) with the children it looks up; it counts for no quest of its own.</summary>
+    static GameObject Monster()
+    {
+        return Scene.Prefab("Quest/Monster", m =>
+        {
+            m.tag = "Monster";
+            m.AddComponent<AudioSource>();
+            m.AddComponent<CharacterController>();
+            m.AddComponent<Animation>();
+            m.AddComponent<NavMeshAgent>();
+            m.AddComponent<ResultItemProcess>();
+            foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx", "AttackPos" }) Scene.Object(part, m);
+            Scene.Object("Link_LevelText", HealthBar(m).transform.parent.parent.gameObject).AddComponent<Text>();
+            GameObject patrol = Scene.Object("PatrolPos01", m);
+            Scene.Object("PatrolPos02", patrol).transform.localPosition = new Vector3(4, 0, 0);
+            Scene.Object("PatrolPos03", patrol).transform.localPosition = new Vector3(0, 0, 4);
+            EnemyAIProcess e = m.AddComponent<EnemyAIProcess>();
+            e.aClip = new[] { new AudioClip { name = "Attack" }, new AudioClip { name = "Die" } };
+            e.monsterNumber = 250;
+            e.cbtPrefab = cbt;
+            e.dieFxPrefab = e.downFxPrefab = fx;
+            e.coinPrefab = e.pointPrefab = coin;
+            e.monsterSpeed = 3.5f;
+            e.attackDist = 4.5f;
+            e.resultExp = 20;
+        });
+    }
+
+    /// <summary>EnemyCanvas/HealthBG/Health: the health bar the damage scripts fill.</summary>
+    static Image HealthBar(GameObject owner)
+    {
+        return Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", owner))).AddComponent<Image>();
+    }
+
+    static GameObject At(GameObject go, float x, float z)
+    {
+        go.transform.position = new Vector3(x, 0, z);
+        return go;
+    }
+
+    // ---- the tutorial ----
+
+    /// <summary>
+    /// The tutorial field: TutorialManager, the move point, the bomb and cannon targets
+    /// (LongAttackTarget), the melee, cannon, big-bomb and spin monsters (TutorialMonster), the
+    /// tutorial weapon and cannon.
+    /// </summary>
     public static void BuildTutorial()
     {
+        Base();
+        TutorialManager t = Scene.Object("TutorialManager").AddComponent<TutorialManager>();
+        Scene.Words["send"] = arg =>
+        {
+            string[] p = arg.Split(':');
+            GameObject.Find(p[0]).SendMessage(p[1], p.Length > 2 ? (object)int.Parse(p[2]) : null);
+        };
+        Scene.Words["steps"] = _ => Console.WriteLine("  steps: " + string.Join(", ", typeof(TutorialManager).GetFields().Select(f => f.Name + " " + f.GetValue(t))));
+        MovePoint move = At(Scene.Object("MovePoint"), 0, 10).AddComponent<MovePoint>();
+        move.gameObject.AddComponent<SphereCollider>();
+        move.delfx = fx;
+        Target("BoomTarget", "Stuff", t, -10).isBoomAttackTarget = true;
+        Target("LongAttackTarget", "Monster", t, 10).islongAttackTarget = true;
+        TutorialTarget("MeleeTarget", -20).isMeleeTarget = true;
+        TutorialTarget("CannonTarget", -7).isCannonTarget = true;
+        TutorialTarget("BigBoomTarget", 7).isBigboomTarget = true;
+        TutorialTarget("SpinTarget", 20).isBigSpinTarget = true;
+        TutorialWeapon weapon = Drop("TutorialWeapon", -3).AddComponent<TutorialWeapon>();
+        weapon.pSystem = weapon.GetComponent<ParticleSystem>();
+        weapon.item = weapon.GetComponent<Item>();
+        TutorialCannon cannon = Drop("TutorialCannon", 3).AddComponent<TutorialCannon>();
+        cannon.pSystem = cannon.GetComponent<ParticleSystem>();
+        cannon.item = cannon.GetComponent<Item>();
+    }
+
+    /// <summary>A target of the bombs ("Stuff") or the cannon's bullets ("Monster"): its health, its bar and the clip it plays when it breaks.</summary>
+    static LongAttackTarget Target(string name, string tag, TutorialManager t, float x)
+    {
+        GameObject go = At(Scene.Object(name, null, tag), x, 20);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<Animation>();
+        HealthBar(go);
+        LongAttackTarget target = go.AddComponent<LongAttackTarget>();
+        target.health = target.maxHealth = 100;
+        target.tManager = t;
+        target.cbtPrefab = cbt;
+        Scene.Fill(target);
+        return target;
+    }
+
+    /// <summary>A training monster with the children it looks up.</summary>
+    static TutorialMonster TutorialTarget(string name, float x)
+    {
+        GameObject m = At(Scene.Object(name, null, "Monster"), x, 40);
+        m.AddComponent<CharacterController>();
+        m.AddComponent<Animation>();
+        m.AddComponent<NavMeshAgent>();
+        foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx" }) Scene.Object(part, m);
+        HealthBar(m);
+        GameObject patrol = Scene.Object("PatrolPos01", m);
+        Scene.Object("PatrolPos02", patrol).transform.localPosition = new Vector3(3, 0, 0);
+        Scene.Object("PatrolPos03", patrol).transform.localPosition = new Vector3(-3, 0, 0);
+        TutorialMonster monster = m.AddComponent<TutorialMonster>();
+        monster.monsterSpeed = 3.5f;
+        monster.attackDist = 2;
+        monster.cbtPrefab = cbt;
+        monster.dieFxPrefab = monster.downFxPrefab = fx;
+        Scene.Fill(monster);
+        return monster;
+    }
+
+    /// <summary>The tutorial weapon or cannon lying in the field, with its glow and the Item it fills.</summary>
+    static GameObject Drop(string name, float x)
+    {
+        GameObject go = At(Scene.Object(name), x, 5);
+        go.AddComponent<ParticleSystem>();
+        go.AddComponent<Item>();
+        go.AddComponent<SphereCollider>();
+        return go;
     }
 }

@@ -16,6 +16,7 @@ public static class Scene
 
     static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
     static Dictionary<GameObject, bool> shownActive = new Dictionary<GameObject, bool>();
+    static int shownScene = -1;
 
     /// <summary>What the first scene holds: the DataManager with the game data and the PlayerData; progress loaded.</summary>
     public static PlayerData Boot()
@@ -163,6 +164,9 @@ public static class Scene
     /// <summary>Prints the labels that changed and the objects opened or closed since the last call.</summary>
     public static void Show()
     {
+        int scene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        if (shownScene != -1 && scene != shownScene) Console.WriteLine($"  scene: {scene}");
+        shownScene = scene;
         foreach (Text t in Live<Text>())
         {
             if (!t.gameObject.activeInHierarchy) continue;
@@ -182,7 +186,7 @@ public static class Scene
     /// <summary>Takes each word as the player's act and prints what shows after it.</summary>
     public static void Play(IEnumerable<string> words)
     {
-        Run();
+        Run(2f);
         Console.WriteLine("start");
         Show();
         foreach (string word in words)

@@ -1,7 +1,25 @@
-// The robot shop (scene 42): CharacterSelectManager and IAPManager.
+// The robot shop (scene 42): CharacterSelectManager with its four robots and windows, and
+// IAPManager. The word "offline" turns the network off for the clicks after it; GotoVillage
+// prints the scene loaded.
+using System;
+using System.Linq;
+using UnityEngine;
+
 public static class ShopScene
 {
     public static void Build()
     {
+        var shop = Scene.Object("CharacterSelectManager").AddComponent<CharacterSelectManager>();
+        shop.robots = new[] { "ProtoRobot", "SpeedRobot", "HeavyRobot", "BomberRobot" }.Select(n => Scene.Object(n, shop.gameObject)).ToArray();
+        Scene.Fill(shop, 24);
+        shop.cautionNetworkWindow.SetActive(false);
+        Scene.Add<IAPManager>("IAPManager");
+        Scene.Words["offline"] = _ => Application.internetReachability = NetworkReachability.NotReachable;
+        Scene.Words["GotoVillage"] = _ =>
+        {
+            Scene.Click("GotoVillage");
+            Host.Frame();
+            Console.WriteLine("  scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        };
     }
 }

@@ -1,7 +1,114 @@
-// The town (scene 44): ButtonManager, its windows and the NPCs.
+// The town (scene 44): ButtonManager, its windows and the NPCs. Words beside the generic ones:
+// "close:NAME" (a window's close button, wired to SetActive(false) in the inspector) and
+// "type:TEXT" (typing into the open input field), and "guide.GuideButtonEvent" and
+// "guide.QuestButtonEvent" (the guide window's own buttons, whose names ButtonManager also has).
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
 public static class TownScene
 {
-    public static void Build()
+    // The quest givers in the order of QuestManager.questMarks, then the merchant; the object names
+    // differ from the IDs only for Elizabeth.
+    static readonly string[] Npcs = { "Micle", "Charles", "Melisa", "James", "Tomas", "Joseph", "John", "William", "Elizabeth", "Patricia", "Merchant" };
+    static readonly string[] Doors = { "Field", "Dungoen", "Card", "Gem", "Slot", "Ranking" };
+    // ButtonManager's windows and buttons that the scene holds closed.
+    const string Closed = "questResultWindow telePortFx firstDialogText dialogButton itemMakeBar dialogWindow smithyWindow makeKitWindow makeGemWindow makeItemWindow merchantWindow rulletWindow questWindow questRoot enterButton smithyButton makeKitButton makeGemButton makeItemButton battleButton rulletButton chipItemShopButton couponButton questAcceptButton questCompleteBtutton questButton merchantButton statusResultwindow saleWindow robotSelectWindow cuationWindow fieldRoot RankingWindowRoot chipItemShopWindowRoot couponWindowRoot";
+
+    // ButtonManager's arrays as long as the code indexes them (uiText, the longest, is 31).
+    const string Lengths = "robotSelectButton:3 robotLockImage:3 robotStempImage:4 fieldButton:4 currentItemText:10 charImages:11 chaShopText:18 rankingText:11";
+
+    /// <summary>A component on a new object, its references set by <paramref name="set"/> before the blank ones are filled.</summary>
+    static T Part<T>(string name, GameObject parent, Action<T> set = null, string tag = null, int arrays = 12) where T : Component
     {
+        T c = Scene.Object(name, parent, tag).AddComponent<T>();
+        set?.Invoke(c);
+        Scene.Fill(c, arrays);
+        return c;
+    }
+
+    public static ButtonManager Build()
+    {
+        Scene.Words["close"] = name => GameObject.Find(name).SetActive(false);
+        Scene.Words["type"] = text => Scene.Live<InputField>().First(f => f.gameObject.activeInHierarchy).text = text;
+
+        GameObject bgm = Scene.Object("BGM");
+        bgm.AddComponent<AudioSource>().clip = new AudioClip { name = "TownTheme" };
+        bgm.AddComponent<BGMManager>();
+
+        GameObject town = Scene.Object("Town");
+        Scene.Object("Player", town, "Player").AddComponent<PlayerBase>();
+        Scene.Add<CharacterPanel>("CharacterPanel", town);
+        Scene.Add<Inventory>("Inventory", town);
+        GameObject bmObject = Scene.Object("ButtonManager", town, "ButtonManager");
+        bmObject.AddComponent<AudioSource>();
+        ButtonManager bm = bmObject.AddComponent<ButtonManager>();
+        bm.questMaxLevel = 198;
+        bm.iBar = Scene.Add<ItemBar>("itemMakeBar", bmObject);
+        bm.itemMakeBar = bm.iBar.gameObject;
+        Scene.Fill(bm, 31);
+        foreach (string[] f in Lengths.Split(' ').Select(s => s.Split(':')))
+        {
+            FieldInfo field = typeof(ButtonManager).GetField(f[0]);
+            Array all = (Array)field.GetValue(bm), kept = Array.CreateInstance(all.GetType().GetElementType(), int.Parse(f[1]));
+            Array.Copy(all, kept, kept.Length);
+            field.SetValue(bm, kept);
+            foreach (object extra in all.Cast<object>().Skip(kept.Length))
+                if (extra is GameObject || extra is Component) UnityEngine.Object.Destroy(extra as GameObject ?? ((Component)extra).gameObject);
+        }
+        bm.pView = Part<PlayerStatusUIView>("Canvas", town, null, "Canvas", 4);
+        bm.pView.levelUpFx.SetActive(false);
+        bm.Gprocess = Part<GuideWindowProcess>("GuideWindow", bm.questviewWindowRoot, g => { g.bManager = bm; g.questResultCanvas = bm.questResultWindow; });
+        foreach (string handler in new[] { "GuideButtonEvent", "QuestButtonEvent" })
+            Scene.Words["guide." + handler] = _ => typeof(GuideWindowProcess).GetMethod(handler).Invoke(bm.Gprocess, null);
+        bm.qView = Part<QuestUIView>("QuestView", bm.questRoot, v => v.gProcess = bm.Gprocess);
+        foreach (string field in Closed.Split(' '))
+            ((GameObject)typeof(ButtonManager).GetField(field).GetValue(bm)).SetActive(false);
+        foreach (GameObject button in bm.fieldButton) button.SetActive(false);
+        Text talk = Scene.Add<Text>("talkTest", bm.dialogButton);
+        Part<CuationLanguage>("cuationText", bm.cuationWindow);
+
+        CouponInputProcess coupon = Part<CouponInputProcess>("CouponInput", bm.couponWindowRoot, c => { c.bmanager = bm; c.couponInputWindow = bm.couponWindowRoot; });
+        coupon.cautionWindow.SetActive(false);
+        coupon.getItemRoot.SetActive(false);
+
+        // NPCs are built inactive, so their Awake finds the waypoints set here.
+        GameObject[] marks = new GameObject[Npcs.Length - 1];
+        for (int i = 0; i < Npcs.Length; i++)
+        {
+            GameObject npc = Scene.Object(Npcs[i], town);
+            npc.SetActive(false);
+            npc.transform.position = new Vector3(i * 10, 0, 20);
+            npc.AddComponent<CharacterController>();
+            dynamic fsm = Npcs[i] == "James" ? npc.AddComponent<JamesFMS>() : (FSMBase)npc.AddComponent<NPCFSM>();
+            fsm.ID = Npcs[i] == "Elizabeth" ? "Eelizabeth" : Npcs[i];
+            fsm.dialogButton = bm.dialogButton;
+            fsm.talkTest = talk;
+            fsm.moveSpeed = 2f;
+            fsm.turnSpeed = 360f;
+            if (Npcs[i] != "James")
+            {
+                GameObject way = Scene.Object(Npcs[i] + "WayPoints", town);
+                way.transform.position = npc.transform.position + new Vector3(0, 0, -4);
+                for (int w = 0; w < 3; w++) Scene.Object("WayPoint" + w, way).transform.position = npc.transform.position + new Vector3(w * 3, 0, 4);
+                fsm.wayPoint = way.transform;
+            }
+            if (i < marks.Length)
+            {
+                marks[i] = Scene.Object(Npcs[i] + "QuestMark", npc);
+                marks[i].SetActive(false);
+            }
+            if (Npcs[i] == "Merchant") Part<MerchaentTalkBox>("MerchantTalk", npc);
+            if (Npcs[i] == "Elizabeth")
+                Part<TalkBoxProcess>("TalkBox", npc, t => { t.questresultWindow = bm.questResultWindow; t.levelupWindow = bm.pView.levelUpFx; });
+            npc.SetActive(true);
+        }
+        bm.qManager = Part<QuestManager>("QuestManager", town, q => { q.questMarks = marks; q.gProcess = bm.Gprocess; }, null, 7);
+
+        foreach (string id in Doors)
+            Part<DoorId>(id, town, d => { d.ID = id; d.dialogButton = bm.dialogButton; d.talkTest = talk; }).betFx.SetActive(false);
+        return bm;
     }
 }

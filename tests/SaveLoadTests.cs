@@ -57,9 +57,9 @@ public class SaveLoadTests
 
         DataManager.Load();
 
-        Assert.Equal(0, p.playerLevel);
-        Assert.Equal(World.Data.PlayerData[0].health, p.totalHealth);
-        Assert.Equal(World.Data.PlayerData[0].stamina, p.totalStamina);
+        Assert.Equal(1, p.playerLevel);
+        Assert.Equal(World.Data.PlayerData[1].health, p.totalHealth);
+        Assert.Equal(World.Data.PlayerData[1].stamina, p.totalStamina);
         Assert.Equal(11.0f, p.totalSpeed);
         Assert.Equal(new[] { 0 }, p.dungonComplete);
     }

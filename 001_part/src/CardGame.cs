@@ -5,8 +5,10 @@ using UnityEngine;
 /// </summary>
 public class CardGame : MonoBehaviour
 {
+    // A button's message goes by name to the card game's scripts on this object.
     public void OnButton(string message)
     {
+        SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
     }
 }
 

@@ -249,7 +249,7 @@ public class DataManager : MonoBehaviour {
         PlayerData.Instance.gameStateCheckNum = PlayerPrefs.GetInt("gameStateCheckNum");
         PlayerData.Instance.robotSelect = PlayerPrefs.GetInt("robotSelect");
         PlayerData.Instance.playerName = PlayerPrefs.GetString("playerName");
-        PlayerData.Instance.playerLevel = ZPlayerPrefs.GetInt("playerLevel");
+        PlayerData.Instance.playerLevel = ZPlayerPrefs.GetInt("playerLevel", 1);
         PlayerData.Instance.playerGold = ZPlayerPrefs.GetInt("PlayerGold");
         PlayerData.Instance.playerChip = PlayerPrefs.GetInt("playerChip");
         PlayerData.Instance.playerPoint = ZPlayerPrefs.GetInt("playerPoint");

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -12,6 +14,9 @@ public class Inventory : MonoBehaviour
         get { return _instance; }
     }
 
+    // 인벤토리 슬롯(GENERIC)과 장비 슬롯(EquipmentBase 아래) 전부
+    public Slot[] allSlots = new Slot[0];
+
     public int EmptySlots;
 
     void Awake()
@@ -19,15 +24,80 @@ public class Inventory : MonoBehaviour
         _instance = this;
     }
 
+    /// <summary>
+    /// Puts the item into the first inventory slot that can hold it: an empty one, or one whose
+    /// stack of the same item still has room. False when none can.
+    /// </summary>
+    public bool AddItem(Item item)
+    {
+        foreach (Slot slot in allSlots)
+        {
+            if (slot.canContain != ItemType.GENERIC || !slot.IsEmpty && (slot.CurrentItem.itemName != item.itemName || !slot.IsAvailable))
+                continue;
+            if (slot.IsEmpty)
+                EmptySlots--;
+            slot.AddItem(item);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Rebuilds every slot's stack from what SaveInventory kept, the sprites from the image paths,
+    /// then the equipment bonuses.
+    /// </summary>
     public void LoadInventory()
     {
+        EmptySlots = 0;
+        for (int i = 0; i < allSlots.Length; i++)
+        {
+            allSlots[i].ClearSlot();
+            string[] items = PlayerPrefs.GetString("slot" + i).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            // The stack was saved top first, so it is pushed back bottom first.
+            for (int n = items.Length - 1; n >= 0; n--)
+            {
+                Item item = allSlots[i].gameObject.AddComponent<Item>();
+                string[] values = items[n].Split('\t');
+                int v = 0;
+                foreach (FieldInfo f in Saved())
+                    f.SetValue(item, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, values[v++]) : Convert.ChangeType(values[v++], f.FieldType));
+                item.spriteNeutral = Resources.Load(item.normal, typeof(Sprite)) as Sprite;
+                item.spriteHighlighted = Resources.Load(item.highlight, typeof(Sprite)) as Sprite;
+                allSlots[i].AddItem(item);
+            }
+            if (allSlots[i].canContain == ItemType.GENERIC && allSlots[i].IsEmpty)
+                EmptySlots++;
+        }
+        CharacterPanel.Instance.CalcState();
     }
 
+    /// <summary>Keeps every slot's items, top first, with all their values.</summary>
     public void SaveInventory()
     {
+        for (int i = 0; i < allSlots.Length; i++)
+        {
+            string content = string.Empty;
+            foreach (Item item in allSlots[i].Items)
+            {
+                foreach (FieldInfo f in Saved())
+                    content += f.GetValue(item) + "\t";
+                content += "\n";
+            }
+            PlayerPrefs.SetString("slot" + i, content);
+        }
+        PlayerPrefs.Save();
     }
 
+    /// <summary>Shows each slot's count again; a single item shows none.</summary>
     public void ResetText()
     {
+        foreach (Slot slot in allSlots)
+            slot.stackText.text = slot.Items.Count > 1 ? slot.Items.Count.ToString() : string.Empty;
+    }
+
+    // The item's values; the sprites come back from the image paths.
+    static FieldInfo[] Saved()
+    {
+        return Array.FindAll(typeof(Item).GetFields(), f => f.FieldType != typeof(Sprite));
     }
 }

@@ -39,7 +39,19 @@ public class Item : MonoBehaviour
     public int healthUp, staminaUp, attackUp, defenceUp, comboUp, isSkill, criticalUp, sturnUp;
     public int boomAttackUp, maxBulletUp, maxBoomUp, speedUp, longAttackSpeedUp, hillKitUp;
 
+    /// <summary>Used from its slot: the slot's top item is taken off the stack.</summary>
     public void Use(Slot slot)
     {
+        slot.Items.Pop();
+    }
+
+    // An equipment drop the player walks into goes into the inventory; with no room it stays where it lies.
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player" && Inventory.Instance.AddItem(this))
+        {
+            transform.SetParent(Inventory.Instance.transform);
+            gameObject.SetActive(false);
+        }
     }
 }

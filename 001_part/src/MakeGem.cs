@@ -48,8 +48,8 @@ public class MakeGem : MonoBehaviour {
             // topasEx topaz leaves 0 of each.
             if (rubbyGold <= PlayerData.Instance.playerGold && topasEx <= PlayerData.Instance.gemTopas) {
                 StartCoroutine(ItemSound());
-                // This flag is set here but never cleared in this class, so further crafts stay
-                // blocked until something else resets it.
+                // This flag is set here and cleared by the item bar when it finishes, so further
+                // crafts stay blocked until then.
                 ItemBar.Instance.isPlayBar = true;
 
                 PlayerData.Instance.playerGold -= rubbyGold;

@@ -101,7 +101,7 @@ public class MakeKit : MonoBehaviour {
         {
             // Requires one normal kit besides the materials, and that kit is used up.
             if (this.rareGold <= PlayerData.Instance.playerGold && PlayerData.Instance.oreCrystal >= 1 && PlayerData.Instance.oreAmethyst >= 1 
-              && PlayerData.Instance.gemEmerald >= 1 && PlayerData.Instance.stuffRope >= 1 && PlayerData.Instance.stuffKettle >= 1 && PlayerData.Instance.normalKit >= 1)
+              && PlayerData.Instance.gemEmerald >= 1 && PlayerData.Instance.stuffRope >= 1 && PlayerData.Instance.stuffKettle >= 1 && PlayerData.Instance.stuffBag >= 1 && PlayerData.Instance.normalKit >= 1)
             {
                 StartCoroutine(ItemSound());
                 ItemBar.Instance.isPlayBar = true;
@@ -111,8 +111,6 @@ public class MakeKit : MonoBehaviour {
                 PlayerData.Instance.gemEmerald -= 1;
                 PlayerData.Instance.stuffRope -= 1;
                 PlayerData.Instance.stuffKettle -= 1;
-                // stuffBag is taken here but is not part of the check above, so it can go below
-                // zero.
                 PlayerData.Instance.stuffBag -= 1;
                 PlayerData.Instance.normalKit -= 1;
                 PlayerData.Instance.rareKit += 1;

@@ -47,8 +47,7 @@ public class NetEliteBoom : MonoBehaviour
 
                 if (_distance < 12f)
                 {
-                    damage = (int)(damage * 3);
-                    target2.GetComponent<NetPlayerData>().ApplyDamage(damage);
+                    target2.GetComponent<NetPlayerData>().ApplyDamage(damage * 3);
                 }
             }
         }
@@ -62,9 +61,8 @@ public class NetEliteBoom : MonoBehaviour
 
             if (_distance < 12f)
             {
-                damage = (int)(damage * 3);
                 // Every Monster-tagged object must carry NetBossProcess.
-                target2.GetComponent<NetBossProcess>().EnemySpecialDamage(damage);
+                target2.GetComponent<NetBossProcess>().EnemySpecialDamage(damage * 3);
             }
         }
     }

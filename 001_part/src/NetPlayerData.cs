@@ -522,7 +522,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 					photonView.RPC("AllHitSound", PhotonTargets.All);
 					photonView.RPC("AllHitFxs", PhotonTargets.All, temp); photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
 				}
-				else if ((nBase.RandomNumber() <= (netPoptionCritical + netBaseCritical)) && nBase._isBoom == false)
+				else if (nBase._isBoom == false)
 				{
 
 					dmg = (int)(dmg * 3f);
@@ -599,7 +599,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 					photonView.RPC("AllHudCommon", PhotonTargets.All, dmg);
 					photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
 				}
-				else if ((nBase.RandomNumber() <= (netPoptionCritical + netBaseCritical)) && nBase._isBoom == false)
+				else if (nBase._isBoom == false)
 				{
 
 					dmg = (int)(dmg * 3f);

@@ -167,8 +167,8 @@ public class PhotonInit : MonoBehaviour
 		userName.text = PlayerData.Instance.playerName;
 		roomName.text = "Room_" + Random.Range(0, 9999).ToString("0000");
 
-		battleCheckNum = PlayerData.Instance.isBattle;
-		winCheckNum = PlayerData.Instance.isWinnig;
+		battleCheckNum = PlayerPrefs.GetInt("isBattle");
+		winCheckNum = PlayerPrefs.GetInt("isWinnig");
 		successiveNum = PlayerData.Instance.successiveCount;
 	
 		if (battleCheckNum == 0 && winCheckNum == 0)

@@ -175,6 +175,9 @@ public class QuestAdjudge : MonoBehaviour {
 
 	public void QuestEndFx()
 	{
+		// Taken out of play at once, so the NPC's own Update cannot reopen the answer dialog
+		// before the Destroy takes effect at the end of the frame.
+		qFsm.transform.parent.gameObject.SetActive (false);
 		Destroy(qFsm.transform.parent.gameObject);
 		Instantiate (questEndFxPrefab, qFsm.transform.position, qFsm.transform.rotation);
 	}

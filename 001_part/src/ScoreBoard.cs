@@ -40,6 +40,7 @@ public class ScoreBoard : MonoBehaviour {
         {
             return;
         }
+        PlayGamesPlatform.Activate();
         // The result only reaches the log; callers cannot learn the outcome and nothing retries.
         Social.localUser.Authenticate((bool success) =>
         {

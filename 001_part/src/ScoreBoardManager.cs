@@ -26,6 +26,7 @@ public class ScoreBoardManager : MonoBehaviour
         {
             return;
         }
+        PlayGamesPlatform.Activate();
         // The outcome is only logged, and nothing else is informed.
         Social.localUser.Authenticate((bool success) =>
         {

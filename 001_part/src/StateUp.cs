@@ -497,7 +497,7 @@ public class StateUp : MonoBehaviour {
 	/// Picks the kit tier by the stat's current level: 0-10 normal, 11-20 rare, 21-30 epic, 31-45
 	/// regend. A level above 45 or a missing kit falls to the caution window. On success it spends
 	/// one kit, sets isResult for the caller and sets ItemBar.isPlayBar, which blocks every upgrade
-	/// button until something else clears it.
+	/// button until the item bar finishes and clears it.
 	/// </summary>
 	void LimitLevelProcess(int statusLevel) {
 		if (statusLevel <= 10 && PlayerData.Instance.normalKit >= 1) {

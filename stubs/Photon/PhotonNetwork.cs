@@ -3,8 +3,8 @@
 // waits in the message queue while isMessageQueueRunning is false and is otherwise handled at
 // once: it sets the client's state and sends its callback by name (OnJoinedLobby, OnJoinedRoom,
 // OnPhotonRandomJoinFailed, OnLeftRoom, ...) to every active MonoBehaviour, as PUN does.
-// There is no second client: a test delivers another player's arrival, departure or RPC with
-// the Simulate* methods, as the server would.
+// There is no second client: a test delivers another player's room, arrival, networked objects,
+// departure or RPC with the Simulate* methods, as the server would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,7 @@ public static class PhotonNetwork
 {
     static readonly List<Room> rooms = new List<Room>();
     static readonly Queue<Action> incoming = new Queue<Action>();
-    static readonly List<GameObject> instantiated = new List<GameObject>();
+    static readonly List<(GameObject go, PhotonPlayer owner)> instantiated = new List<(GameObject, PhotonPlayer)>();
     static bool queueRunning = true, dispatching;
 
     public static ClientState connectionStateDetailed { get; private set; } = ClientState.PeerCreated;
@@ -111,7 +111,7 @@ public static class PhotonNetwork
         });
     }
 
-    /// <summary>Leaves the room (destroying what this client instantiated in it) and returns to the lobby.</summary>
+    /// <summary>Leaves the room (destroying its networked objects here) and returns to the lobby.</summary>
     public static void LeaveRoom()
     {
         if (connectionStateDetailed != ClientState.Joined) { Debug.Log("LeaveRoom: not in a room"); return; }
@@ -125,20 +125,48 @@ public static class PhotonNetwork
     public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
     {
         if (room == null) { Debug.Log("PhotonNetwork.Instantiate " + prefabName + ": the client is in no room"); return null; }
+        return Copy(prefabName, position, rotation, player);
+    }
+
+    static GameObject Copy(string prefabName, Vector3 position, Quaternion rotation, PhotonPlayer owner)
+    {
         GameObject prefab = Resources.Load(prefabName) as GameObject;
         if (prefab == null) { Debug.Log("PhotonNetwork.Instantiate: no prefab named " + prefabName); return null; }
         List<PhotonView> views = new List<PhotonView>();
         ViewsUnder(prefab, views);
         int[] owners = views.Select(v => v.ownerId).ToArray();
-        foreach (PhotonView v in views) v.ownerId = player.ID;
+        foreach (PhotonView v in views) v.ownerId = owner.ID;
         GameObject copy;
         try { copy = (GameObject)UnityEngine.Object.Instantiate(prefab, position, rotation); }
         finally { for (int i = 0; i < views.Count; i++) views[i].ownerId = owners[i]; }
-        if (views.Count == 0) copy.AddComponent<PhotonView>().ownerId = player.ID;
-        instantiated.Add(copy);
+        if (views.Count == 0) copy.AddComponent<PhotonView>().ownerId = owner.ID;
+        instantiated.Add((copy, owner));
         return copy;
     }
 
+    /// <summary>A test's stand-in for another client opening a room in the lobby; returns that client.</summary>
+    public static PhotonPlayer SimulateRoom(string roomName, byte maxPlayers, string ownerName)
+    {
+        var owner = new PhotonPlayer { name = ownerName };
+        Receive(() =>
+        {
+            var r = new Room(roomName, new RoomOptions { MaxPlayers = maxPlayers });
+            owner.ID = r.masterId = r.nextId++;
+            r.players.Add(owner);
+            rooms.Add(r);
+            if (connectionStateDetailed == ClientState.JoinedLobby) Send("OnReceivedRoomListUpdate");
+        });
+        return owner;
+    }
+
+    /// <summary>A test's stand-in for another client's PhotonNetwork.Instantiate reaching this one:
+    /// the copy's PhotonViews are owned by that client (null while the message waits in the queue).</summary>
+    public static GameObject SimulateInstantiate(PhotonPlayer owner, string prefabName, Vector3 position, Quaternion rotation)
+    {
+        GameObject copy = null;
+        Receive(() => copy = Copy(prefabName, position, rotation, owner));
+        return copy;
+    }
 
     /// <summary>A test's stand-in for a second client joining the local player's room.</summary>
     public static PhotonPlayer SimulatePlayerJoin(string name)
@@ -164,6 +192,7 @@ public static class PhotonNetwork
             Room r = rooms.FirstOrDefault(x => x.players.Contains(other));
             if (r == null) return;
             RemovePlayer(r, other);
+            DestroyObjectsOf(p => p == other);
             if (room == r) Send("OnPhotonPlayerDisconnected", other);
         });
     }
@@ -209,8 +238,17 @@ public static class PhotonNetwork
         RemovePlayer(room, player);
         player.ID = -1;
         room = null;
-        foreach (GameObject go in instantiated) if (go) UnityEngine.Object.Destroy(go);
-        instantiated.Clear();
+        DestroyObjectsOf(p => true);
+    }
+
+    // The room's networked objects of those players go with them (CleanupCacheOnLeave).
+    static void DestroyObjectsOf(Func<PhotonPlayer, bool> owners)
+    {
+        foreach (var o in instantiated.Where(o => owners(o.owner)).ToArray())
+        {
+            if (o.go) UnityEngine.Object.Destroy(o.go);
+            instantiated.Remove(o);
+        }
     }
 
     static void RemovePlayer(Room r, PhotonPlayer p)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's device and clock facts (Application, Time, Debug, Screen): the language
 // follows the machine's UI culture and the reachability whether a network is up (a test or the host
-// may set either), the platform is the machine's, and the screen has a fixed size.
+// may set either), the platform is the machine's (the same), and the screen has a fixed size.
 using System;
 using System.Globalization;
 using System.Net.NetworkInformation;
@@ -14,10 +14,13 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// <summary>The machine this runs on.</summary>
+        static RuntimePlatform? device;
+
+        /// <summary>The machine this runs on, unless a test or the host sets another (an Android phone).</summary>
         public static RuntimePlatform platform
         {
-            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+            get { return device ?? (OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer); }
+            set { device = value; }
         }
 
         /// <summary>Ends the player at the end of the frame: every script gets OnApplicationQuit and every object goes.</summary>

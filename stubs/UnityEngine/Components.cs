@@ -1,7 +1,7 @@
 // Stand-in for the engine components the game's scripts hold (colliders, rigid bodies, legacy
 // Animation and the Animator, audio, particles, renderers, cameras, the character controller): each
-// keeps the values the game gives it and draws, plays or simulates nothing. Trigger messages come
-// from the host.
+// keeps the values the game gives it and draws, plays or simulates nothing; a ray is tested against
+// the colliders as unit boxes. Trigger messages come from the host.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -119,13 +119,36 @@ namespace UnityEngine
         public void Move(Vector3 motion) { transform.position += motion; }
     }
 
-    /// <summary>No physics scene here, so a ray hits nothing.</summary>
+    /// <summary>No physics step; a ray is tested against every enabled collider as the engine's default
+    /// unit box around its object, scaled by its transform's localScale.</summary>
     public static class Physics
     {
+        /// <summary>The nearest collider the ray enters within maxDistance (direction of unit length).</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
-            return false;
+            float nearest = maxDistance;
+            foreach (Collider c in Host.LiveComponents().OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy))
+            {
+                Vector3 p = c.transform.position, s = c.transform.localScale;
+                float enter = 0, exit = nearest;
+                if (Slab(origin.x, direction.x, p.x, s.x, ref enter, ref exit) && Slab(origin.y, direction.y, p.y, s.y, ref enter, ref exit)
+                    && Slab(origin.z, direction.z, p.z, s.z, ref enter, ref exit))
+                {
+                    nearest = enter;
+                    hitInfo.collider = c;
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
+        static bool Slab(float origin, float direction, float center, float size, ref float enter, ref float exit)
+        {
+            float low = center - size / 2 - origin, high = center + size / 2 - origin;
+            if (direction == 0) return low <= 0 && high >= 0;
+            enter = Math.Max(enter, Math.Min(low / direction, high / direction));
+            exit = Math.Min(exit, Math.Max(low / direction, high / direction));
+            return enter <= exit;
         }
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for the Unity player loop: the entry the host (the example or a test) calls,
 // Host.Frame, advances the clock and runs a frame of messages (Start, Update, navigation agents,
 // coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested quit,
-// and loads a requested scene. Host.Click is the host's click for the next OnGUI pass.
+// and loads a requested scene. Host.Click is the host's click for the next OnGUI pass, Host.Drawn
+// what the last pass drew.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -51,6 +52,7 @@ namespace UnityEngine
             Event.current = click.HasValue ? new Event { type = EventType.MouseUp, screenPosition = click.Value }
                 : new Event { type = EventType.Repaint, screenPosition = new Vector2(m.x, Screen.height - m.y) };
             click = null;
+            GUI.drawn.Clear();
             foreach (MonoBehaviour b in Running()) if (b.running && b.started) { b.Call("OnGUI"); GUI.EndPass(); }
             Event.current = null;
             foreach (var d in pendingDestroy.ToArray())
@@ -62,6 +64,9 @@ namespace UnityEngine
                 foreach (GameObject go in LiveObjects().Where(g => g.transform.parent == null)) DestroyNow(go);
             }
         }
+
+        /// <summary>What the last frame's OnGUI passes drew: each button's and label's text or image name.</summary>
+        public static IEnumerable<string> Drawn { get { return GUI.drawn.ToArray(); } }
 
         /// <summary>Clicks the screen at <paramref name="position"/> (pixels from the top left) in the next OnGUI pass.</summary>
         public static void Click(Vector2 position) { click = position; }

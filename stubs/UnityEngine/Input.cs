@@ -37,7 +37,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Draws nothing; buttons answer the host's click.</summary>
+    /// <summary>Draws nothing but notes what it would draw; buttons answer the host's click.</summary>
     public static class GUI
     {
         static readonly Stack<Rect> groups = new Stack<Rect>(); // on screen
@@ -47,10 +47,18 @@ namespace UnityEngine
         internal static Rect Group { get { return groups.Count > 0 ? groups.Peek() : new Rect(0, 0, Screen.width, Screen.height); } }
 
         /// <summary>True in the pass where a click, not yet taken by another button, falls inside it.</summary>
-        public static bool Button(Rect position, string text) { return Clicked(position); }
-        public static bool Button(Rect position, Texture image) { return Clicked(position); }
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, Texture image) { }
+        public static bool Button(Rect position, string text) { Draw(position, text); return Clicked(position); }
+        public static bool Button(Rect position, Texture image) { Draw(position, image.name); return Clicked(position); }
+        public static void Label(Rect position, string text) { Draw(position, text); }
+        public static void Label(Rect position, Texture image) { Draw(position, image.name); }
+
+        /// <summary>What the frame's OnGUI passes drew inside their groups (each button's and label's text or image name), for the host.</summary>
+        internal static readonly List<string> drawn = new List<string>();
+        static void Draw(Rect position, string what)
+        {
+            Rect g = Group;
+            if (position.x < g.width && position.x + position.width > 0 && position.y < g.height && position.y + position.height > 0) drawn.Add(what);
+        }
 
         /// <summary>Later rects are relative to the group, and clipped to it.</summary>
         public static void BeginGroup(Rect position, string text, string style)

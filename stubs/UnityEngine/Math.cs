@@ -181,7 +181,9 @@ namespace UnityEngine
     /// <summary>Unity's Random: Range with an int upper bound excluded and a float one included.</summary>
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+        /// <summary>Starts the sequence again from the seed, so the same calls give the same numbers.</summary>
+        public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }

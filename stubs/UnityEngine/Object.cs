@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver }
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
     {
@@ -75,7 +75,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.DeclaringType.Assembly == typeof(Object).Assembly && f.DeclaringType != from.GetType()) continue;
+                    if (f.DeclaringType.Assembly == typeof(Object).Assembly && f.DeclaringType != from.GetType() && f.DeclaringType != typeof(Collider)) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
         }
@@ -187,7 +187,7 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour b && !b.destroyed) received |= b.Call(methodName, value);
-            if (!received)
+            if (!received && options == SendMessageOptions.RequireReceiver)
                 throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
         }
 

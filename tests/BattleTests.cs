@@ -1,0 +1,336 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The battle lobby and BattleField as BattleScene builds them: rooms, the waiting-phase bosses, the duel and its rewards.</summary>
+public class BattleTests : IDisposable
+{
+    readonly PlayerData p = World.Boot();
+    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects);
+
+    public BattleTests()
+    {
+        Application.systemLanguage = SystemLanguage.English;
+        p.playerName = "Ace";
+        p.playerLevel = 1;
+        p.battleticket = 3;
+        p.totalHealth = p.baseHealth = 100;
+        p.totalAttack = 10;
+        p.totalMaxBoom = p.totalMaxBullet = p.boom = p.bullet = 5;
+    }
+
+    public void Dispose()
+    {
+        foreach (GameObject go in Host.Objects.Where(g => !before.Contains(g) && g.transform.parent == null).ToArray())
+            UnityEngine.Object.Destroy(go);
+        Host.Frame();
+        if (BattleScene.rival != null)
+            PhotonNetwork.SimulatePlayerLeave(BattleScene.rival);
+        BattleScene.rival = null;
+        PhotonNetwork.isMessageQueueRunning = true;
+        PhotonNetwork.Disconnect();
+    }
+
+    static PhotonInit Lobby()
+    {
+        BattleScene.Build();
+        Scene.Run(0.1f);
+        return Scene.Live<PhotonInit>().Single();
+    }
+
+    /// <summary>Creates a room from the lobby; BattleField then holds the player's robot alone.</summary>
+    static NetPlayerData Waiting(PhotonInit lobby)
+    {
+        lobby.OnClickCreateRoom();
+        Scene.Run(0.1f);
+        return Scene.Live<NetPlayerData>().Single();
+    }
+
+    /// <summary>The equipment's options the battle's attacks need.</summary>
+    static void Armed()
+    {
+        CharacterPanel c = CharacterPanel.Instance;
+        c.OptionMinAttack = c.OptionLongMinAttack = 1;
+        c.OptionMaxAttack = c.OptionLongMaxAttack = 2;
+        c.OptionLongSkillNum = 7;
+        c.currentSpeed = 10;
+    }
+
+    static string Label(string name)
+    {
+        return GameObject.Find(name).GetComponent<Text>().text;
+    }
+
+    static NetBossProcess Boss()
+    {
+        Scene.Run(6.5f);
+        return GameObject.Find("Monster").GetComponent<NetBossProcess>();
+    }
+
+    [Fact]
+    public void TheLobbyConnectsListsOpenRoomsAndJoiningOneSavesTheBattleNumbersAndStartsTheDuel()
+    {
+        PhotonInit lobby = Lobby();
+        Assert.Equal("en 68", lobby.networkConnect.text);
+
+        Scene.Act("room:Arena");
+        NetRoomData row = Scene.Live<NetRoomData>().Single();
+        Assert.Equal(("Arena", "1/2"), (row.textRoomName.text, row.textConnectInfo.text));
+
+        Scene.Act("join:Arena");
+        Assert.Equal(("Ace", 2), (PlayerPrefs.GetString("netPlayerName"), PlayerPrefs.GetInt("isBattle")));
+        Assert.Equal("BattleField", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        // The second player in meets the room's owner at once: no standby, no bosses.
+        Assert.Equal((2, "Rival"), (Scene.Live<NetPlayerData>().Count(), Label("Link_OtherName")));
+        Assert.Null(GameObject.Find("standbyWindow"));
+        Assert.Null(GameObject.Find("NetBossMansterManager"));
+    }
+
+    [Fact]
+    public void CreatingOrJoiningARoomNeedsABattleTicketAndAConnection()
+    {
+        PhotonInit lobby = Lobby();
+        p.battleticket = 0;
+        lobby.OnClickCreateRoom();
+        Assert.Equal((true, "en 81"), (lobby.cuationWindow.activeSelf, lobby.cuationText.text));
+
+        p.battleticket = 1;
+        lobby.cuationWindow.SetActive(false);
+        PhotonNetwork.Disconnect();
+        lobby.OnClickJoinRandomRoom();
+        Assert.Equal((true, "en 535"), (lobby.cuationWindow.activeSelf, lobby.cuationText.text));
+        Assert.Null(PhotonNetwork.room);
+    }
+
+    [Fact]
+    public void RandomJoinWithNoOpenRoomKeepsThePlayerInTheLobby()
+    {
+        PhotonInit lobby = Lobby();
+        lobby.OnClickJoinRandomRoom();
+        Scene.Run(0.1f);
+
+        Assert.Equal((ClientState.JoinedLobby, "Ace"), (PhotonNetwork.connectionStateDetailed, PhotonNetwork.playerName));
+        Assert.True(lobby);
+    }
+
+    [Fact]
+    public void LeavingTheLobbyDisconnectsResetsTheStreakSavesAndGoesToTown()
+    {
+        PhotonInit lobby = Lobby();
+        p.successiveCount = 4;
+        lobby.OnClickExit();
+        Scene.Run(0.1f);
+
+        Assert.False(PhotonNetwork.connected);
+        Assert.Equal(44, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("successiveCount"), PlayerPrefs.GetInt("isBattle")));
+    }
+
+    [Fact]
+    public void AloneInTheRoomABossComesAfterTheCountdownTheRobotActsAndTheHudShowsHitsCooldownAndAmmo()
+    {
+        PhotonInit lobby = Lobby();
+        Armed();
+        NetPlayerData me = Waiting(lobby);
+        NetMonsterView hud = Scene.Live<NetMonsterView>().Single();
+        Assert.Null(GameObject.Find("Monster"));
+
+        Scene.Send(Boss().gameObject, "PlayerSightProcessAttack");
+        Scene.Run(0.1f);
+        Assert.InRange(p.currentHealth, 91, 92);
+        Assert.Equal(p.currentHealth.ToString(), hud.uiText[0].text);
+
+        Scene.Click("DashButton");
+        Scene.Run(0.3f);
+        Assert.InRange(hud.gauges[2].fillAmount, 0.05f, 0.15f);
+        Scene.Click("ShootButton");
+        Scene.Click("ShootBullet");
+        Assert.Equal("4", hud.uiText[5].text);
+        Assert.Single(Scene.Live<NetBulletMove>());
+
+        Scene.Act("move:1:0");
+        Assert.InRange(me.transform.position.x, 9, 11);
+    }
+
+    [Fact]
+    public void ABossDiesToThePlayersHitsDropsPickupsThatPayWithThePopupAndTheNextOneComes()
+    {
+        p.totalAttack = 5000;
+        Waiting(Lobby());
+        NetBossProcess boss = Boss();
+        Scene.Click("AttackButton");
+        Scene.Click("GetWeaponDamage");
+        Scene.Run(0.1f);
+        Assert.True(boss.isDie);
+
+        Scene.Send(boss.gameObject, "EnemyDie");
+        Scene.Run(0.1f);
+        NetItemProcess[] drops = Scene.Live<NetItemProcess>().ToArray();
+        Assert.Equal(4, drops.Length);
+        Func<int> held = () => p.playerGold + p.gemRubby + p.stuffHorn + p.stuffBone;
+        int was = held();
+        Scene.Act("enter:" + drops[0].name);
+        NetItemPickUpProcess popup = Scene.Live<NetItemPickUpProcess>().Single();
+        Assert.True(popup.getItemWindowPrefab.activeSelf);
+        Assert.Equal(was + int.Parse(popup.getItemText[1].text), held());
+        Assert.Equal(3, Scene.Live<NetItemProcess>().Count());
+
+        Scene.Run(10);
+        Assert.NotNull(GameObject.Find("Monster"));
+    }
+
+    [Fact]
+    public void DyingInTheWaitingPhaseOpensTheDieWindowAndLeavesTheRoom()
+    {
+        Waiting(Lobby());
+        NetMonsterView hud = Scene.Live<NetMonsterView>().Single();
+        NetBossProcess boss = Boss();
+        p.currentHealth = 5;
+        Scene.Send(boss.gameObject, "PlayerSightProcessAttack");
+        Scene.Run(0.1f);
+        Assert.True(hud.dieWindow.activeSelf);
+
+        Scene.Run(1.5f);
+        Assert.Null(PhotonNetwork.room);
+        Assert.Single(Scene.Live<PhotonInit>());
+        Assert.False(Scene.Live<PhotonInit>().Single().finishWindow.activeSelf);
+    }
+
+    [Fact]
+    public void DondonDropsACoinOnEveryHitAndARubyWhenItDies()
+    {
+        Waiting(Lobby());
+        NetDondonProcess dondon = Scene.Live<NetDondonProcess>().Single();
+        Scene.Run(0.1f);
+        // A hit of 10 takes 20 health (EnemyHudView takes it off once more).
+        dondon.health = 30;
+        Scene.Act("hit:Dondon");
+        Assert.Single(Scene.Live<NetItemProcess>(), i => i.coin);
+
+        Scene.Act("hit:Dondon");
+        Scene.Act("event:Dondon:UpperEnd");
+        Assert.Equal(2, Scene.Live<NetItemProcess>().Count(i => i.coin));
+        Assert.Single(Scene.Live<NetItemProcess>(), i => i.ruby);
+        Assert.False(dondon.dondonRoot.activeSelf);
+    }
+
+    [Fact]
+    public void TheDuelStartsWhenARivalArrivesItsHitsLowerHealthAndTheLoserSeesDefeatAndPaysALoss()
+    {
+        Lobby();
+        p.successiveCount = 2;
+        p.playerGold = 100;
+        NetPlayerData me = Waiting(Scene.Live<PhotonInit>().Single());
+        Scene.Act("arrive");
+        Assert.Equal(("Rival", "2000 / 2000", 1f), (Label("Link_OtherName"), Label("Link_OtherHealthText"), me.Cgroup.alpha));
+        Assert.Null(GameObject.Find("standbyWindow"));
+
+        int full = me.netCurrentHealth;
+        Scene.Act("rival:GetWeaponDamage");
+        Assert.Contains(full - me.netCurrentHealth, new[] { 150, 450 });
+        Assert.Equal(me.netCurrentHealth + " / " + full, Label("Link_MyHealthText"));
+
+        me.netCurrentHealth = 1;
+        Scene.Act("rival:GetWeaponDamage");
+        Assert.Equal(("en 21", 1f), (Label("Link_resultText"), me.resultWindow.GetComponent<CanvasGroup>().alpha));
+        Scene.Run(2);
+        PhotonInit lobby = Scene.Live<PhotonInit>().Single();
+        Assert.Equal((0, 2, 150, 1, 1), (p.successiveCount, p.battleticket, p.playerGold, p.loseCount, p.winPoint));
+        Assert.Equal((true, "- 1"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[0].text));
+    }
+
+    [Fact]
+    public void WinningTheDuelPaysByTheStreakBackInTheLobby()
+    {
+        Lobby();
+        p.successiveCount = 2;
+        p.highWinCount = 2;
+        Waiting(Scene.Live<PhotonInit>().Single());
+        Scene.Act("arrive");
+        Scene.Act("rpc:WinResultProcess");
+        Assert.Equal("en 20", Label("Link_resultText"));
+
+        Scene.Act("leave");
+        PhotonInit lobby = Scene.Live<PhotonInit>().Single();
+        Assert.Equal((3, 6, 3, 3, 300), (p.successiveCount, p.battleticket, p.gemEmerald, p.playerPoint, p.playerGold));
+        Assert.Equal((1, 3, 3), (p.winCount, p.winPoint, p.highWinCount));
+        Assert.Equal((true, "+ 300"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[6].text));
+    }
+
+    [Fact]
+    public void AHitIsLoweredByDefenceTripledByACriticalCutToATenthByTheShieldAndNeverLost()
+    {
+        NetPlayerData me = Waiting(Lobby());
+        me.netPcurrentDefence = 100;
+        me.netBaseCritical = 50;
+        me.netCurrentHealth = 1000000;
+        var losses = new List<int>();
+        for (int i = 0; i < 200; i++)
+        {
+            int was = me.netCurrentHealth;
+            if (i % 2 == 0) me.ApplyDamage(1000); else me.ApplyDamageBullet(1000);
+            losses.Add(was - me.netCurrentHealth);
+        }
+        Assert.Equal(new[] { 700, 3000 }, losses.Distinct().OrderBy(l => l));
+
+        Scene.Click("DefenceButton");
+        int health = me.netCurrentHealth;
+        me.ApplyDamage(1000);
+        Assert.Equal(100, health - me.netCurrentHealth);
+
+        // A monster's hit comes off the player's own health, after defence.
+        Scene.Click("DefenceButton");
+        p.currentHealth = 500;
+        Scene.Send(me.gameObject, "PlayerDamage", 100);
+        Assert.Equal(430, p.currentHealth);
+    }
+
+    [Fact]
+    public void TheEliteBombHitsEveryTargetInReachWithTripleItsDamage()
+    {
+        Waiting(Lobby());
+        GameObject prefab = (GameObject)Resources.Load("Bosses/Golem");
+        NetBossProcess[] bosses = new[] { 3, -3 }.Select(x => ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, 0, 8), Quaternion.identity)).GetComponent<NetBossProcess>()).ToArray();
+        Host.Frame();
+        foreach (NetBossProcess b in bosses)
+        {
+            b.LevelSelect(0);
+            b.health = 5000;
+        }
+        NetEliteBoom bomb = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Projectiles/EliteBoom"), new Vector3(0, 0, 8), Quaternion.identity)).GetComponent<NetEliteBoom>();
+        bomb.damage = 100;
+        bomb.EnemySightProcessAttack();
+
+        // EnemySpecialDamage takes the hit off twice (once more in EnemyHudView).
+        Assert.Equal(new[] { 4400, 4400 }, bosses.Select(b => b.health));
+    }
+
+    [Fact]
+    public void TheSpeedRobotsBlastAndItsDronesMissilesHitTheBoss()
+    {
+        p.robotSelect = 1;
+        PhotonInit lobby = Lobby();
+        Armed();
+        NetPlayerData me = Waiting(lobby);
+        NetBossProcess boss = Boss();
+        boss.LevelSelect(0);
+        int was = boss.health;
+        Scene.Click("EnemySightProcessAttackSpeedBigBoomb");
+        Scene.Run(0.3f);
+        Assert.True(boss.health < was);
+        Assert.Equal("x2", Label("Link_MyBoombEx"));
+
+        Scene.Click("EnemySightProcessAttackSpeedOptionSpawn");
+        Scene.Run(3.1f);
+        NetHeavyMisile misile = Scene.Live<NetHeavyMisile>().First();
+        Assert.Equal(me.ownerId, misile.myId);
+        was = boss.health;
+        Scene.Send(misile.gameObject, "OnTriggerEnter", boss.gameObject.AddComponent<Collider>());
+        Scene.Run(0.1f);
+        Assert.True(boss.health < was);
+        Assert.False(misile);
+    }
+}

@@ -1,0 +1,524 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// A field as FieldScene builds it: the robot's acts, a monster's life, bosses and the cannon
+/// soldier, traps and resource nodes, drops, the robot's death and the way home. Each test moves
+/// the robot to an empty spot of the field (x 100) and puts there what it needs.
+/// </summary>
+public class FieldTests : IDisposable
+{
+    readonly PlayerData p = World.Boot();
+    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects);
+    PlayerBase robot;
+
+    /// <summary>The field entered with that robot and level (saved as the town leaves them), the robot at the empty spot.</summary>
+    PlayerBase Field(int robotSelect = 0, int level = 1)
+    {
+        p.robotSelect = robotSelect;
+        p.playerLevel = level;
+        DataManager.Save();
+        FieldScene.Build(1);
+        Scene.Run(0.1f);
+        robot = GameObject.FindWithTag("Player").GetComponent<PlayerBase>();
+        robot.transform.position = new Vector3(100, 0, 0);
+        CharacterPanel.Instance.optionCritical = -100; // no critical, stun or slow unless a test asks
+        CharacterPanel.Instance.currentSturn = -1;
+        Host.Frame();
+        return robot;
+    }
+
+    /// <summary>A copy of the field's prefab at (100 + x, z) from the robot, turned to face it.</summary>
+    static GameObject Put(string prefab, float x, float z)
+    {
+        var at = new Vector3(100 + x, 0, z);
+        Quaternion face = x == 0 && z == 0 ? Quaternion.identity : Quaternion.LookRotation(new Vector3(100, 0, 0) - at);
+        var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/" + prefab), at, face);
+        Host.Frame();
+        return go;
+    }
+
+    static Text[] Texts(GameObject go) { return go.GetComponentsInChildren<Text>(); }
+
+    public void Dispose()
+    {
+        foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && !before.Contains(g)).ToArray())
+            UnityEngine.Object.Destroy(go);
+        Host.Frame();
+    }
+
+    // ---- the robot's acts ----
+
+    [Fact]
+    public void MeleeHitsTheMonstersInReachAndTheComboThrowsThemUp()
+    {
+        Field();
+        EnemyAIProcess near = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>(), far = Put("Monster0", 0, 8).GetComponent<EnemyAIProcess>();
+        int damage = p.totalAttack;
+
+        robot.AttackButton();
+        robot.GetWeaponDamage();
+
+        Assert.True(robot._ani.IsPlaying("Attack01"));
+        Assert.Equal(near.maxHealth - 2 * damage, near.health);
+        Assert.Contains(Texts(near.gameObject), t => t.text == damage.ToString());
+        Assert.Equal(far.maxHealth, far.health);
+
+        robot.AttackButton();
+        robot.AttackButton();
+        robot.GetWeaponDamage();
+
+        Assert.Equal((2, true), (robot._comboCounter, robot._ani.IsPlaying("Attack03")));
+        Assert.True(near.isUpper);
+    }
+
+    [Fact]
+    public void ShootingSpendsABulletThatFliesIntoTheMonster()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 6).GetComponent<EnemyAIProcess>();
+        p.currentBulletEx = 3;
+
+        robot.ShootButton();
+        robot.ShootBullet();
+        Scene.Run(0.5f);
+
+        Assert.Equal((2, true), (p.currentBulletEx, robot._isShoot));
+        Assert.Equal(monster.maxHealth - 2 * (int)(p.totalAttack * 1.5f), monster.health);
+        Assert.Empty(Scene.Live<BulletMove>());
+    }
+
+    [Fact]
+    public void TheBombSpendsTwoBombsAndBlowsUpMonstersTrapsAndNodes()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
+        StuffProcess ore = Put("Ore", 3, 1).GetComponent<StuffProcess>();
+        TrapWallProcess wall = Put("WallTrap", -3, 1).GetComponent<TrapWallProcess>();
+        p.currentBoomEx = 3;
+
+        robot.BoomButton();
+        robot.AttackBDamageProcess();
+        Scene.Run(1f);
+
+        Assert.Equal((1, true, true), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut));
+        Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
+        Assert.Equal(40 - p.totalBoomAttack, ore.health);
+        Assert.Equal(wall.maxHealth - p.totalBoomAttack, wall.health);
+
+        robot.BoomButton();
+        robot.AttackBDamageProcess();
+
+        Assert.Equal(1, p.currentBoomEx);
+    }
+
+    [Fact]
+    public void TheSpinAndTheBigShotSpendTheirLoadoutOnEveryMonsterAround()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
+        p.currentBoomEx = p.currentBulletEx = 3;
+
+        robot.SpinButton();
+        robot.AttackSpinDamageProcess();
+        Assert.Equal((2, 2, true, true), (p.currentBoomEx, p.currentBulletEx, robot._isSpin, robot._isAttackSpin));
+        Assert.Equal(monster.maxHealth - 2 * 2 * p.totalAttack, monster.health);
+
+        robot.SpecialButton();
+        robot.AttackSDamageProcess();
+        Assert.Equal((2, 0, true, false), (p.currentBoomEx, p.currentBulletEx, robot._isAttackS, robot._isAttackSpin));
+        Assert.Equal(monster.maxHealth - 2 * 2 * p.totalAttack - 2 * (int)(p.totalAttack * 2.5f), monster.health);
+    }
+
+    [Theory]
+    [InlineData(1, typeof(RobotSpeedBullet), 3, 5, "EnemySightProcessAttackSpeedBigBoomb EnemySightProcessAttackSpeedOptionSpawn")]
+    [InlineData(2, typeof(HeavyMisileProcess), 1, 0, "EnemySightProcessAttackHeavyBigBoomb")]
+    public void EachRobotsSpecialFiresItsOwnWeapon(int robotSelect, Type weapon, int bombs, int bullets, string events)
+    {
+        Field(robotSelect);
+        p.currentBoomEx = p.currentBulletEx = 5;
+
+        robot.SpecialButton();
+        foreach (string e in events.Split(' '))
+            robot.SendMessage(e);
+
+        Assert.Contains(Scene.Live<MonoBehaviour>(), b => b.GetType() == weapon);
+        Assert.Equal((5 - bombs, 5 - bullets), (p.currentBoomEx, p.currentBulletEx));
+        Assert.Equal(robotSelect == 1, robot.optionRobot != null && robot.optionRobot.GetComponent<RobotOtionProcess>() != null);
+    }
+
+    [Fact]
+    public void TheJoystickMovesTheRobotAndTheDashNeedsAFullGauge()
+    {
+        Field();
+        robot._moveDir = new Vector3(1, 0, 0);
+        Scene.Run(1f);
+        robot._moveDir = Vector3.zero;
+        Host.Frame();
+
+        Assert.InRange(robot.transform.position.x, 110, 112);
+        Assert.True(robot._ani.IsPlaying("Idle"));
+
+        robot.DashButton();
+        Scene.Run(0.2f);
+        float dashed = robot.transform.position.x;
+        robot.DashButton();
+
+        Assert.True(dashed > 113);
+        Assert.True(robot._ani.IsPlaying("Dash"));
+        Assert.InRange(robot._coolDownTimer, 0.9f, 1f);
+    }
+
+    [Fact]
+    public void TheShieldDrainsTheGaugeAndLetsATenthThrough()
+    {
+        Field();
+        CharacterPanel.Instance.currentDefence = 10;
+        int health = p.currentHealth = 1000;
+
+        robot.SendMessage("PlayerDamage", 100);
+        Assert.Equal(health - 97, p.currentHealth);
+
+        robot.DefenceButton();
+        robot.SendMessage("PlayerDamage", 100);
+        Assert.Equal((health - 107, true), (p.currentHealth, robot._shieldRoot.activeSelf));
+
+        Scene.Run(3.1f);
+        Assert.Equal((false, false), (robot._isOn, robot._shieldRoot.activeSelf));
+    }
+
+    [Fact]
+    public void ACriticalHitsThreeTimesAsHardAndAStunOrASlowHoldsTheMonster()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
+        CharacterPanel.Instance.optionCritical = 100;
+        CharacterPanel.Instance.currentSturn = 100;
+
+        robot.AttackButton();
+        robot.GetWeaponDamage();
+        Host.Frame();
+
+        Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
+        Assert.Contains(Texts(monster.gameObject), t => t.text == "Criti" + 3 * p.totalAttack);
+        Assert.True(monster.isSturn);
+        Assert.True(monster.transform.FindChild("SturnFx").gameObject.activeSelf);
+
+        // Without a stun, a weapon with a skill slows the monster down.
+        EnemyAIProcess other = Put("Monster0", 1, 2).GetComponent<EnemyAIProcess>();
+        CharacterPanel.Instance.currentSturn = -1;
+        CharacterPanel.Instance.currentIsSkill = 1;
+        robot.GetWeaponDamage();
+        Host.Frame();
+        Assert.Equal((false, true, 2f), (other.isSturn, other.isSpeedDown, other.GetComponent<NavMeshAgent>().speed));
+    }
+
+    [Fact]
+    public void NoActInADialogOrDead()
+    {
+        Field();
+        p.currentBulletEx = 3;
+        robot._isDialog = true;
+        robot._moveDir = new Vector3(1, 0, 0);
+
+        robot.AttackButton();
+        robot.ShootButton();
+        robot.DashButton();
+        Scene.Run(0.5f);
+
+        Assert.Equal(100, robot.transform.position.x);
+        Assert.False(robot._isAttack || robot._isShoot || robot._isDash || robot._ani.IsPlaying("Attack01"));
+
+        robot._isDialog = false;
+        robot._isDie = true;
+        robot.SpinButton();
+        Assert.False(robot._isAttackSpin);
+    }
+
+    // ---- a field monster ----
+
+    [Fact]
+    public void AMonsterChasesAttacksDiesAndPaysOut()
+    {
+        Field();
+        p.questWay = 1;
+        EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
+        Animation ani = monster.GetComponent<Animation>();
+        for (int i = 0; i < 600 && !ani.IsPlaying("Attack"); i++) Host.Frame(0.05f);
+        int health = p.currentHealth;
+
+        monster.PlayerSightProcessAttack();
+
+        Assert.True(Vector3.Distance(monster.transform.position, robot.transform.position) < 4.5f);
+        Assert.Equal(health - p.baseHealth / 10, p.currentHealth);
+
+        monster.health = 1;
+        monster.EnemyBulletDamage(10);
+        Host.Frame();
+        Assert.True(monster.isDie && ani.IsPlaying("Airhit"));
+
+        monster.UpperEnd();
+        Host.Frame();
+
+        Assert.False(monster);
+        Assert.Equal((1, 20, 1), (p.monsterCountNum, p.currentExp, p.questCount));
+        Assert.Contains(Texts(GameObject.FindWithTag("Canvas")), t => t.name == "expText" && t.text.StartsWith("20 /"));
+    }
+
+    [Theory]
+    [InlineData(0, typeof(GetCoinProcess))]
+    [InlineData(1, typeof(GetItemProcess))]
+    public void ADeadMonsterLeavesACoinAQuarterOfTheTimeAndAnItemHalfOfIt(int roll, Type drop)
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
+        monster.isDie = true;
+        int seed = Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(0, 4) == roll);
+
+        UnityEngine.Random.InitState(seed);
+        monster.UpperEnd();
+
+        Assert.Contains(Scene.Live<MonoBehaviour>(), b => b.GetType() == drop && Vector3.Distance(b.transform.position, monster.transform.position) < 0.1f);
+    }
+
+    [Fact]
+    public void TheGeneratorPlacesGroupsAndFromTheThirdBandBosses()
+    {
+        Field(0, 7);
+
+        Assert.Equal(4, Scene.Live<MiddleBossAIProcess>().Count());
+        Assert.All(Scene.Live<MiddleBossAIProcess>(), b => Assert.InRange(b.mLevel, 8, 10));
+        Assert.Equal(8 * 2 + 1, Scene.Live<EnemyAIProcess>().Count());
+        Assert.All(Scene.Live<EnemyAIProcess>(), m => Assert.InRange(m.mLevel, 1, 7));
+    }
+
+    [Fact]
+    public void AFieldOfALowLevelHasNoBosses()
+    {
+        Field(0, 1);
+
+        Assert.Empty(Scene.Live<MiddleBossAIProcess>());
+        Assert.All(Scene.Live<EnemyAIProcess>(), m => Assert.Equal(1, m.mLevel));
+    }
+
+    // ---- bosses and the cannon soldier ----
+
+    [Fact]
+    public void AMiddleBossStrikesAndDiesIntoTheFieldBossDrops()
+    {
+        Field();
+        MiddleBossAIProcess boss = Put("MiddleBoss0", 0, 3).GetComponent<MiddleBossAIProcess>();
+        int health = p.currentHealth;
+
+        boss.PlayerSightProcessAttack();
+        Assert.True(p.currentHealth < health);
+
+        boss.EnemyBulletDamage(boss.health);
+        Host.Frame();
+        boss.EnemyDie();
+        Host.Frame();
+
+        Assert.Equal((1, 2), (p.monsterCountNum, p.chipshopCount));
+        Assert.Equal((2, 200 - 150), (p.playerLevel, p.currentExp));
+        Assert.Equal(3, Scene.Live<GetItemProcess>().Count(i => i.horn || i.eye));
+    }
+
+    [Fact]
+    public void TheGoblinKingStrikesAndLeavesABigCoin()
+    {
+        Field();
+        BossAIProcess king = Put("GoblinKing", 0, 3).GetComponent<BossAIProcess>();
+        int health = p.currentHealth;
+
+        king.PlayerMeleeAttack();
+        CharacterPanel.Instance.optionCritical = CharacterPanel.Instance.currentSturn = 100;
+        robot.AttackButton();
+        robot.GetWeaponDamage();
+        Assert.InRange(health - p.currentHealth, 1, 9);
+        Assert.Equal(king.maxHealth - 2 * 3 * p.totalAttack, king.health);
+        Assert.Equal(4f, robot._attackDistance);
+
+        king.EnemyBulletDamage(king.health);
+        Host.Frame();
+        king.EnemyDie();
+        Host.Frame();
+
+        GetCoinProcess coin = Scene.Live<GetCoinProcess>().Single();
+        Assert.Equal((240, 4f), (coin.monsterLevel, coin.transform.localScale.x));
+        Assert.Equal(2.5f, robot._attackDistance);
+    }
+
+    [Fact]
+    public void TheCannonSoldierShootsTheRobotAndDies()
+    {
+        Field();
+        CannonAIProcess cannon = Put("CannonSoldier", 0, 8).GetComponent<CannonAIProcess>();
+        int health = p.currentHealth;
+
+        cannon.ShootArrow();
+        Assert.Equal((1, 10), (Scene.Live<AllBulletShoot>().Single().mLevel, Scene.Live<AllBulletShoot>().Single().attackPerDivi));
+        Scene.Run(1.5f);
+
+        Assert.InRange(health - p.currentHealth, 2 * p.baseHealth / 10, 2.2f * p.baseHealth / 10);
+        Assert.Empty(Scene.Live<AllBulletShoot>());
+
+        cannon.EnemyDie();
+        Host.Frame();
+        Assert.Equal((1, 30), (p.monsterCountNum, p.currentExp));
+    }
+
+    [Fact]
+    public void AShotGoesByTheRobotInABigAttack()
+    {
+        Field();
+        CannonAIProcess cannon = Put("CannonSoldier", 0, 8).GetComponent<CannonAIProcess>();
+        int health = p.currentHealth;
+
+        robot.SpinButton();
+        cannon.ShootArrow();
+        Scene.Run(1f);
+
+        Assert.Equal(health, p.currentHealth);
+    }
+
+    // ---- traps and resource nodes ----
+
+    [Fact]
+    public void TrapsHitTheRobotItTouchesAndTheirCannonsShoot()
+    {
+        Field();
+        int tenth = p.currentMaxHealth / 10, health = p.currentHealth;
+
+        Put("TreeTrap", 0, 0);
+        Assert.Equal(health - tenth, p.currentHealth);
+
+        GameObject thorn = Put("ThornTrap", 0, 30);
+        robot.transform.position = thorn.transform.position;
+        Host.Frame();
+        Assert.Equal(health - tenth, p.currentHealth);
+        thorn.SendMessage("ColliderOn");
+        Host.Frame();
+        Assert.Equal(health - 2 * tenth, p.currentHealth);
+
+        Put("VineTrap", 0, 40).SendMessage("ShootBullet");
+        Scene.Run(1.2f);
+        Scene.Live<TrapVineBulletProcess>().Single().CollOn();
+        Host.Frame();
+        Assert.Equal(health - 3 * tenth, p.currentHealth);
+
+        robot.transform.position = new Vector3(100, 0, 0);
+        Put("OneCannonTrap", 0, 8).SendMessage("ShootBullet");
+        Scene.Run(1.5f);
+        Assert.True(p.currentHealth < health - 3 * tenth);
+    }
+
+    [Fact]
+    public void BombsDestroyATrapAndCountIt()
+    {
+        Field();
+        TrapThornProcess trap = Put("ThornTrap", 0, 6).GetComponent<TrapThornProcess>();
+
+        Put("Bomb", 0, 5);
+        Put("Bomb", 0, 5);
+        Scene.Run(1f);
+
+        Assert.False(trap);
+        Assert.Equal(1, p.trapCountNum);
+    }
+
+    [Fact]
+    public void ResourceNodesPayTheirOreCoalOrBrimstoneWithThePopupAndTheStuffPoint()
+    {
+        Field();
+        StuffProcess ore = Put("Ore", 0, 6).GetComponent<StuffProcess>();
+        CoalProcess coal = Put("Coal", 2, 6).GetComponent<CoalProcess>();
+        PlayerStatusUIView view = GameObject.FindWithTag("Canvas").GetComponent<PlayerStatusUIView>();
+
+        for (int i = 0; i < 2; i++) Put("Bomb", 1, 5);
+        Scene.Run(2f);
+
+        Assert.InRange(p.oreStone, 1, 2);
+        Assert.InRange(p.oreSilver, 1, 2);
+        Assert.InRange(p.stuffCoal + p.stuffBrim, 1, 3);
+        Assert.Equal(2, p.stuffPoint);
+        Assert.True(view.getItemWindow.activeSelf);
+        Assert.False(ore);
+        Scene.Run(1f);
+        Assert.False(coal);
+    }
+
+    // ---- drops ----
+
+    [Fact]
+    public void TouchingADropPaysItWithThePopupAndCountsItForTheQuest()
+    {
+        Field();
+        p.questWay = 1;
+        PlayerStatusUIView view = GameObject.FindWithTag("Canvas").GetComponent<PlayerStatusUIView>();
+        Put("Coin", 0, 3).GetComponent<GetCoinProcess>().monsterLevel = 5;
+        Put("Point", 0, 6);
+        Put("Item_bone", 0, 9).GetComponent<ResultItemProcess>().questId = "q0";
+
+        robot._moveDir = new Vector3(0, 0, 1);
+        Scene.Run(1f);
+
+        Assert.InRange(p.playerGold, 15, 19);
+        Assert.Equal(p.playerGold, p.repairsGold);
+        Assert.InRange(p.playerPoint, 1, 3);
+        Assert.InRange(p.stuffBone, 1, 2);
+        Assert.Equal(1, p.questCount);
+        Assert.Equal((view.getItemText[0].text, view.getItemText[1].text), ("en 159", p.stuffBone.ToString()));
+        Assert.Empty(Scene.Live<GetCoinProcess>());
+    }
+
+    [Fact]
+    public void TheQuestCountsOnlyItsOwnKindAndStopsAtItsTarget()
+    {
+        Field();
+        ResultItemProcess kill = Put("Monster0", 0, 10).GetComponent<ResultItemProcess>();
+        p.questLevel = 1;
+        string id = World.Data.QuestData[1].questId;
+        int target = World.Data.QuestData[1].questCount;
+
+        kill.questId = id;
+        kill.QuestCheckProcess();
+        Assert.Equal(0, p.questCount);
+
+        p.questWay = 1;
+        for (int i = 0; i < target + 2; i++) kill.QuestCheckProcess();
+        Assert.Equal(target, p.questCount);
+
+        p.questCount = 0;
+        kill.questId = "other";
+        kill.QuestCheckProcess();
+        Assert.Equal(0, p.questCount);
+    }
+
+    // ---- death and leaving ----
+
+    [Fact]
+    public void TheRobotDiesOnceOpensTheDieWindowAndTheBaseTakesItHome()
+    {
+        Field();
+        GameObject dieWindow = GameObject.FindWithTag("Canvas").transform.FindChild("DieWindow_Root").gameObject;
+        p.currentExp = 33;
+
+        robot.SendMessage("PlayerDamage", 10000);
+        robot.SendMessage("PlayerDamage", 10);
+
+        Assert.Equal((0, true, true), (p.currentHealth, robot._isDie, robot._ani.IsPlaying("Die")));
+        Assert.True(dieWindow.activeSelf);
+        Assert.True(robot._dieFx.activeSelf);
+
+        GameObject.Find("TelePortBaseRoot").GetComponent<TeleportBase>().TelePortGoVillage();
+        Scene.Run(1.5f);
+
+        Assert.Equal(44, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Null(GameObject.FindWithTag("Player"));
+        Assert.Equal(33, ZPlayerPrefs.GetInt("currentExp"));
+    }
+}

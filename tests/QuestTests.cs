@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The field quests (QuestGenerator and what it places, the quest NPC's dialog) and the tutorial.</summary>
+public class QuestTests : IDisposable
+{
+    readonly PlayerData p = World.Boot();
+    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects), field;
+    readonly GameObject player;
+
+    public QuestTests()
+    {
+        p.playerLevel = 1;
+        p.totalBoomAttack = 100;
+        p.currentHealth = p.currentMaxHealth = 1000;
+        p.questWay = 1;
+        QuestScene.Base();
+        player = GameObject.FindWithTag("Player");
+        field = new HashSet<GameObject>(Host.Objects);
+    }
+
+    public void Dispose() { Clear(before); }
+
+    /// <summary>Removes what was built since <paramref name="keep"/> (twice: a script may place something in its last frame).</summary>
+    static void Clear(HashSet<GameObject> keep)
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && !keep.Contains(g))) UnityEngine.Object.Destroy(go);
+            Host.Frame();
+        }
+    }
+
+    QuestAdjudge Adjudge { get { return GameObject.FindWithTag("Canvas").GetComponent<QuestAdjudge>(); } }
+    int Target { get { return World.Data.QuestData[p.questLevel].questCount; } }
+
+    /// <summary>The accepted quest of that level in its field, as the field's generator places it.</summary>
+    GameObject Quest(int level, int field = 1)
+    {
+        p.questLevel = level;
+        QuestScene.Build(field);
+        Scene.Run(0.2f);
+        return Host.Objects.FirstOrDefault(g => g.name.EndsWith("(Clone)") && g.transform.parent == null && !this.field.Contains(g));
+    }
+
+    static void Enter(GameObject target, GameObject who) { target.SendMessage("OnTriggerEnter", who.GetComponent<Collider>() ?? who.AddComponent<SphereCollider>()); }
+
+    [Fact]
+    public void AnAcceptedQuestAppearsAtItsPositionInItsField()
+    {
+        GameObject quest = Quest(0);
+
+        Assert.Equal("Search(Clone)", quest.name);
+        Assert.Equal(new Vector3(18, 0, 18), quest.transform.position);
+        Assert.Empty(Scene.Live<QuestGenerator>());
+    }
+
+    [Fact]
+    public void AQuestOutsideItsFieldNotAcceptedOrDoneDoesNotAppear()
+    {
+        Assert.Null(Quest(50, 1));
+        Assert.Single(Scene.Live<QuestGenerator>());
+        Assert.Null(Quest(0, 2));
+        p.questWay = 0;
+        Assert.Null(Quest(0));
+        p.questCount = 1;
+        Assert.Null(Quest(0));
+    }
+
+    [Fact]
+    public void WalkingUpToTheQuestNpcOpensItsDialogAndTheQuestionStartsTheSearch()
+    {
+        QuestFSM npc = Quest(0).GetComponentInChildren<QuestFSM>();
+
+        Scene.Act("enter:QuestNpc");
+
+        Assert.True(Adjudge.dialogWindow.activeSelf && Adjudge.questionButton.activeSelf);
+        Assert.Equal((npc.MultiLanguage(270), npc.MultiLanguage(108)), (Adjudge.questDialog.text, Adjudge.characterName.text));
+        Assert.False(Adjudge.joystick.activeSelf);
+
+        Adjudge.QuestionButton();
+        Scene.Run(0.2f);
+
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+        Assert.True(npc.isSearchaer && Adjudge.joystick.activeSelf);
+        Assert.False(npc.questMark.activeSelf);
+    }
+
+    [Fact]
+    public void TheQuestionStartsTheProtectEscortAndCarryQuests()
+    {
+        QuestFSM protect = Quest(5).GetComponentInChildren<QuestFSM>();
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+        Scene.Run(0.2f);
+        Assert.True(protect.GetComponent<QuestSpawnMonster>().isSpawn);
+        EnemyAIProcess monster = Scene.Live<EnemyAIProcess>().Single();
+        Assert.True(monster.isNpc);
+        monster.transform.position = protect.transform.position;
+        monster.PlayerSightProcessAttack();   // the monster's strike reaches the NPC's receiver
+        monster.EnemyDamage(100000);
+        Scene.Run(0.1f);
+        monster.UpperEnd();
+        Assert.Equal(1, protect.GetComponent<QuestSpawnMonster>().questFinishCount);
+        Clear(field);
+
+        QuestFSM escort = Quest(10).GetComponentInChildren<QuestFSM>();
+        Vector3 from = escort.transform.position;
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+        Scene.Run(8);
+        Assert.False(escort.isStand);
+        Assert.NotEqual(from, escort.transform.position);
+        Clear(field);
+
+        GameObject carry = Quest(15);
+        Assert.False(carry.transform.FindChild("ArrivePoint").gameObject.activeSelf);
+        Assert.NotNull(player.GetComponent<QuestPushObject>());
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+        Scene.Run(0.2f);
+        Assert.True(carry.transform.FindChild("ArrivePoint").gameObject.activeSelf);
+        Assert.NotNull(GameObject.Find("Box(Clone)"));
+    }
+
+    [Fact]
+    public void TheEscortedNpcArrivesAndTheAnswerEndsCountsAndRemovesIt()
+    {
+        GameObject quest = Quest(10);
+        QuestFSM npc = quest.GetComponentInChildren<QuestFSM>();
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+
+        Scene.Act("arrive:QuestNpc");
+
+        Assert.False(npc.GetComponent<QuestSpawnMonster>().isSpawn);
+        Assert.True(Adjudge.dialogWindow.activeSelf && Adjudge.answerButton.activeSelf);
+        Assert.Equal(npc.MultiLanguage(271), Adjudge.questDialog.text);
+
+        Adjudge.AnswerButton();
+        Scene.Run(0.2f);
+
+        Assert.Equal(1, p.questCount);
+        Assert.False(quest);
+        Assert.NotNull(GameObject.Find("questEndFxPrefab(Clone)"));
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+    }
+
+    [Fact]
+    public void TheSearchEndsWhenTheCountIsReached()
+    {
+        QuestFSM npc = Quest(0).GetComponentInChildren<QuestFSM>();
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+
+        p.questCount = Target;
+        Scene.Run(0.2f);
+
+        Assert.True(npc.isAnswer && Adjudge.answerButton.activeSelf);
+        Assert.Equal(npc.MultiLanguage(272), Adjudge.questDialog.text);
+
+        Adjudge.AnswerButton();
+        Scene.Run(0.2f);
+        Assert.False(npc);
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+    }
+
+    [Fact]
+    public void TheCarriedBoxAndThePigReachTheirArea()
+    {
+        GameObject quest = Quest(15);
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+        Scene.Run(0.2f);
+        Scene.Act("arrive:Box(Clone)");
+        Assert.True(Adjudge.answerButton.activeSelf);
+        Adjudge.AnswerButton();
+        Scene.Run(0.2f);
+        Assert.Equal(1, p.questCount);
+        Assert.False(quest);
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+        Clear(field);
+
+        p.questCount = 0;
+        Quest(20);
+        Scene.Act("enter:QuestNpc");
+        Adjudge.QuestionButton();
+        Scene.Run(0.2f);
+        GameObject pig = GameObject.Find("QuestPig(Clone)");
+        player.transform.position = pig.transform.position + new Vector3(0, 0, 8);
+        Scene.Run(0.5f);
+        Assert.True(pig.GetComponent<Animation>().IsPlaying("Walk"));
+        Assert.True(Vector3.Distance(pig.transform.position, player.transform.position) < 7);
+        Scene.Act("arrive:QuestPig(Clone)");
+        Adjudge.AnswerButton();
+        Scene.Run(0.2f);
+        Assert.Equal(1, p.questCount);
+    }
+
+    [Fact]
+    public void TheCampsAreDestroyedByBombsAndTheCountStopsAtTheTarget()
+    {
+        Quest(30);
+        QuestCampProcess[] camps = Scene.Live<QuestCampProcess>().ToArray();
+        Assert.Equal((3, 300), (camps.Length, camps[0].health));
+
+        camps[0].HitDamage(300);
+        camps[1].HitDamage(300);
+        Scene.Run(0.2f);
+
+        Assert.Single(Scene.Live<QuestCampProcess>());
+        Assert.Equal(Target, p.questCount);
+    }
+
+    [Fact]
+    public void TheCastleSendsMonstersWhileThePlayerIsThereAndFallsToItsHits()
+    {
+        QuestCastleProcess castle = Quest(35).GetComponent<QuestCastleProcess>();
+
+        Enter(castle.gameObject, player);
+        Scene.Run(0.5f);
+        Assert.Single(Scene.Live<EnemyAIProcess>());
+
+        castle.EnemyDamage(castle.maxHealth);
+        Scene.Run(0.2f);
+
+        Assert.False(castle);
+        Assert.Empty(Scene.Live<EnemyAIProcess>());
+        Assert.Equal(1, p.questCount);
+    }
+
+    [Fact]
+    public void TheCentipedeDiesByItsDeathEventAndCounts()
+    {
+        QuestCentipede boss = Quest(40).GetComponent<QuestCentipede>();
+        player.transform.position = boss.transform.position + new Vector3(0, 0, 3);
+        Scene.Run(0.2f);
+        Assert.Equal(4, player.GetComponent<PlayerBase>()._attackDistance);
+
+        Scene.Act("centiTailAttack");
+        Assert.NotNull(GameObject.Find("CentiTailRoot(Clone)"));
+        boss.EnemyDamage(boss.maxHealth);
+        Scene.Run(0.2f);
+        Assert.True(boss.isDie && boss.GetComponent<Animation>().IsPlaying("Die"));
+        Scene.Act("CentiDieprcess");
+
+        Assert.False(boss);
+        Assert.Equal((1, 1), (p.questCount, p.monsterCountNum));
+    }
+
+    [Fact]
+    public void TheLongDefenceHoldsItsWaves()
+    {
+        QuestLongDefence defence = Quest(25).GetComponent<QuestLongDefence>();
+        Enter(defence.gameObject, player);
+        Assert.True(Adjudge.defenceButton.activeSelf);
+
+        Adjudge.defanceButton();
+        Scene.Run(0.2f);
+        Assert.True(defence.door.activeSelf && defence.isSpawn);
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+
+        for (int killed = 0; killed < 3; killed++)
+        {
+            Scene.Run(2);
+            EnemyAIProcess monster = Scene.Live<EnemyAIProcess>().First();
+            monster.EnemyDamage(100000);
+            Scene.Run(0.1f);
+            monster.UpperEnd();
+            Scene.Run(0.1f);
+        }
+
+        Assert.Equal(3, defence.monsterCount);
+        Assert.False(defence.door.activeSelf || defence.isSpawn);
+        Assert.True(Adjudge.normalFinishButton.activeSelf);
+        Assert.Equal(1, p.questCount);
+    }
+
+    [Fact]
+    public void TheLongDefenceFailsWhenItsWallFalls()
+    {
+        QuestLongDefence defence = Quest(25).GetComponent<QuestLongDefence>();
+        Adjudge.defanceButton();
+        Scene.Run(0.2f);
+
+        GameObject.Find("DefenceWall").SendMessage("PlayerDamage", 500);
+        Scene.Run(0.2f);
+
+        Assert.True(defence.health <= 0);
+        Assert.True(GameObject.FindWithTag("Canvas").GetComponent<PlayerStatusUIView>().questFailureWindow.activeSelf);
+        Assert.Equal(0, p.questCount);
+    }
+
+    [Fact]
+    public void DondonRunsFromThePlayerAndIsCaughtByTouch()
+    {
+        GameObject root = Quest(45, 2);
+        QuestDondonGetWay dondon = root.GetComponentInChildren<QuestDondonGetWay>();
+        player.transform.position = dondon.transform.position + new Vector3(0, 0, -5);
+        Scene.Run(0.5f);
+        Assert.True(dondon.isStart);
+        Assert.NotEqual(dondon.pathPos[0].position, dondon.transform.position);
+
+        Enter(dondon.gameObject, player);
+        Scene.Run(0.2f);
+
+        Assert.False(root);
+        Assert.Equal(1, p.questCount);
+    }
+
+    [Fact]
+    public void EachTutorialTargetSetsItsStepsFlag()
+    {
+        QuestScene.BuildTutorial();
+        TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
+        PlayerBase pBase = player.GetComponent<PlayerBase>();
+        Scene.Run(0.2f);
+
+        Scene.Act("enter:MovePoint");
+        Scene.Act("send:BoomTarget:HitDamage:100");
+        Scene.Act("send:BoomTarget:ResultProcess");
+        Scene.Act("send:LongAttackTarget:EnemyBulletDamage:100");
+        Scene.Act("send:LongAttackTarget:ResultProcess");
+        Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
+
+        string[] targets = { "MeleeTarget", "CannonTarget", "BigBoomTarget", "SpinTarget" };
+        foreach (string target in targets)
+        {
+            pBase._isAttackS = target == "CannonTarget";
+            pBase._isAttackB = target == "BigBoomTarget";
+            pBase._isAttackSpin = target == "SpinTarget";
+            Scene.Act("send:" + target + (target == "MeleeTarget" ? ":EnemyDamage:600" : ":EnemySpecialDamage:600"));
+            Scene.Act("send:" + target + ":UpperEnd");
+        }
+
+        Assert.Equal((true, true, true, true), (t.isFinishCannon, t.isFinishBigBoom, t.isFinishSpin, t.isFinishTuto));
+        Assert.All(targets, target => Assert.Null(GameObject.Find(target)));
+    }
+
+    [Fact]
+    public void ATutorialMonsterTakesOnlyTheHitOfItsStep()
+    {
+        QuestScene.BuildTutorial();
+        TutorialMonster cannon = GameObject.Find("CannonTarget").GetComponent<TutorialMonster>();
+        Scene.Run(0.2f);
+
+        cannon.EnemyDamage(600);
+        cannon.EnemySpecialDamage(600);
+        Assert.Equal(1000, cannon.health);
+
+        player.GetComponent<PlayerBase>()._isAttackS = true;
+        cannon.EnemySpecialDamage(100);
+        Assert.True(cannon.health < 1000);
+    }
+}
