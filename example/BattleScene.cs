@@ -55,16 +55,10 @@ public static class BattleScene
             Scene.Live<NetPlayerData>().First(d => d.photonView.isMine).WeaponBaseDamageAmount());
     }
 
-    /// <summary>A new object with T whose own fields <paramref name="set"/> fills before the rest are filled blank; it wakes filled.</summary>
+    /// <summary>A component on a new object that wakes filled (Scene.Add).</summary>
     static T Add<T>(string name, Action<T> set = null, GameObject parent = null, string tag = null, int arrays = 12) where T : Component
     {
-        GameObject go = Scene.Object(name, parent, tag);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        Scene.Fill(c, arrays);
-        go.SetActive(true);
-        return c;
+        return Scene.Add(name, parent, tag, arrays, set);
     }
 
     static GameObject At(string name, float x, float z, GameObject parent = null, float turn = 0)

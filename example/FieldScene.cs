@@ -116,7 +116,7 @@ public static class FieldScene
         Transform start = Scene.Object("StartPoint").transform;
         Part<TeleportBase>("TelePortBaseRoot", null, t =>
         {
-            t.gameObject.AddComponent<BoxCollider>();
+            t.gameObject.AddComponent<SphereCollider>();
             t.transform.localScale = new Vector3(8, 1, 8);
             t.startPoint = start;
             t.robots = robots;
@@ -192,16 +192,10 @@ public static class FieldScene
         return string.Join(" ", now);
     }
 
-    /// <summary>A component on a new object, asleep until <paramref name="set"/> has set its references and the blank ones are filled.</summary>
+    /// <summary>A component on a new object that wakes filled (Scene.Add).</summary>
     static T Part<T>(string name, GameObject parent, Action<T> set = null, string tag = null, int arrays = 12) where T : Component
     {
-        GameObject go = Scene.Object(name, parent, tag);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        Scene.Fill(c, arrays);
-        go.SetActive(true);
-        return c;
+        return Scene.Add(name, parent, tag, arrays, set);
     }
 
     static GameObject At(GameObject go, float x, float z)

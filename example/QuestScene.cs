@@ -14,7 +14,7 @@ using UnityEngine.UI;
 
 public static class QuestScene
 {
-    public static readonly Func<string, GameObject>[] Kinds = { Search, Protect, Escort, Carry, Pig, Defence, Camps, Castle, Centipede, Dondon };
+    static readonly Func<string, GameObject>[] Kinds = { Search, Protect, Escort, Carry, Pig, Defence, Camps, Castle, Centipede, Dondon };
     // The first quest level each field serves (QuestGenerator.Start), and the end of the last.
     static readonly int[] FirstLevel = { 0, 43, 94, 160, 200 };
 
@@ -98,25 +98,23 @@ public static class QuestScene
             // The field's teleport base, asleep: the quest objects and monsters only read its trigger and isEnter.
             GameObject tp = Scene.Object("TelePortBaseRoot");
             tp.SetActive(false);
+            tp.AddComponent<SphereCollider>();
             TeleportBase tBase = tp.AddComponent<TeleportBase>();
             Scene.Fill(tBase, 4);
             tBase.enabled = false;
             tp.SetActive(true);
         }
-        // The quest's arrive point turns the base's sphere trigger back on (QuestArrivePoint.Start).
-        GameObject teleport = GameObject.Find("TelePortBaseRoot");
-        if (teleport.GetComponent<SphereCollider>() == null) teleport.AddComponent<SphereCollider>();
         for (int i = 1; i <= 4; i++)
             if (GameObject.Find("EscapePos0" + i) == null) Scene.Object("EscapePos0" + i).transform.position = new Vector3(i * 10, 0, -10);
     }
 
     // ---- the quest kinds ----
 
-    public static GameObject Search(string questId) { return Npc("Search", questId, (fsm, root) => fsm.isSearch = true); }
-    public static GameObject Protect(string questId) { return Npc("Protect", questId, (fsm, root) => fsm.isProtect = true); }
-    public static GameObject Escort(string questId) { return Npc("Escort", questId, (fsm, root) => fsm.isEscort = fsm.isStand = true); }
-    public static GameObject Carry(string questId) { return Npc("Carry", questId, (fsm, root) => CarryObject(fsm, root, Box())); }
-    public static GameObject Pig(string questId) { return Npc("Pig", questId, (fsm, root) => CarryObject(fsm, root, QuestPig())); }
+    static GameObject Search(string questId) { return Npc("Search", questId, (fsm, root) => fsm.isSearch = true); }
+    static GameObject Protect(string questId) { return Npc("Protect", questId, (fsm, root) => fsm.isProtect = true); }
+    static GameObject Escort(string questId) { return Npc("Escort", questId, (fsm, root) => fsm.isEscort = fsm.isStand = true); }
+    static GameObject Carry(string questId) { return Npc("Carry", questId, (fsm, root) => CarryObject(fsm, root, Box())); }
+    static GameObject Pig(string questId) { return Npc("Pig", questId, (fsm, root) => CarryObject(fsm, root, QuestPig())); }
 
     /// <summary>
     /// The quest NPC (tagged "QuestNpc", under the quest's root, which the answer removes) with its
@@ -198,7 +196,7 @@ public static class QuestScene
     }
 
     /// <summary>The long defence: "Defence" with its dialog trigger, door and waves, and the wall its monsters strike.</summary>
-    public static GameObject Defence(string questId)
+    static GameObject Defence(string questId)
     {
         return Scene.Prefab("Quest/Defence", d =>
         {
@@ -224,7 +222,7 @@ public static class QuestScene
     }
 
     /// <summary>The camps: three camps the bombs destroy, two monsters beside them.</summary>
-    public static GameObject Camps(string questId)
+    static GameObject Camps(string questId)
     {
         GameObject camp = Scene.Prefab("Quest/Camp", c =>
         {
@@ -250,7 +248,7 @@ public static class QuestScene
     }
 
     /// <summary>The castle: it sends monsters while the player stands at it, and takes the player's hits.</summary>
-    public static GameObject Castle(string questId)
+    static GameObject Castle(string questId)
     {
         return Scene.Prefab("Quest/Castle", c =>
         {
@@ -272,7 +270,7 @@ public static class QuestScene
     }
 
     /// <summary>The centipede boss: its body shoots stones and strikes with its tail by animation events.</summary>
-    public static GameObject Centipede(string questId)
+    static GameObject Centipede(string questId)
     {
         GameObject stone = Scene.Prefab("Quest/CentiStone", s =>
         {
@@ -320,7 +318,7 @@ public static class QuestScene
     }
 
     /// <summary>Dondon: it runs along ten path points once the player comes in sight; touching it ends the quest.</summary>
-    public static GameObject Dondon(string questId)
+    static GameObject Dondon(string questId)
     {
         return Scene.Prefab("Quest/DondonRoot", root =>
         {

@@ -32,12 +32,18 @@ public static class Scene
         return PlayerData.Instance;
     }
 
-    /// <summary>A new object with the component T (its inspector references filled), under parent when given.</summary>
-    public static T Add<T>(string name, GameObject parent = null, string tag = null, int arrays = 12) where T : Component
+    /// <summary>
+    /// A new object with the component T, under parent when given: <paramref name="set"/> sets its
+    /// own references, the blank ones are filled, then it wakes, as a scene object wakes filled.
+    /// </summary>
+    public static T Add<T>(string name, GameObject parent = null, string tag = null, int arrays = 12, Action<T> set = null) where T : Component
     {
         GameObject go = Object(name, parent, tag);
+        go.SetActive(false);
         T c = go.AddComponent<T>();
+        set?.Invoke(c);
         Fill(c, arrays);
+        go.SetActive(true);
         return c;
     }
 

@@ -80,6 +80,9 @@ public class QuestTests : IDisposable
         Assert.True(Adjudge.dialogWindow.activeSelf && Adjudge.questionButton.activeSelf);
         Assert.Equal((npc.MultiLanguage(270), npc.MultiLanguage(108)), (Adjudge.questDialog.text, Adjudge.characterName.text));
         Assert.False(Adjudge.joystick.activeSelf);
+        Scene.Act("exit:QuestNpc");
+        Assert.False(Adjudge.dialogWindow.activeSelf);
+        Scene.Act("enter:QuestNpc");
 
         Adjudge.QuestionButton();
         Scene.Run(0.2f);
@@ -316,28 +319,28 @@ public class QuestTests : IDisposable
     {
         QuestScene.BuildTutorial();
         TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
-        PlayerBase pBase = player.GetComponent<PlayerBase>();
         Scene.Run(0.2f);
 
         Scene.Act("enter:MovePoint");
         Scene.Act("send:BoomTarget:HitDamage:100");
+        Assert.True(GameObject.Find("BoomTarget").GetComponent<Animation>().IsPlaying("ItemAni_Tutorial"));
         Scene.Act("send:BoomTarget:ResultProcess");
         Scene.Act("send:LongAttackTarget:EnemyBulletDamage:100");
         Scene.Act("send:LongAttackTarget:ResultProcess");
         Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
 
-        string[] targets = { "MeleeTarget", "CannonTarget", "BigBoomTarget", "SpinTarget" };
-        foreach (string target in targets)
+        // Each monster takes its step's act (the button sets the robot's flag), then falls as its air hit ends.
+        string[][] steps = { new[] { "MeleeTarget", "AttackButton", "EnemyDamage" }, new[] { "CannonTarget", "SpecialButton", "EnemySpecialDamage" },
+            new[] { "BigBoomTarget", "BoomButton", "EnemySpecialDamage" }, new[] { "SpinTarget", "SpinButton", "EnemySpecialDamage" } };
+        foreach (string[] step in steps)
         {
-            pBase._isAttackS = target == "CannonTarget";
-            pBase._isAttackB = target == "BigBoomTarget";
-            pBase._isAttackSpin = target == "SpinTarget";
-            Scene.Act("send:" + target + (target == "MeleeTarget" ? ":EnemyDamage:600" : ":EnemySpecialDamage:600"));
-            Scene.Act("send:" + target + ":UpperEnd");
+            Scene.Act(step[1]);
+            Scene.Act("send:" + step[0] + ":" + step[2] + ":600");
+            Scene.Act("send:" + step[0] + ":UpperEnd");
+            Assert.Null(GameObject.Find(step[0]));
         }
 
         Assert.Equal((true, true, true, true), (t.isFinishCannon, t.isFinishBigBoom, t.isFinishSpin, t.isFinishTuto));
-        Assert.All(targets, target => Assert.Null(GameObject.Find(target)));
     }
 
     [Fact]

@@ -16,16 +16,15 @@ static class World
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid() + ".json"));
     }
 
-    /// <summary>Makes sure the scene objects exist, with nothing saved and a cleared PlayerData.</summary>
+    /// <summary>
+    /// Makes sure the scene objects exist, with nothing saved and a cleared PlayerData, in a fresh
+    /// scene: what an earlier test left in its scene is gone.
+    /// </summary>
     public static PlayerData Boot()
     {
-        if (DataManager.Instance == null)
-        {
-            var root = new GameObject("DataManager");
-            root.AddComponent<DataManager>();
-            root.AddComponent<PlayerData>();
-            Host.Frame();
-        }
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        Host.Frame();
+        Scene.Boot();
         PlayerPrefs.DeleteAll();
         ClearPlayerData();
         return PlayerData.Instance;
