@@ -198,7 +198,9 @@ public static class Scene
         foreach (string word in words)
         {
             Console.WriteLine("> " + word);
-            Act(word);
+            // As the engine's console does, an error in a script is shown and the game goes on.
+            try { Act(word); }
+            catch (Exception e) { Console.WriteLine("  error: " + ((e as TargetInvocationException)?.InnerException ?? e).Message); }
             Show();
         }
     }
