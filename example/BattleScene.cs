@@ -7,7 +7,8 @@
 // row), arrive (a rival joins the room, as the server delivers it), rival:EVENT (an event of the
 // rival robot's clip), rpc:NAME[:N] (an RPC the rival's client sends its robot), leave (the rival
 // leaves), event:NAME:EVENT (an event of NAME's clip, e.g. event:Monster:EnemyDie), move:X:Z (the
-// joystick held that way for a second), hit:NAME (the player's melee reaches NAME).
+// joystick held that way for a second), hit:NAME (NAME's EnemyDamage takes the player's weapon
+// damage: the game's hits reach only a NetBossProcess, so none reaches Dondon).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -142,7 +142,7 @@ public static class FieldScene
         Place(monsters[0], 0, 14).SendMessage("LevelSelect", (field - 1) * 15 + 1);
         Place(CannonSoldier(coin, cbt), 20, 10).GetComponent<CannonAIProcess>().mLevel = (field - 1) * 15 + 1;
         Place(GoblinKing(coin, cbt), 0, 130);
-        GameObject bullet = EnemyBullet();
+        GameObject bullet = BossBullet("TrapBullet", 10);
         Place(Trap<TrapThornProcess>("ThornTrap", cbt, t => t.attackTime = 2), -8, 6);
         Place(Trap<TrapTreeProcess>("TreeTrap", cbt, t => { t.attackTime = 2; Hurts(t.gameObject); }), -12, 6);
         Place(Trap<TrapRollProcess>("RollTrap", cbt, t => Hurts(t.gameObject)), -16, 6);
@@ -257,6 +257,7 @@ public static class FieldScene
         {
             b.AddComponent<AudioSource>();
             b.AddComponent<SphereCollider>();
+            b.AddComponent<ZoomOnOff>();
             BoombExposion e = b.AddComponent<BoombExposion>();
             e.boomRoot = b;
             Scene.Fill(e);
@@ -268,6 +269,7 @@ public static class FieldScene
     {
         return Scene.Prefab("Field/SpeedBullet", b =>
         {
+            b.AddComponent<ZoomOnOff>();
             RobotSpeedBullet s = b.AddComponent<RobotSpeedBullet>();
             Scene.Fill(s);
             foreach (GameObject part in new[] { s._ring, s._Glow, s._fireTraile, s._spark }) part.SetActive(false);
@@ -293,6 +295,7 @@ public static class FieldScene
         return Scene.Prefab("Field/HeavyMissile", m =>
         {
             m.AddComponent<SphereCollider>();
+            m.AddComponent<ZoomOnOff>();
             Scene.Fill(m.AddComponent<HeavyMisileProcess>());
         });
     }
@@ -323,12 +326,22 @@ public static class FieldScene
         Scene.Object("PatrolPos03", patrol).transform.localPosition = new Vector3(0, 0, 4);
     }
 
-    /// <summary>Field monster kind N (its quest counts it as "qN").</summary>
+    /// <summary>
+    /// The quest a kill or pickup of kind N counts for: the N-th of the search NPC's quests, which
+    /// wait for that count (QuestScene gives the search NPC levels 0-4, 50-54, 100-104, 150-154), so
+    /// no NPC quest that counts itself shares the id.
+    /// </summary>
+    static string SearchQuest(int n)
+    {
+        return "q" + (n / 5 * 50 + n % 5);
+    }
+
+    /// <summary>Field monster kind N (0-4), counted for SearchQuest(N).</summary>
     static GameObject Monster(int n, GameObject coin, GameObject point, GameObject cbt)
     {
         return Scene.Prefab("Field/Monster" + n, m =>
         {
-            Body(m, "q" + n);
+            Body(m, SearchQuest(n));
             EnemyAIProcess e = m.AddComponent<EnemyAIProcess>();
             e.monsterNumber = 250 + n;
             e.monsterSpeed = 3.5f;
@@ -343,12 +356,14 @@ public static class FieldScene
 
     static GameObject MiddleBoss(int n, GameObject cbt)
     {
-        GameObject longAttack = BossBullet();
+        GameObject longAttack = BossBullet("BossBullet", 15), ground = BossBullet("BossGroundDamage", 0);
         return Scene.Prefab("Field/MiddleBoss" + n, m =>
         {
-            Body(m, "q" + (5 + n));
+            Body(m, SearchQuest(5 + n));
+            // The long attacks fly from a row before the boss.
             GameObject far = Scene.Object("LongAttackPos01", m);
-            for (int i = 2; i <= 5; i++) Scene.Object("LongAttackPos0" + i, far);
+            far.transform.localPosition = new Vector3(0, 0, 2);
+            for (int i = 2; i <= 5; i++) Scene.Object("LongAttackPos0" + i, far).transform.localPosition = new Vector3(i * 2 - 7, 0, 0);
             MiddleBossAIProcess b = m.AddComponent<MiddleBossAIProcess>();
             b.monsterNumber = 260 + n;
             b.attack01 = "Attack01";
@@ -359,7 +374,8 @@ public static class FieldScene
             b.resultExp = 200;
             b.isFieldMonster = true;
             b.cbtPrefab = cbt;
-            b.longDamageFxPrefab = b.groundDamageFxPrefab = longAttack;
+            b.longDamageFxPrefab = longAttack;
+            b.groundDamageFxPrefab = ground;
             Scene.Fill(b, 3);
         });
     }
@@ -369,7 +385,7 @@ public static class FieldScene
     {
         return Scene.Prefab("Field/GoblinKing", m =>
         {
-            Body(m, "q7");
+            Body(m, SearchQuest(7));
             BossAIProcess b = m.AddComponent<BossAIProcess>();
             b.health = b.maxHealth = 3000;
             b.chaseDist = 30;
@@ -387,7 +403,7 @@ public static class FieldScene
         GameObject bullet = EnemyBullet();
         return Scene.Prefab("Field/CannonSoldier", m =>
         {
-            Body(m, "q8", false);
+            Body(m, SearchQuest(8), false);
             CannonAIProcess c = m.AddComponent<CannonAIProcess>();
             c.monsterNumber = 265;
             c._attackDistance = 30;
@@ -409,12 +425,20 @@ public static class FieldScene
         });
     }
 
-    static GameObject BossBullet()
+    /// <summary>
+    /// A boss's projectile or, at speed 0, its ground damage; also the trap cannons' bullet. It hurts
+    /// the player it touches (a tenth of the health unless the shooter sends its own divisor);
+    /// BasicMove carries it and removes it after 10 s.
+    /// </summary>
+    static GameObject BossBullet(string name, float speed)
     {
-        return Scene.Prefab("Field/BossBullet", b =>
+        return Scene.Prefab("Field/" + name, b =>
         {
             b.AddComponent<SphereCollider>();
-            Scene.Fill(b.AddComponent<EnemyBossBullet>());
+            b.AddComponent<BasicMove>().speed = speed;
+            EnemyBossBullet e = b.AddComponent<EnemyBossBullet>();
+            e.attackPerDivi = 10;
+            Scene.Fill(e);
         });
     }
 
@@ -467,7 +491,7 @@ public static class FieldScene
         {
             o.tag = "Stuff";
             o.AddComponent<Animation>();
-            o.AddComponent<ResultItemProcess>().questId = "q10";
+            o.AddComponent<ResultItemProcess>().questId = SearchQuest(10);
             Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", o))).AddComponent<Image>();
             StuffProcess s = o.AddComponent<StuffProcess>();
             s.health = s.maxHealth = 40;
@@ -483,7 +507,7 @@ public static class FieldScene
         {
             o.tag = "Coal";
             o.AddComponent<BoxCollider>();
-            o.AddComponent<ResultItemProcess>().questId = "q11";
+            o.AddComponent<ResultItemProcess>().questId = SearchQuest(11);
             Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", o))).AddComponent<Image>();
             CoalProcess c = o.AddComponent<CoalProcess>();
             c.health = c.maxHealth = 40;
@@ -508,13 +532,13 @@ public static class FieldScene
         });
     }
 
-    /// <summary>A material drop: the GetItemProcess flag of that name, counted for quest "item:NAME".</summary>
+    /// <summary>A material drop: the GetItemProcess flag of that name, counted for SearchQuest(9).</summary>
     static GameObject Item(string kind)
     {
         return Scene.Prefab("Field/Item_" + kind, i =>
         {
             i.AddComponent<BoxCollider>();
-            i.AddComponent<ResultItemProcess>().questId = "item:" + kind;
+            i.AddComponent<ResultItemProcess>().questId = SearchQuest(9);
             GetItemProcess g = i.AddComponent<GetItemProcess>();
             typeof(GetItemProcess).GetField(kind).SetValue(g, true);
             Scene.Fill(g);

@@ -2,7 +2,8 @@
 // quest prefab for each quest level of its range (QuestData has placeholder rows, so the levels
 // take the kinds below five at a time: 0-4 the search NPC, 5-9 protect, 10-14 escort, 15-19 carry,
 // 20-24 the pig, 25-29 the long defence, 30-34 the camps, 35-39 the castle, 40-44 the centipede,
-// 45-49 Dondon, then again from the search NPC; each counts for its level's questId) and places the
+// 45-49 Dondon, then again from the search NPC; each counts for its level's questId, the search
+// NPC's by the field's kills and pickups, FieldScene.SearchQuest) and places the
 // accepted one; the quest NPC's dialog is the QuestAdjudge on the "Canvas". Words: "arrive:NAME"
 // walks NAME (the escorted NPC, a carried box, the pig) into its quest's arrive point; in the
 // tutorial "send:NAME:MESSAGE[:VALUE]" sends NAME a hit or an animation event, and "steps" prints
@@ -383,8 +384,8 @@ public static class QuestScene
 
     /// <summary>
     /// The tutorial field: TutorialManager, the move point, the bomb and cannon targets
-    /// (LongAttackTarget), the melee, cannon, big-bomb and spin monsters (TutorialMonster), the
-    /// tutorial weapon and cannon.
+    /// (LongAttackTarget), the melee, cannon, big-bomb and spin monsters (TutorialMonster) around
+    /// the robot's start within its reach, the tutorial weapon and cannon.
     /// </summary>
     public static void BuildTutorial()
     {
@@ -401,10 +402,10 @@ public static class QuestScene
         move.delfx = fx;
         Target("BoomTarget", "Stuff", t, -10).isBoomAttackTarget = true;
         Target("LongAttackTarget", "Monster", t, 10).islongAttackTarget = true;
-        TutorialTarget("MeleeTarget", -20).isMeleeTarget = true;
-        TutorialTarget("CannonTarget", -7).isCannonTarget = true;
-        TutorialTarget("BigBoomTarget", 7).isBigboomTarget = true;
-        TutorialTarget("SpinTarget", 20).isBigSpinTarget = true;
+        TutorialTarget("MeleeTarget", -2.2f, 0).isMeleeTarget = true;
+        TutorialTarget("CannonTarget", 2.2f, 0).isCannonTarget = true;
+        TutorialTarget("BigBoomTarget", 0, 2.2f).isBigboomTarget = true;
+        TutorialTarget("SpinTarget", 0, -2.2f).isBigSpinTarget = true;
         TutorialWeapon weapon = Drop("TutorialWeapon", -3).AddComponent<TutorialWeapon>();
         weapon.pSystem = weapon.GetComponent<ParticleSystem>();
         weapon.item = weapon.GetComponent<Item>();
@@ -429,9 +430,9 @@ public static class QuestScene
     }
 
     /// <summary>A training monster with the children it looks up.</summary>
-    static TutorialMonster TutorialTarget(string name, float x)
+    static TutorialMonster TutorialTarget(string name, float x, float z)
     {
-        GameObject m = At(Scene.Object(name, null, "Monster"), x, 40);
+        GameObject m = At(Scene.Object(name, null, "Monster"), x, z);
         m.AddComponent<CharacterController>();
         m.AddComponent<Animation>();
         m.AddComponent<NavMeshAgent>();

@@ -73,6 +73,7 @@ public class BattleTests : IDisposable
     [Fact]
     public void TheLobbyConnectsListsOpenRoomsAndJoiningOneSavesTheBattleNumbersAndStartsTheDuel()
     {
+        (p.robotSelect, p.meleeName, p.cannonName) = (2, "Blade", "Cannon");
         PhotonInit lobby = Lobby();
         Assert.Equal("en 68", lobby.networkConnect.text);
 
@@ -87,6 +88,10 @@ public class BattleTests : IDisposable
         Assert.Equal((2, "Rival"), (Scene.Live<NetPlayerData>().Count(), Label("Link_OtherName")));
         Assert.Null(GameObject.Find("standbyWindow"));
         Assert.Null(GameObject.Find("NetBossMansterManager"));
+        // The chosen robot stands at the second spawn point with the saved stats and its equipment.
+        NetPlayerData me = Scene.Live<NetPlayerData>().Single(d => d.photonView.isMine);
+        Assert.Equal(("NetworkHeavy(Clone)", new Vector3(0, 0, 3), 10), (me.name, me.transform.position, me.netTotalAttack));
+        Assert.Equal(("Blade(Clone)", "Cannon(Clone)"), (me.weaponPos.GetChild(0).name, me.cannonPos.GetChild(0).name));
     }
 
     [Fact]
@@ -227,6 +232,17 @@ public class BattleTests : IDisposable
         Scene.Act("arrive");
         Assert.Equal(("Rival", "2000 / 2000", 1f), (Label("Link_OtherName"), Label("Link_OtherHealthText"), me.Cgroup.alpha));
         Assert.Null(GameObject.Find("standbyWindow"));
+
+        // The dash shows its effect and empties the gauge, which refills; the raised shield shows.
+        NetPlayerBase robot = me.GetComponent<NetPlayerBase>();
+        robot.DashButton();
+        Scene.Run(0.3f);
+        Assert.True(robot._dashFx.activeSelf);
+        Assert.InRange(GameObject.Find("Dash_MyGauge").GetComponent<Image>().fillAmount, 0.05f, 0.15f);
+        robot.DefenceButton();
+        Scene.Run(0.1f);
+        Assert.Equal((false, true), (robot._dashFx.activeSelf, robot._shieldRoot.activeSelf));
+        robot.DefenceButton();
 
         int full = me.netCurrentHealth;
         Scene.Act("rival:GetWeaponDamage");

@@ -105,7 +105,7 @@ public class FieldTests : IDisposable
         robot.AttackBDamageProcess();
         Scene.Run(1f);
 
-        Assert.Equal((1, true, true), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut));
+        Assert.Equal((1, true, false, false), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut, robot._isBigAttacking));
         Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
         Assert.Equal(40 - p.totalBoomAttack, ore.health);
         Assert.Equal(wall.maxHealth - p.totalBoomAttack, wall.health);
@@ -165,12 +165,12 @@ public class FieldTests : IDisposable
 
         robot.DashButton();
         Scene.Run(0.2f);
-        float dashed = robot.transform.position.x;
+        float dashed = robot.transform.position.x, timer = robot._coolDownTimer;
         robot.DashButton();
 
         Assert.True(dashed > 113);
         Assert.True(robot._ani.IsPlaying("Dash"));
-        Assert.InRange(robot._coolDownTimer, 0.9f, 1f);
+        Assert.Equal(timer, robot._coolDownTimer);
     }
 
     [Fact]
@@ -316,6 +316,10 @@ public class FieldTests : IDisposable
 
         boss.PlayerSightProcessAttack();
         Assert.True(p.currentHealth < health);
+        health = p.currentHealth;
+        boss.PlayerSightProcessLongAttack01();
+        Scene.Run(0.5f);
+        Assert.True(p.currentHealth < health);
 
         boss.EnemyBulletDamage(boss.health);
         Host.Frame();
@@ -383,6 +387,16 @@ public class FieldTests : IDisposable
         Scene.Run(1f);
 
         Assert.Equal(health, p.currentHealth);
+
+        // The spin's effect ends the zoom, and with it the big attack.
+        p.currentBoomEx = p.currentBulletEx = 1;
+        robot.AttackSpinDamageProcess();
+        Scene.Run(0.6f);
+        cannon.ShootArrow();
+        Scene.Run(1f);
+
+        Assert.False(robot._isZoomInOut);
+        Assert.True(p.currentHealth < health);
     }
 
     // ---- traps and resource nodes ----
@@ -461,7 +475,8 @@ public class FieldTests : IDisposable
         PlayerStatusUIView view = GameObject.FindWithTag("Canvas").GetComponent<PlayerStatusUIView>();
         Put("Coin", 0, 3).GetComponent<GetCoinProcess>().monsterLevel = 5;
         Put("Point", 0, 6);
-        Put("Item_bone", 0, 9).GetComponent<ResultItemProcess>().questId = "q0";
+        string bone = Put("Item_bone", 0, 9).GetComponent<ResultItemProcess>().questId;
+        p.questLevel = World.Data.QuestData.FindIndex(q => q.questId == bone);
 
         robot._moveDir = new Vector3(0, 0, 1);
         Scene.Run(1f);
@@ -508,11 +523,14 @@ public class FieldTests : IDisposable
         p.currentExp = 33;
 
         robot.SendMessage("PlayerDamage", 10000);
-        robot.SendMessage("PlayerDamage", 10);
 
         Assert.Equal((0, true, true), (p.currentHealth, robot._isDie, robot._ani.IsPlaying("Die")));
-        Assert.True(dieWindow.activeSelf);
-        Assert.True(robot._dieFx.activeSelf);
+        Assert.True(dieWindow.activeSelf && robot._dieFx.activeSelf);
+
+        dieWindow.SetActive(false);
+        robot._dieFx.SetActive(false);
+        robot.SendMessage("PlayerDamage", 10);
+        Assert.False(dieWindow.activeSelf || robot._dieFx.activeSelf);
 
         GameObject.Find("TelePortBaseRoot").GetComponent<TeleportBase>().TelePortGoVillage();
         Scene.Run(1.5f);

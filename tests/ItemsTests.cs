@@ -182,14 +182,22 @@ public class ItemsTests : IDisposable
         Assert.Equal((axe.minAttack, axe.maxAttack, cannon.minAttack, cannon.maxAttack), (panel.OptionMinAttack, panel.OptionMaxAttack, panel.OptionLongMinAttack, panel.OptionLongMaxAttack));
         Assert.Equal((20, 55), (panel.optionHealth, panel.currentDefence));
         Assert.Equal((axe.selectItem, cannon.selectItem), (p.meleeName, p.cannonName));
-        Root(new GameObject("SceneManager").AddComponent<SceneManager>()).SceneIniProcess();
-        Assert.Equal(240, p.currentMaxHealth);
 
         Slot.SwapItems(equipment[2], bag[0]);
         Slot.SwapItems(equipment[0], bag[1]);
 
         Assert.Equal((engine, axe), (bag[0].CurrentItem, bag[1].CurrentItem));
         Assert.Equal((0, 50, 0, "none"), (panel.optionHealth, panel.currentDefence, panel.OptionMinAttack, p.meleeName));
+
+        // The town's Start loads the saved equipment into its window (this one) and sets the battle totals.
+        Slot.SwapItems(bag[0], equipment[2]);
+        inventory.SaveInventory();
+        DataManager.Save();
+        roots.Add(TownScene.Build().transform.parent.gameObject);
+        roots.Add(BGMManager.Instance.gameObject);
+        Inventory.Instance.allSlots = inventory.allSlots;
+        Scene.Run(2f);
+        Assert.Equal(p.totalHealth + (int)(p.totalHealth * 20 * 0.01f), p.currentMaxHealth);
     }
 
     [Fact]

@@ -159,8 +159,16 @@ public class QuestTests : IDisposable
         Scene.Act("enter:QuestNpc");
         Adjudge.QuestionButton();
 
-        p.questCount = Target;
+        // A kill that counts for the search raises its count to the target.
+        var monster = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/Monster"), new Vector3(0, 0, -30), Quaternion.identity)).GetComponent<EnemyAIProcess>();
+        monster.GetComponent<ResultItemProcess>().questId = World.Data.QuestData[0].questId;
+        Host.Frame();
+        monster.EnemyDamage(100000);
+        Scene.Run(0.1f);
+        monster.UpperEnd();
         Scene.Run(0.2f);
+
+        Assert.Equal(Target, p.questCount);
 
         Assert.True(npc.isAnswer && Adjudge.answerButton.activeSelf);
         Assert.Equal(npc.MultiLanguage(272), Adjudge.questDialog.text);
@@ -329,13 +337,16 @@ public class QuestTests : IDisposable
         Scene.Act("send:LongAttackTarget:ResultProcess");
         Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
 
-        // Each monster takes its step's act (the button sets the robot's flag), then falls as its air hit ends.
-        string[][] steps = { new[] { "MeleeTarget", "AttackButton", "EnemyDamage" }, new[] { "CannonTarget", "SpecialButton", "EnemySpecialDamage" },
-            new[] { "BigBoomTarget", "BoomButton", "EnemySpecialDamage" }, new[] { "SpinTarget", "SpinButton", "EnemySpecialDamage" } };
+        // The monsters around the robot each take only their step's act (its button, then its clip's
+        // event), then fall as their air hit ends.
+        p.totalAttack = 600;
+        p.currentBoomEx = p.currentBulletEx = 5;
+        string[][] steps = { new[] { "MeleeTarget", "AttackButton", "GetWeaponDamage" }, new[] { "CannonTarget", "SpecialButton", "AttackSDamageProcess" },
+            new[] { "BigBoomTarget", "BoomButton", "AttackBDamageProcess" }, new[] { "SpinTarget", "SpinButton", "AttackSpinDamageProcess" } };
         foreach (string[] step in steps)
         {
             Scene.Act(step[1]);
-            Scene.Act("send:" + step[0] + ":" + step[2] + ":600");
+            Scene.Act(step[2]);
             Scene.Act("send:" + step[0] + ":UpperEnd");
             Assert.Null(GameObject.Find(step[0]));
         }

@@ -200,7 +200,8 @@ public class TownTests : IDisposable
 
         town.QuestCompleteEvent();
 
-        Assert.Equal((quest.questExp, quest.questGold, quest.questKey), (p.currentExp, p.playerGold, p.questKey));
+        Assert.Equal((quest.questExp, quest.questGold, quest.questGem, quest.questTicket, quest.questHillKit, quest.questBoom, quest.questOil, quest.questPoint, quest.questKey),
+            (p.currentExp, p.playerGold, p.gemTopas, p.ticket, p.hillKit, p.boom, p.oil, p.playerPoint, p.questKey));
         Assert.Equal((5, 0, 0), (p.questLevel, p.questWay, p.questCount));
         Assert.Equal(5, PlayerPrefs.GetInt("questLevel"));
         Assert.Null(GameObject.Find("MicleQuestMark"));
@@ -264,15 +265,16 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void ExperiencePastTheLevelsMaximumRaisesTheLevelWithTheSurplusAndTheNewBaseStats()
+    public void ExperiencePastTheLevelsMaximumRaisesTheLevelWithTheSurplusAndTheNewBaseStatsKeepingTheQuestCount()
     {
         Enter();
         p.currentExp = p.baseMaxExp + 30;
+        (p.questLevel, p.questWay, p.questCount) = (2, 1, 2);   // a questSave 1 quest, saved as 0 while unfinished
 
         town.pView.StatusUiView();
 
         EquipmentData.PlayerState row = World.Data.PlayerData[2];
-        Assert.Equal((2, 30, row.ext, row.health), (p.playerLevel, p.currentExp, p.baseMaxExp, p.totalHealth));
+        Assert.Equal((2, 30, row.ext, row.health, 2), (p.playerLevel, p.currentExp, p.baseMaxExp, p.totalHealth, p.questCount));
         Assert.True(town.pView.levelUpFx.activeSelf);
         Assert.Equal(("Lv 2", "30 / " + row.ext), (town.pView.levelText.text, town.pView.expText.text));
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The cannon soldier's and the trap cannons' bullet: it flies straight on and hits the player it
+/// The cannon soldier's bullet: it flies straight on and hits the player it
 /// touches, unless the player is in a big attack; it blows up by itself after selfBoomTime.
 /// </summary>
 public class AllBulletShoot : MonoBehaviour
@@ -28,16 +28,6 @@ public class AllBulletShoot : MonoBehaviour
         boomTime += Time.deltaTime;
         if (boomTime >= selfBoomTime)
             BoomSelf();
-    }
-
-    public void LevelSelect(int level)
-    {
-        mLevel = level;
-    }
-
-    public void AttackSelect(int attackPer)
-    {
-        attackPerDivi = attackPer;
     }
 
     /// <summary>

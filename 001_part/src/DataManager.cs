@@ -233,7 +233,7 @@ public class DataManager : MonoBehaviour {
     }
     /// <summary>
     /// Restores every field written by Save, then rebuilds the base and total stats. Keys that were
-    /// never saved read as 0, 0f or an empty string.
+    /// never saved read as 0, 0f or an empty string (playerLevel as 1).
     /// </summary>
     public static void Load()
     {

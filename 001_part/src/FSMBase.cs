@@ -9,7 +9,8 @@ public enum CharacterMotion
 
 /// <summary>
 /// Base of the walking characters' state machines (NPCFSM, JamesFMS, QuestFSM). Each state is a
-/// coroutine named after its CharacterMotion; SetState ends the running one and starts the next.
+/// coroutine named after its CharacterMotion; SetState only records the next one and raises
+/// _isNewState, the running state then ends and the loop started by OnEnable starts the next.
 /// </summary>
 public class FSMBase : MonoBehaviour
 {
@@ -18,7 +19,7 @@ public class FSMBase : MonoBehaviour
     protected CharacterController _cc;
     protected bool _isNewState;
 
-    private Coroutine _stateRoutine;
+    private CharacterMotion _state = CharacterMotion.Idle;
 
     protected virtual void Awake()
     {
@@ -27,7 +28,17 @@ public class FSMBase : MonoBehaviour
 
     protected virtual void OnEnable()
     {
-        SetState(CharacterMotion.Idle);
+        StartCoroutine(FSMMain());
+    }
+
+    IEnumerator FSMMain()
+    {
+        while (true)
+        {
+            _isNewState = false;
+            yield return StartCoroutine((IEnumerator)GetType().GetMethod(_state.ToString(),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null));
+        }
     }
 
     protected virtual IEnumerator Idle()
@@ -40,10 +51,7 @@ public class FSMBase : MonoBehaviour
 
     protected void SetState(CharacterMotion newState)
     {
+        _state = newState;
         _isNewState = true;
-        StopCoroutine(_stateRoutine);
-        _isNewState = false;
-        _stateRoutine = StartCoroutine((IEnumerator)GetType().GetMethod(newState.ToString(),
-            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null));
     }
 }

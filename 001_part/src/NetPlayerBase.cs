@@ -61,10 +61,14 @@ public class NetPlayerBase : Photon.MonoBehaviour
     {
         if (!photonView.isMine)
             return;
+        // The clip shows the dash and shield, the gauge and the weapon trail on every client, and runs the attack's lunge.
+        netData.DashFxOnOff();
+        netData.WeaponTrailOnOff();
+        netData.WeaponTrailAlphaOnOff();
         // The raised shield (_isOn) drains the gauge and drops when it is empty; otherwise the gauge refills.
         _coolDownTimer = Mathf.MoveTowards(_coolDownTimer, _isOn ? _coolDown : 0, Time.deltaTime);
         if (_isOn && _coolDownTimer >= _coolDown)
-            _isOn = _isBoom = false;
+            DefenceButton();
         // A dash runs the first fifth of the refill; the joystick moves the robot at its speed.
         if (aniState == AniState.Dash && _coolDownTimer > _coolDown * 0.8f)
             KnockBack(netData.netPcurrentSpeed * 3f);
@@ -82,11 +86,12 @@ public class NetPlayerBase : Photon.MonoBehaviour
         _ani.CrossFade(aniState.ToString());
     }
 
-    // Plays the act's clip; refused while in dialog or dead.
+    // Plays the act's clip in place of the one before, whose big attack ends with it; refused while in dialog or dead.
     bool Act(AniState state)
     {
         if (_isDie || _isDialog)
             return false;
+        _isBigAttacking = false;
         aniState = state;
         AniPlay();
         return true;
@@ -99,9 +104,18 @@ public class NetPlayerBase : Photon.MonoBehaviour
             _comboCounter = aniState - AniState.Attack01;
     }
 
+    // A big attack: the monsters' bullets pass the robot by.
+    bool BigAct(AniState state)
+    {
+        if (!Act(state))
+            return false;
+        _isBigAttacking = true;
+        return true;
+    }
+
     public void SpinButton()
     {
-        Act(AniState.DashSpin);
+        BigAct(AniState.DashSpin);
     }
 
     /// <summary>Needs a full gauge and empties it.</summary>
@@ -126,14 +140,14 @@ public class NetPlayerBase : Photon.MonoBehaviour
 
     public void BoomButton()
     {
-        if (Act(AniState.Boom))
+        if (BigAct(AniState.Boom))
             _bigBoomb.SetActive(true);
     }
 
     /// <summary>The robot's own special; its clip's events differ by robot.</summary>
     public void SpecialButton()
     {
-        Act(AniState.Special);
+        BigAct(AniState.Special);
     }
 
     /// <summary>Moves the robot along its facing, backward for a negative power.</summary>

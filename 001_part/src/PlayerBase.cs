@@ -53,6 +53,9 @@ public class PlayerBase : MonoBehaviour
             _isDash = false;
             _dashFx.SetActive(false);
         }
+        // A big attack lasts while the camera is zoomed in: its effect's ZoomOnOff ends both.
+        if (!_isZoomInOut)
+            _isBigAttacking = false;
         if (_isDialog || _isDie)
             return;
 

@@ -35,8 +35,11 @@ public class PlayerStatusUIView : MonoBehaviour {
         {
             p.currentExp -= p.baseMaxExp;
             p.playerLevel++;
+            // Save stores an unfinished questSave-1 count as 0; the running count survives the reload.
+            int count = p.questCount;
             DataManager.Save();
             DataManager.Load();
+            p.questCount = count;
             levelUpFx.SetActive(true);
         }
         levelText.text = "Lv " + p.playerLevel;

@@ -33,10 +33,8 @@ namespace GooglePlayGames
 
 namespace GooglePlayGames.BasicApi
 {
-    /// <summary>The plugin's client settings; ScoreBoard imports this namespace. The defaults are all
-    /// this stand-in knows.</summary>
+    /// <summary>The plugin's client settings; ScoreBoard only imports this namespace, which needs a type.</summary>
     public class PlayGamesClientConfiguration
     {
-        public static readonly PlayGamesClientConfiguration DefaultConfiguration = new PlayGamesClientConfiguration();
     }
 }
