@@ -46,6 +46,9 @@ public class QuestTests : IDisposable
         return Host.Objects.FirstOrDefault(g => g.name.EndsWith("(Clone)") && g.transform.parent == null && !this.field.Contains(g));
     }
 
+    /// <summary>Walks up to the quest NPC and presses its dialog's question button.</summary>
+    void Ask() { Scene.Act("enter:QuestNpc"); Adjudge.QuestionButton(); }
+
     static void Enter(GameObject target, GameObject who) { target.SendMessage("OnTriggerEnter", who.GetComponent<Collider>() ?? who.AddComponent<SphereCollider>()); }
 
     [Fact]
@@ -96,8 +99,7 @@ public class QuestTests : IDisposable
     public void TheQuestionStartsTheProtectEscortAndCarryQuests()
     {
         QuestFSM protect = Quest(5).GetComponentInChildren<QuestFSM>();
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
         Scene.Run(0.2f);
         Assert.True(protect.GetComponent<QuestSpawnMonster>().isSpawn);
         EnemyAIProcess monster = Scene.Live<EnemyAIProcess>().Single();
@@ -112,8 +114,7 @@ public class QuestTests : IDisposable
 
         QuestFSM escort = Quest(10).GetComponentInChildren<QuestFSM>();
         Vector3 from = escort.transform.position;
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
         Scene.Run(8);
         Assert.False(escort.isStand);
         Assert.NotEqual(from, escort.transform.position);
@@ -122,8 +123,7 @@ public class QuestTests : IDisposable
         GameObject carry = Quest(15);
         Assert.False(carry.transform.FindChild("ArrivePoint").gameObject.activeSelf);
         Assert.NotNull(player.GetComponent<QuestPushObject>());
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
         Scene.Run(0.2f);
         Assert.True(carry.transform.FindChild("ArrivePoint").gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("Box(Clone)"));
@@ -134,8 +134,7 @@ public class QuestTests : IDisposable
     {
         GameObject quest = Quest(10);
         QuestFSM npc = quest.GetComponentInChildren<QuestFSM>();
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
 
         Scene.Act("arrive:QuestNpc");
 
@@ -156,8 +155,7 @@ public class QuestTests : IDisposable
     public void TheSearchEndsWhenTheCountIsReached()
     {
         QuestFSM npc = Quest(0).GetComponentInChildren<QuestFSM>();
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
 
         // A kill that counts for the search raises its count to the target.
         var monster = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Quest/Monster"), new Vector3(0, 0, -30), Quaternion.identity)).GetComponent<EnemyAIProcess>();
@@ -183,8 +181,7 @@ public class QuestTests : IDisposable
     public void TheCarriedBoxAndThePigReachTheirArea()
     {
         GameObject quest = Quest(15);
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
         Scene.Run(0.2f);
         Scene.Act("arrive:Box(Clone)");
         Assert.True(Adjudge.answerButton.activeSelf);
@@ -197,8 +194,7 @@ public class QuestTests : IDisposable
 
         p.questCount = 0;
         Quest(20);
-        Scene.Act("enter:QuestNpc");
-        Adjudge.QuestionButton();
+        Ask();
         Scene.Run(0.2f);
         GameObject pig = GameObject.Find("QuestPig(Clone)");
         player.transform.position = pig.transform.position + new Vector3(0, 0, 8);

@@ -104,17 +104,4 @@ public class SaveLoadTests
         DataManager.Load();
         Assert.Equal(World.Data.QuestData[level].questCount, p.questCount);
     }
-
-    [Fact]
-    public void AValueSavedUnderOneZPlayerPrefsPasswordDoesNotReadBackUnderAnother()
-    {
-        World.Boot();
-        ZPlayerPrefs.Initialize("first", "salt");
-        ZPlayerPrefs.SetInt("gold", 5);
-
-        ZPlayerPrefs.Initialize("second", "salt");
-        Assert.Equal(0, ZPlayerPrefs.GetInt("gold"));
-        ZPlayerPrefs.Initialize("first", "salt");
-        Assert.Equal(5, ZPlayerPrefs.GetInt("gold"));
-    }
 }

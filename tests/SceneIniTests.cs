@@ -16,6 +16,12 @@ public class SceneIniTests
         return new GameObject("SceneManager").AddComponent<SceneManager>();
     }
 
+    /// <summary>What the robot already carries: stamina, bombs, bullets and repair kits.</summary>
+    static void Carry(PlayerData p, float stamina, int booms, int bullets, int kits)
+    {
+        (p.currentStamina, p.currentBoomEx, p.currentBulletEx, p.currentHillKitEx) = (stamina, booms, bullets, kits);
+    }
+
     [Fact]
     public void ABattleStartsWithTheEquipmentBonusesAndFillsUpFromStock()
     {
@@ -49,13 +55,8 @@ public class SceneIniTests
     {
         PlayerData p = World.Boot();
         SceneManager scene = Battle(p, 0);
-        p.currentStamina = 20;
-        p.oil = 3;
-        p.currentBoomEx = 1;
-        p.boom = 2;
-        p.currentBulletEx = 1;
-        p.bullet = 4;
-        p.hillKit = 1;
+        Carry(p, 20, 1, 1, 0);
+        (p.oil, p.boom, p.bullet, p.hillKit) = (3, 2, 4, 1);
 
         scene.SceneIniProcess();
 
@@ -70,10 +71,7 @@ public class SceneIniTests
     {
         PlayerData p = World.Boot();
         SceneManager scene = Battle(p, 0);
-        p.currentStamina = 80;
-        p.currentBoomEx = 20;
-        p.currentBulletEx = 30;
-        p.currentHillKitEx = 5;
+        Carry(p, 80, 20, 30, 5);
         p.boom = 7;
 
         scene.SceneIniProcess();

@@ -255,13 +255,13 @@ public class PlayerBase : MonoBehaviour
         return true;
     }
 
-    public int WeaponBaseDamageAmount()
+    int WeaponBaseDamageAmount()
     {
         int attack = PlayerData.Instance.totalAttack + (int)(PlayerData.Instance.totalAttack * CharacterPanel.Instance.optionAttack * 0.01f);
         return attack + Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack);
     }
 
-    public int RandomNumber()
+    int RandomNumber()
     {
         return Random.Range(0, 100);
     }
