@@ -56,12 +56,6 @@ public static class BattleScene
             Scene.Live<NetPlayerData>().First(d => d.photonView.isMine).WeaponBaseDamageAmount());
     }
 
-    /// <summary>A component on a new object that wakes filled (Scene.Add).</summary>
-    static T Add<T>(string name, Action<T> set = null, GameObject parent = null, string tag = null, int arrays = 12) where T : Component
-    {
-        return Scene.Add(name, parent, tag, arrays, set);
-    }
-
     static GameObject At(string name, float x, float z, GameObject parent = null, float turn = 0)
     {
         GameObject go = Scene.Object(name, parent);
@@ -74,7 +68,7 @@ public static class BattleScene
     {
         Scene.Add<CharacterPanel>("CharacterPanel");
         Scene.Add<Inventory>("Inventory");
-        PhotonInit init = Add<PhotonInit>("PhotonInit", p =>
+        PhotonInit init = Scene.Add<PhotonInit>("PhotonInit", set: p =>
         {
             p.roomItem = Scene.Prefab("RoomItem", g => { g.tag = "Room_Item"; g.AddComponent<Button>(); Scene.Fill(g.AddComponent<NetRoomData>()); });
             p.scrollContents = Scene.Object("RoomList");
@@ -96,7 +90,7 @@ public static class BattleScene
     {
         foreach (string equipped in new[] { PlayerPrefs.GetString("netWeaponName"), PlayerPrefs.GetString("netCannonName") })
             Scene.Prefab("Equipments/" + equipped);
-        BattleSoundManager sound = Add<BattleSoundManager>("BGMManager", s => s._aSource = s.gameObject.AddComponent<AudioSource>(), arrays: 3);
+        BattleSoundManager sound = Scene.Add<BattleSoundManager>("BGMManager", set: s => s._aSource = s.gameObject.AddComponent<AudioSource>(), arrays: 3);
         CanvasGroup board = Scene.Object("StateWindow_Root").AddComponent<CanvasGroup>();
         foreach (string side in new[] { "My", "Other" })
         {
@@ -109,8 +103,8 @@ public static class BattleScene
         result.AddComponent<CanvasGroup>();
         Scene.Add<Text>("Link_resultText", result);
         GameObject exit = Scene.Object("Exit_Button");
-        Add<NetEndGameProcess>("NetEndGameProcess").endGameWindow.SetActive(false);
-        NetMonsterView state = Add<NetMonsterView>("State_Root", tag: "State_Root");
+        Scene.Add<NetEndGameProcess>("NetEndGameProcess").endGameWindow.SetActive(false);
+        NetMonsterView state = Scene.Add<NetMonsterView>("State_Root", tag: "State_Root");
         state.dieWindow.SetActive(false);
         Scene.Object("CameraRoot");
         Scene.Object("CameraRotate").AddComponent<Animation>();
@@ -118,9 +112,9 @@ public static class BattleScene
         for (int i = 1; i <= 4; i++)
             At("EscapePos0" + i, i % 2 * 30 - 15, i / 3 * 30 - 15);
         Transform spawn1 = At("SpanPoint01", 0, 0).transform, spawn2 = At("SpanPoint02", 0, 3, null, 180).transform;
-        NetItemPickUpProcess pickup = Add<NetItemPickUpProcess>("ItemCanvas", tag: "Canvas", arrays: 2);
+        NetItemPickUpProcess pickup = Scene.Add<NetItemPickUpProcess>("ItemCanvas", tag: "Canvas", arrays: 2);
         pickup.getItemWindowPrefab.SetActive(false);
-        NetMonsterManager manager = Add<NetMonsterManager>("NetBossMansterManager", m =>
+        NetMonsterManager manager = Scene.Add<NetMonsterManager>("NetBossMansterManager", set: m =>
         {
             // The bosses appear and drop 6 units in front of the player.
             m.transform.position = new Vector3(0, 0, 6);
@@ -135,12 +129,12 @@ public static class BattleScene
         }, arrays: 20);
         GameObject dondonRoot = Scene.Object("DondonRoot");
         Transform[] path = Enumerable.Range(0, 10).Select(i => At("DondonPath" + i, 10 + i % 2 * 4, i * 2, dondonRoot).transform).ToArray();
-        Add<NetDondonProcess>("Dondon", d =>
+        Scene.Add<NetDondonProcess>("Dondon", dondonRoot, set: d =>
         {
             d.gameObject.AddComponent<AudioSource>();
             d.gameObject.AddComponent<Animation>();
             d.gameObject.AddComponent<NavMeshAgent>();
-            Scene.Add<Image>("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", d.gameObject)));
+            Scene.HealthBar(d.gameObject);
             d.pathPos = path;
             d.dondonRoot = dondonRoot;
             d.coinPrefab = coin;
@@ -148,8 +142,8 @@ public static class BattleScene
             d.cbtPrefab = cbt;
             d.health = d.maxHealth = 100;
             d.nameNumber = 202;
-        }, dondonRoot);
-        return Add<BattleManager>("BattleManager", b =>
+        });
+        return Scene.Add<BattleManager>("BattleManager", set: b =>
         {
             b.stateWindow = state.gameObject;
             b.monsterCountWindow = manager.monsterCountWindow;
@@ -181,7 +175,7 @@ public static class BattleScene
 
     static void Prefabs()
     {
-        cbt = Scene.Prefab("HudText", g => { g.AddComponent<RectTransform>(); g.AddComponent<Text>(); g.AddComponent<Animator>(); });
+        cbt = Scene.Cbt("HudText");
         fx = Scene.Prefab("Fx");
         coin = Item("Coin", i => i.coin = true);
         ruby = Item("Ruby", i => i.ruby = true);
@@ -241,8 +235,7 @@ public static class BattleScene
         g.tag = "Monster";
         foreach (Type part in new[] { typeof(AudioSource), typeof(NavMeshAgent), typeof(Animation), typeof(CharacterController) })
             g.AddComponent(part);
-        GameObject canvas = Scene.Object("EnemyCanvas", g);
-        Scene.Add<Image>("Health", Scene.Object("HealthBG", canvas));
+        GameObject canvas = Scene.HealthBar(g).transform.parent.parent.gameObject;
         Scene.Add<Text>("Link_LevelText", canvas);
         At("AttackPos", 0, 1, g);
         GameObject patrol = At("PatrolPos01", 0, 4, g), shots = At("LongAttackPos01", 0, 2, g);

@@ -16,9 +16,6 @@ using UnityEngine.UI;
 
 public static class FieldScene
 {
-    // The field built last: 1 forest, 2 winter, 3 desert, 4 volcano.
-    public static int Field = 1;
-
     // Which clips send each animation event.
     static readonly Dictionary<string, string> EventClips = new Dictionary<string, string>
     {
@@ -46,17 +43,9 @@ public static class FieldScene
 
     static PlayerBase Robot { get { return GameObject.FindWithTag("Player").GetComponent<PlayerBase>(); } }
 
-    /// <summary>Field N from the start's words ("field N ..."), else 1.</summary>
-    public static void Build()
-    {
-        string[] args = Environment.GetCommandLineArgs();
-        int at = Array.IndexOf(args, "field");
-        Build(at >= 0 && at + 1 < args.Length && int.TryParse(args[at + 1], out int n) ? n : 1);
-    }
-
+    /// <summary>Field N: 1 forest, 2 winter, 3 desert, 4 volcano.</summary>
     public static void Build(int field)
     {
-        Field = field;
         seen.Clear();
         Scene.Words[field.ToString()] = _ => { };
         Scene.Words["attack"] = _ => Act(r => r.AttackButton(), "GetWeaponDamage");
@@ -76,10 +65,10 @@ public static class FieldScene
         foreach (string e in EventClips.Keys) Scene.Words[e] = _ => Event(e);
 
         // The HUD, its die window and the state window with the equipment.
-        PlayerStatusUIView view = Part<PlayerStatusUIView>("Canvas", null, null, "Canvas", 4);
+        PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
         foreach (GameObject w in new[] { view.levelUpFx, view.getItemWindow, view.stateWindow, view.questFailureWindow }) w.SetActive(false);
-        Part<DieWindowLanguage>("DieWindow_Root", view.gameObject, null, null, 6).gameObject.SetActive(false);
-        Part<DashBarProcess>("DashBar", view.gameObject);
+        Scene.Add<DieWindowLanguage>("DieWindow_Root", view.gameObject, arrays: 6).gameObject.SetActive(false);
+        Scene.Add<DashBarProcess>("DashBar", view.gameObject);
         Scene.Object("Joystick", view.gameObject);
         Scene.Object("TeleportWindow_Root", view.gameObject);
         GameObject state = Scene.Object("CharacterStateWindow_Root", view.gameObject);
@@ -90,8 +79,8 @@ public static class FieldScene
         GameObject host = Scene.Object("FieldHost", view.gameObject);
         host.AddComponent<FieldHost>();
 
-        GameObject coin = Coin("Field/Coin", true), point = Coin("Field/Point", false), cbt = Cbt();
-        Part<MonsterItemGenerator>("SceneManager", null, g =>
+        GameObject coin = Coin("Field/Coin", true), point = Coin("Field/Point", false), cbt = Scene.Cbt("Field/CBT");
+        Scene.Add<MonsterItemGenerator>("SceneManager", set: g =>
         {
             g.gameObject.AddComponent<SceneManager>();
             g.monsterItems = new[] { "bone", "head", "rope", "kettle", "bag" }.Select(Item).ToArray();
@@ -107,14 +96,14 @@ public static class FieldScene
         camera.transform.parent.parent.gameObject.AddComponent<Animation>();
         camera.AddComponent<Camera>();
         camera.AddComponent<DepthSort>();
-        for (int i = 1; i <= 4; i++) At(Scene.Object("EscapePos0" + i), (i % 2 * 2 - 1) * 30, i < 3 ? 30 : 90);
+        for (int i = 1; i <= 4; i++) Scene.At(Scene.Object("EscapePos0" + i), (i % 2 * 2 - 1) * 30, i < 3 ? 30 : 90);
 
         // The base places the chosen robot at its start point.
         GameObject bulletPrefab = Bullet(), bomb = Bomb(), bigFx = Scene.Prefab("Field/BigAttackFx", fx => fx.AddComponent<ZoomOnOff>());
         GameObject[][] specials = { new GameObject[0], new[] { SpeedBullet(), OptionRobot(bulletPrefab) }, new[] { HeavyMissile() }, new GameObject[0] };
         GameObject[] robots = Enumerable.Range(0, 4).Select(n => RobotPrefab(n, bulletPrefab, bomb, bigFx, specials[n])).ToArray();
         Transform start = Scene.Object("StartPoint").transform;
-        Part<TeleportBase>("TelePortBaseRoot", null, t =>
+        Scene.Add<TeleportBase>("TelePortBaseRoot", set: t =>
         {
             t.gameObject.AddComponent<SphereCollider>();
             t.transform.localScale = new Vector3(8, 1, 8);
@@ -125,12 +114,12 @@ public static class FieldScene
         // Monster groups and bosses by the player's level, five levels a tier from the field's band.
         GameObject[] monsters = Enumerable.Range(0, 5).Select(i => Monster(i, coin, point, cbt)).ToArray();
         GameObject[] bosses = Enumerable.Range(0, 2).Select(i => MiddleBoss(i, cbt)).ToArray();
-        Part<FieldMonserGenerator>("FieldMonserGenerator", null, g =>
+        Scene.Add<FieldMonserGenerator>("FieldMonserGenerator", set: g =>
         {
             g.monsterPrefabs = monsters;
             g.bossMonsterPrefabs = bosses;
-            g.groupPos = Enumerable.Range(0, 20).Select(i => At(Scene.Object("GroupPos" + i, g.gameObject), i % 5 * 20 - 40, 20 + i / 5 * 20).transform).ToArray();
-            g.BossMonsterPos = Enumerable.Range(0, 10).Select(i => At(Scene.Object("BossPos" + i, g.gameObject), i * 10 - 45, 110).transform).ToArray();
+            g.groupPos = Enumerable.Range(0, 20).Select(i => Scene.At(Scene.Object("GroupPos" + i, g.gameObject), i % 5 * 20 - 40, 20 + i / 5 * 20).transform).ToArray();
+            g.BossMonsterPos = Enumerable.Range(0, 10).Select(i => Scene.At(Scene.Object("BossPos" + i, g.gameObject), i * 10 - 45, 110).transform).ToArray();
             g.monstersPosRootPrefab = Scene.Prefab("Field/MonsterGroup", r => Scene.Object("Spot", r).transform.localPosition = new Vector3(3, 0, 0));
             g.level01 = (field - 1) * 15 + 1;
             g.level02 = g.level01 + 3;
@@ -190,18 +179,6 @@ public static class FieldScene
         string[] now = Clips.Where(ani.IsPlaying).ToArray();
         foreach (string clip in now) seen[(ani, clip)] = Time.time;
         return string.Join(" ", now);
-    }
-
-    /// <summary>A component on a new object that wakes filled (Scene.Add).</summary>
-    static T Part<T>(string name, GameObject parent, Action<T> set = null, string tag = null, int arrays = 12) where T : Component
-    {
-        return Scene.Add(name, parent, tag, arrays, set);
-    }
-
-    static GameObject At(GameObject go, float x, float z)
-    {
-        go.transform.position = new Vector3(x, 0, z);
-        return go;
     }
 
     static GameObject Place(GameObject prefab, float x, float z)
@@ -314,9 +291,8 @@ public static class FieldScene
         m.AddComponent<Animation>();
         m.AddComponent<ResultItemProcess>().questId = questId;
         if (walks) m.AddComponent<NavMeshAgent>();
-        GameObject canvas = Scene.Object("EnemyCanvas", m);
+        GameObject canvas = Scene.HealthBar(m).transform.parent.parent.gameObject;
         canvas.AddComponent<CameraFacingBillboard>();
-        Scene.Object("Health", Scene.Object("HealthBG", canvas)).AddComponent<Image>();
         Scene.Object("Link_LevelText", canvas).AddComponent<Text>();
         foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx" }) Scene.Object(part, m);
         Scene.Object("AttackPos", m).transform.localPosition = new Vector3(0, 0, 2);
@@ -453,7 +429,7 @@ public static class FieldScene
             t.AddComponent<Animation>();
             t.AddComponent<BoxCollider>();
             t.AddComponent<ResultItemProcess>();
-            Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", t))).AddComponent<Image>();
+            Scene.HealthBar(t);
             T trap = t.AddComponent<T>();
             typeof(T).GetField("root").SetValue(trap, t);
             typeof(T).GetField("cbtPrefab").SetValue(trap, cbt);
@@ -492,7 +468,7 @@ public static class FieldScene
             o.tag = "Stuff";
             o.AddComponent<Animation>();
             o.AddComponent<ResultItemProcess>().questId = SearchQuest(10);
-            Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", o))).AddComponent<Image>();
+            Scene.HealthBar(o);
             StuffProcess s = o.AddComponent<StuffProcess>();
             s.health = s.maxHealth = 40;
             s.stone = s.silver = true;
@@ -508,7 +484,7 @@ public static class FieldScene
             o.tag = "Coal";
             o.AddComponent<BoxCollider>();
             o.AddComponent<ResultItemProcess>().questId = SearchQuest(11);
-            Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", o))).AddComponent<Image>();
+            Scene.HealthBar(o);
             CoalProcess c = o.AddComponent<CoalProcess>();
             c.health = c.maxHealth = 40;
             c.cbtPrefab = cbt;
@@ -542,16 +518,6 @@ public static class FieldScene
             GetItemProcess g = i.AddComponent<GetItemProcess>();
             typeof(GetItemProcess).GetField(kind).SetValue(g, true);
             Scene.Fill(g);
-        });
-    }
-
-    static GameObject Cbt()
-    {
-        return Scene.Prefab("Field/CBT", c =>
-        {
-            c.AddComponent<RectTransform>();
-            c.AddComponent<Text>();
-            c.AddComponent<Animator>();
         });
     }
 }

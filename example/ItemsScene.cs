@@ -76,8 +76,7 @@ public static class ItemsScene
     {
         GameObject drop = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Drops/" + kind));
         Scene.Run(0.1f);
-        GameObject player = GameObject.FindWithTag("Player") ?? Scene.Object("Player", null, "Player");
-        Scene.Send(drop, "OnTriggerEnter", player.GetComponent<Collider>() ?? player.AddComponent<Collider>());
+        Scene.Send(drop, "OnTriggerEnter", Scene.PlayerCollider());
         if (drop.activeSelf) Console.WriteLine($"  {drop.name} stays on the field: {Tooltip.Describe(drop.GetComponent<Item>())}");
     }
 

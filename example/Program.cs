@@ -17,7 +17,7 @@ static class Program
     {
         { "town", () => { TownScene.Build(); ItemsScene.Build(); CraftScene.Build(); ScoreScene.Build(); } },
         { "shop", ShopScene.Build },
-        { "field", () => { FieldScene.Build(); QuestScene.Build(); } },
+        { "field", () => { int field = Field(); FieldScene.Build(field); QuestScene.Build(field); } },
         { "tutorial", QuestScene.BuildTutorial },
         { "battle", BattleScene.Build },
         { "slot", SlotScene.Build },
@@ -26,16 +26,23 @@ static class Program
         { "card", PuzzleScene.BuildCard },
     };
 
+    /// <summary>Field N from the start's words ("field N ..."), else 1.</summary>
+    static int Field()
+    {
+        string[] args = Environment.GetCommandLineArgs();
+        int at = Array.IndexOf(args, "field");
+        return at >= 0 && at + 1 < args.Length && int.TryParse(args[at + 1], out int n) ? n : 1;
+    }
+
     static void Main(string[] args)
     {
+        Scene.Boot();
         if (args.Length > 0 && Scenes.TryGetValue(args[0], out Action build))
         {
-            Scene.Boot();
             build();
             Scene.Play(args.Skip(1));
             return;
         }
-        Scene.Boot();
         if (args.Length == 3 && args[0] == "set")
         {
             var field = typeof(PlayerData).GetField(args[1]);

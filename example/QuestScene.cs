@@ -22,14 +22,7 @@ public static class QuestScene
     // The parts the quest objects share: the damage number, an effect, a coin and a field monster.
     static GameObject cbt, fx, coin, monster;
 
-    /// <summary>Field N (1 forest, 2 winter, 3 desert, 4 volcano) from the start's words ("field N ..."), else 1.</summary>
-    public static void Build()
-    {
-        string[] args = Environment.GetCommandLineArgs();
-        int at = Array.IndexOf(args, "field");
-        Build(at >= 0 && at + 1 < args.Length && int.TryParse(args[at + 1], out int n) ? n : 1);
-    }
-
+    /// <summary>The quest objects of field N (1 forest, 2 winter, 3 desert, 4 volcano).</summary>
     public static QuestGenerator Build(int field)
     {
         Base();
@@ -60,12 +53,7 @@ public static class QuestScene
     {
         if (cbt == null)
         {
-            cbt = Scene.Prefab("Quest/CBT", c =>
-            {
-                c.AddComponent<RectTransform>();
-                c.AddComponent<Text>();
-                c.AddComponent<Animator>();
-            });
+            cbt = Scene.Cbt("Quest/CBT");
             fx = Scene.Prefab("Quest/Fx");
             coin = Scene.Prefab("Quest/Coin", c =>
             {
@@ -205,7 +193,7 @@ public static class QuestScene
             d.transform.localScale = new Vector3(8, 1, 8);
             d.AddComponent<SphereCollider>();
             d.AddComponent<ResultItemProcess>().questId = questId;
-            HealthBar(d);
+            Scene.HealthBar(d);
             QuestLongDefence q = d.AddComponent<QuestLongDefence>();
             q.health = q.maxHealth = 1000;
             q.finishMonsterCount = 3;
@@ -214,7 +202,7 @@ public static class QuestScene
             q.monsterTypeA = q.monsterTypeB = monster;
             q.cbtPrefab = cbt;
             q.pickItemFxPrefab = fx;
-            q.spawnPoint = Enumerable.Range(0, 3).Select(i => At(Scene.Object("SpawnPoint" + i, d), i * 6 - 6, 15).transform).ToArray();
+            q.spawnPoint = Enumerable.Range(0, 3).Select(i => Scene.At(Scene.Object("SpawnPoint" + i, d), i * 6 - 6, 15).transform).ToArray();
             q.door = Scene.Object("Door", d);
             q.door.SetActive(false);
             q.searchPointPrap = Scene.Object("SearchPoint", d);
@@ -229,7 +217,7 @@ public static class QuestScene
         {
             c.tag = "Stuff";
             c.AddComponent<ResultItemProcess>().questId = questId;
-            HealthBar(c);
+            Scene.HealthBar(c);
             QuestCampProcess p = c.AddComponent<QuestCampProcess>();
             p.cbtPrefab = cbt;
             p.pickItemFxPrefab = fx;
@@ -242,9 +230,9 @@ public static class QuestScene
             g.healthMulti = 1;
             g.expPer = 20;
             g.campPrap = camp;
-            g.campPos = Enumerable.Range(0, 3).Select(i => At(Scene.Object("CampPos" + i, root), i * 8 - 8, 0).transform).ToArray();
+            g.campPos = Enumerable.Range(0, 3).Select(i => Scene.At(Scene.Object("CampPos" + i, root), i * 8 - 8, 0).transform).ToArray();
             g.monsterPraps = new[] { monster };
-            g.monsterPos = Enumerable.Range(0, 2).Select(i => At(Scene.Object("MonsterPos" + i, root), i * 8 - 4, 6).transform).ToArray();
+            g.monsterPos = Enumerable.Range(0, 2).Select(i => Scene.At(Scene.Object("MonsterPos" + i, root), i * 8 - 4, 6).transform).ToArray();
         });
     }
 
@@ -261,12 +249,12 @@ public static class QuestScene
             q.root = c;
             q.cbtPrefab = cbt;
             q.dieFxPrefab = fx;
-            q.healthBar = HealthBar(c);
+            q.healthBar = Scene.HealthBar(c);
             q.attackDivi = 10;
             q.healthMulti = 1;
             q.maxTime = 5;
             q.monsterTypeA = q.monsterTypeB = monster;
-            q.spawnPos = Enumerable.Range(0, 4).Select(i => At(Scene.Object("SpawnPos" + i, c), i * 4 - 6, -8).transform).ToArray();
+            q.spawnPos = Enumerable.Range(0, 4).Select(i => Scene.At(Scene.Object("SpawnPos" + i, c), i * 4 - 6, -8).transform).ToArray();
         });
     }
 
@@ -299,7 +287,7 @@ public static class QuestScene
             boss.AddComponent<AudioSource>();
             boss.AddComponent<Animation>();
             boss.AddComponent<ResultItemProcess>().questId = questId;
-            HealthBar(boss);
+            Scene.HealthBar(boss);
             QuestCentipede q = boss.AddComponent<QuestCentipede>();
             q.aClips = new[] { new AudioClip { name = "CentiAttack" }, new AudioClip { name = "CentiDie" } };
             q.cbtPrefab = cbt;
@@ -334,7 +322,7 @@ public static class QuestScene
             q.dashFx = Scene.Object("DashFx", d);
             q.eyesightDistance = 10;
             q.maxTime = 1;
-            q.pathPos = Enumerable.Range(0, 10).Select(i => At(Scene.Object("PathPos" + i, root), i * 6, 10).transform).ToArray();
+            q.pathPos = Enumerable.Range(0, 10).Select(i => Scene.At(Scene.Object("PathPos" + i, root), i * 6, 10).transform).ToArray();
         });
     }
 
@@ -352,7 +340,7 @@ public static class QuestScene
             m.AddComponent<NavMeshAgent>();
             m.AddComponent<ResultItemProcess>();
             foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx", "AttackPos" }) Scene.Object(part, m);
-            Scene.Object("Link_LevelText", HealthBar(m).transform.parent.parent.gameObject).AddComponent<Text>();
+            Scene.Object("Link_LevelText", Scene.HealthBar(m).transform.parent.parent.gameObject).AddComponent<Text>();
             GameObject patrol = Scene.Object("PatrolPos01", m);
             Scene.Object("PatrolPos02", patrol).transform.localPosition = new Vector3(4, 0, 0);
             Scene.Object("PatrolPos03", patrol).transform.localPosition = new Vector3(0, 0, 4);
@@ -366,18 +354,6 @@ public static class QuestScene
             e.attackDist = 4.5f;
             e.resultExp = 20;
         });
-    }
-
-    /// <summary>EnemyCanvas/HealthBG/Health: the health bar the damage scripts fill.</summary>
-    static Image HealthBar(GameObject owner)
-    {
-        return Scene.Object("Health", Scene.Object("HealthBG", Scene.Object("EnemyCanvas", owner))).AddComponent<Image>();
-    }
-
-    static GameObject At(GameObject go, float x, float z)
-    {
-        go.transform.position = new Vector3(x, 0, z);
-        return go;
     }
 
     // ---- the tutorial ----
@@ -397,7 +373,7 @@ public static class QuestScene
             GameObject.Find(p[0]).SendMessage(p[1], p.Length > 2 ? (object)int.Parse(p[2]) : null);
         };
         Scene.Words["steps"] = _ => Console.WriteLine("  steps: " + string.Join(", ", typeof(TutorialManager).GetFields().Select(f => f.Name + " " + f.GetValue(t))));
-        MovePoint move = At(Scene.Object("MovePoint"), 0, 10).AddComponent<MovePoint>();
+        MovePoint move = Scene.At(Scene.Object("MovePoint"), 0, 10).AddComponent<MovePoint>();
         move.gameObject.AddComponent<SphereCollider>();
         move.delfx = fx;
         Target("BoomTarget", "Stuff", t, -10).isBoomAttackTarget = true;
@@ -417,10 +393,10 @@ public static class QuestScene
     /// <summary>A target of the bombs ("Stuff") or the cannon's bullets ("Monster"): its health, its bar and the clip it plays when it breaks.</summary>
     static LongAttackTarget Target(string name, string tag, TutorialManager t, float x)
     {
-        GameObject go = At(Scene.Object(name, null, tag), x, 20);
+        GameObject go = Scene.At(Scene.Object(name, null, tag), x, 20);
         go.AddComponent<AudioSource>();
         go.AddComponent<Animation>();
-        HealthBar(go);
+        Scene.HealthBar(go);
         LongAttackTarget target = go.AddComponent<LongAttackTarget>();
         target.health = target.maxHealth = 100;
         target.tManager = t;
@@ -432,12 +408,12 @@ public static class QuestScene
     /// <summary>A training monster with the children it looks up.</summary>
     static TutorialMonster TutorialTarget(string name, float x, float z)
     {
-        GameObject m = At(Scene.Object(name, null, "Monster"), x, z);
+        GameObject m = Scene.At(Scene.Object(name, null, "Monster"), x, z);
         m.AddComponent<CharacterController>();
         m.AddComponent<Animation>();
         m.AddComponent<NavMeshAgent>();
         foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx" }) Scene.Object(part, m);
-        HealthBar(m);
+        Scene.HealthBar(m);
         GameObject patrol = Scene.Object("PatrolPos01", m);
         Scene.Object("PatrolPos02", patrol).transform.localPosition = new Vector3(3, 0, 0);
         Scene.Object("PatrolPos03", patrol).transform.localPosition = new Vector3(-3, 0, 0);
@@ -453,7 +429,7 @@ public static class QuestScene
     /// <summary>The tutorial weapon or cannon lying in the field, with its glow and the Item it fills.</summary>
     static GameObject Drop(string name, float x)
     {
-        GameObject go = At(Scene.Object(name), x, 5);
+        GameObject go = Scene.At(Scene.Object(name), x, 5);
         go.AddComponent<ParticleSystem>();
         go.AddComponent<Item>();
         go.AddComponent<SphereCollider>();

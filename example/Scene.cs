@@ -69,6 +69,30 @@ public static class Scene
         return go;
     }
 
+    /// <summary>The object placed at (x, 0, z).</summary>
+    public static GameObject At(GameObject go, float x, float z)
+    {
+        go.transform.position = new Vector3(x, 0, z);
+        return go;
+    }
+
+    /// <summary>EnemyCanvas/HealthBG/Health under the owner: the health bar the damage scripts fill.</summary>
+    public static Image HealthBar(GameObject owner)
+    {
+        return Object("Health", Object("HealthBG", Object("EnemyCanvas", owner))).AddComponent<Image>();
+    }
+
+    /// <summary>The damage number prefab (a cbtPrefab): a Text its Animator floats.</summary>
+    public static GameObject Cbt(string path)
+    {
+        return Prefab(path, c =>
+        {
+            c.AddComponent<RectTransform>();
+            c.AddComponent<Text>();
+            c.AddComponent<Animator>();
+        });
+    }
+
     /// <summary>
     /// Fills the component's unset public (and [SerializeField]) references of a blank kind: a
     /// GameObject, Transform or UI widget named after the field, an array of them as long as
@@ -128,14 +152,20 @@ public static class Scene
         if (Words.TryGetValue(parts[0], out Action<string> own)) own(arg);
         else if (parts[0] == "enter" || parts[0] == "exit")
         {
-            GameObject player = GameObject.FindWithTag("Player");
-            Collider touch = player.GetComponent<Collider>() ?? player.AddComponent<Collider>();
+            Collider touch = PlayerCollider();
             GameObject target = GameObject.Find(arg) ?? throw new ArgumentException("nothing named " + arg);
             Send(target, parts[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", touch);
         }
         else if (parts[0] == "wait") Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
         else Click(parts[0], arg);
         Run();
+    }
+
+    /// <summary>The collider with which the player ("Player"-tagged) walks into triggers; one is added when it has none.</summary>
+    public static Collider PlayerCollider()
+    {
+        GameObject player = GameObject.FindWithTag("Player");
+        return player.GetComponent<Collider>() ?? player.AddComponent<Collider>();
     }
 
     /// <summary>Calls the handler on the live component that has it, as a button's click or an animation event would.</summary>

@@ -20,15 +20,6 @@ public static class TownScene
     // ButtonManager's arrays as long as the code indexes them (uiText, the longest, is 31).
     const string Lengths = "robotSelectButton:3 robotLockImage:3 robotStempImage:4 fieldButton:4 currentItemText:10 charImages:11 chaShopText:18 rankingText:11";
 
-    /// <summary>A component on a new object, its references set by <paramref name="set"/> before the blank ones are filled.</summary>
-    static T Part<T>(string name, GameObject parent, Action<T> set = null, string tag = null, int arrays = 12) where T : Component
-    {
-        T c = Scene.Object(name, parent, tag).AddComponent<T>();
-        set?.Invoke(c);
-        Scene.Fill(c, arrays);
-        return c;
-    }
-
     public static ButtonManager Build()
     {
         Scene.Words["close"] = name => GameObject.Find(name).SetActive(false);
@@ -58,19 +49,19 @@ public static class TownScene
             foreach (object extra in all.Cast<object>().Skip(kept.Length))
                 if (extra is GameObject || extra is Component) UnityEngine.Object.Destroy(extra as GameObject ?? ((Component)extra).gameObject);
         }
-        bm.pView = Part<PlayerStatusUIView>("Canvas", town, null, "Canvas", 4);
+        bm.pView = Scene.Add<PlayerStatusUIView>("Canvas", town, "Canvas", 4);
         bm.pView.levelUpFx.SetActive(false);
-        bm.Gprocess = Part<GuideWindowProcess>("GuideWindow", bm.questviewWindowRoot, g => { g.bManager = bm; g.questResultCanvas = bm.questResultWindow; });
+        bm.Gprocess = Scene.Add<GuideWindowProcess>("GuideWindow", bm.questviewWindowRoot, set: g => { g.bManager = bm; g.questResultCanvas = bm.questResultWindow; });
         foreach (string handler in new[] { "GuideButtonEvent", "QuestButtonEvent" })
             Scene.Words["guide." + handler] = _ => typeof(GuideWindowProcess).GetMethod(handler).Invoke(bm.Gprocess, null);
-        bm.qView = Part<QuestUIView>("QuestView", bm.questRoot, v => v.gProcess = bm.Gprocess);
+        bm.qView = Scene.Add<QuestUIView>("QuestView", bm.questRoot, set: v => v.gProcess = bm.Gprocess);
         foreach (string field in Closed.Split(' '))
             ((GameObject)typeof(ButtonManager).GetField(field).GetValue(bm)).SetActive(false);
         foreach (GameObject button in bm.fieldButton) button.SetActive(false);
         Text talk = Scene.Add<Text>("talkTest", bm.dialogButton);
-        Part<CuationLanguage>("cuationText", bm.cuationWindow);
+        Scene.Add<CuationLanguage>("cuationText", bm.cuationWindow);
 
-        CouponInputProcess coupon = Part<CouponInputProcess>("CouponInput", bm.couponWindowRoot, c => { c.bmanager = bm; c.couponInputWindow = bm.couponWindowRoot; });
+        CouponInputProcess coupon = Scene.Add<CouponInputProcess>("CouponInput", bm.couponWindowRoot, set: c => { c.bmanager = bm; c.couponInputWindow = bm.couponWindowRoot; });
         coupon.cautionWindow.SetActive(false);
         coupon.getItemRoot.SetActive(false);
 
@@ -100,15 +91,15 @@ public static class TownScene
                 marks[i] = Scene.Object(Npcs[i] + "QuestMark", npc);
                 marks[i].SetActive(false);
             }
-            if (Npcs[i] == "Merchant") Part<MerchaentTalkBox>("MerchantTalk", npc);
+            if (Npcs[i] == "Merchant") Scene.Add<MerchaentTalkBox>("MerchantTalk", npc);
             if (Npcs[i] == "Elizabeth")
-                Part<TalkBoxProcess>("TalkBox", npc, t => { t.questresultWindow = bm.questResultWindow; t.levelupWindow = bm.pView.levelUpFx; });
+                Scene.Add<TalkBoxProcess>("TalkBox", npc, set: t => { t.questresultWindow = bm.questResultWindow; t.levelupWindow = bm.pView.levelUpFx; });
             npc.SetActive(true);
         }
-        bm.qManager = Part<QuestManager>("QuestManager", town, q => { q.questMarks = marks; q.gProcess = bm.Gprocess; }, null, 7);
+        bm.qManager = Scene.Add<QuestManager>("QuestManager", town, arrays: 7, set: q => { q.questMarks = marks; q.gProcess = bm.Gprocess; });
 
         foreach (string id in Doors)
-            Part<DoorId>(id, town, d => { d.ID = id; d.dialogButton = bm.dialogButton; d.talkTest = talk; }).betFx.SetActive(false);
+            Scene.Add<DoorId>(id, town, set: d => { d.ID = id; d.dialogButton = bm.dialogButton; d.talkTest = talk; }).betFx.SetActive(false);
         return bm;
     }
 }

@@ -9,7 +9,6 @@ using Xunit;
 public class BattleTests : IDisposable
 {
     readonly PlayerData p = World.Boot();
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects);
 
     public BattleTests()
     {
@@ -24,9 +23,7 @@ public class BattleTests : IDisposable
 
     public void Dispose()
     {
-        foreach (GameObject go in Host.Objects.Where(g => !before.Contains(g) && g.transform.parent == null).ToArray())
-            UnityEngine.Object.Destroy(go);
-        Host.Frame();
+        World.Clear();
         if (BattleScene.rival != null)
             PhotonNetwork.SimulatePlayerLeave(BattleScene.rival);
         BattleScene.rival = null;
@@ -225,10 +222,10 @@ public class BattleTests : IDisposable
     [Fact]
     public void TheDuelStartsWhenARivalArrivesItsHitsLowerHealthAndTheLoserSeesDefeatAndPaysALoss()
     {
-        Lobby();
+        PhotonInit lobby = Lobby();
         p.successiveCount = 2;
         p.playerGold = 100;
-        NetPlayerData me = Waiting(Scene.Live<PhotonInit>().Single());
+        NetPlayerData me = Waiting(lobby);
         Scene.Act("arrive");
         Assert.Equal(("Rival", "2000 / 2000", 1f), (Label("Link_OtherName"), Label("Link_OtherHealthText"), me.Cgroup.alpha));
         Assert.Null(GameObject.Find("standbyWindow"));
@@ -253,7 +250,7 @@ public class BattleTests : IDisposable
         Scene.Act("rival:GetWeaponDamage");
         Assert.Equal(("en 21", 1f), (Label("Link_resultText"), me.resultWindow.GetComponent<CanvasGroup>().alpha));
         Scene.Run(2);
-        PhotonInit lobby = Scene.Live<PhotonInit>().Single();
+        lobby = Scene.Live<PhotonInit>().Single();
         Assert.Equal((0, 2, 150, 1, 1), (p.successiveCount, p.battleticket, p.playerGold, p.loseCount, p.winPoint));
         Assert.Equal((true, "- 1"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[0].text));
     }
@@ -261,16 +258,16 @@ public class BattleTests : IDisposable
     [Fact]
     public void WinningTheDuelPaysByTheStreakBackInTheLobby()
     {
-        Lobby();
+        PhotonInit lobby = Lobby();
         p.successiveCount = 2;
         p.highWinCount = 2;
-        Waiting(Scene.Live<PhotonInit>().Single());
+        Waiting(lobby);
         Scene.Act("arrive");
         Scene.Act("rpc:WinResultProcess");
         Assert.Equal("en 20", Label("Link_resultText"));
 
         Scene.Act("leave");
-        PhotonInit lobby = Scene.Live<PhotonInit>().Single();
+        lobby = Scene.Live<PhotonInit>().Single();
         Assert.Equal((3, 6, 3, 3, 300), (p.successiveCount, p.battleticket, p.gemEmerald, p.playerPoint, p.playerGold));
         Assert.Equal((1, 3, 3), (p.winCount, p.winPoint, p.highWinCount));
         Assert.Equal((true, "+ 300"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[6].text));

@@ -1,39 +1,29 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The town's sale, crafting, upgrade and prize-wheel windows, with the craft bar and the guide.</summary>
-public class CraftTests : IDisposable
+public class CraftTests
 {
     readonly PlayerData p = World.Boot();
-    readonly List<GameObject> roots = new List<GameObject>();
     readonly GuideWindowProcess guide;
     readonly ItemBar bar;
 
     public CraftTests()
     {
-        if (CharacterPanel.Instance == null) new GameObject("CharacterPanel").AddComponent<CharacterPanel>();
+        new GameObject("CharacterPanel").AddComponent<CharacterPanel>();
         p.playerLevel = 1;
-        roots.Add(Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas").gameObject);
-        guide = Root(Scene.Add<GuideWindowProcess>("GuideWindow"));
-        bar = Root(Scene.Add<ItemBar>("ItemMakeBar"));
+        Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas");
+        guide = Scene.Add<GuideWindowProcess>("GuideWindow");
+        bar = Scene.Add<ItemBar>("ItemMakeBar");
         Scene.Run(0.1f);
     }
-
-    public void Dispose()
-    {
-        foreach (GameObject go in roots) UnityEngine.Object.Destroy(go);
-        Host.Frame();
-    }
-
-    T Root<T>(T c) where T : Component { roots.Add(c.gameObject); return c; }
 
     /// <summary>The window as the town holds it, opened as its NPC's button opens it.</summary>
     T Open<T>(int arrays = 42) where T : MonoBehaviour
     {
-        T w = Root(CraftScene.Window<T>(new GameObject(typeof(T).Name), guide, arrays));
+        T w = CraftScene.Window<T>(new GameObject(typeof(T).Name), guide, arrays);
         w.gameObject.SetActive(true);
         Scene.Run(0.1f);
         return w;
@@ -46,8 +36,6 @@ public class CraftTests : IDisposable
         DataManager.Save();
         ButtonManager town = TownScene.Build();
         CraftScene.Build();
-        roots.Add(town.transform.parent.gameObject);
-        roots.Add(BGMManager.Instance.gameObject);
         Scene.Run(2f);
         return town;
     }

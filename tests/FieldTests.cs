@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,10 +9,9 @@ using Xunit;
 /// soldier, traps and resource nodes, drops, the robot's death and the way home. Each test moves
 /// the robot to an empty spot of the field (x 100) and puts there what it needs.
 /// </summary>
-public class FieldTests : IDisposable
+public class FieldTests
 {
     readonly PlayerData p = World.Boot();
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects);
     PlayerBase robot;
 
     /// <summary>The field entered with that robot and level (saved as the town leaves them), the robot at the empty spot.</summary>
@@ -43,13 +41,6 @@ public class FieldTests : IDisposable
     }
 
     static Text[] Texts(GameObject go) { return go.GetComponentsInChildren<Text>(); }
-
-    public void Dispose()
-    {
-        foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && !before.Contains(g)).ToArray())
-            UnityEngine.Object.Destroy(go);
-        Host.Frame();
-    }
 
     // ---- the robot's acts ----
 

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Equipment drops, the inventory and equipment slots, their bonuses and their saving.</summary>
-public class ItemsTests : IDisposable
+public class ItemsTests
 {
     readonly PlayerData p = World.Boot();
-    readonly List<GameObject> roots = new List<GameObject>();
     readonly DungonMonsterGenerator generator;
     readonly Collider player;
+    GameObject window;
     Inventory inventory;
     Slot[] bag, equipment;   // equipment: weapon, cannon, engine
 
@@ -19,25 +19,17 @@ public class ItemsTests : IDisposable
     {
         Application.systemLanguage = SystemLanguage.English;
         p.playerLevel = 1;
-        generator = Root(Scene.Add<DungonMonsterGenerator>("DungoenMonsterGenerator"));
+        generator = Scene.Add<DungonMonsterGenerator>("DungoenMonsterGenerator");
         generator.monsterLowLevel = 1;
         generator.monsterHighLevel = 2;
-        player = Root(Scene.Object("Player", null, "Player").AddComponent<Collider>());
+        player = Scene.Object("Player", null, "Player").AddComponent<Collider>();
         BuildWindow();
     }
-
-    public void Dispose()
-    {
-        foreach (GameObject go in roots) UnityEngine.Object.Destroy(go);
-        Host.Frame();
-    }
-
-    T Root<T>(T c) where T : Component { roots.Add(c.gameObject); return c; }
 
     /// <summary>The equipment window as the town holds it: three bag slots and the equipment base; the town's Start loads the inventory.</summary>
     void BuildWindow()
     {
-        GameObject window = Root(Scene.Object("equipWindow").transform).gameObject;
+        window = Scene.Object("equipWindow");
         Scene.Add<CharacterPanel>("CharacterPanel", window);
         inventory = Scene.Add<Inventory>("Inventory", window);
         GameObject bagBase = Scene.Object("InventoryBase", window), equipmentBase = Scene.Object("EquipmentBase", window);
@@ -52,7 +44,6 @@ public class ItemsTests : IDisposable
     Item Drop(Type setting)
     {
         GameObject drop = (GameObject)UnityEngine.Object.Instantiate(ItemsScene.DropPrefab("Tests/" + setting.Name, setting));
-        roots.Add(drop);
         Host.Frame();
         return drop.GetComponent<Item>();
     }
@@ -60,7 +51,7 @@ public class ItemsTests : IDisposable
     /// <summary>A drop that is only an Item with the given values.</summary>
     Item Loose(string name, ItemType type, int maxSize = 1, int limitLevel = 1)
     {
-        Item item = Root(Scene.Add<Item>(name));
+        Item item = Scene.Add<Item>(name);
         (item.itemName, item.type, item.maxSize, item.limitLevel) = (name, type, maxSize, limitLevel);
         return item;
     }
@@ -193,8 +184,7 @@ public class ItemsTests : IDisposable
         Slot.SwapItems(bag[0], equipment[2]);
         inventory.SaveInventory();
         DataManager.Save();
-        roots.Add(TownScene.Build().transform.parent.gameObject);
-        roots.Add(BGMManager.Instance.gameObject);
+        TownScene.Build();
         Inventory.Instance.allSlots = inventory.allSlots;
         Scene.Run(2f);
         Assert.Equal(p.totalHealth + (int)(p.totalHealth * 20 * 0.01f), p.currentMaxHealth);
@@ -232,7 +222,7 @@ public class ItemsTests : IDisposable
         inventory.SaveInventory();
         object[][] saved = new[] { axe, cannon, gear }.Select(Values).ToArray();
 
-        foreach (GameObject go in roots.Where(r => r.name == "equipWindow").ToArray()) UnityEngine.Object.Destroy(go);
+        UnityEngine.Object.Destroy(window);
         Host.Frame();
         World.ClearPlayerData();
         DataManager.Load();

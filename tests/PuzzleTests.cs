@@ -6,14 +6,12 @@ using Xunit;
 /// <summary>Puzzle tiles (Animal) with the PuzzleManager, and the card game's buttons.</summary>
 public class PuzzleTests : IDisposable
 {
-    readonly GameObject[] before = Host.Objects.ToArray();
+    public PuzzleTests() { World.Boot(); }
 
     public void Dispose()
     {
         Input.Hold(KeyCode.Mouse0, false);
         Input.mousePosition = Vector3.zero;
-        foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && g.GetComponent<DataManager>() == null).Except(before)) UnityEngine.Object.Destroy(go);
-        Host.Frame();
     }
 
     // A tile as the board holds it: sprite, body, collider, its Touched mark, six sprites and sounds.

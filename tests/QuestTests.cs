@@ -1,14 +1,13 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The field quests (QuestGenerator and what it places, the quest NPC's dialog) and the tutorial.</summary>
-public class QuestTests : IDisposable
+public class QuestTests
 {
     readonly PlayerData p = World.Boot();
-    readonly HashSet<GameObject> before = new HashSet<GameObject>(Host.Objects), field;
+    readonly HashSet<GameObject> field;
     readonly GameObject player;
 
     public QuestTests()
@@ -20,18 +19,6 @@ public class QuestTests : IDisposable
         QuestScene.Base();
         player = GameObject.FindWithTag("Player");
         field = new HashSet<GameObject>(Host.Objects);
-    }
-
-    public void Dispose() { Clear(before); }
-
-    /// <summary>Removes what was built since <paramref name="keep"/> (twice: a script may place something in its last frame).</summary>
-    static void Clear(HashSet<GameObject> keep)
-    {
-        for (int i = 0; i < 2; i++)
-        {
-            foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && !keep.Contains(g))) UnityEngine.Object.Destroy(go);
-            Host.Frame();
-        }
     }
 
     QuestAdjudge Adjudge { get { return GameObject.FindWithTag("Canvas").GetComponent<QuestAdjudge>(); } }
@@ -110,7 +97,7 @@ public class QuestTests : IDisposable
         Scene.Run(0.1f);
         monster.UpperEnd();
         Assert.Equal(1, protect.GetComponent<QuestSpawnMonster>().questFinishCount);
-        Clear(field);
+        World.Clear(field);
 
         QuestFSM escort = Quest(10).GetComponentInChildren<QuestFSM>();
         Vector3 from = escort.transform.position;
@@ -118,7 +105,7 @@ public class QuestTests : IDisposable
         Scene.Run(8);
         Assert.False(escort.isStand);
         Assert.NotEqual(from, escort.transform.position);
-        Clear(field);
+        World.Clear(field);
 
         GameObject carry = Quest(15);
         Assert.False(carry.transform.FindChild("ArrivePoint").gameObject.activeSelf);
@@ -190,7 +177,7 @@ public class QuestTests : IDisposable
         Assert.Equal(1, p.questCount);
         Assert.False(quest);
         Assert.False(Adjudge.dialogWindow.activeSelf);
-        Clear(field);
+        World.Clear(field);
 
         p.questCount = 0;
         Quest(20);

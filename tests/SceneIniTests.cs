@@ -6,7 +6,7 @@ public class SceneIniTests
 {
     static SceneManager Battle(PlayerData p, int option)
     {
-        if (CharacterPanel.Instance == null) new GameObject("CharacterPanel").AddComponent<CharacterPanel>();
+        new GameObject("CharacterPanel").AddComponent<CharacterPanel>();
         CharacterPanel c = CharacterPanel.Instance;
         c.optionHealth = c.optionStamina = c.optionMaxboom = c.optionMaxbullet = option;
         p.totalHealth = 200;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -38,10 +37,6 @@ public class ScoreTests : IDisposable
         Application.platform = device;
         Input.Hold(KeyCode.Escape, false);
         Time.timeScale = 1;
-        foreach (GameObject go in new[] { board.gameObject, ranking }.Concat(Scene.Live<ScoreBoardManager>().Select(m => m.gameObject))
-            .Concat(Scene.Live<EndGameProcess>().Select(e => e.gameObject)).Where(g => g != null).ToArray())
-            UnityEngine.Object.Destroy(go);
-        Host.Frame();
     }
 
     static string Shown(Action show)

@@ -28,9 +28,6 @@ public class ShopTests : IDisposable
 
     public void Dispose()
     {
-        foreach (MonoBehaviour b in Scene.Live<CharacterSelectManager>().Cast<MonoBehaviour>().Concat(Scene.Live<IAPManager>()).ToArray())
-            UnityEngine.Object.Destroy(b.gameObject);
-        Host.Frame();
         Store.SetPaidForTest(false);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Application.systemLanguage = SystemLanguage.English;

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>The slot-machine scene's chip shop (UserData) and the slot lobby (Lobby).</summary>
 public class SlotTests : IDisposable
 {
-    readonly GameObject[] before = Host.Objects.ToArray();
+    public SlotTests() { World.Boot(); }
 
     /// <summary>The shop's objects and prices on go, as the "SlotMachine" scene or the UserData prefab holds them.</summary>
     static UserData Build(GameObject go)
@@ -48,15 +48,12 @@ public class SlotTests : IDisposable
 
     public void Dispose()
     {
-        foreach (GameObject go in Host.Objects.Where(g => g.transform.parent == null && g.GetComponent<DataManager>() == null).Except(before)) UnityEngine.Object.Destroy(go);
         Input.mousePosition = Vector3.zero;
-        Host.Frame();
     }
 
     [Fact]
     public void TheChipShopShowsWhatIsSavedSellsForChipsAndSavesOnClose()
     {
-        World.Boot();
         Application.systemLanguage = SystemLanguage.English;
         PlayerPrefs.SetInt("playerChip", 250);
         PlayerPrefs.SetInt("respawnbook", 1);
@@ -82,7 +79,6 @@ public class SlotTests : IDisposable
     [Fact]
     public void QuittingSavesOnlyInTheSlotMachineScene()
     {
-        World.Boot();
         PlayerPrefs.SetInt("playerChip", 500);
         Load("Lobby");
         UserData u = Shop();
@@ -100,7 +96,6 @@ public class SlotTests : IDisposable
     [Fact]
     public void AddCoinsCountsTheShownCoinsUpToTheNewTotal()
     {
-        World.Boot();
         UserData u = Shop();
 
         u.AddCoins(100, true, 10);
@@ -150,7 +145,6 @@ public class SlotTests : IDisposable
     [Fact]
     public void TheLobbyMakesItsUserDataAndPaysTheCollectionOnceAWhile()
     {
-        World.Boot();
         Lobby lobby = Lobby(0);
         UserData u = lobby.userData.GetComponent<UserData>();
         Assert.Equal("UserData(Clone)", lobby.userData.name);
@@ -169,12 +163,11 @@ public class SlotTests : IDisposable
     [Fact]
     public void ALobbyReusesTheUserDataAnEarlierSceneLeft()
     {
-        World.Boot();
         UserData left = Shop();
         left.name = "UserData(Clone)";
 
         Assert.Same(left.gameObject, Lobby(0).userData);
-        Assert.Single(Host.Objects.Where(g => g.GetComponent<UserData>() != null));
+        Assert.Single(Host.Objects, g => g.GetComponent<UserData>() != null);
     }
 
     [Fact]
@@ -192,7 +185,6 @@ public class SlotTests : IDisposable
     [Fact]
     public void AnUnlockedIconLoadsItsSceneALockedOneShowsTheLockAndItsLevel()
     {
-        World.Boot();
         PlayerPrefs.SetInt("Level", 3);
         Lobby(3, 5, 9);
         Assert.Equal(new[] { "Level1", "Level2", "lock", "ComingSoon Logo" }, Host.Drawn.Skip(1).Take(4));
@@ -210,7 +202,6 @@ public class SlotTests : IDisposable
     [Fact]
     public void ThePageButtonsPageThroughTheIcons()
     {
-        World.Boot();
         Lobby(0, 0, 0, 0, 0, 0, 0);
 
         Click(Screen.width - 95, 145);

@@ -28,10 +28,7 @@ public class TownTests : IDisposable
 
     public void Dispose()
     {
-        if (town) UnityEngine.Object.Destroy(town.transform.parent.gameObject);
-        if (BGMManager.Instance) UnityEngine.Object.Destroy(BGMManager.Instance.gameObject);
         Application.systemLanguage = SystemLanguage.English;
-        Host.Frame();
     }
 
     static string En(int row) { return World.Data.LanguageData[row].engLanguage; }

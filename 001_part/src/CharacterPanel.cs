@@ -33,7 +33,7 @@ public class CharacterPanel : MonoBehaviour {
     }
 
     // 장비 보너스 중 옵션 값이 아닌 것들 (current* 계산용)
-    int defenceUp, comboUp, sturnUp, speedUp, longAttackSpeedUp;
+    int defenceUp, comboUp, sturnUp, speedUp;
 
     /// <summary>
     /// The player's totals with the equipment bonuses: defence and speed by percent, combo and
@@ -46,7 +46,6 @@ public class CharacterPanel : MonoBehaviour {
         currentCombo = p.totalCombo + comboUp;
         currentSturn = p.baseStrun + sturnUp;
         currentSpeed = p.totalSpeed + p.totalSpeed * speedUp * 0.01f;
-        longAttackSpeed = longAttackSpeedUp;
     }
 
     /// <summary>
@@ -58,7 +57,8 @@ public class CharacterPanel : MonoBehaviour {
     {
         optionHealth = optionStamina = optionMaxboom = optionMaxbullet = optionAttack = optionBoomAttack = optionCritical = 0;
         OptionMinAttack = OptionMaxAttack = OptionLongMinAttack = OptionLongMaxAttack = OptionLongSkillNum = currentIsSkill = 0;
-        defenceUp = comboUp = sturnUp = speedUp = longAttackSpeedUp = 0;
+        defenceUp = comboUp = sturnUp = speedUp = 0;
+        longAttackSpeed = 0;
         PlayerData.Instance.meleeName = PlayerData.Instance.cannonName = "none";
         foreach (Slot slot in Inventory.Instance.allSlots)
         {
@@ -76,7 +76,7 @@ public class CharacterPanel : MonoBehaviour {
             comboUp += item.comboUp;
             sturnUp += item.sturnUp;
             speedUp += item.speedUp;
-            longAttackSpeedUp += item.longAttackSpeedUp;
+            longAttackSpeed += item.longAttackSpeedUp;
             if (item.type == ItemType.CANNON)
             {
                 OptionLongMinAttack += item.minAttack;

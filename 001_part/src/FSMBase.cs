@@ -12,7 +12,7 @@ public enum CharacterMotion
 /// coroutine named after its CharacterMotion; SetState only records the next one and raises
 /// _isNewState, the running state then ends and the loop started by OnEnable starts the next.
 /// </summary>
-public class FSMBase : MonoBehaviour
+public abstract class FSMBase : MonoBehaviour
 {
     public string ID;
 
@@ -41,13 +41,7 @@ public class FSMBase : MonoBehaviour
         }
     }
 
-    protected virtual IEnumerator Idle()
-    {
-        do
-        {
-            yield return null;
-        } while (!_isNewState);
-    }
+    protected abstract IEnumerator Idle();
 
     protected void SetState(CharacterMotion newState)
     {

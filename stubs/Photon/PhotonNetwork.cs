@@ -10,11 +10,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public enum ClientState { PeerCreated, ConnectingToMasterserver, JoinedLobby, Joining, Joined, Leaving, Disconnected }
+public enum ClientState { PeerCreated, ConnectingToMasterserver, JoinedLobby, Joined, Leaving, Disconnected }
 
 public static class PhotonNetwork
 {
-    static readonly List<Room> rooms = new List<Room>();
+    static readonly List<RoomInfo> rooms = new List<RoomInfo>();
     static readonly Queue<Action> incoming = new Queue<Action>();
     static readonly List<(GameObject go, PhotonPlayer owner)> instantiated = new List<(GameObject, PhotonPlayer)>();
     static bool queueRunning = true, dispatching;
@@ -30,7 +30,7 @@ public static class PhotonNetwork
     }
     public static PhotonPlayer player { get; } = new PhotonPlayer();
     public static string playerName { get { return player.name; } set { player.name = value; } }
-    public static Room room { get; private set; }
+    public static RoomInfo room { get; private set; }
     public static bool isMasterClient { get { return room != null && room.masterId == player.ID; } }
 
     /// <summary>While false, the server's messages wait; setting it true handles the waiting ones.</summary>
@@ -68,7 +68,7 @@ public static class PhotonNetwork
     public static RoomInfo[] GetRoomList()
     {
         if (!connected) return new RoomInfo[0];
-        return rooms.Where(r => r.open && r.visible).ToArray<RoomInfo>();
+        return rooms.Where(r => r.open && r.visible).ToArray();
     }
 
     public static void CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
@@ -78,7 +78,7 @@ public static class PhotonNetwork
         Receive(() =>
         {
             if (rooms.Any(r => r.name == roomName)) { Failed("OnPhotonCreateRoomFailed", 32766, "A game with this name exists already"); return; }
-            var created = new Room(roomName, options);
+            var created = new RoomInfo(roomName, options);
             rooms.Add(created);
             Enter(created);
             Send("OnCreatedRoom");
@@ -91,7 +91,7 @@ public static class PhotonNetwork
         if (!InLobby("JoinRoom")) return;
         Receive(() =>
         {
-            Room r = rooms.FirstOrDefault(x => x.name == roomName);
+            RoomInfo r = rooms.FirstOrDefault(x => x.name == roomName);
             if (r == null) Failed("OnPhotonJoinRoomFailed", 32758, "Game does not exist");
             else if (!r.open) Failed("OnPhotonJoinRoomFailed", 32764, "Game closed");
             else if (r.IsFull) Failed("OnPhotonJoinRoomFailed", 32765, "Game full");
@@ -105,7 +105,7 @@ public static class PhotonNetwork
         if (!InLobby("JoinRandomRoom")) return;
         Receive(() =>
         {
-            Room r = rooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull);
+            RoomInfo r = rooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull);
             if (r == null) Failed("OnPhotonRandomJoinFailed", 32760, "No match found");
             else { Enter(r); Send("OnJoinedRoom"); }
         });
@@ -150,7 +150,7 @@ public static class PhotonNetwork
         var owner = new PhotonPlayer { name = ownerName };
         Receive(() =>
         {
-            var r = new Room(roomName, new RoomOptions { MaxPlayers = maxPlayers });
+            var r = new RoomInfo(roomName, new RoomOptions { MaxPlayers = maxPlayers });
             owner.ID = r.masterId = r.nextId++;
             r.players.Add(owner);
             rooms.Add(r);
@@ -171,7 +171,7 @@ public static class PhotonNetwork
     /// <summary>A test's stand-in for a second client joining the local player's room.</summary>
     public static PhotonPlayer SimulatePlayerJoin(string name)
     {
-        Room r = room;
+        RoomInfo r = room;
         if (r == null) throw new InvalidOperationException("the local player is in no room");
         if (r.IsFull) throw new InvalidOperationException("room " + r.name + " is full");
         var other = new PhotonPlayer { name = name };
@@ -189,10 +189,10 @@ public static class PhotonNetwork
     {
         Receive(() =>
         {
-            Room r = rooms.FirstOrDefault(x => x.players.Contains(other));
+            RoomInfo r = rooms.FirstOrDefault(x => x.players.Contains(other));
             if (r == null) return;
             RemovePlayer(r, other);
-            DestroyObjectsOf(p => p == other);
+            if (r.cleanupCacheOnLeave) DestroyObjectsOf(p => p == other);
             if (room == r) Send("OnPhotonPlayerDisconnected", other);
         });
     }
@@ -223,7 +223,7 @@ public static class PhotonNetwork
         Send(callback, new object[] { code, message });
     }
 
-    static void Enter(Room r)
+    static void Enter(RoomInfo r)
     {
         player.ID = r.nextId++;
         r.players.Add(player);
@@ -241,7 +241,7 @@ public static class PhotonNetwork
         DestroyObjectsOf(p => true);
     }
 
-    // The room's networked objects of those players go with them (CleanupCacheOnLeave).
+    // The room's networked objects of those players go with them.
     static void DestroyObjectsOf(Func<PhotonPlayer, bool> owners)
     {
         foreach (var o in instantiated.Where(o => owners(o.owner)).ToArray())
@@ -251,7 +251,7 @@ public static class PhotonNetwork
         }
     }
 
-    static void RemovePlayer(Room r, PhotonPlayer p)
+    static void RemovePlayer(RoomInfo r, PhotonPlayer p)
     {
         r.players.Remove(p);
         if (r.players.Count == 0) rooms.Remove(r);
@@ -282,7 +282,6 @@ public static class PhotonNetwork
     // Sends a callback by name to every active MonoBehaviour.
     static void Send(string callback, object arg = null)
     {
-        foreach (Component c in Host.LiveComponents())
-            if (c is UnityEngine.MonoBehaviour b && b.running && !b.destroyed) b.Call(callback, arg);
+        foreach (UnityEngine.MonoBehaviour b in Host.Running()) if (b.running) b.Call(callback, arg);
     }
 }

@@ -1,17 +1,14 @@
 // Stand-in for Photon PUN 1's networked-object parts (PhotonView, PhotonTargets, the PunRPC
-// attribute, Photon.MonoBehaviour, PhotonStream, PhotonMessageInfo). An RPC to All, AllBuffered
-// or (on the master client) MasterClient runs its [PunRPC] method on this view's GameObject at
-// once, as PUN runs the local copy; Others and OthersBuffered reach nobody, as there is no
-// second client.
+// attribute, Photon.MonoBehaviour, PhotonStream, PhotonMessageInfo). An RPC to All or AllBuffered
+// runs its [PunRPC] method on this view's GameObject at once, as PUN runs the local copy; Others
+// and OthersBuffered reach nobody, as there is no second client.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All, Others, AllBuffered, OthersBuffered }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -29,9 +26,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         if (!PhotonNetwork.connected) { Debug.Log("RPC " + methodName + ": not connected"); return; }
-        if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered
-            || target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient)
-            Execute(methodName, parameters);
+        if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered) Execute(methodName, parameters);
     }
 
     /// <summary>Runs the [PunRPC] method of that name that takes these arguments, public or
@@ -47,10 +42,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
             MethodInfo m = Find(b.GetType(), methodName, args);
             if (m == null) continue;
             found = true;
-            object result;
-            try { result = m.Invoke(b, args); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-            if (result is IEnumerator routine) b.StartCoroutine(routine);
+            b.Run(m, args);
         }
         if (!found) Debug.Log("RPC " + methodName + ": no [PunRPC] method for these arguments on " + name);
     }
@@ -84,7 +76,7 @@ public class PhotonStream
     readonly List<object> data;
     int next;
 
-    public PhotonStream(bool write, object[] incomingData)
+    internal PhotonStream(bool write, object[] incomingData)
     {
         isWriting = write;
         data = new List<object>(incomingData ?? new object[0]);

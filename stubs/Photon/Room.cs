@@ -1,5 +1,6 @@
-// Stand-in for Photon PUN 1's records of players and rooms (PhotonPlayer, RoomInfo, Room,
-// RoomOptions, TypedLobby). The rooms live in PhotonNetwork's local room list.
+// Stand-in for Photon PUN 1's records of players and rooms (PhotonPlayer, RoomInfo, RoomOptions,
+// TypedLobby); the room the client is in is a RoomInfo too. The rooms live in PhotonNetwork's
+// local room list.
 using System.Collections.Generic;
 
 public class PhotonPlayer
@@ -13,7 +14,7 @@ public class PhotonPlayer
 public class RoomInfo
 {
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
-    internal readonly bool open, visible;
+    internal readonly bool open, visible, cleanupCacheOnLeave;
     internal int masterId, nextId = 1;
 
     internal RoomInfo(string name, RoomOptions options)
@@ -22,6 +23,7 @@ public class RoomInfo
         maxPlayers = options.MaxPlayers;
         open = options.IsOpen;
         visible = options.IsVisible;
+        cleanupCacheOnLeave = options.CleanupCacheOnLeave;
     }
 
     public string name { get; }
@@ -29,11 +31,6 @@ public class RoomInfo
     /// <summary>0 means no limit.</summary>
     public int maxPlayers { get; }
     internal bool IsFull { get { return maxPlayers > 0 && playerCount >= maxPlayers; } }
-}
-
-public class Room : RoomInfo
-{
-    internal Room(string name, RoomOptions options) : base(name, options) { }
 }
 
 public class RoomOptions

@@ -23,8 +23,7 @@ namespace UnityEngine
         public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
     }
 
-    public class Renderer : Component { }
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite;
         public Color color = Color.white;
@@ -35,7 +34,7 @@ namespace UnityEngine
         public string text;
     }
 
-    public enum TransparencySortMode { Default, Perspective, Orthographic }
+    public enum TransparencySortMode { Default, Orthographic }
 
     /// <summary>A perspective camera (60 degrees high) over the fixed-size screen; it draws nothing.</summary>
     public class Camera : Behaviour
@@ -82,18 +81,17 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
+        public void Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; }
         public void CrossFade(string animation) { playing = animation; }
         public void Stop() { playing = null; }
         public bool IsPlaying(string name) { return playing != null && playing == name; }
     }
 
-    /// <summary>Mecanim Animator: holds the triggers set on it until its state machine (engine data, not
-    /// here) would consume them.</summary>
+    /// <summary>Mecanim Animator: its state machine is engine data, not here, so a trigger set on it
+    /// moves nothing.</summary>
     public class Animator : Behaviour
     {
-        readonly HashSet<string> triggers = new HashSet<string>();
-        public void SetTrigger(string name) { triggers.Add(name); }
+        public void SetTrigger(string name) { }
     }
 
     public class AudioSource : Behaviour

@@ -26,7 +26,7 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> LiveObjects() { return gameObjects.Where(g => !g.destroyed).ToArray(); }
         internal static IEnumerable<Component> LiveComponents() { return LiveObjects().SelectMany(g => g.components).Where(c => !c.destroyed).ToArray(); }
-        static IEnumerable<MonoBehaviour> Running() { return LiveComponents().OfType<MonoBehaviour>().Where(b => b.running && !b.destroyed).ToArray(); }
+        internal static IEnumerable<MonoBehaviour> Running() { return LiveComponents().OfType<MonoBehaviour>().Where(b => b.running && !b.destroyed).ToArray(); }
 
         /// <summary>Runs one frame of <paramref name="deltaTime"/> seconds.</summary>
         public static void Frame(float deltaTime = 0.02f)

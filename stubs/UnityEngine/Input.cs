@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Mouse0, Mouse1, Mouse2 }
+    public enum KeyCode { Escape, Mouse0 }
 
     public static class Input
     {
@@ -21,13 +21,13 @@ namespace UnityEngine
         public static void Hold(KeyCode key, bool down) { if (down) held.Add(key); else held.Remove(key); }
     }
 
-    public enum EventType { MouseUp, Repaint, Used }
+    internal enum EventType { MouseUp, Repaint, Used }
 
     /// <summary>The GUI event an OnGUI pass handles: a click, or else a repaint.</summary>
     public class Event
     {
         public static Event current { get; internal set; }
-        public EventType type;
+        internal EventType type;
         internal Vector2 screenPosition; // from the top left of the screen
 
         /// <summary>The pointer, in the coordinates of the innermost GUI group.</summary>

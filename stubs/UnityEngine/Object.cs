@@ -38,7 +38,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            GameObject go = GameObjectOf(target);
             while (go != null && go.transform.parent != null) go = go.transform.parent.gameObject;
             if (go != null) go.dontDestroyOnLoad = true;
         }
@@ -106,7 +106,6 @@ namespace UnityEngine
         internal bool activeSelf_ = true;
         internal bool asset;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject(string name)
         {
@@ -214,15 +213,14 @@ namespace UnityEngine
         // A prefab handed in by the host: out of the scene, and its copies start active.
         internal void MakeAsset()
         {
-            asset = true;
+            asset = transform.parent == null;
             Host.gameObjects.Remove(this);
             foreach (Transform child in transform.children) child.gameObject.MakeAsset();
-            asset = transform.parent == null;
         }
 
         internal GameObject CloneTree(Dictionary<object, object> map)
         {
-            var copy = new GameObject(name, true) { tag = tag, layer = layer, activeSelf_ = activeSelf_ || asset };
+            var copy = new GameObject(name, true) { tag = tag, activeSelf_ = activeSelf_ || asset };
             map[this] = copy;
             foreach (Component c in components)
             {
@@ -267,7 +265,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         internal bool enabled_ = true;
-        public virtual bool enabled
+        public bool enabled
         {
             get { return enabled_; }
             set
@@ -309,13 +307,19 @@ namespace UnityEngine
                     if (m.Name != method) continue;
                     ParameterInfo[] ps = m.GetParameters();
                     if (ps.Length > 1) continue;
-                    object result;
-                    try { result = m.Invoke(this, ps.Length == 0 ? null : new[] { arg }); }
-                    catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-                    if (result is IEnumerator routine) StartCoroutine(routine);
+                    Run(m, ps.Length == 0 ? null : new[] { arg });
                     return true;
                 }
             return false;
+        }
+
+        /// <summary>Runs one of this script's methods, throwing what it throws; a returned IEnumerator runs as a coroutine.</summary>
+        internal void Run(MethodInfo method, object[] args)
+        {
+            object result;
+            try { result = method.Invoke(this, args); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            if (result is IEnumerator routine) StartCoroutine(routine);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -10,12 +10,8 @@ namespace UnityEngine
         public float speed = 3.5f;
         public float stoppingDistance;
 
-        /// <summary>Where it goes; before one is set, where it stands.</summary>
-        public Vector3 destination
-        {
-            get { return target ?? transform.position; }
-            set { target = value; }
-        }
+        /// <summary>Where it goes.</summary>
+        public Vector3 destination { set { target = value; } }
         public void Stop() { stopped = true; }
         public void Resume() { stopped = false; }
 

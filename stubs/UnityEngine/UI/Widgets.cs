@@ -26,9 +26,8 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        public class ButtonClickedEvent : UnityEvent { }
         public SpriteState spriteState;
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick = new UnityEvent();
     }
 
     public class GridLayoutGroup : Behaviour
