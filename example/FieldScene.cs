@@ -17,7 +17,7 @@ using UnityEngine.UI;
 public static class FieldScene
 {
     // Which clips send each animation event.
-    static readonly Dictionary<string, string> EventClips = new Dictionary<string, string>
+    static readonly Dictionary<string, string> Events = new Dictionary<string, string>
     {
         { "GetWeaponDamage", "Attack01 Attack02 Attack03" }, { "ShootBullet", "Shoot Trap_Ani" },
         { "AttackBDamageProcess", "Boom" }, { "AttackSpinDamageProcess", "DashSpin" }, { "AttackSDamageProcess", "Special" },
@@ -37,16 +37,12 @@ public static class FieldScene
         new[] { "AttackSDamageProcess" },
     };
 
-    // When each object's clips that send events were last seen playing: an event falls in its clip's time.
-    static readonly Dictionary<(Animation, string), float> seen = new Dictionary<(Animation, string), float>();
-    static string[] Clips { get { return EventClips.Values.SelectMany(c => c.Split(' ')).Distinct().ToArray(); } }
-
     static PlayerBase Robot { get { return GameObject.FindWithTag("Player").GetComponent<PlayerBase>(); } }
 
     /// <summary>Field N: 1 forest, 2 winter, 3 desert, 4 volcano.</summary>
     public static void Build(int field)
     {
-        seen.Clear();
+        foreach (var e in Events) Scene.EventClips[e.Key] = e.Value;
         Scene.Words[field.ToString()] = _ => { };
         Scene.Words["attack"] = _ => Act(r => r.AttackButton(), "GetWeaponDamage");
         Scene.Words["shoot"] = _ => Act(r => r.ShootButton(), "ShootBullet");
@@ -62,7 +58,6 @@ public static class FieldScene
             Scene.Run(1f);
             Robot._moveDir = Vector3.zero;
         };
-        foreach (string e in EventClips.Keys) Scene.Words[e] = _ => Event(e);
 
         // The HUD, its die window and the state window with the equipment.
         PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
@@ -149,36 +144,7 @@ public static class FieldScene
     {
         PlayerBase robot = Robot;
         button(robot);
-        foreach (string e in events) Event(e, robot.gameObject);
-    }
-
-    /// <summary>
-    /// Sends the animation event to every object (or only that one) whose clip that sends it plays,
-    /// or played during the last word's frames (1.5 s), as the clip would.
-    /// </summary>
-    static void Event(string name, GameObject only = null)
-    {
-        string[] clips = EventClips[name].Split(' ');
-        foreach (MonoBehaviour b in Scene.Live<MonoBehaviour>().ToArray())
-        {
-            Animation ani = b.GetComponentInChildren<Animation>();
-            if (b && (only == null || b.gameObject == only) && ani != null && clips.Any(c => Played(ani, c))
-                && b.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)
-                b.SendMessage(name);
-        }
-    }
-
-    static bool Played(Animation ani, string clip)
-    {
-        return ani.IsPlaying(clip) || seen.TryGetValue((ani, clip), out float at) && Time.time - at <= 1.5f;
-    }
-
-    /// <summary>The clips sending events that each object plays now, kept for Event.</summary>
-    internal static string Playing(Animation ani)
-    {
-        string[] now = Clips.Where(ani.IsPlaying).ToArray();
-        foreach (string clip in now) seen[(ani, clip)] = Time.time;
-        return string.Join(" ", now);
+        foreach (string e in events) Scene.Event(e, robot.gameObject);
     }
 
     static GameObject Place(GameObject prefab, float x, float z)
@@ -555,7 +521,6 @@ class FieldHost : MonoBehaviour
             Scene.Send(b.gameObject, "OnTriggerExit", a);
         }
         touching = now;
-        foreach (Animation a in Scene.Live<Animation>()) FieldScene.Playing(a);
         Show();
     }
 
@@ -597,7 +562,7 @@ class FieldHost : MonoBehaviour
             if (health != null && c.GetType().GetField("maxHealth") != null)
             {
                 Animation ani = g.GetComponentInChildren<Animation>();
-                string clip = ani == null ? "" : FieldScene.Playing(ani);
+                string clip = ani == null ? "" : Scene.Playing(ani);
                 return "hp " + health.GetValue(c) + "/" + c.GetType().GetField("maxHealth").GetValue(c) + " " + (clip == "" ? "" : clip + " ");
             }
             if (c is GetCoinProcess || c is GetItemProcess) return "";

@@ -14,6 +14,11 @@ public static class Scene
     /// <summary>Words a scene adds beside the generic ones: "prefix" → handler of the rest of the word.</summary>
     public static readonly Dictionary<string, Action<string>> Words = new Dictionary<string, Action<string>>();
 
+    /// <summary>Which clips send each animation event ("clip clip ..."); each scene adds its own.</summary>
+    public static readonly Dictionary<string, string> EventClips = new Dictionary<string, string>();
+    // When each object's clips that send events were last seen playing: an event falls in its clip's time.
+    static readonly Dictionary<(Animation, string), float> seen = new Dictionary<(Animation, string), float>();
+
     static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
     static Dictionary<GameObject, bool> shownActive = new Dictionary<GameObject, bool>();
     static int shownScene = -1;
@@ -137,13 +142,46 @@ public static class Scene
     /// <summary>Runs frames for the given game time.</summary>
     public static void Run(float seconds = 1.5f)
     {
-        for (float t = 0; t < seconds; t += 0.05f) Host.Frame(0.05f);
+        for (float t = 0; t < seconds; t += 0.05f)
+        {
+            Host.Frame(0.05f);
+            foreach (Animation a in Live<Animation>()) Playing(a);
+        }
+    }
+
+    /// <summary>
+    /// Sends the animation event to every object (or only that one) whose clip that sends it plays,
+    /// or played during the last word's frames (1.5 s), as the clip would.
+    /// </summary>
+    public static void Event(string name, GameObject only = null)
+    {
+        string[] clips = EventClips[name].Split(' ');
+        foreach (MonoBehaviour b in Live<MonoBehaviour>().ToArray())
+        {
+            Animation ani = b.GetComponentInChildren<Animation>();
+            if (b && (only == null || b.gameObject == only) && ani != null && clips.Any(c => Played(ani, c))
+                && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+                b.SendMessage(name);
+        }
+    }
+
+    static bool Played(Animation ani, string clip)
+    {
+        return ani.IsPlaying(clip) || seen.TryGetValue((ani, clip), out float at) && Time.time - at <= 1.5f;
+    }
+
+    /// <summary>The clips sending events that the object plays now, kept for Event.</summary>
+    public static string Playing(Animation ani)
+    {
+        string[] now = EventClips.Values.SelectMany(c => c.Split(' ')).Distinct().Where(ani.IsPlaying).ToArray();
+        foreach (string clip in now) seen[(ani, clip)] = Time.time;
+        return string.Join(" ", now);
     }
 
     /// <summary>
     /// The player's act: "enter:NAME" walks into NAME's trigger, "exit:NAME" out of it, "wait:S"
-    /// lets S seconds pass, a scene's own word, or a handler name (with ":ARG" for one argument),
-    /// a click on the button that calls it or an animation event's message.
+    /// lets S seconds pass, a scene's own word, an animation event of the clip table (EventClips),
+    /// or a handler name (with ":ARG" for one argument), a click on the button that calls it.
     /// </summary>
     public static void Act(string word)
     {
@@ -157,6 +195,7 @@ public static class Scene
             Send(target, parts[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", touch);
         }
         else if (parts[0] == "wait") Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+        else if (EventClips.ContainsKey(parts[0])) Event(parts[0]);
         else Click(parts[0], arg);
         Run();
     }
