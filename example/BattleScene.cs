@@ -102,7 +102,7 @@ public static class BattleScene
         GameObject result = Scene.Object("Result_Window");
         result.AddComponent<CanvasGroup>();
         Scene.Add<Text>("Link_resultText", result);
-        GameObject exit = Scene.Object("Exit_Button");
+        GameObject exit = Scene.Buttons["OnClickExitRoom"] = Scene.Object("Exit_Button");
         Scene.Add<NetEndGameProcess>("NetEndGameProcess").endGameWindow.SetActive(false);
         NetMonsterView state = Scene.Add<NetMonsterView>("State_Root", tag: "State_Root");
         state.dieWindow.SetActive(false);

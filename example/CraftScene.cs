@@ -19,6 +19,7 @@ public static class CraftScene
         gem.topasEx = gem.rubbyEx = gem.emeraldEx = gem.sapairEx = 4;   // the "x4" (language 149) its labels show
         Window<MakeKit>(b.makeKitWindow, b.Gprocess);
         Window<StateUp>(b.smithyWindow, b.Gprocess).statusResultWindow = b.statusResultwindow;
+        Scene.Buttons["ResultWindowClose"] = b.statusResultwindow;
         Window<RulletManager>(b.rulletWindow, b.Gprocess, 12);   // the twelve prizes it pays
         b.pView.getItemWindow.SetActive(false);
         b.pView.getItemWindow.AddComponent<Animation>();
@@ -37,13 +38,14 @@ public static class CraftScene
                 Console.WriteLine($"  {numbers[i].Name}: {before[i]} -> {numbers[i].GetValue(PlayerData.Instance)}");
     }
 
-    /// <summary>The window's script on the closed window object, with its sound, its blanks filled and the guide joined.</summary>
+    /// <summary>The window's script on the closed window object, with its sound, its blanks filled and the guide joined; its buttons sit in the window.</summary>
     public static T Window<T>(GameObject window, GuideWindowProcess guide, int arrays = 42) where T : MonoBehaviour
     {
         window.SetActive(false);
         if (window.GetComponent<AudioSource>() == null) window.AddComponent<AudioSource>();
         T c = window.AddComponent<T>();
         typeof(T).GetField("Gprocess")?.SetValue(c, guide);
+        foreach (MethodInfo button in typeof(T).GetMethods().Where(m => m.DeclaringType == typeof(T) && m.Name.EndsWith("Button"))) Scene.Buttons[button.Name] = window;
         Scene.Fill(c, arrays);
         return c;
     }

@@ -97,7 +97,7 @@ public static class FieldScene
         GameObject bulletPrefab = Bullet(), bomb = Bomb(), bigFx = Scene.Prefab("Field/BigAttackFx", fx => fx.AddComponent<ZoomOnOff>());
         GameObject[][] specials = { new GameObject[0], new[] { SpeedBullet(), OptionRobot(bulletPrefab) }, new[] { HeavyMissile() }, new GameObject[0] };
         GameObject[] robots = Enumerable.Range(0, 4).Select(n => RobotPrefab(n, bulletPrefab, bomb, bigFx, specials[n])).ToArray();
-        Transform start = Scene.Object("StartPoint").transform;
+        Transform start = Scene.At(Scene.Object("StartPoint"), 0, -3).transform;
         Scene.Add<TeleportBase>("TelePortBaseRoot", set: t =>
         {
             t.gameObject.AddComponent<SphereCollider>();

@@ -1,8 +1,9 @@
 // The start: plays the Unity host's part. With no scene it builds what the game's first scene
 // holds (the DataManager with its game data and the PlayerData), runs frames, loads the saved
 // progress and prints the player's main numbers; "set FIELD VALUE" changes one PlayerData value
-// and saves it, so the next run shows it. "SCENE [word ...]" builds that scene (Scene.cs and the
-// scene's own file) and takes each word as the player's act.
+// and saves it, so the next run shows it (not what the store sells). "SCENE [word ...]" builds that
+// scene (Scene.cs and the scene's own file) and takes each word as the player's act. After the last
+// word the app quits as the engine quits it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,6 +27,9 @@ static class Program
         { "card", PuzzleScene.BuildCard },
     };
 
+    // What the store sells (IAPManager: points, upgrade kits, oil): earned or bought in the game, never set.
+    static readonly string[] StoreGoods = { "playerPoint", "normalKit", "oil" };
+
     /// <summary>Field N from the start's words ("field N ..."), else 1.</summary>
     static int Field()
     {
@@ -41,9 +45,12 @@ static class Program
         {
             build();
             Scene.Play(args.Skip(1));
+            Quit();
             return;
         }
-        if (args.Length == 3 && args[0] == "set")
+        if (args.Length == 3 && args[0] == "set" && StoreGoods.Contains(args[1]))
+            Console.WriteLine($"{args[1]} is not set: the store sells it; earn it in the game (a coupon, a quest or field reward)");
+        else if (args.Length == 3 && args[0] == "set")
         {
             var field = typeof(PlayerData).GetField(args[1]);
             field.SetValue(PlayerData.Instance, Convert.ChangeType(args[2], field.FieldType, CultureInfo.InvariantCulture));
@@ -58,5 +65,13 @@ static class Program
         Console.WriteLine($"gold {p.playerGold}  points {p.playerPoint}  chips {p.playerChip}");
         Console.WriteLine($"health {p.totalHealth}  stamina {p.totalStamina}  attack {p.totalAttack}  defence {p.totalDefence}  speed {p.totalSpeed.ToString(CultureInfo.InvariantCulture)}");
         Console.WriteLine($"oil {p.oil}  bombs {p.boom}  bullets {p.bullet}  heal kits {p.hillKit}  quest {p.questLevel} ({p.questCount})");
+        Quit();
+    }
+
+    /// <summary>The app quits as the engine quits it: every live script gets OnApplicationQuit, then PlayerPrefs are written.</summary>
+    static void Quit()
+    {
+        Application.Quit();
+        Host.Frame();
     }
 }

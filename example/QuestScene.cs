@@ -32,6 +32,7 @@ public static class QuestScene
             QuestAdjudge q = canvas.AddComponent<QuestAdjudge>();
             q.joystick = GameObject.Find("Joystick");
             Scene.Fill(q);
+            Scene.Sit(q, "QuestionButton:questionButton AnswerButton:answerButton defanceButton:defenceButton NormalFinishButton:normalFinishButton");
         }
         Scene.Words["arrive"] = name => Scene.Send(Scene.Live<QuestArrivePoint>().First().gameObject, "OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>());
         GameObject at = Scene.Object("QuestGenerator");

@@ -19,7 +19,14 @@ public static class Scene
     // When each object's clips that send events were last seen playing: an event falls in its clip's time.
     static readonly Dictionary<(Animation, string), float> seen = new Dictionary<(Animation, string), float>();
 
+    /// <summary>
+    /// Where each handler's button sits: the object the game shows and hides for it, or the window
+    /// that holds it; each scene adds its own. A click goes through only while that object is shown.
+    /// </summary>
+    public static readonly Dictionary<string, GameObject> Buttons = new Dictionary<string, GameObject>();
+
     static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
+    static Dictionary<Image, float> shownFills = new Dictionary<Image, float>();
     static Dictionary<GameObject, bool> shownActive = new Dictionary<GameObject, bool>();
     static int shownScene = -1;
 
@@ -207,9 +214,32 @@ public static class Scene
         return player.GetComponent<Collider>() ?? player.AddComponent<Collider>();
     }
 
-    /// <summary>Calls the handler on the live component that has it, as a button's click or an animation event would.</summary>
+    /// <summary>
+    /// Notes where the handlers' buttons sit, from "Handler:field ..." of the component (the field
+    /// the game shows and hides; "field.N" for an array's N-th).
+    /// </summary>
+    public static void Sit(Component c, string table)
+    {
+        foreach (string[] e in table.Split(' ').Select(s => s.Split(':')))
+        {
+            string[] f = e[1].Split('.');
+            object at = c.GetType().GetField(f[0]).GetValue(c);
+            Buttons[e[0]] = (GameObject)(f.Length > 1 ? ((Array)at).GetValue(int.Parse(f[1])) : at);
+        }
+    }
+
+    /// <summary>Whether the handler's button is hidden (it or a window above it is not shown); says so when it is.</summary>
+    public static bool Hidden(string handler)
+    {
+        if (!Buttons.TryGetValue(handler, out GameObject button) || button == null || button.activeInHierarchy) return false;
+        Console.WriteLine($"  {handler}: its button is hidden ({button.name}), nothing happens");
+        return true;
+    }
+
+    /// <summary>Calls the handler on the live component that has it, as a click on its button would, while the button is shown.</summary>
     public static void Click(string handler, string arg = null)
     {
+        if (Hidden(handler)) return;
         foreach (MonoBehaviour b in Live<MonoBehaviour>())
         {
             MethodInfo m = b.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -248,6 +278,12 @@ public static class Scene
             if (shownTexts.TryGetValue(t, out string old) && old == t.text) continue;
             shownTexts[t] = t.text;
             if (!string.IsNullOrEmpty(t.text)) Console.WriteLine($"  {t.name}: {t.text}");
+        }
+        foreach (Image i in Live<Image>())
+        {
+            if (!i.gameObject.activeInHierarchy || (shownFills.TryGetValue(i, out float was) ? was : 1f) == i.fillAmount) continue;
+            shownFills[i] = i.fillAmount;
+            Console.WriteLine($"  {i.name}: fill {i.fillAmount.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
         }
         foreach (GameObject go in Host.Objects)
         {

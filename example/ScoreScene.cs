@@ -23,7 +23,9 @@ public static class ScoreScene
         ranking.SetActive(false);
         ranking.AddComponent<ScoreUpdate>().sBoard = board;
         ranking.SetActive(open);
-        Scene.Add<EndGameProcess>("EndGameProcess").endGameWindow.SetActive(false);
+        EndGameProcess end = Scene.Add<EndGameProcess>("EndGameProcess");
+        end.endGameWindow.SetActive(false);
+        Scene.Sit(end, "EndGameNoButton:endGameWindow EndGameYesButton:endGameWindow");
 
         Application.platform = RuntimePlatform.Android;
         Scene.Words["escape"] = _ => { Input.Hold(KeyCode.Escape, true); Host.Frame(); Input.Hold(KeyCode.Escape, false); };

@@ -13,6 +13,7 @@ public static class ShopScene
         shop.robots = new[] { "ProtoRobot", "SpeedRobot", "HeavyRobot", "BomberRobot" }.Select(n => Scene.Object(n, shop.gameObject)).ToArray();
         Scene.Fill(shop, 24);
         shop.cautionNetworkWindow.SetActive(false);
+        Scene.Sit(shop, "ShopButton:shopButton ShopCloseButton:shopWindow Buy1500:shopWindow Buy6000:shopWindow Buy10000:shopWindow BuyUpgradeKit:shopWindow BuyStamina:shopWindow CautionCloseButton:cautionWindow ShopOpeninCautionButton:cautionWindow");
         Scene.Add<IAPManager>("IAPManager");
         Scene.Words["offline"] = _ => Application.internetReachability = NetworkReachability.NotReachable;
         Scene.Words["GotoVillage"] = _ =>

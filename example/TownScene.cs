@@ -17,6 +17,11 @@ public static class TownScene
     // ButtonManager's windows and buttons that the scene holds closed.
     const string Closed = "questResultWindow telePortFx firstDialogText dialogButton itemMakeBar dialogWindow smithyWindow makeKitWindow makeGemWindow makeItemWindow merchantWindow rulletWindow questWindow questRoot enterButton smithyButton makeKitButton makeGemButton makeItemButton battleButton rulletButton chipItemShopButton couponButton questAcceptButton questCompleteBtutton questButton merchantButton statusResultwindow saleWindow robotSelectWindow cuationWindow fieldRoot RankingWindowRoot chipItemShopWindowRoot couponWindowRoot";
 
+    // Where each click's button sits (the object ButtonManager shows and hides for it), and the
+    // windows that hold buttons: "button:window".
+    const string Buttons = "DialogButtonEvent:dialogButton CouponButtonEvent:couponButton SmithyButtonEvent:smithyButton MakeKitButtonEvent:makeKitButton MakeGemButtonEvent:makeGemButton MakeItemButtonEvent:makeItemButton MerchantButtonEvent:merchantButton RulletButtonEvent:rulletButton ChipItemShopButtonEvent:chipItemShopButton BattleButtonEvent:battleButton QuestButtonEvent:questButton QuestAcceptEvent:questAcceptButton QuestCompleteEvent:questCompleteBtutton EnterButtonEvent:enterButton StageChangeButtonEvent:fieldRoot ProtoSelectButton:robotSelectWindow SpeedSelectButton:robotSelectButton.0 HeavySelectButton:robotSelectButton.1 BomberSelectButton:robotSelectButton.2";
+    const string Holds = "questAcceptButton:questWindow questCompleteBtutton:questWindow robotSelectButton:robotSelectWindow fieldButton:fieldRoot smithyButton:dialogWindow makeKitButton:dialogWindow makeGemButton:dialogWindow makeItemButton:dialogWindow merchantButton:dialogWindow rulletButton:dialogWindow chipItemShopButton:dialogWindow battleButton:dialogWindow questButton:dialogWindow enterButton:dialogWindow";
+
     // ButtonManager's arrays as long as the code indexes them (uiText, the longest, is 31).
     const string Lengths = "robotSelectButton:3 robotLockImage:3 robotStempImage:4 fieldButton:4 currentItemText:10 charImages:11 chaShopText:18 rankingText:11";
 
@@ -49,11 +54,19 @@ public static class TownScene
             foreach (object extra in all.Cast<object>().Skip(kept.Length))
                 if (extra is GameObject || extra is Component) UnityEngine.Object.Destroy(extra as GameObject ?? ((Component)extra).gameObject);
         }
+        foreach (string[] h in Holds.Split(' ').Select(s => s.Split(':')))
+        {
+            object held = typeof(ButtonManager).GetField(h[0]).GetValue(bm);
+            foreach (GameObject button in held as GameObject[] ?? new[] { (GameObject)held })
+                button.transform.SetParent(((GameObject)typeof(ButtonManager).GetField(h[1]).GetValue(bm)).transform, false);
+        }
+        Scene.Sit(bm, Buttons);
         bm.pView = Scene.Add<PlayerStatusUIView>("Canvas", town, "Canvas", 4);
         bm.pView.levelUpFx.SetActive(false);
         bm.Gprocess = Scene.Add<GuideWindowProcess>("GuideWindow", bm.questviewWindowRoot, set: g => { g.bManager = bm; g.questResultCanvas = bm.questResultWindow; });
         foreach (string handler in new[] { "GuideButtonEvent", "QuestButtonEvent" })
-            Scene.Words["guide." + handler] = _ => typeof(GuideWindowProcess).GetMethod(handler).Invoke(bm.Gprocess, null);
+            Scene.Words["guide." + handler] = _ => { if (!Scene.Hidden("guide." + handler)) typeof(GuideWindowProcess).GetMethod(handler).Invoke(bm.Gprocess, null); };
+        Scene.Sit(bm.Gprocess, "guide.GuideButtonEvent:guideButton guide.QuestButtonEvent:questButton");
         bm.qView = Scene.Add<QuestUIView>("QuestView", bm.questRoot, set: v => v.gProcess = bm.Gprocess);
         foreach (string field in Closed.Split(' '))
             ((GameObject)typeof(ButtonManager).GetField(field).GetValue(bm)).SetActive(false);
@@ -61,9 +74,16 @@ public static class TownScene
         Text talk = Scene.Add<Text>("talkTest", bm.dialogButton);
         Scene.Add<CuationLanguage>("cuationText", bm.cuationWindow);
 
-        CouponInputProcess coupon = Scene.Add<CouponInputProcess>("CouponInput", bm.couponWindowRoot, set: c => { c.bmanager = bm; c.couponInputWindow = bm.couponWindowRoot; });
+        // The coupon's reward window with its labels sits beside the coupon window, which closes as the reward shows.
+        GameObject reward = Scene.Object("getItemRoot", bmObject);
+        reward.SetActive(false);
+        CouponInputProcess coupon = Scene.Add<CouponInputProcess>("CouponInput", bm.couponWindowRoot, set: c =>
+        {
+            (c.bmanager, c.couponInputWindow, c.getItemRoot) = (bm, bm.couponWindowRoot, reward);
+            (c.itemName, c.itemCount) = (Scene.Object("itemName", reward).AddComponent<Text>(), Scene.Object("itemCount", reward).AddComponent<Text>());
+        });
         coupon.cautionWindow.SetActive(false);
-        coupon.getItemRoot.SetActive(false);
+        Scene.Buttons["CheckCouponButton"] = bm.couponWindowRoot;
 
         // NPCs are built inactive, so their Awake finds the waypoints set here.
         GameObject[] marks = new GameObject[Npcs.Length - 1];

@@ -130,6 +130,7 @@ public class ShopTests : IDisposable
         CharacterSelectManager shop = Shop();
         Store.SetPaidForTest(true);
 
+        Scene.Click("ShopButton");
         Scene.Click(button);
         Host.Frame();
 

@@ -297,7 +297,7 @@ public class TownTests : IDisposable
     [Theory]
     [InlineData("Dungoen", "EnterButtonEvent", 4, 1)]
     [InlineData("Slot", "EnterButtonEvent", 3, 0)]
-    [InlineData(null, "BattleButtonEvent", 39, 1)]
+    [InlineData("Joseph", "BattleButtonEvent", 39, 1)]
     [InlineData(null, "ShopButtonEvent", 42, 1)]
     public void LeavingTownSavesAndLoadsTheScene(string door, string button, int scene, int ticketsLeft)
     {

@@ -64,6 +64,8 @@ public class Lobby : MonoBehaviour
 		
 		if (userData == null)
 			userData = (GameObject)Instantiate(userDataPrefab, transform.position, transform.rotation);
+		// Kept across scene loads, so the chips it holds reach the slot scene and the next lobby.
+		DontDestroyOnLoad(userData);
 	}
 	
 	// Draws the collect button and the level selection buttons

@@ -23,7 +23,7 @@ namespace UnityEngine
             set { device = value; }
         }
 
-        /// <summary>Ends the player at the end of the frame: every script gets OnApplicationQuit and every object goes.</summary>
+        /// <summary>Ends the player at the end of the frame: every live script gets OnApplicationQuit, PlayerPrefs are written and every object goes.</summary>
         public static void Quit() { Host.quitting = true; }
 
         static SystemLanguage? language;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop: the entry the host (the example or a test) calls,
 // Host.Frame, advances the clock and runs a frame of messages (Start, Update, navigation agents,
-// coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested quit,
+// coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested quit
+// (every live script gets OnApplicationQuit, then PlayerPrefs are written, then every object goes),
 // and loads a requested scene. Host.Click is the host's click for the next OnGUI pass, Host.Drawn
 // what the last pass drew.
 using System.Collections.Generic;
@@ -61,6 +62,7 @@ namespace UnityEngine
             {
                 quitting = false;
                 foreach (MonoBehaviour b in Running()) b.Call("OnApplicationQuit");
+                PlayerPrefs.Save();
                 foreach (GameObject go in LiveObjects().Where(g => g.transform.parent == null)) DestroyNow(go);
             }
         }
