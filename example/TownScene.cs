@@ -17,9 +17,9 @@ public static class TownScene
     // ButtonManager's windows and buttons that the scene holds closed.
     const string Closed = "questResultWindow telePortFx firstDialogText dialogButton itemMakeBar dialogWindow smithyWindow makeKitWindow makeGemWindow makeItemWindow merchantWindow rulletWindow questWindow questRoot enterButton smithyButton makeKitButton makeGemButton makeItemButton battleButton rulletButton chipItemShopButton couponButton questAcceptButton questCompleteBtutton questButton merchantButton statusResultwindow saleWindow robotSelectWindow cuationWindow fieldRoot RankingWindowRoot chipItemShopWindowRoot couponWindowRoot";
 
-    // Where each click's button sits (the object ButtonManager shows and hides for it), and the
-    // windows that hold buttons: "button:window".
+    // Where each click's button sits: the object ButtonManager shows and hides for it ("handler:field").
     const string Buttons = "DialogButtonEvent:dialogButton CouponButtonEvent:couponButton SmithyButtonEvent:smithyButton MakeKitButtonEvent:makeKitButton MakeGemButtonEvent:makeGemButton MakeItemButtonEvent:makeItemButton MerchantButtonEvent:merchantButton RulletButtonEvent:rulletButton ChipItemShopButtonEvent:chipItemShopButton BattleButtonEvent:battleButton QuestButtonEvent:questButton QuestAcceptEvent:questAcceptButton QuestCompleteEvent:questCompleteBtutton EnterButtonEvent:enterButton StageChangeButtonEvent:fieldRoot ProtoSelectButton:robotSelectWindow SpeedSelectButton:robotSelectButton.0 HeavySelectButton:robotSelectButton.1 BomberSelectButton:robotSelectButton.2";
+    // The windows that hold buttons ("button:window"), so a button in a closed window can't be pressed.
     const string Holds = "questAcceptButton:questWindow questCompleteBtutton:questWindow robotSelectButton:robotSelectWindow fieldButton:fieldRoot smithyButton:dialogWindow makeKitButton:dialogWindow makeGemButton:dialogWindow makeItemButton:dialogWindow merchantButton:dialogWindow rulletButton:dialogWindow chipItemShopButton:dialogWindow battleButton:dialogWindow questButton:dialogWindow enterButton:dialogWindow";
 
     // ButtonManager's arrays as long as the code indexes them (uiText, the longest, is 31).

@@ -1,11 +1,18 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
-/// <summary>The start, run as its own process: progress saved in one run shows in the next.</summary>
-public class ExampleTests
+/// <summary>The start, run as its own process: progress saved in one run shows in the next; what the start lets a player do.</summary>
+public class ExampleTests : IDisposable
 {
+    public void Dispose()
+    {
+        Application.systemLanguage = SystemLanguage.English;
+    }
+
     static string Run(string prefs, params string[] args)
     {
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
@@ -35,5 +42,61 @@ public class ExampleTests
         Assert.Contains("robot 1 ", next);
         Assert.Contains("speed 15", next);
         File.Delete(prefs);
+    }
+
+    [Fact]
+    public void TheStartSetsNoStoreGoodsClicksOnlyShownButtonsAndShowsTheStatBars()
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid() + ".json");
+
+        Assert.Contains("playerPoint is not set", Run(prefs, "set", "playerPoint", "5"));
+        string town = Run(prefs, "town", "QuestCompleteEvent", "SpeedSelectButton");
+        Assert.Contains("QuestCompleteEvent: its button is hidden", town);
+        Assert.Contains("SpeedSelectButton: its button is hidden", town);
+        string next = Run(prefs);
+        Assert.Contains("robot 0 ", next);
+        Assert.Contains("points 0 ", next);
+        Assert.Contains("quest 0 (0)", next);
+        Assert.Contains("statusImage2: fill 0.85", Run(prefs, "shop", "SpeedButton"));
+        File.Delete(prefs);
+    }
+
+    [Fact]
+    public void QuittingKeepsTheLobbysCollectionTimeAndTheChipsTakenToTheSlotMachine()
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid() + ".json"), slot = prefs + ".slot.json";
+
+        Assert.Contains("coinText: 500", Run(prefs, "lobby", "Collect"));
+        string again = Run(prefs, "lobby", "Collect");
+        Run(slot, "lobby", "Collect", "Level 1");
+
+        Assert.Contains("lobby: 01 : 59", again);
+        Assert.DoesNotContain("coinText: 500", again);
+        Assert.Contains("chips 500", Run(slot));
+        File.Delete(prefs);
+        File.Delete(slot);
+    }
+
+    [Fact]
+    public void TheCouponsPointsBuyARobotInTheShop()
+    {
+        PlayerData p = World.Boot();
+        Application.systemLanguage = SystemLanguage.Korean;
+        TownScene.Build();
+        Scene.Run(2f);
+        Scene.Act("CouponButtonEvent");
+        CouponInputProcess coupon = Scene.Live<CouponInputProcess>().Single();
+        Scene.Act("type:INDI-0001-AAAA");
+        Scene.Act("CheckCouponButton");
+        Assert.Equal((true, "1500"), (coupon.getItemRoot.activeInHierarchy, coupon.itemCount.text));
+
+        Scene.Act("ShopButtonEvent");
+        World.ClearPlayerData();
+        ShopScene.Build();
+        Host.Frame();
+        Scene.Act("SpeedButton");
+        Scene.Act("RobotSaleButton");
+
+        Assert.Equal((1, 0), (p.buySpeedRobot, p.playerPoint));
     }
 }
