@@ -226,8 +226,7 @@ public static class Scene
     /// <summary>Sends a message to every script on the object, as the engine does; no receiver is fine.</summary>
     public static void Send(GameObject target, string message, object value = null)
     {
-        try { target.SendMessage(message, value); }
-        catch (MissingMethodException) { }
+        target.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>The live components of type T in the scene.</summary>

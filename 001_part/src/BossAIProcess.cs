@@ -334,11 +334,6 @@ public class BossAIProcess : MonoBehaviour
         EnemyHudView(damage);
     }
 
-    // Bullets and melee send these to every monster they hit; the boss takes no stun, slow or critical.
-    public void CriticalProcess() { }
-    public void SturnProcess() { }
-    public void SpeedDown() { }
-
     /// <summary>
     /// 80 or more shows the "치명" prefix with the Crit trigger; below 80 shows the plain number with
     /// Hit.

@@ -72,6 +72,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void LogError(object message) { Console.Error.WriteLine(message); }
     }
 
     /// <summary>A fixed landscape screen of 1280 x 720 pixels.</summary>

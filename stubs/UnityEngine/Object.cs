@@ -180,14 +180,14 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        /// <summary>Calls every method of that name (with no argument or one) on this object's scripts.</summary>
+        /// <summary>Calls every method of that name (with no argument or one) on this object's scripts; with none, logs an error and goes on.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour b && !b.destroyed) received |= b.Call(methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
-                throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name)
@@ -328,6 +328,12 @@ namespace UnityEngine
             coroutines.Add(c);
             c.Step();
             return c;
+        }
+        /// <summary>Starts this script's coroutine method of that name (public or not, no argument).</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
