@@ -24,14 +24,15 @@ public class PlayerStatusUIView : MonoBehaviour {
     public GameObject questFailureWindow;
 
     /// <summary>
-    /// Every experience gain calls this. Reaching the level's baseMaxExp raises the level while the
-    /// level table holds the next one: the surplus carries over, and saving and loading apply the
-    /// base stats of the new level. A baseMaxExp of 0 means no level is loaded yet.
+    /// Every experience gain calls this. While the experience reaches the level's baseMaxExp and the
+    /// level table holds the next one, the level rises: the surplus carries over, and saving and
+    /// loading apply the base stats (and baseMaxExp) of the new level. A baseMaxExp of 0 means no
+    /// level is loaded yet.
     /// </summary>
     public void StatusUiView()
     {
         PlayerData p = PlayerData.Instance;
-        if (p.baseMaxExp > 0 && p.currentExp >= p.baseMaxExp && p.playerLevel + 1 < DataManager.Instance.eData.PlayerData.Count)
+        while (p.baseMaxExp > 0 && p.currentExp >= p.baseMaxExp && p.playerLevel + 1 < DataManager.Instance.eData.PlayerData.Count)
         {
             p.currentExp -= p.baseMaxExp;
             p.playerLevel++;
