@@ -20,7 +20,7 @@ public class MakeItem : MonoBehaviour {
     //오디오소스
     private AudioSource _aSource;
     //골드 수치
-    public int hillKitGold = 20;
+    public int hillKitGold = 100;
     /// <summary>
     /// These three prices grow by adding the player level once per enable, while the healing kit
     /// price is multiplied by it.
