@@ -36,8 +36,7 @@ public abstract class FSMBase : MonoBehaviour
         while (true)
         {
             _isNewState = false;
-            yield return StartCoroutine((IEnumerator)GetType().GetMethod(_state.ToString(),
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(this, null));
+            yield return StartCoroutine(_state.ToString());
         }
     }
 

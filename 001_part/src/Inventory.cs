@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -57,10 +56,7 @@ public class Inventory : MonoBehaviour
             for (int n = items.Length - 1; n >= 0; n--)
             {
                 Item item = allSlots[i].gameObject.AddComponent<Item>();
-                string[] values = items[n].Split('\t');
-                int v = 0;
-                foreach (FieldInfo f in Saved())
-                    f.SetValue(item, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, values[v++]) : Convert.ChangeType(values[v++], f.FieldType));
+                JsonUtility.FromJsonOverwrite(items[n], item);
                 item.spriteNeutral = Resources.Load(item.normal, typeof(Sprite)) as Sprite;
                 item.spriteHighlighted = Resources.Load(item.highlight, typeof(Sprite)) as Sprite;
                 allSlots[i].AddItem(item);
@@ -71,18 +67,14 @@ public class Inventory : MonoBehaviour
         CharacterPanel.Instance.CalcState();
     }
 
-    /// <summary>Keeps every slot's items, top first, with all their values.</summary>
+    /// <summary>Keeps every slot's items, top first, one JSON line an item (the sprites come back from the image paths).</summary>
     public void SaveInventory()
     {
         for (int i = 0; i < allSlots.Length; i++)
         {
             string content = string.Empty;
             foreach (Item item in allSlots[i].Items)
-            {
-                foreach (FieldInfo f in Saved())
-                    content += f.GetValue(item) + "\t";
-                content += "\n";
-            }
+                content += JsonUtility.ToJson(item) + "\n";
             PlayerPrefs.SetString("slot" + i, content);
         }
         PlayerPrefs.Save();
@@ -93,11 +85,5 @@ public class Inventory : MonoBehaviour
     {
         foreach (Slot slot in allSlots)
             slot.stackText.text = slot.Items.Count > 1 ? slot.Items.Count.ToString() : string.Empty;
-    }
-
-    // The item's values; the sprites come back from the image paths.
-    static FieldInfo[] Saved()
-    {
-        return Array.FindAll(typeof(Item).GetFields(), f => f.FieldType != typeof(Sprite));
     }
 }
