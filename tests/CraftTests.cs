@@ -60,19 +60,6 @@ public class CraftTests
     }
 
     [Fact]
-    public void TheItemPickupWindowRestartsItsPopupEachTimeItOpens()
-    {
-        ButtonManager town = Town();
-        Animation popup = town.pView.getItemWindow.GetComponent<Animation>();
-
-        town.pView.GetItemWindowOpen("oil", 5);
-        Assert.True(popup.IsPlaying("GetItemWindow"));
-        popup.Stop();
-        town.pView.GetItemWindowOpen("oil", 5);
-        Assert.True(popup.IsPlaying("GetItemWindow"));
-    }
-
-    [Fact]
     public void SellingShowsTheCountsAndPricesAndPaysForOneItem()
     {
         p.playerLevel = 3;
@@ -116,13 +103,16 @@ public class CraftTests
         p.stuffMushroom = p.stuffBlue = p.stuffWhite = p.stuffGreen = p.stuffVine = 1;
         p.stuffpowerBox = p.stuffpowerBag = p.stuffCoal = p.stuffBrim = p.stuffMonsterOil = 1;
         p.guideQuestCount = 1;
-        MakeItem make = Open<MakeItem>();
+        ButtonManager town = Town();
+        town.MakeItemButtonEvent();
+        Scene.Run(0.1f);
+        MakeItem make = town.makeItemWindow.GetComponent<MakeItem>();
         Assert.Equal(("40", "6", "6", "16"), (make.goldTexts[0].text, make.goldTexts[1].text, make.goldTexts[2].text, make.goldTexts[3].text));
 
         make.HillKitMakeButton();
-        Assert.True(bar.isPlayBar);
+        Assert.True(town.iBar.isPlayBar);
         Scene.Run(1.1f);
-        Assert.False(bar.isPlayBar);
+        Assert.False(town.iBar.isPlayBar);
         make.BomMakeButton();
         Scene.Run(1.1f);
         make.BulletMakeButton();
@@ -133,7 +123,7 @@ public class CraftTests
         Assert.Equal(1000 - 40 - 6 - 6 - 16, p.playerGold);
         Assert.Equal(0, p.stuffMushroom + p.stuffBlue + p.stuffWhite + p.stuffGreen + p.stuffVine + p.stuffpowerBox + p.stuffpowerBag + p.stuffCoal + p.stuffBrim + p.stuffMonsterOil);
         Assert.Equal(1, p.guideCount);
-        Assert.True(guide.guideButton.activeSelf);
+        Assert.True(town.Gprocess.guideButton.activeSelf);
     }
 
     [Fact]

@@ -260,20 +260,28 @@ public class FieldTests
         Assert.Contains(Texts(GameObject.FindWithTag("Canvas")), t => t.name == "expText" && t.text.StartsWith("20 /"));
     }
 
-    [Theory]
-    [InlineData(0, typeof(GetCoinProcess))]
-    [InlineData(1, typeof(GetItemProcess))]
-    public void ADeadMonsterLeavesACoinAQuarterOfTheTimeAndAnItemHalfOfIt(int roll, Type drop)
+    [Fact]
+    public void ADeadMonsterLeavesACoinAQuarterOfTheTimeAndAnItemHalfOfIt()
     {
         Field();
-        EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
-        monster.isDie = true;
-        int seed = Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(0, 4) == roll);
+        UnityEngine.Random.InitState(1);
+        EnemyAIProcess[] monsters = Enumerable.Range(0, 200).Select(i => ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/Monster0"),
+            new Vector3(70 + i % 20 * 3, 0, 40 + i / 20 * 3), Quaternion.identity)).GetComponent<EnemyAIProcess>()).ToArray();
+        Host.Frame();
 
-        UnityEngine.Random.InitState(seed);
-        monster.UpperEnd();
+        foreach (EnemyAIProcess monster in monsters)
+        {
+            monster.isDie = true;
+            monster.UpperEnd();
+        }
 
-        Assert.Contains(Scene.Live<MonoBehaviour>(), b => b.GetType() == drop && Vector3.Distance(b.transform.position, monster.transform.position) < 0.1f);
+        MonoBehaviour[] dropped = Scene.Live<MonoBehaviour>().Where(b => b is GetCoinProcess || b is GetItemProcess).ToArray();
+        var drops = monsters.Select(m => dropped.Where(b => Vector3.Distance(b.transform.position, m.transform.position) < 0.1f).ToArray()).ToArray();
+
+        // One roll in four leaves a coin (and a fifth of the last quarter's), two in four an item.
+        Assert.All(drops, d => Assert.True(d.Length <= 1));
+        Assert.InRange(drops.Count(d => d.Any(b => b is GetCoinProcess)), 40, 80);
+        Assert.InRange(drops.Count(d => d.Any(b => b is GetItemProcess)), 80, 120);
     }
 
     [Fact]

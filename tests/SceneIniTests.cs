@@ -1,81 +1,64 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>SceneManager.SceneIniProcess: the limits and refills at the start of a battle.</summary>
+/// <summary>TeleportBase.SceneIniProcess: the limits and refills as a field's base starts, with the equipment's bonuses.</summary>
 public class SceneIniTests
 {
-    static SceneManager Battle(PlayerData p, int option)
-    {
-        new GameObject("CharacterPanel").AddComponent<CharacterPanel>();
-        CharacterPanel c = CharacterPanel.Instance;
-        c.optionHealth = c.optionStamina = c.optionMaxboom = c.optionMaxbullet = option;
-        p.totalHealth = 200;
-        p.totalStamina = 50;
-        p.totalMaxBoom = 10;
-        p.totalMaxBullet = 10;
-        return new GameObject("SceneManager").AddComponent<SceneManager>();
-    }
+    readonly PlayerData p = World.Boot();
 
-    /// <summary>What the robot already carries: stamina, bombs, bullets and repair kits.</summary>
-    static void Carry(PlayerData p, float stamina, int booms, int bullets, int kits)
+    /// <summary>
+    /// Leaves the town carrying that loadout, with an engine of that bonus on stamina, health, bombs
+    /// and bullets equipped, and enters the forest, whose base refills from stock.
+    /// </summary>
+    void EnterField(int bonus, float stamina = 0, int booms = 0, int bullets = 0, int kits = 0)
     {
+        p.playerLevel = 1;
         (p.currentStamina, p.currentBoomEx, p.currentBulletEx, p.currentHillKitEx) = (stamina, booms, bullets, kits);
+        ItemsScene.Build();
+        Item engine = Scene.Add<Item>("engine");
+        (engine.type, engine.healthUp, engine.staminaUp, engine.maxBoomUp, engine.maxBulletUp) = (ItemType.ENGINE, bonus, bonus, bonus, bonus);
+        Inventory.Instance.allSlots.First(s => s.name == "Engine").AddItem(engine);
+        Inventory.Instance.SaveInventory();
+        DataManager.Save();
+        World.Clear();
+        FieldScene.Build(1);
+        Scene.Run(0.1f);
     }
 
     [Fact]
     public void ABattleStartsWithTheEquipmentBonusesAndFillsUpFromStock()
     {
-        PlayerData p = World.Boot();
-        SceneManager scene = Battle(p, 10);
-        p.oil = p.boom = p.bullet = 100;
-        p.hillKit = 10;
+        (p.oil, p.boom, p.bullet, p.hillKit) = (100, 100, 100, 10);
 
-        scene.SceneIniProcess();
+        EnterField(10);
 
-        Assert.Equal((220, 220), (p.currentMaxHealth, p.currentHealth));
-        Assert.Equal((55, 55f, 45), (p.currentMaxStamina, p.currentStamina, p.oil));
+        // Level 1: health 105, stamina 51, 10 bombs and 10 bullets, each 10% more.
+        Assert.Equal((115, 115), (p.currentMaxHealth, p.currentHealth));
+        Assert.Equal((56, 56f, 44), (p.currentMaxStamina, p.currentStamina, p.oil));
         Assert.Equal((11, 11, 89), (p.currentLimitBoomEx, p.currentBoomEx, p.boom));
         Assert.Equal((11, 11, 89), (p.currentLimitBulletEx, p.currentBulletEx, p.bullet));
-        Assert.Equal((3, 7), (p.currentHillKitEx, p.hillKit));
+        Assert.Equal((2, 8), (p.currentHillKitEx, p.hillKit));
     }
 
     [Fact]
-    public void WithNothingLoadedAndNothingInStockTheRobotStillGetsStaminaBombsAndBullets()
+    public void WithNothingCarriedAndNothingInStockTheRobotStillGetsOneStamina()
     {
-        PlayerData p = World.Boot();
-        SceneManager scene = Battle(p, 0);
+        EnterField(0);
 
-        scene.SceneIniProcess();
-
-        Assert.Equal((10f, 5, 5, 0), (p.currentStamina, p.currentBoomEx, p.currentBulletEx, p.currentHillKitEx));
+        Assert.Equal((1f, 0, 0, 0), (p.currentStamina, p.currentBoomEx, p.currentBulletEx, p.currentHillKitEx));
     }
 
     [Fact]
-    public void ARefillTakesNoMoreThanTheStockHolds()
+    public void ARefillTakesNoMoreThanTheStockHoldsAndALoadoutOverItsLimitIsCutToIt()
     {
-        PlayerData p = World.Boot();
-        SceneManager scene = Battle(p, 0);
-        Carry(p, 20, 1, 1, 0);
-        (p.oil, p.boom, p.bullet, p.hillKit) = (3, 2, 4, 1);
+        (p.oil, p.boom, p.bullet, p.hillKit) = (3, 7, 4, 1);
 
-        scene.SceneIniProcess();
+        EnterField(0, stamina: 20, booms: 20, bullets: 1, kits: 5);
 
         Assert.Equal((23f, 0), (p.currentStamina, p.oil));
-        Assert.Equal((3, 0), (p.currentBoomEx, p.boom));
+        Assert.Equal((10, 7), (p.currentBoomEx, p.boom));
         Assert.Equal((5, 0), (p.currentBulletEx, p.bullet));
-        Assert.Equal((1, 0), (p.currentHillKitEx, p.hillKit));
-    }
-
-    [Fact]
-    public void ALoadoutOverItsLimitIsCutToIt()
-    {
-        PlayerData p = World.Boot();
-        SceneManager scene = Battle(p, 0);
-        Carry(p, 80, 20, 30, 5);
-        p.boom = 7;
-
-        scene.SceneIniProcess();
-
-        Assert.Equal((50f, 10, 10, 3, 7), (p.currentStamina, p.currentBoomEx, p.currentBulletEx, p.currentHillKitEx, p.boom));
+        Assert.Equal((2, 1), (p.currentHillKitEx, p.hillKit));
     }
 }

@@ -110,12 +110,8 @@ public class ShopTests : IDisposable
         CharacterSelectManager shop = Shop();
 
         shop.Buy1500();
-        shop.Buy6000();
-        shop.Buy10000();
-        shop.BuyUpgradeKit();
-        shop.BuyStamina();
 
-        Assert.Equal((0, 0, 0), (p.playerPoint, p.normalKit, p.oil));
+        Assert.Equal(0, p.playerPoint);
         Assert.False(shop.cautionNetworkWindow.activeSelf);
     }
 

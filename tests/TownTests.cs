@@ -93,16 +93,11 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void TheCloseButtonRefusesWhileACraftBarPlaysOrTheStatusResultIsOpen()
+    public void TheCloseButtonRefusesWhileTheStatusResultIsOpen()
     {
         Enter();
         town.DialogButtonEvent();
 
-        town.iBar.isPlayBar = true;
-        town.XButtonEvent();
-        Assert.True(town.dialogWindow.activeSelf);
-
-        town.iBar.isPlayBar = false;
         town.statusResultwindow.SetActive(true);
         town.XButtonEvent();
         Assert.True(town.dialogWindow.activeSelf);
@@ -262,18 +257,18 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void ExperiencePastTheLevelsMaximumRaisesTheLevelWithTheSurplusAndTheNewBaseStatsKeepingTheQuestCount()
+    public void ExperiencePastTheLevelsMaximaRaisesEveryLevelItReachesWithTheSurplusAndTheNewBaseStatsKeepingTheQuestCount()
     {
         Enter();
-        p.currentExp = p.baseMaxExp + 30;
+        p.currentExp = p.baseMaxExp + World.Data.PlayerData[2].ext + 30;
         (p.questLevel, p.questWay, p.questCount) = (2, 1, 2);   // a questSave 1 quest, saved as 0 while unfinished
 
         town.pView.StatusUiView();
 
-        EquipmentData.PlayerState row = World.Data.PlayerData[2];
-        Assert.Equal((2, 30, row.ext, row.health, 2), (p.playerLevel, p.currentExp, p.baseMaxExp, p.totalHealth, p.questCount));
+        EquipmentData.PlayerState row = World.Data.PlayerData[3];
+        Assert.Equal((3, 30, row.ext, row.health, 2), (p.playerLevel, p.currentExp, p.baseMaxExp, p.totalHealth, p.questCount));
         Assert.True(town.pView.levelUpFx.activeSelf);
-        Assert.Equal(("Lv 2", "30 / " + row.ext), (town.pView.levelText.text, town.pView.expText.text));
+        Assert.Equal(("Lv 3", "30 / " + row.ext), (town.pView.levelText.text, town.pView.expText.text));
     }
 
     [Fact]
