@@ -1,14 +1,15 @@
-// The battle lobby (scene 39, "BattleRobby") with PhotonInit and the robots, reached by the town's
-// battle button, and BattleField with BattleManager, the HUDs, the waiting-phase bosses, Dondon and
-// the drops, as the scenes hold them; the robot, boss, projectile and drop prefabs are handed in. A
-// loader kept across loads builds each scene when the game loads it (and hands in the other
-// client's robot once the room holds two), and prints when a panel's alpha shows or hides it.
-// Words: room:NAME (another player opens a room, the list shows it), join:NAME (a click on its
-// row), arrive (a rival joins the room, as the server delivers it), rival:EVENT (an event of the
-// rival robot's clip), rpc:NAME[:N] (an RPC the rival's client sends its robot), leave (the rival
-// leaves), event:NAME:EVENT (an event of NAME's clip, e.g. event:Monster:EnemyDie), move:X:Z (the
-// joystick held that way for a second), hit:NAME (NAME's EnemyDamage takes the player's weapon
-// damage: the game's hits reach only a NetBossProcess, so none reaches Dondon).
+// The battle lobby (scene 39, "BattleRobby") with PhotonInit and the robots, reached from the town
+// (TownScene with its inventory) by Joseph's battle button, and BattleField with BattleManager, the
+// HUDs, the waiting-phase bosses, Dondon and the drops, as the scenes hold them; the robot, boss,
+// projectile and drop prefabs are handed in. A loader kept across loads builds each scene when the
+// game loads it (and hands in the other client's robot once the room holds two), and prints when a
+// panel's alpha shows or hides it. Words beside the town's: room:NAME (another player opens a room,
+// the list shows it), join:NAME (a click on its row), arrive (a rival joins the room, as the server
+// delivers it), rivalmove:X:Z[:STATE] (the rival robot's state as its client writes it: at X,Z,
+// facing that way, in STATE, Run if none), rival:EVENT (an event of the rival robot's clip),
+// rpc:NAME[:N] (an RPC the rival's client sends its robot), leave (the rival leaves),
+// event:NAME:EVENT (an event of NAME's clip, e.g. event:Dondon:UpperEnd), move:X:Z (the joystick
+// held that way for a second); an animation event's name goes to the objects whose clip sends it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,28 +22,43 @@ public static class BattleScene
     public static PhotonPlayer rival;
     public static GameObject rivalRobot;
     static GameObject cbt, fx, coin, ruby;
+    // Which clips send each animation event: the robots' (named after their states), the bosses' and Dondon's.
+    static readonly Dictionary<string, string> Events = new Dictionary<string, string>
+    {
+        { "GetWeaponDamage", "Attack01 Attack02 Attack03" }, { "ShootBullet", "Shoot" }, { "AttackBDamageProcess", "Boom" },
+        { "AttackSpinDamageProcess", "DashSpin" }, { "AttackSDamageProcess", "Special" },
+        { "EnemySightProcessAttackSpeedBigBoomb", "Special" }, { "EnemySightProcessAttackSpeedOptionSpawn", "Special" },
+        { "EnemySightProcessAttackHeavyBigBoomb", "Special" }, { "EnemySightProcessAttackHeavyJump", "Special" },
+        { "EnemySightProcessAttackEliteDummyBoomb", "Special" }, { "EnemySightProcessAttackEliteMisiles", "Special" },
+        { "EnemySightProcessAttackEliteSpin", "Special" },
+        { "PlayerSightProcessAttack", "Attack01 Attack02" }, { "PlayerSightProcessGroundAttack", "Attack03" },
+        { "EnemyDie", "NetDie" }, { "UpperEnd", "Airhit" },
+    };
 
     public static void Build()
     {
+        TownScene.Build();
+        ItemsScene.Build();
         Prefabs();
         UnityEngine.Object.DontDestroyOnLoad(Scene.Object("SceneLoader").AddComponent<SceneLoader>());
-        // The player comes from the town: its start fills health and loadout, and its battle button
-        // resets the battle state, saves and loads the lobby.
-        Scene.Add<CharacterPanel>("CharacterPanel");
-        Scene.Add<Inventory>("Inventory");
-        GameObject town = Scene.Object("ButtonManager");
-        town.SetActive(false);
-        ButtonManager buttons = town.AddComponent<ButtonManager>();
-        buttons.pView = Scene.Add<PlayerStatusUIView>("PlayerStatusUIView", town);
-        Scene.Fill(buttons);
-        buttons.SceneIniProcess();
-        buttons.BattleButtonEvent();
+        foreach (var e in Events) Scene.EventClips[e.Key] = e.Value;
         Scene.Words["room"] = name => rival = PhotonNetwork.SimulateRoom(name, 2, "Rival");
         Scene.Words["join"] = name => Scene.Live<NetRoomData>().First(r => r.roomName == name).GetComponent<Button>().onClick.Invoke();
         Scene.Words["arrive"] = _ => rival = PhotonNetwork.SimulatePlayerJoin("Rival");
         Scene.Words["leave"] = _ => PhotonNetwork.SimulatePlayerLeave(rival);
-        Scene.Words["rival"] = clipEvent => Scene.Send(rivalRobot, clipEvent);
-        Scene.Words["event"] = word => Scene.Send(GameObject.Find(word.Split(':')[0]), word.Split(':')[1]);
+        Scene.Words["rivalmove"] = word =>
+        {
+            string[] parts = word.Split(':');
+            Vector3 to = new Vector3(float.Parse(parts[0], CultureInfo.InvariantCulture), 0, float.Parse(parts[1], CultureInfo.InvariantCulture));
+            Vector3 way = to - rivalRobot.transform.position;
+            AniState state = parts.Length > 2 ? (AniState)Enum.Parse(typeof(AniState), parts[2]) : AniState.Run;
+            PhotonNetwork.SimulateSerialize(rivalRobot.GetComponent<PhotonView>(), to, way == Vector3.zero ? rivalRobot.transform.rotation : Quaternion.LookRotation(way), (int)state);
+            Scene.Run(0.5f);
+            AniState plays = rivalRobot.GetComponent<NetPlayerBase>().aniState;
+            Console.WriteLine($"  Rival's robot: at ({rivalRobot.transform.position.x:0.#}, {rivalRobot.transform.position.z:0.#}), {(rivalRobot.GetComponent<Animation>().IsPlaying(plays.ToString()) ? "playing " + plays : "still")}");
+        };
+        Scene.Words["rival"] = clipEvent => Scene.Event(clipEvent, rivalRobot);
+        Scene.Words["event"] = word => Scene.Event(word.Split(':')[1], GameObject.Find(word.Split(':')[0]));
         Scene.Words["rpc"] = rpc => PhotonNetwork.SimulateRPC(rivalRobot.GetComponent<PhotonView>(), rpc.Split(':')[0],
             rpc.Split(':').Skip(1).Select(n => (object)int.Parse(n)).ToArray());
         Scene.Words["move"] = xz =>
@@ -52,8 +68,6 @@ public static class BattleScene
             Scene.Run(1f);
             me._moveDir = Vector3.zero;
         };
-        Scene.Words["hit"] = name => Scene.Send(GameObject.Find(name), "EnemyDamage",
-            Scene.Live<NetPlayerData>().First(d => d.photonView.isMine).WeaponBaseDamageAmount());
     }
 
     static GameObject At(string name, float x, float z, GameObject parent = null, float turn = 0)
@@ -67,7 +81,7 @@ public static class BattleScene
     public static GameObject Lobby()
     {
         Scene.Add<CharacterPanel>("CharacterPanel");
-        Scene.Add<Inventory>("Inventory");
+        Inventory inventory = Scene.Add<Inventory>("Inventory");
         PhotonInit init = Scene.Add<PhotonInit>("PhotonInit", set: p =>
         {
             p.roomItem = Scene.Prefab("RoomItem", g => { g.tag = "Room_Item"; g.AddComponent<Button>(); Scene.Fill(g.AddComponent<NetRoomData>()); });
@@ -77,6 +91,10 @@ public static class BattleScene
             p.startPoint = Scene.Object("StartPoint").transform;
             p.robots = new[] { "Proto", "Speed", "Heavy", "Bomber" }.Select(n => Scene.Object(n, p.startPoint.gameObject)).ToArray();
         }, arrays: 18);
+        // The state window holds the town's inventory and equipment slots.
+        GameObject bag = Scene.Object("InventoryBase", init.stateWindow), equipment = Scene.Object("EquipmentBase", init.stateWindow);
+        inventory.allSlots = Enumerable.Range(0, 8).Select(i => ItemsScene.NewSlot("Slot" + i, bag, ItemType.GENERIC))
+            .Concat(new[] { ItemType.SWORD, ItemType.CANNON, ItemType.ENGINE, ItemType.GEAR, ItemType.SYLINDER }.Select(t => ItemsScene.NewSlot(t.ToString(), equipment, t))).ToArray();
         foreach (GameObject window in new[] { init.finishWindow, init.cuationWindow, init.stateWindow })
             window.SetActive(false);
         for (int i = 0; i < init.robots.Length; i++)
@@ -191,6 +209,7 @@ public static class BattleScene
         {
             g.tag = "Player";
             g.AddComponent<PhotonView>();
+            g.AddComponent<BoxCollider>();
             Scene.Object("NetHudCanvas", g);
             NetPlayerBase b = g.AddComponent<NetPlayerBase>();
             b._ani = g.AddComponent<Animation>();
@@ -211,7 +230,7 @@ public static class BattleScene
             d.cbtPrefab = cbt;
             Scene.Fill(d, 4);
             Scene.Fill(g.AddComponent<WeaponManager>(), 7);
-            g.AddComponent<PlayerNetworkMover>();
+            g.GetComponent<PhotonView>().ObservedComponents.Add(g.AddComponent<PlayerNetworkMover>());
         });
     }
 
@@ -257,7 +276,8 @@ public static class BattleScene
 
 /// <summary>
 /// The host's scene loading: builds the battle scene the game loads, hands in the other client's
-/// robot once the room holds two and the message queue runs, and prints when a panel's alpha shows
+/// robot once the room holds two and the message queue runs, delivers the trigger messages of
+/// colliders that come to touch (a bullet reaching a robot), and prints when a panel's alpha shows
 /// or hides it.
 /// </summary>
 class SceneLoader : MonoBehaviour
@@ -265,6 +285,7 @@ class SceneLoader : MonoBehaviour
     /// <summary>An object of the scene built last; a scene load takes it away.</summary>
     public GameObject built;
     readonly Dictionary<CanvasGroup, bool> shown = new Dictionary<CanvasGroup, bool>();
+    HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
     void Update()
     {
@@ -279,6 +300,21 @@ class SceneLoader : MonoBehaviour
         if (built && built.name == "BattleManager" && BattleScene.rival != null && !BattleScene.rivalRobot && PhotonNetwork.room != null
             && PhotonNetwork.room.playerCount == 2 && PhotonNetwork.isMessageQueueRunning)
             BattleScene.Rival();
+        // Colliders touch where their unit boxes, scaled, overlap on the ground.
+        Collider[] all = Scene.Live<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
+        var now = new HashSet<(Collider, Collider)>();
+        for (int i = 0; i < all.Length; i++)
+            for (int j = i + 1; j < all.Length; j++)
+            {
+                Vector3 d = all[i].transform.position - all[j].transform.position, size = all[i].transform.localScale + all[j].transform.localScale;
+                if (Math.Abs(d.x) * 2 < size.x && Math.Abs(d.z) * 2 < size.z) now.Add((all[i], all[j]));
+            }
+        foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
+        {
+            Scene.Send(a.gameObject, "OnTriggerEnter", b);
+            Scene.Send(b.gameObject, "OnTriggerEnter", a);
+        }
+        touching = now;
         foreach (CanvasGroup group in Scene.Live<CanvasGroup>())
         {
             bool visible = group.alpha > 0;

@@ -19,6 +19,7 @@ public class BattleTests : IDisposable
         p.totalHealth = p.baseHealth = 100;
         p.totalAttack = 10;
         p.totalMaxBoom = p.totalMaxBullet = p.boom = p.bullet = 5;
+        DataManager.Save();
     }
 
     public void Dispose()
@@ -31,11 +32,21 @@ public class BattleTests : IDisposable
         PhotonNetwork.Disconnect();
     }
 
-    static PhotonInit Lobby()
+    /// <summary>The town's Start, the player's acts there, then Joseph's battle button: the lobby.</summary>
+    static PhotonInit Lobby(params string[] inTown)
     {
         BattleScene.Build();
-        Scene.Run(0.1f);
+        // The robot appears in the town after its teleport.
+        Scene.Run(2f);
+        foreach (string word in inTown.Concat(new[] { "enter:Joseph", "DialogButtonEvent", "BattleButtonEvent" }))
+            Scene.Act(word);
         return Scene.Live<PhotonInit>().Single();
+    }
+
+    /// <summary>The lobby, with a sword and a cannon found and equipped in the town.</summary>
+    static PhotonInit ArmedLobby()
+    {
+        return Lobby("drop:sword", "drop:cannon", "EquipButtonEvent", "swap:Slot0:Weapon", "swap:Slot1:Cannon", "XButtonEvent");
     }
 
     /// <summary>Creates a room from the lobby; BattleField then holds the player's robot alone.</summary>
@@ -44,16 +55,6 @@ public class BattleTests : IDisposable
         lobby.OnClickCreateRoom();
         Scene.Run(0.1f);
         return Scene.Live<NetPlayerData>().Single();
-    }
-
-    /// <summary>The equipment's options the battle's attacks need.</summary>
-    static void Armed()
-    {
-        CharacterPanel c = CharacterPanel.Instance;
-        c.OptionMinAttack = c.OptionLongMinAttack = 1;
-        c.OptionMaxAttack = c.OptionLongMaxAttack = 2;
-        c.OptionLongSkillNum = 7;
-        c.currentSpeed = 10;
     }
 
     static string Label(string name)
@@ -70,7 +71,8 @@ public class BattleTests : IDisposable
     [Fact]
     public void TheLobbyConnectsListsOpenRoomsAndJoiningOneSavesTheBattleNumbersAndStartsTheDuel()
     {
-        (p.robotSelect, p.meleeName, p.cannonName) = (2, "Blade", "Cannon");
+        p.robotSelect = 2;
+        DataManager.Save();
         PhotonInit lobby = Lobby();
         Assert.Equal("en 68", lobby.networkConnect.text);
 
@@ -85,10 +87,9 @@ public class BattleTests : IDisposable
         Assert.Equal((2, "Rival"), (Scene.Live<NetPlayerData>().Count(), Label("Link_OtherName")));
         Assert.Null(GameObject.Find("standbyWindow"));
         Assert.Null(GameObject.Find("NetBossMansterManager"));
-        // The chosen robot stands at the second spawn point with the saved stats and its equipment.
+        // The chosen robot stands at the second spawn point with the saved stats.
         NetPlayerData me = Scene.Live<NetPlayerData>().Single(d => d.photonView.isMine);
-        Assert.Equal(("NetworkHeavy(Clone)", new Vector3(0, 0, 3), 10), (me.name, me.transform.position, me.netTotalAttack));
-        Assert.Equal(("Blade(Clone)", "Cannon(Clone)"), (me.weaponPos.GetChild(0).name, me.cannonPos.GetChild(0).name));
+        Assert.Equal(("NetworkHeavy(Clone)", new Vector3(0, 0, 3), p.totalAttack), (me.name, me.transform.position, me.netTotalAttack));
     }
 
     [Fact]
@@ -134,41 +135,49 @@ public class BattleTests : IDisposable
     [Fact]
     public void AloneInTheRoomABossComesAfterTheCountdownTheRobotActsAndTheHudShowsHitsCooldownAndAmmo()
     {
-        PhotonInit lobby = Lobby();
-        Armed();
-        NetPlayerData me = Waiting(lobby);
+        NetPlayerData me = Waiting(ArmedLobby());
+        // The robot carries the equipment saved in the town: its names and stats.
+        Slot[] equipped = Inventory.Instance.allSlots.Where(s => s.canContain != ItemType.GENERIC && !s.IsEmpty).ToArray();
+        Assert.Equal(new[] { ItemType.SWORD, ItemType.CANNON }, equipped.Select(s => s.CurrentItem.type));
+        Item sword = equipped[0].CurrentItem, cannon = equipped[1].CurrentItem;
+        Assert.Equal((sword.selectItem + "(Clone)", cannon.selectItem + "(Clone)"), (me.weaponPos.GetChild(0).name, me.cannonPos.GetChild(0).name));
+        Assert.Equal((sword.minAttack, cannon.minAttack, 7), (me.netPOptionMinAttack, me.netPOptionLongMinAttack, me.netPOptionLongSkillNum));
         NetMonsterView hud = Scene.Live<NetMonsterView>().Single();
         Assert.Null(GameObject.Find("Monster"));
 
-        Scene.Send(Boss().gameObject, "PlayerSightProcessAttack");
+        NetBossProcess boss = Boss();
+        int health = p.currentHealth;
+        Scene.Send(boss.gameObject, "PlayerSightProcessAttack");
         Scene.Run(0.1f);
-        Assert.InRange(p.currentHealth, 91, 92);
+        Assert.InRange(health - p.currentHealth, 8, 9);
         Assert.Equal(p.currentHealth.ToString(), hud.uiText[0].text);
 
         Scene.Click("DashButton");
         Scene.Run(0.3f);
         Assert.InRange(hud.gauges[2].fillAmount, 0.05f, 0.15f);
         Scene.Click("ShootButton");
-        Scene.Click("ShootBullet");
+        Scene.Event("ShootBullet");
         Assert.Equal("4", hud.uiText[5].text);
         Assert.Single(Scene.Live<NetBulletMove>());
 
+        // A second at the speed the town's level and equipment give.
         Scene.Act("move:1:0");
-        Assert.InRange(me.transform.position.x, 9, 11);
+        Assert.InRange(me.transform.position.x, me.netPcurrentSpeed - 1, me.netPcurrentSpeed + 1);
     }
 
     [Fact]
     public void ABossDiesToThePlayersHitsDropsPickupsThatPayWithThePopupAndTheNextOneComes()
     {
+        PhotonInit lobby = Lobby();
         p.totalAttack = 5000;
-        Waiting(Lobby());
+        Waiting(lobby);
         NetBossProcess boss = Boss();
         Scene.Click("AttackButton");
-        Scene.Click("GetWeaponDamage");
+        Scene.Event("GetWeaponDamage");
         Scene.Run(0.1f);
         Assert.True(boss.isDie);
 
-        Scene.Send(boss.gameObject, "EnemyDie");
+        Scene.Event("EnemyDie", boss.gameObject);
         Scene.Run(0.1f);
         NetItemProcess[] drops = Scene.Live<NetItemProcess>().ToArray();
         Assert.Equal(4, drops.Length);
@@ -202,24 +211,6 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void DondonDropsACoinOnEveryHitAndARubyWhenItDies()
-    {
-        Waiting(Lobby());
-        NetDondonProcess dondon = Scene.Live<NetDondonProcess>().Single();
-        Scene.Run(0.1f);
-        // A hit of 10 takes 20 health (EnemyHudView takes it off once more).
-        dondon.health = 30;
-        Scene.Act("hit:Dondon");
-        Assert.Single(Scene.Live<NetItemProcess>(), i => i.coin);
-
-        Scene.Act("hit:Dondon");
-        Scene.Act("event:Dondon:UpperEnd");
-        Assert.Equal(2, Scene.Live<NetItemProcess>().Count(i => i.coin));
-        Assert.Single(Scene.Live<NetItemProcess>(), i => i.ruby);
-        Assert.False(dondon.dondonRoot.activeSelf);
-    }
-
-    [Fact]
     public void TheDuelStartsWhenARivalArrivesItsHitsLowerHealthAndTheLoserSeesDefeatAndPaysALoss()
     {
         PhotonInit lobby = Lobby();
@@ -229,6 +220,19 @@ public class BattleTests : IDisposable
         Scene.Act("arrive");
         Assert.Equal(("Rival", "2000 / 2000", 1f), (Label("Link_OtherName"), Label("Link_OtherHealthText"), me.Cgroup.alpha));
         Assert.Null(GameObject.Find("standbyWindow"));
+
+        // The rival's client writes its robot's moves: here it runs, then swings; its clip's event hits only then.
+        Scene.Act("rivalmove:1:2");
+        GameObject rival = BattleScene.rivalRobot;
+        Assert.Equal((1f, 2f, true), (rival.transform.position.x, rival.transform.position.z, rival.GetComponent<Animation>().IsPlaying("Run")));
+        int full = me.netCurrentHealth;
+        Scene.Act("rival:GetWeaponDamage");
+        Assert.Equal(full, me.netCurrentHealth);
+        Scene.Act("rivalmove:1:2:Attack01");
+        Scene.Act("rival:GetWeaponDamage");
+        // 150 less the defence of 6 (the town's level 1), or a critical's 450.
+        Assert.Contains(full - me.netCurrentHealth, new[] { 148, 450 });
+        Assert.Equal(me.netCurrentHealth + " / " + full, Label("Link_MyHealthText"));
 
         // The dash shows its effect and empties the gauge, which refills; the raised shield shows.
         NetPlayerBase robot = me.GetComponent<NetPlayerBase>();
@@ -241,12 +245,11 @@ public class BattleTests : IDisposable
         Assert.Equal((false, true), (robot._dashFx.activeSelf, robot._shieldRoot.activeSelf));
         robot.DefenceButton();
 
-        int full = me.netCurrentHealth;
-        Scene.Act("rival:GetWeaponDamage");
-        Assert.Contains(full - me.netCurrentHealth, new[] { 150, 450 });
-        Assert.Equal(me.netCurrentHealth + " / " + full, Label("Link_MyHealthText"));
-
+        // The rival comes up to the dashed robot and swings.
         me.netCurrentHealth = 1;
+        string near = FormattableString.Invariant($"{me.transform.position.x}:{me.transform.position.z + 1}");
+        Scene.Act("rivalmove:" + near);
+        Scene.Act("rivalmove:" + near + ":Attack02");
         Scene.Act("rival:GetWeaponDamage");
         Assert.Equal(("en 21", 1f), (Label("Link_resultText"), me.resultWindow.GetComponent<CanvasGroup>().alpha));
         Scene.Run(2);
@@ -325,18 +328,18 @@ public class BattleTests : IDisposable
     public void TheSpeedRobotsBlastAndItsDronesMissilesHitTheBoss()
     {
         p.robotSelect = 1;
-        PhotonInit lobby = Lobby();
-        Armed();
-        NetPlayerData me = Waiting(lobby);
+        DataManager.Save();
+        NetPlayerData me = Waiting(ArmedLobby());
         NetBossProcess boss = Boss();
         boss.LevelSelect(0);
         int was = boss.health;
-        Scene.Click("EnemySightProcessAttackSpeedBigBoomb");
+        Scene.Click("SpecialButton");
+        Scene.Event("EnemySightProcessAttackSpeedBigBoomb");
         Scene.Run(0.3f);
         Assert.True(boss.health < was);
         Assert.Equal("x2", Label("Link_MyBoombEx"));
 
-        Scene.Click("EnemySightProcessAttackSpeedOptionSpawn");
+        Scene.Event("EnemySightProcessAttackSpeedOptionSpawn");
         Scene.Run(3.1f);
         NetHeavyMisile misile = Scene.Live<NetHeavyMisile>().First();
         Assert.Equal(me.ownerId, misile.myId);

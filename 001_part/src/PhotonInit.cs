@@ -60,6 +60,8 @@ public class PhotonInit : MonoBehaviour
 		// LoadBattleField pauses the queue before switching scenes. Without re-enabling it here,
 		// no Photon callbacks would be dispatched in this scene.
 		PhotonNetwork.isMessageQueueRunning = true;
+		// The saved equipment, as the town and the field load it (CalcState ends in SetStateProcess).
+		Inventory.Instance.LoadInventory();
 
 		// Rewards are applied before RoomListProcess and UiView run, so those show the updated
 		// values.

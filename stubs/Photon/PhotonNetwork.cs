@@ -2,9 +2,10 @@
 // not rebuilt: one client in this process and a local list of rooms. Each answer of the server
 // waits in the message queue while isMessageQueueRunning is false and is otherwise handled at
 // once: it sets the client's state and sends its callback by name (OnJoinedLobby, OnJoinedRoom,
-// OnPhotonRandomJoinFailed, OnLeftRoom, ...) to every active MonoBehaviour, as PUN does.
+// OnPhotonRandomJoinFailed, OnLeftRoom, ...) to every active MonoBehaviour, as PUN does; only the
+// callbacks the game receives are sent. A refused create or join carries no code or message.
 // There is no second client: a test delivers another player's room, arrival, networked objects,
-// departure or RPC with the Simulate* methods, as the server would.
+// departure, RPC or serialized state with the Simulate* methods, as the server would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +19,9 @@ public static class PhotonNetwork
     static readonly Queue<Action> incoming = new Queue<Action>();
     static readonly List<(GameObject go, PhotonPlayer owner)> instantiated = new List<(GameObject, PhotonPlayer)>();
     static bool queueRunning = true, dispatching;
+
+    /// <summary>How many times a second the owner's views write their state.</summary>
+    internal const int sendRateOnSerialize = 10;
 
     public static ClientState connectionStateDetailed { get; private set; } = ClientState.PeerCreated;
     public static bool connected
@@ -61,7 +65,6 @@ public static class PhotonNetwork
         Exit();
         connectionStateDetailed = ClientState.Disconnected;
         if (wasInRoom) Receive(() => Send("OnLeftRoom"));
-        Receive(() => Send("OnDisconnectedFromPhoton"));
     }
 
     /// <summary>The rooms the lobby lists: the open, visible ones.</summary>
@@ -77,11 +80,10 @@ public static class PhotonNetwork
         RoomOptions options = roomOptions ?? new RoomOptions();
         Receive(() =>
         {
-            if (rooms.Any(r => r.name == roomName)) { Failed("OnPhotonCreateRoomFailed", 32766, "A game with this name exists already"); return; }
+            if (rooms.Any(r => r.name == roomName)) { Failed("OnPhotonCreateRoomFailed"); return; }
             var created = new RoomInfo(roomName, options);
             rooms.Add(created);
             Enter(created);
-            Send("OnCreatedRoom");
             Send("OnJoinedRoom");
         });
     }
@@ -92,9 +94,7 @@ public static class PhotonNetwork
         Receive(() =>
         {
             RoomInfo r = rooms.FirstOrDefault(x => x.name == roomName);
-            if (r == null) Failed("OnPhotonJoinRoomFailed", 32758, "Game does not exist");
-            else if (!r.open) Failed("OnPhotonJoinRoomFailed", 32764, "Game closed");
-            else if (r.IsFull) Failed("OnPhotonJoinRoomFailed", 32765, "Game full");
+            if (r == null || !r.open || r.IsFull) Failed(null);
             else { Enter(r); Send("OnJoinedRoom"); }
         });
     }
@@ -106,7 +106,7 @@ public static class PhotonNetwork
         Receive(() =>
         {
             RoomInfo r = rooms.FirstOrDefault(x => x.open && x.visible && !x.IsFull);
-            if (r == null) Failed("OnPhotonRandomJoinFailed", 32760, "No match found");
+            if (r == null) Failed("OnPhotonRandomJoinFailed");
             else { Enter(r); Send("OnJoinedRoom"); }
         });
     }
@@ -203,6 +203,12 @@ public static class PhotonNetwork
         Receive(() => view.Execute(methodName, parameters));
     }
 
+    /// <summary>A test's stand-in for the state another client's copy of this view wrote, as the server delivers it.</summary>
+    public static void SimulateSerialize(PhotonView view, params object[] data)
+    {
+        Receive(() => { if (view) view.Serialize(new PhotonStream(false, data)); });
+    }
+
     static bool InLobby(string operation)
     {
         if (connectionStateDetailed == ClientState.JoinedLobby) return true;
@@ -217,10 +223,11 @@ public static class PhotonNetwork
         Send("OnReceivedRoomListUpdate");
     }
 
-    static void Failed(string callback, short code, string message)
+    // A refused operation leaves the client in the lobby; the callback, if the game receives one, carries nothing.
+    static void Failed(string callback)
     {
         connectionStateDetailed = ClientState.JoinedLobby;
-        Send(callback, new object[] { code, message });
+        if (callback != null) Send(callback);
     }
 
     static void Enter(RoomInfo r)

@@ -1,7 +1,9 @@
 // Stand-in for Photon PUN 1's networked-object parts (PhotonView, PhotonTargets, the PunRPC
 // attribute, Photon.MonoBehaviour, PhotonStream, PhotonMessageInfo). An RPC to All or AllBuffered
 // runs its [PunRPC] method on this view's GameObject at once, as PUN runs the local copy; Others
-// and OthersBuffered reach nobody, as there is no second client.
+// and OthersBuffered reach nobody, as there is no second client. At the send rate the owner's view
+// has its observed scripts write their state (OnPhotonSerializeView with a writing stream) for the
+// other clients' copies (none here); a copy of another client's object reads what that client wrote.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +19,9 @@ public class PhotonView : UnityEngine.MonoBehaviour
 {
     /// <summary>The owning player's ID; 0 for an object of the scene, which the master client owns.</summary>
     public int ownerId;
+    /// <summary>The scripts whose OnPhotonSerializeView sends (the owner) or takes (a copy) the object's state, as the inspector lists them.</summary>
+    public List<Component> ObservedComponents = new List<Component>();
+    float nextSerialize;
 
     public bool isMine
     {
@@ -27,6 +32,24 @@ public class PhotonView : UnityEngine.MonoBehaviour
     {
         if (!PhotonNetwork.connected) { Debug.Log("RPC " + methodName + ": not connected"); return; }
         if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered) Execute(methodName, parameters);
+    }
+
+    // The owner's copy writes its state at the send rate; the server hands it to the other clients.
+    void LateUpdate()
+    {
+        if (!isMine || PhotonNetwork.room == null || Time.time < nextSerialize) return;
+        nextSerialize = Time.time + 1f / PhotonNetwork.sendRateOnSerialize;
+        Serialize(new PhotonStream(true, null));
+    }
+
+    /// <summary>Hands the stream to each observed script's OnPhotonSerializeView, in order.</summary>
+    internal void Serialize(PhotonStream stream)
+    {
+        foreach (Component c in ObservedComponents)
+        {
+            MethodInfo m = c ? c.GetType().GetMethod("OnPhotonSerializeView", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            if (m != null) ((UnityEngine.MonoBehaviour)c).Run(m, new object[] { stream, new PhotonMessageInfo() });
+        }
     }
 
     /// <summary>Runs the [PunRPC] method of that name that takes these arguments, public or

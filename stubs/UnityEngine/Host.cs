@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop: the entry the host (the example or a test) calls,
-// Host.Frame, advances the clock and runs a frame of messages (Start, Update, navigation agents,
+// Host.Frame, advances the clock and runs a frame of messages (Start, FixedUpdate, Update, navigation agents,
 // coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested quit,
 // and loads a requested scene. Host.Click is the host's click for the next OnGUI pass, Host.Drawn
 // what the last pass drew.
@@ -35,6 +35,7 @@ namespace UnityEngine
             UnityEngine.SceneManagement.SceneManager.LoadPending();
             foreach (MonoBehaviour b in Running())
                 if (!b.started && b.running) { b.started = true; b.Call("Start"); }
+            foreach (MonoBehaviour b in Running()) if (b.running && b.started) b.Call("FixedUpdate");
             foreach (MonoBehaviour b in Running()) if (b.running && b.started) b.Call("Update");
             foreach (NavMeshAgent a in LiveComponents().OfType<NavMeshAgent>()) a.Step(Time.deltaTime);
             foreach (MonoBehaviour b in Running())
