@@ -48,18 +48,19 @@ public static class BattleScene
         Scene.Words["leave"] = _ => PhotonNetwork.SimulatePlayerLeave(rival);
         Scene.Words["rivalmove"] = word =>
         {
+            GameObject robot = RivalRobot;
             string[] parts = word.Split(':');
             Vector3 to = new Vector3(float.Parse(parts[0], CultureInfo.InvariantCulture), 0, float.Parse(parts[1], CultureInfo.InvariantCulture));
-            Vector3 way = to - rivalRobot.transform.position;
+            Vector3 way = to - robot.transform.position;
             AniState state = parts.Length > 2 ? (AniState)Enum.Parse(typeof(AniState), parts[2]) : AniState.Run;
-            PhotonNetwork.SimulateSerialize(rivalRobot.GetComponent<PhotonView>(), to, way == Vector3.zero ? rivalRobot.transform.rotation : Quaternion.LookRotation(way), (int)state);
+            PhotonNetwork.SimulateSerialize(robot.GetComponent<PhotonView>(), to, way == Vector3.zero ? robot.transform.rotation : Quaternion.LookRotation(way), (int)state);
             Scene.Run(0.5f);
-            AniState plays = rivalRobot.GetComponent<NetPlayerBase>().aniState;
-            Console.WriteLine($"  Rival's robot: at ({rivalRobot.transform.position.x:0.#}, {rivalRobot.transform.position.z:0.#}), {(rivalRobot.GetComponent<Animation>().IsPlaying(plays.ToString()) ? "playing " + plays : "still")}");
+            bool plays = robot.GetComponent<Animation>().IsPlaying(state.ToString());
+            Console.WriteLine(FormattableString.Invariant($"  Rival's robot: at ({robot.transform.position.x:0.#}, {robot.transform.position.z:0.#}), playing {(plays ? state.ToString() : "-")}"));
         };
-        Scene.Words["rival"] = clipEvent => Scene.Event(clipEvent, rivalRobot);
-        Scene.Words["event"] = word => Scene.Event(word.Split(':')[1], GameObject.Find(word.Split(':')[0]));
-        Scene.Words["rpc"] = rpc => PhotonNetwork.SimulateRPC(rivalRobot.GetComponent<PhotonView>(), rpc.Split(':')[0],
+        Scene.Words["rival"] = clipEvent => Scene.Event(clipEvent, RivalRobot);
+        Scene.Words["event"] = word => Scene.Event(word.Split(':')[1], GameObject.Find(word.Split(':')[0]) ?? throw new ArgumentException("nothing named " + word.Split(':')[0]));
+        Scene.Words["rpc"] = rpc => PhotonNetwork.SimulateRPC(RivalRobot.GetComponent<PhotonView>(), rpc.Split(':')[0],
             rpc.Split(':').Skip(1).Select(n => (object)int.Parse(n)).ToArray());
         Scene.Words["move"] = xz =>
         {
@@ -69,6 +70,8 @@ public static class BattleScene
             me._moveDir = Vector3.zero;
         };
     }
+
+    static GameObject RivalRobot { get { return rivalRobot ? rivalRobot : throw new InvalidOperationException("no rival robot in the room"); } }
 
     static GameObject At(string name, float x, float z, GameObject parent = null, float turn = 0)
     {
