@@ -39,11 +39,10 @@ public static class FieldScene
 
     static PlayerBase Robot { get { return GameObject.FindWithTag("Player").GetComponent<PlayerBase>(); } }
 
-    /// <summary>Field N: 1 forest, 2 winter, 3 desert, 4 volcano.</summary>
-    public static void Build(int field)
+    /// <summary>The robot's acts as words, and the clip table their events go by (the field's and the tutorial's).</summary>
+    internal static void RobotWords()
     {
         foreach (var e in Events) Scene.EventClips[e.Key] = e.Value;
-        Scene.Words[field.ToString()] = _ => { };
         Scene.Words["attack"] = _ => Act(r => r.AttackButton(), "GetWeaponDamage");
         Scene.Words["shoot"] = _ => Act(r => r.ShootButton(), "ShootBullet");
         Scene.Words["bomb"] = _ => Act(r => r.BoomButton(), "AttackBDamageProcess");
@@ -58,6 +57,13 @@ public static class FieldScene
             Scene.Run(1f);
             Robot._moveDir = Vector3.zero;
         };
+    }
+
+    /// <summary>Field N: 1 forest, 2 winter, 3 desert, 4 volcano.</summary>
+    public static void Build(int field)
+    {
+        RobotWords();
+        Scene.Words[field.ToString()] = _ => { };
 
         // The HUD, its die window and the state window with the equipment.
         PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
@@ -184,7 +190,7 @@ public static class FieldScene
         });
     }
 
-    static GameObject Bullet()
+    internal static GameObject Bullet()
     {
         return Scene.Prefab("Field/Bullet", b =>
         {
@@ -194,7 +200,7 @@ public static class FieldScene
         });
     }
 
-    static GameObject Bomb()
+    internal static GameObject Bomb()
     {
         return Scene.Prefab("Field/Bomb", b =>
         {

@@ -23,12 +23,7 @@ public static class ItemsScene
     public static void Build()
     {
         Scene.Words["drop"] = Drop;
-        Scene.Words["swap"] = arg =>
-        {
-            Slot from = Inventory.Instance.allSlots.First(s => s.name == arg.Split(':')[0]), to = Inventory.Instance.allSlots.First(s => s.name == arg.Split(':')[1]);
-            if (!from.gameObject.activeInHierarchy || from.IsEmpty) Console.WriteLine("  nothing to drag there (is the equipment window open?)");
-            else Slot.SwapItems(from, to);
-        };
+        Scene.Words["swap"] = Swap;
 
         GameObject window = Scene.Live<ButtonManager>().FirstOrDefault()?.equipWindow ?? Scene.Object("equipWindow");
         Inventory inventory = Scene.Live<Inventory>().FirstOrDefault() ?? Scene.Add<Inventory>("Inventory");
@@ -41,6 +36,14 @@ public static class ItemsScene
         generator.monsterLowLevel = 1;
         generator.monsterHighLevel = 2;
         foreach (string kind in Drops.Keys) DropPrefab("Drops/" + kind, Drops[kind]);
+    }
+
+    /// <summary>"FROM:TO": drags a slot's items onto another slot (the town's and the tutorial's).</summary>
+    internal static void Swap(string arg)
+    {
+        Slot from = Inventory.Instance.allSlots.First(s => s.name == arg.Split(':')[0]), to = Inventory.Instance.allSlots.First(s => s.name == arg.Split(':')[1]);
+        if (!from.gameObject.activeInHierarchy || from.IsEmpty) Console.WriteLine("  nothing to drag there (is the equipment window open?)");
+        else Slot.SwapItems(from, to);
     }
 
     /// <summary>A drop prefab: its Item, the Setting script that rolls it, and its glow.</summary>

@@ -5,9 +5,10 @@
 // 45-49 Dondon, then again from the search NPC; each counts for its level's questId, the search
 // NPC's by the field's kills and pickups, FieldScene.SearchQuest) and places the
 // accepted one; the quest NPC's dialog is the QuestAdjudge on the "Canvas". Words: "arrive:NAME"
-// walks NAME (the escorted NPC, a carried box, the pig) into its quest's arrive point; in the
-// tutorial "send:NAME:MESSAGE[:VALUE]" sends NAME a hit or an animation event, and "steps" prints
-// TutorialManager's flags.
+// walks NAME (the escorted NPC, a carried box, the pig) into its quest's arrive point; the
+// tutorial takes the field robot's words (FieldScene.RobotWords) and "swap:FROM:TO", and "steps"
+// prints TutorialManager's flags. The quest objects' and the tutorial's clip events go by the clip
+// table, as the field's do.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -33,6 +34,11 @@ public static class QuestScene
             q.joystick = GameObject.Find("Joystick");
             Scene.Fill(q);
         }
+        // The centipede's body plays the clips whose events fire its stones and tail and end it.
+        Scene.EventClips["StoneBulletShoot"] = "Attack";
+        Scene.EventClips["centiTailAttack"] = "Attack02";
+        Scene.EventClips["CentiDieprcess"] = "Die";
+        Scene.EventClips["EnemySightProcessAttack"] = "centiTailAni";
         Scene.Words["arrive"] = name => Scene.Send(Scene.Live<QuestArrivePoint>().First().gameObject, "OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>());
         GameObject at = Scene.Object("QuestGenerator");
         QuestGenerator g = at.AddComponent<QuestGenerator>();
@@ -68,11 +74,15 @@ public static class QuestScene
         if (CharacterPanel.Instance == null) Scene.Add<CharacterPanel>("CharacterPanel");
         if (GameObject.FindWithTag("Player") == null)
         {
+            // The field's robot, its words and the clip table its and the monsters' events go by.
+            FieldScene.RobotWords();
             GameObject robot = Scene.Object("Player", null, "Player");
             robot.AddComponent<CharacterController>();
             Scene.Object("BulletTarget", robot, "BulletTarget");
             PlayerBase pBase = robot.AddComponent<PlayerBase>();
             pBase._ani = robot.AddComponent<Animation>();
+            pBase._bulletPrefab = FieldScene.Bullet();
+            pBase._bigBoomFxPrefab = FieldScene.Bomb();
             Scene.Fill(pBase);
         }
         if (GameObject.FindWithTag("Canvas") == null)
@@ -81,11 +91,12 @@ public static class QuestScene
             foreach (GameObject w in new[] { view.levelUpFx, view.getItemWindow, view.stateWindow, view.questFailureWindow }) w.SetActive(false);
         }
         if (GameObject.Find("SceneManager") == null) Scene.Add<MonsterItemGenerator>("SceneManager");
-        if (GameObject.Find("BossCamRotate") == null) Scene.Object("BossCamRotate");
+        // The camera rig: the bombs shake CameraRotate, the bosses turn BossCamRotate.
+        if (GameObject.Find("CameraRotate") == null) Scene.Object("BossCamRotate", Scene.Object("CameraRotate")).transform.parent.gameObject.AddComponent<Animation>();
         if (GameObject.Find("TelePortBaseRoot") == null)
         {
-            // The field's teleport base, asleep: the quest objects and monsters only read its trigger and isEnter.
-            GameObject tp = Scene.Object("TelePortBaseRoot");
+            // The field's teleport base, asleep and away from the robot: the quest objects and monsters only read its trigger and isEnter.
+            GameObject tp = Scene.At(Scene.Object("TelePortBaseRoot"), 0, -30);
             tp.SetActive(false);
             tp.AddComponent<SphereCollider>();
             TeleportBase tBase = tp.AddComponent<TeleportBase>();
@@ -155,6 +166,8 @@ public static class QuestScene
         carry.objectPos[0].position = new Vector3(5, 0, 5);
         carry.arriveArea = root.transform.FindChild("ArrivePoint").gameObject;
         carry.arriveArea.SetActive(false);
+        // Off the NPC's waypoints: only the brought object reaches it.
+        carry.arriveArea.transform.position = new Vector3(20, 0, -10);
     }
 
     /// <summary>A box the player pushes: tagged "QuestNpc", so its arrive point takes it.</summary>
@@ -339,7 +352,9 @@ public static class QuestScene
             m.AddComponent<Animation>();
             m.AddComponent<NavMeshAgent>();
             m.AddComponent<ResultItemProcess>();
-            foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx", "AttackPos" }) Scene.Object(part, m);
+            foreach (string part in new[] { "PlayerHitFx", "SturnFx", "SpeedDownFx" }) Scene.Object(part, m);
+            // Its strikes land ahead of its body, as a field monster's do.
+            Scene.Object("AttackPos", m).transform.localPosition = new Vector3(0, 0, 2);
             Scene.Object("Link_LevelText", Scene.HealthBar(m).transform.parent.parent.gameObject).AddComponent<Text>();
             GameObject patrol = Scene.Object("PatrolPos01", m);
             Scene.Object("PatrolPos02", patrol).transform.localPosition = new Vector3(4, 0, 0);
@@ -361,23 +376,28 @@ public static class QuestScene
     /// <summary>
     /// The tutorial field: TutorialManager, the move point, the bomb and cannon targets
     /// (LongAttackTarget), the melee, cannon, big-bomb and spin monsters (TutorialMonster) around
-    /// the robot's start within its reach, the tutorial weapon and cannon.
+    /// the robot's start within its reach, the tutorial weapon and cannon, the state window's bag
+    /// and equipment slots they are picked up into, and the host's trigger messages (FieldHost).
     /// </summary>
     public static void BuildTutorial()
     {
         Base();
+        Scene.Words["swap"] = ItemsScene.Swap;
+        // A broken target's clip reports its step.
+        Scene.EventClips["ResultProcess"] = "ItemAni_Tutorial";
+        GameObject canvas = GameObject.FindWithTag("Canvas"), state = Scene.Object("CharacterStateWindow_Root", canvas);
+        GameObject bag = Scene.Object("InventoryBase", state), equipment = Scene.Object("EquipmentBase", state);
+        Scene.Add<Inventory>("Inventory", state).allSlots = Enumerable.Range(0, 8).Select(i => ItemsScene.NewSlot("Slot" + i, bag, ItemType.GENERIC))
+            .Concat(new[] { ItemType.SWORD, ItemType.CANNON, ItemType.ENGINE, ItemType.GEAR, ItemType.SYLINDER }.Select(k => ItemsScene.NewSlot(k.ToString(), equipment, k))).ToArray();
+        Scene.Object("FieldHost", canvas).AddComponent<FieldHost>();
         TutorialManager t = Scene.Object("TutorialManager").AddComponent<TutorialManager>();
-        Scene.Words["send"] = arg =>
-        {
-            string[] p = arg.Split(':');
-            GameObject.Find(p[0]).SendMessage(p[1], p.Length > 2 ? (object)int.Parse(p[2]) : null);
-        };
         Scene.Words["steps"] = _ => Console.WriteLine("  steps: " + string.Join(", ", typeof(TutorialManager).GetFields().Select(f => f.Name + " " + f.GetValue(t))));
         MovePoint move = Scene.At(Scene.Object("MovePoint"), 0, 10).AddComponent<MovePoint>();
         move.gameObject.AddComponent<SphereCollider>();
         move.delfx = fx;
-        Target("BoomTarget", "Stuff", t, -10).isBoomAttackTarget = true;
-        Target("LongAttackTarget", "Monster", t, 10).islongAttackTarget = true;
+        // Three bomb acts (six bombs) break the bomb target, four shots the cannon's.
+        Target("BoomTarget", "Stuff", 60, t, -10).isBoomAttackTarget = true;
+        Target("LongAttackTarget", "Monster", 100, t, 10).islongAttackTarget = true;
         TutorialTarget("MeleeTarget", -2.2f, 0).isMeleeTarget = true;
         TutorialTarget("CannonTarget", 2.2f, 0).isCannonTarget = true;
         TutorialTarget("BigBoomTarget", 0, 2.2f).isBigboomTarget = true;
@@ -390,15 +410,16 @@ public static class QuestScene
         cannon.item = cannon.GetComponent<Item>();
     }
 
-    /// <summary>A target of the bombs ("Stuff") or the cannon's bullets ("Monster"): its health, its bar and the clip it plays when it breaks.</summary>
-    static LongAttackTarget Target(string name, string tag, TutorialManager t, float x)
+    /// <summary>A target of the bombs ("Stuff") or the cannon's bullets ("Monster"): its body, health, its bar and the clip it plays when it breaks.</summary>
+    static LongAttackTarget Target(string name, string tag, int health, TutorialManager t, float x)
     {
         GameObject go = Scene.At(Scene.Object(name, null, tag), x, 20);
+        go.AddComponent<BoxCollider>();
         go.AddComponent<AudioSource>();
         go.AddComponent<Animation>();
         Scene.HealthBar(go);
         LongAttackTarget target = go.AddComponent<LongAttackTarget>();
-        target.health = target.maxHealth = 100;
+        target.health = target.maxHealth = health;
         target.tManager = t;
         target.cbtPrefab = cbt;
         Scene.Fill(target);

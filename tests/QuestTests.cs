@@ -274,14 +274,15 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheLongDefenceFailsWhenItsWallFalls()
+    public void TheLongDefenceFailsWhenItsMonstersBreakItsWall()
     {
+        p.baseHealth = 1000;
         QuestLongDefence defence = Quest(25).GetComponent<QuestLongDefence>();
         Adjudge.defanceButton();
-        Scene.Run(0.2f);
 
-        GameObject.Find("DefenceWall").SendMessage("PlayerDamage", 500);
-        Scene.Run(0.2f);
+        // Nobody fights the monsters: they reach the wall and strike it as their attack clips play.
+        for (int strikes = 0; strikes < 30 && defence.health > 0; strikes++)
+            Scene.Act("PlayerSightProcessAttack");
 
         Assert.True(defence.health <= 0);
         Assert.True(GameObject.FindWithTag("Canvas").GetComponent<PlayerStatusUIView>().questFailureWindow.activeSelf);

@@ -29,12 +29,17 @@ namespace UnityEngine
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 p = position;
+            Vector3 p = position, s = lossyScale;
             Quaternion r = rotation;
             parent_?.children.Remove(this);
             parent_ = newParent;
             newParent?.children.Add(this);
-            if (worldPositionStays) { position = p; rotation = r; }
+            if (!worldPositionStays) return;
+            // The world position, rotation and scale stay.
+            position = p;
+            rotation = r;
+            Vector3 ps = parent_ == null ? Vector3.one : parent_.lossyScale;
+            localScale = new Vector3(ps.x == 0 ? 0 : s.x / ps.x, ps.y == 0 ? 0 : s.y / ps.y, ps.z == 0 ? 0 : s.z / ps.z);
         }
 
         public Vector3 position
