@@ -298,7 +298,6 @@ public static class QuestScene
         {
             boss.tag = "Monster";
             boss.AddComponent<AudioSource>();
-            boss.AddComponent<Animation>();
             boss.AddComponent<ResultItemProcess>().questId = questId;
             Scene.HealthBar(boss);
             QuestCentipede q = boss.AddComponent<QuestCentipede>();
@@ -310,7 +309,9 @@ public static class QuestScene
             q._attackDistance = 6;
             q._camChangeDistance = 15;
             q.itemName = Scene.Object("itemName", boss).AddComponent<Text>();
+            // The body plays the clips, whose events reach its CentiBulletShoot.
             GameObject body = Scene.Object("CentiBody", boss);
+            body.AddComponent<Animation>();
             body.AddComponent<AudioSource>();
             CentiBulletShoot shoot = body.AddComponent<CentiBulletShoot>();
             shoot.stoneBulletPrefab = stone;

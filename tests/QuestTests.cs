@@ -230,15 +230,20 @@ public class QuestTests
     public void TheCentipedeDiesByItsDeathEventAndCounts()
     {
         QuestCentipede boss = Quest(40).GetComponent<QuestCentipede>();
+        Animation body = boss.GetComponentInChildren<Animation>();
         player.transform.position = boss.transform.position + new Vector3(0, 0, 3);
         Scene.Run(0.2f);
         Assert.Equal(4, player.GetComponent<PlayerBase>()._attackDistance);
 
+        // The tail strikes only from its clip: the death event before the death does nothing.
+        Scene.Act("CentiDieprcess");
+        Assert.True(boss);
+        for (int frame = 0; frame < 1200 && !body.IsPlaying("Attack02"); frame++) Scene.Run(0.05f);
         Scene.Act("centiTailAttack");
         Assert.NotNull(GameObject.Find("CentiTailRoot(Clone)"));
         boss.EnemyDamage(boss.maxHealth);
         Scene.Run(0.2f);
-        Assert.True(boss.isDie && boss.GetComponent<Animation>().IsPlaying("Die"));
+        Assert.True(boss.isDie && body.IsPlaying("Die"));
         Scene.Act("CentiDieprcess");
 
         Assert.False(boss);
@@ -307,31 +312,48 @@ public class QuestTests
     }
 
     [Fact]
-    public void EachTutorialTargetSetsItsStepsFlag()
+    public void TheTutorialsMovePointAndTargetsFallToTheRobotsOwnWalkShotAndBomb()
     {
+        p.totalSpeed = 11;
+        p.totalAttack = 600;
+        p.currentBoomEx = p.currentBulletEx = 2;
         QuestScene.BuildTutorial();
         TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
         Scene.Run(0.2f);
 
-        Scene.Act("enter:MovePoint");
-        Scene.Act("send:BoomTarget:HitDamage:100");
-        Assert.True(GameObject.Find("BoomTarget").GetComponent<Animation>().IsPlaying("ItemAni_Tutorial"));
-        Scene.Act("send:BoomTarget:ResultProcess");
-        Scene.Act("send:LongAttackTarget:EnemyBulletDamage:100");
-        Scene.Act("send:LongAttackTarget:ResultProcess");
-        Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
+        // The robot picks up the tutorial's weapon and cannon, equips them and walks toward the
+        // cannon's target; no target has broken, so no clip reports a step.
+        foreach (string word in new[] { "enter:TutorialWeapon", "enter:TutorialCannon", "swap:Slot0:SWORD", "swap:Slot1:CANNON", "move:1:2", "ResultProcess" })
+            Scene.Act(word);
+        Assert.Null(GameObject.Find("TutorialWeapon") ?? GameObject.Find("TutorialCannon"));
+        Assert.False(t.isFinishMelee || t.isFinishBoom);
 
-        // The monsters around the robot each take only their step's act (its button, then its clip's
-        // event), then fall as their air hit ends.
+        // It shoots the cannon's target, walks over the move point to the bomb target and bombs
+        // it; each target's breaking clip reports its step.
+        foreach (string word in new[] { "shoot", "ResultProcess", "move:-1:0", "move:0:1", "bomb", "ResultProcess" })
+            Scene.Act(word);
+
+        Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
+    }
+
+    [Fact]
+    public void EachTrainingMonsterFallsToItsStepsActAndSetsItsFlag()
+    {
+        QuestScene.BuildTutorial();
+        TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
+        Scene.Run(0.2f);
+        foreach (string drop in new[] { "TutorialWeapon", "TutorialCannon" }) Enter(GameObject.Find(drop), player);
+        Slot.SwapItems(Inventory.Instance.allSlots[0], Inventory.Instance.allSlots.First(s => s.name == "SWORD"));
+        Slot.SwapItems(Inventory.Instance.allSlots[1], Inventory.Instance.allSlots.First(s => s.name == "CANNON"));
+
+        // The monsters around the robot each take only their step's act (its button, then its
+        // clip's event), then fall as their air hit ends.
         p.totalAttack = 600;
         p.currentBoomEx = p.currentBulletEx = 5;
-        string[][] steps = { new[] { "MeleeTarget", "AttackButton", "GetWeaponDamage" }, new[] { "CannonTarget", "SpecialButton", "AttackSDamageProcess" },
-            new[] { "BigBoomTarget", "BoomButton", "AttackBDamageProcess" }, new[] { "SpinTarget", "SpinButton", "AttackSpinDamageProcess" } };
-        foreach (string[] step in steps)
+        foreach (string[] step in new[] { new[] { "MeleeTarget", "attack" }, new[] { "CannonTarget", "special" }, new[] { "BigBoomTarget", "bomb" }, new[] { "SpinTarget", "spin" } })
         {
             Scene.Act(step[1]);
-            Scene.Act(step[2]);
-            Scene.Act("send:" + step[0] + ":UpperEnd");
+            Scene.Act("UpperEnd");
             Assert.Null(GameObject.Find(step[0]));
         }
 
