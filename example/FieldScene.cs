@@ -16,7 +16,9 @@ using UnityEngine.UI;
 
 public static class FieldScene
 {
-    // Which clips send each animation event.
+    // Which clips send each animation event: the robot's acts, the monsters' attacks and deaths (a
+    // middle boss's attack events come from its three attack clips), the traps' Trap_Ani, the vine's
+    // strike, and the centipede quest's body and tail.
     static readonly Dictionary<string, string> Events = new Dictionary<string, string>
     {
         { "GetWeaponDamage", "Attack01 Attack02 Attack03" }, { "ShootBullet", "Shoot Trap_Ani" },
@@ -24,9 +26,19 @@ public static class FieldScene
         { "EnemySightProcessAttackSpeedBigBoomb", "Special" }, { "EnemySightProcessAttackSpeedOptionSpawn", "Special" },
         { "EnemySightProcessAttackHeavyBigBoomb", "Special" },
         { "PlayerSightProcessAttack", "Attack Attack01 Attack02" }, { "PlayerSightProcessGroundAttack", "Attack03" },
+        { "PlayerSightProcessCenterGroundAttack", "Attack03" }, { "GroundFx", "Attack03" }, { "GroundAttackFx", "Attack03" }, { "SoundOn", "Attack03" },
+        { "PlayerSightProcessLongAttack01", "Attack01 Attack02 Attack03" }, { "PlayerSightProcessLongAttack02", "Attack01 Attack02 Attack03" },
+        { "PlayerSightProcessLongAttack03", "Attack01 Attack02 Attack03" }, { "PlayerSightProcessLongAttack04", "Attack01 Attack02 Attack03" },
+        { "PlayerSightProcessLongAttack05", "Attack01 Attack02 Attack03" }, { "PlayerSightProcessLongAttack06", "Attack01 Attack02 Attack03" },
+        { "DummyFxOn", "Attack01 Attack02 Attack03" }, { "DummysFxOn", "Attack01 Attack02 Attack03" }, { "DummysFxOff", "Attack01 Attack02 Attack03" },
+        { "BackOn", "Attack01 Attack02 Attack03" }, { "BackOff", "Attack01 Attack02 Attack03" }, { "WaitOn", "Attack01 Attack02 Attack03" },
+        { "RushOn", "Attack Attack01 Attack02 Attack03" }, { "RushOff", "Attack Attack01 Attack02 Attack03" },
         { "UpperEnd", "Airhit" }, { "ShootArrow", "Attack" }, { "EnemyDie", "Die" },
-        { "PlayerMeleeAttack", "Attack01 Attack02" }, { "Attack03Event", "Attack03" },
-        { "ColliderOn", "Trap_Ani" }, { "ColliderOff", "Trap_Ani" }, { "CollOn", "TrapVine_Ani" },
+        { "PlayerMeleeAttack", "Attack01 Attack02" }, { "Attack02Event", "Attack02" }, { "Attack03Event", "Attack03" },
+        { "ColliderOn", "Trap_Ani" }, { "ColliderOff", "Trap_Ani" }, { "TrapSoundPlay", "Trap_Ani" },
+        { "FxOn", "TrapVine_Ani" }, { "CollOn", "TrapVine_Ani" }, { "CollOff", "TrapVine_Ani" },
+        { "StoneBulletShoot", "Attack Attack02" }, { "centiTailAttack", "Attack Attack02" }, { "CentiDieprcess", "Die" },
+        { "EnemySightProcessAttack", "centiTailAni" },
     };
     // What each robot's Special clip sends.
     static readonly string[][] Specials =

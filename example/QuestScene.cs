@@ -366,6 +366,7 @@ public static class QuestScene
     public static void BuildTutorial()
     {
         Base();
+        ItemsScene.Build();
         TutorialManager t = Scene.Object("TutorialManager").AddComponent<TutorialManager>();
         Scene.Words["send"] = arg =>
         {

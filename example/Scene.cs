@@ -16,8 +16,10 @@ public static class Scene
 
     /// <summary>Which clips send each animation event ("clip clip ..."); each scene adds its own.</summary>
     public static readonly Dictionary<string, string> EventClips = new Dictionary<string, string>();
-    // When each object's clips that send events were last seen playing: an event falls in its clip's time.
+    // When each object's clips that send events were last seen playing, and when the last two words
+    // began: an event reaches the clips that played since the word before it began.
     static readonly Dictionary<(Animation, string), float> seen = new Dictionary<(Animation, string), float>();
+    static float wordBegan, lastWordBegan;
 
     static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
     static Dictionary<GameObject, bool> shownActive = new Dictionary<GameObject, bool>();
@@ -139,10 +141,10 @@ public static class Scene
         return go.AddComponent(t);
     }
 
-    /// <summary>Runs frames for the given game time.</summary>
+    /// <summary>Runs frames of 0.05 s for the given game time, counted in whole frames.</summary>
     public static void Run(float seconds = 1.5f)
     {
-        for (float t = 0; t < seconds; t += 0.05f)
+        for (int frame = 0, frames = (int)Math.Round(seconds / 0.05f); frame < frames; frame++)
         {
             Host.Frame(0.05f);
             foreach (Animation a in Live<Animation>()) Playing(a);
@@ -151,14 +153,15 @@ public static class Scene
 
     /// <summary>
     /// Sends the animation event to every object (or only that one) whose clip that sends it plays,
-    /// or played during the last word's frames (1.5 s), as the clip would.
+    /// or played since the word before began, as the clip would; a script without a clip of its own
+    /// hears the clip of the animated object it is part of.
     /// </summary>
     public static void Event(string name, GameObject only = null)
     {
         string[] clips = EventClips[name].Split(' ');
         foreach (MonoBehaviour b in Live<MonoBehaviour>().ToArray())
         {
-            Animation ani = b.GetComponentInChildren<Animation>();
+            Animation ani = b.GetComponentInChildren<Animation>() ?? b.GetComponentInParent<Animation>();
             if (b && (only == null || b.gameObject == only) && ani != null && clips.Any(c => Played(ani, c))
                 && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
                 b.SendMessage(name);
@@ -167,7 +170,7 @@ public static class Scene
 
     static bool Played(Animation ani, string clip)
     {
-        return ani.IsPlaying(clip) || seen.TryGetValue((ani, clip), out float at) && Time.time - at <= 1.5f;
+        return ani.IsPlaying(clip) || seen.TryGetValue((ani, clip), out float at) && at > lastWordBegan;
     }
 
     /// <summary>The clips sending events that the object plays now, kept for Event.</summary>
@@ -187,6 +190,8 @@ public static class Scene
     {
         string[] parts = word.Split(new[] { ':' }, 2);
         string arg = parts.Length > 1 ? parts[1] : null;
+        lastWordBegan = wordBegan;
+        wordBegan = Time.time;
         if (Words.TryGetValue(parts[0], out Action<string> own)) own(arg);
         else if (parts[0] == "enter" || parts[0] == "exit")
         {

@@ -14,8 +14,11 @@ public class FieldTests
     readonly PlayerData p = World.Boot();
     PlayerBase robot;
 
-    /// <summary>The field entered with that robot and level (saved as the town leaves them), the robot at the empty spot.</summary>
-    PlayerBase Field(int robotSelect = 0, int level = 1)
+    /// <summary>
+    /// The field entered with that robot and level (saved as the town leaves them), the robot at the
+    /// empty spot; when <paramref name="equipped"/>, with a weapon and a cannon of attack 1.
+    /// </summary>
+    PlayerBase Field(int robotSelect = 0, int level = 1, bool equipped = false)
     {
         p.robotSelect = robotSelect;
         p.playerLevel = level;
@@ -24,20 +27,38 @@ public class FieldTests
         Scene.Run(0.1f);
         robot = GameObject.FindWithTag("Player").GetComponent<PlayerBase>();
         robot.transform.position = new Vector3(100, 0, 0);
+        if (equipped) Equip(ItemType.SWORD, ItemType.CANNON);
         CharacterPanel.Instance.optionCritical = -100; // no critical, stun or slow unless a test asks
         CharacterPanel.Instance.currentSturn = -1;
         Host.Frame();
         return robot;
     }
 
-    /// <summary>A copy of the field's prefab at (100 + x, z) from the robot, turned to face it.</summary>
+    /// <summary>Items of attack 1 put into those equipment slots as the inventory loads them, then the panel's sums.</summary>
+    static void Equip(params ItemType[] types)
+    {
+        foreach (ItemType type in types)
+        {
+            Slot slot = Inventory.Instance.allSlots.First(s => s.canContain == type);
+            Item item = slot.gameObject.AddComponent<Item>();
+            (item.type, item.minAttack, item.maxAttack) = (type, 1, 1);
+            slot.AddItem(item);
+        }
+        CharacterPanel.Instance.CalcState();
+    }
+
+    /// <summary>A copy of the field's prefab at (100 + x, z) from the robot.</summary>
     static GameObject Put(string prefab, float x, float z)
     {
-        var at = new Vector3(100 + x, 0, z);
-        Quaternion face = x == 0 && z == 0 ? Quaternion.identity : Quaternion.LookRotation(new Vector3(100, 0, 0) - at);
-        var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/" + prefab), at, face);
+        var go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/" + prefab), new Vector3(100 + x, 0, z), Quaternion.identity);
         Host.Frame();
         return go;
+    }
+
+    /// <summary>Runs frames until the condition holds (at most 30 s).</summary>
+    static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++) Host.Frame(0.05f);
     }
 
     static Text[] Texts(GameObject go) { return go.GetComponentsInChildren<Text>(); }
@@ -70,7 +91,7 @@ public class FieldTests
     [Fact]
     public void ShootingSpendsABulletThatFliesIntoTheMonster()
     {
-        Field();
+        Field(equipped: true);
         EnemyAIProcess monster = Put("Monster0", 0, 6).GetComponent<EnemyAIProcess>();
         p.currentBulletEx = 3;
 
@@ -79,14 +100,14 @@ public class FieldTests
         Scene.Run(0.5f);
 
         Assert.Equal((2, true), (p.currentBulletEx, robot._isShoot));
-        Assert.Equal(monster.maxHealth - 2 * (int)(p.totalAttack * 1.5f), monster.health);
+        Assert.Equal(monster.maxHealth - 2 * (int)((p.totalAttack + 1) * 1.5f), monster.health);
         Assert.Empty(Scene.Live<BulletMove>());
     }
 
     [Fact]
     public void TheBombSpendsTwoBombsAndBlowsUpMonstersTrapsAndNodes()
     {
-        Field();
+        Field(equipped: true);
         EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
         StuffProcess ore = Put("Ore", 3, 1).GetComponent<StuffProcess>();
         TrapWallProcess wall = Put("WallTrap", -3, 1).GetComponent<TrapWallProcess>();
@@ -97,7 +118,8 @@ public class FieldTests
         Scene.Run(1f);
 
         Assert.Equal((1, true, false, false), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut, robot._isBigAttacking));
-        Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
+        // The monster, not yet turned to the robot, is knocked back into the bomb, whose blast hits it too.
+        Assert.Equal(monster.maxHealth - 2 * 3 * (p.totalAttack + 1) - 2 * p.totalBoomAttack, monster.health);
         Assert.Equal(40 - p.totalBoomAttack, ore.health);
         Assert.Equal(wall.maxHealth - p.totalBoomAttack, wall.health);
 
@@ -110,19 +132,20 @@ public class FieldTests
     [Fact]
     public void TheSpinAndTheBigShotSpendTheirLoadoutOnEveryMonsterAround()
     {
-        Field();
+        Field(equipped: true);
+        int attack = p.totalAttack + 1;
         EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
         p.currentBoomEx = p.currentBulletEx = 3;
 
         robot.SpinButton();
         robot.AttackSpinDamageProcess();
         Assert.Equal((2, 2, true, true), (p.currentBoomEx, p.currentBulletEx, robot._isSpin, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * p.totalAttack, monster.health);
+        Assert.Equal(monster.maxHealth - 2 * 2 * attack, monster.health);
 
         robot.SpecialButton();
         robot.AttackSDamageProcess();
         Assert.Equal((2, 0, true, false), (p.currentBoomEx, p.currentBulletEx, robot._isAttackS, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * p.totalAttack - 2 * (int)(p.totalAttack * 2.5f), monster.health);
+        Assert.Equal(monster.maxHealth - 2 * 2 * attack - 2 * (int)(attack * 2.5f), monster.health);
     }
 
     [Theory]
@@ -130,7 +153,7 @@ public class FieldTests
     [InlineData(2, typeof(HeavyMisileProcess), 1, 0, "EnemySightProcessAttackHeavyBigBoomb")]
     public void EachRobotsSpecialFiresItsOwnWeapon(int robotSelect, Type weapon, int bombs, int bullets, string events)
     {
-        Field(robotSelect);
+        Field(robotSelect, equipped: true);
         p.currentBoomEx = p.currentBulletEx = 5;
 
         robot.SpecialButton();
@@ -209,6 +232,30 @@ public class FieldTests
     }
 
     [Fact]
+    public void TheShotNeedsACannonAndTheBombsSpinAndSpecialTheWeaponToo()
+    {
+        Field();
+        p.currentBoomEx = p.currentBulletEx = 5;
+
+        robot.ShootButton();
+        robot.ShootBullet();
+        robot.SpinButton();
+        robot.AttackSpinDamageProcess();
+        Assert.Equal((5, 5), (p.currentBoomEx, p.currentBulletEx));
+
+        Equip(ItemType.CANNON);
+        robot.ShootButton();
+        robot.ShootBullet();
+        robot.SpinButton();
+        robot.AttackSpinDamageProcess();
+        Assert.Equal((5, 4), (p.currentBoomEx, p.currentBulletEx));
+
+        Equip(ItemType.SWORD);
+        robot.AttackSpinDamageProcess();
+        Assert.Equal((4, 3), (p.currentBoomEx, p.currentBulletEx));
+    }
+
+    [Fact]
     public void NoActInADialogOrDead()
     {
         Field();
@@ -239,7 +286,9 @@ public class FieldTests
         p.questWay = 1;
         EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
         Animation ani = monster.GetComponent<Animation>();
-        for (int i = 0; i < 600 && !ani.IsPlaying("Attack"); i++) Host.Frame(0.05f);
+        Until(() => ani.IsPlaying("Attack"));
+        Scene.Run(0.5f);
+        Assert.True(ani.IsPlaying("Attack"));   // its layer's clip goes on under the Run and Idle of the base layer
         int health = p.currentHealth;
 
         monster.PlayerSightProcessAttack();
@@ -299,10 +348,21 @@ public class FieldTests
     // ---- bosses and the cannon soldier ----
 
     [Fact]
+    public void AMiddleBossPatrolsWhereItIsPlaced()
+    {
+        Field();
+        MiddleBossAIProcess boss = Put("MiddleBoss0", 0, 60).GetComponent<MiddleBossAIProcess>();
+
+        Scene.Run(10f);
+
+        Assert.InRange(Vector3.Distance(boss.transform.position, new Vector3(100, 0, 60)), 0, 6);
+    }
+
+    [Fact]
     public void AMiddleBossStrikesAndDiesIntoTheFieldBossDrops()
     {
         Field();
-        MiddleBossAIProcess boss = Put("MiddleBoss0", 0, 3).GetComponent<MiddleBossAIProcess>();
+        MiddleBossAIProcess boss = Put("MiddleBoss0", 0, -3).GetComponent<MiddleBossAIProcess>();   // facing the robot as placed
         int health = p.currentHealth;
 
         boss.PlayerSightProcessAttack();
@@ -347,11 +407,20 @@ public class FieldTests
         Assert.Equal(2.5f, robot._attackDistance);
     }
 
+    /// <summary>The cannon soldier 8 before the robot, once it has turned to the robot and attacks again.</summary>
+    static CannonAIProcess AimingCannon()
+    {
+        CannonAIProcess cannon = Put("CannonSoldier", 0, 8).GetComponent<CannonAIProcess>();
+        Scene.Run(2.5f);
+        Until(() => cannon.GetComponent<Animation>().IsPlaying("Attack"));
+        return cannon;
+    }
+
     [Fact]
     public void TheCannonSoldierShootsTheRobotAndDies()
     {
         Field();
-        CannonAIProcess cannon = Put("CannonSoldier", 0, 8).GetComponent<CannonAIProcess>();
+        CannonAIProcess cannon = AimingCannon();
         int health = p.currentHealth;
 
         cannon.ShootArrow();
@@ -369,8 +438,8 @@ public class FieldTests
     [Fact]
     public void AShotGoesByTheRobotInABigAttack()
     {
-        Field();
-        CannonAIProcess cannon = Put("CannonSoldier", 0, 8).GetComponent<CannonAIProcess>();
+        Field(equipped: true);
+        CannonAIProcess cannon = AimingCannon();
         int health = p.currentHealth;
 
         robot.SpinButton();
@@ -415,10 +484,32 @@ public class FieldTests
         Host.Frame();
         Assert.Equal(health - 3 * tenth, p.currentHealth);
 
-        robot.transform.position = new Vector3(100, 0, 0);
-        Put("OneCannonTrap", 0, 8).SendMessage("ShootBullet");
+        // A trap cannon turns to the robot south of it between its shots.
+        robot.transform.position = new Vector3(100, 0, 100);
+        GameObject cannon = Put("OneCannonTrap", 0, 108);
+        Scene.Run(2f);
+        Until(() => cannon.GetComponent<Animation>().IsPlaying("Trap_Ani"));
+        health = p.currentHealth;
+        cannon.SendMessage("ShootBullet");
         Scene.Run(1.5f);
-        Assert.True(p.currentHealth < health - 3 * tenth);
+        Assert.True(p.currentHealth < health);
+    }
+
+    [Fact]
+    public void AWordsClipEventReachesOnlyWhatPlayedTheClipSinceTheWordBefore()
+    {
+        Field();
+        GameObject cannon = Put("OneCannonTrap", 0, 8);
+        cannon.GetComponent<TrapOneConnonProcess>().attackTime = 100;   // after the first shot, one more 3 s later
+        int health = p.currentHealth;
+
+        Scene.Act("wait:5");
+        Scene.Act("ShootBullet");
+        Assert.True(p.currentHealth < health);
+
+        health = p.currentHealth;
+        Scene.Act("ShootBullet");
+        Assert.Equal(health, p.currentHealth);
     }
 
     [Fact]

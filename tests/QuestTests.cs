@@ -313,7 +313,8 @@ public class QuestTests
         Scene.Run(0.2f);
 
         Scene.Act("enter:MovePoint");
-        Scene.Act("send:BoomTarget:HitDamage:100");
+        GameObject.Find("BoomTarget").SendMessage("HitDamage", 100);
+        Host.Frame();
         Assert.True(GameObject.Find("BoomTarget").GetComponent<Animation>().IsPlaying("ItemAni_Tutorial"));
         Scene.Act("send:BoomTarget:ResultProcess");
         Scene.Act("send:LongAttackTarget:EnemyBulletDamage:100");
@@ -324,6 +325,8 @@ public class QuestTests
         // event), then fall as their air hit ends.
         p.totalAttack = 600;
         p.currentBoomEx = p.currentBulletEx = 5;
+        foreach (string word in new[] { "enter:TutorialWeapon", "enter:TutorialCannon", "swap:Slot0:Weapon", "swap:Slot1:Cannon" })
+            Scene.Act(word);
         string[][] steps = { new[] { "MeleeTarget", "AttackButton", "GetWeaponDamage" }, new[] { "CannonTarget", "SpecialButton", "AttackSDamageProcess" },
             new[] { "BigBoomTarget", "BoomButton", "AttackBDamageProcess" }, new[] { "SpinTarget", "SpinButton", "AttackSpinDamageProcess" } };
         foreach (string[] step in steps)

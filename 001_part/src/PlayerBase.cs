@@ -5,7 +5,7 @@ using UnityEngine;
 /// distances, its acts as its network twin (NetPlayerBase, NetPlayerData) has them, and the
 /// receiver of the PlayerDamage message that enemies, traps and bullets send. A button plays its
 /// act's clip; the clip's events (GetWeaponDamage, ShootBullet, AttackBDamageProcess, ...) reach
-/// the monsters and spend the loadout. No act while in a dialog or dead.
+/// the monsters and spend the loadout, with the equipment they need. No act while in a dialog or dead.
 /// </summary>
 public class PlayerBase : MonoBehaviour
 {
@@ -181,7 +181,7 @@ public class PlayerBase : MonoBehaviour
     /// <summary>Shoot's event: a bullet of the loadout flies from the cannon.</summary>
     public void ShootBullet()
     {
-        if (Spend(0, 1))
+        if (Spend(0, 1, false))
             Instantiate(_bulletPrefab, _shootPos.position, _shootPos.rotation);
     }
 
@@ -241,11 +241,14 @@ public class PlayerBase : MonoBehaviour
                 monster.SendMessage("EnemySpecialDamage", (int)(WeaponBaseDamageAmount() * times));
     }
 
-    // Takes the act's bombs and bullets from the loadout; refused when it holds fewer.
-    bool Spend(int booms, int bullets)
+    // Takes the act's bombs and bullets from the loadout; refused when it holds fewer, as the network
+    // twin refuses: without a cannon's option attack, and but for the shot without the weapon's.
+    bool Spend(int booms, int bullets, bool weapon = true)
     {
         PlayerData p = PlayerData.Instance;
         if (p.currentBoomEx < booms || p.currentBulletEx < bullets)
+            return false;
+        if (CharacterPanel.Instance.OptionLongMinAttack <= 0 || weapon && CharacterPanel.Instance.OptionMinAttack <= 0)
             return false;
         if (!_isDefence)
         {

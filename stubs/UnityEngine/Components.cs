@@ -1,7 +1,8 @@
 // Stand-in for the engine components the game's scripts hold (colliders, rigid bodies, legacy
 // Animation and the Animator, audio, particles, renderers, cameras, the character controller): each
-// keeps the values the game gives it and draws, plays or simulates nothing; a ray is tested against
-// the colliders as unit boxes. Trigger messages come from the host.
+// keeps the values the game gives it and draws, plays or simulates nothing, but legacy Animation
+// times its clips; a ray is tested against the colliders as unit boxes. Trigger messages come from
+// the host.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,19 +60,23 @@ namespace UnityEngine
 
     public enum PlayMode { StopSameLayer, StopAll }
 
-    /// <summary>The settings of one clip of an Animation.</summary>
+    /// <summary>One clip of an Animation: its speed and layer, and its length, which a clip asset
+    /// would hold: clips hold no data here, so every clip lasts one second unless the host sets it.</summary>
     public class AnimationState
     {
         public float speed = 1f;
         public int layer;
+        public float length = 1f;
+        internal bool playing;
+        internal float started;
     }
 
-    /// <summary>Legacy Animation: remembers the clip it plays until another Play, CrossFade or Stop.
-    /// Clips hold no data here, so a clip never ends and fires no event by itself.</summary>
+    /// <summary>Legacy Animation: each clip plays on its layer until a clip of the same layer (or
+    /// any, with StopAll) replaces it, Stop, or its length has passed at its speed (no clip loops:
+    /// the game sets no wrap mode). A clip fires no event by itself: the host sends them.</summary>
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        string playing;
 
         public AnimationState this[string name]
         {
@@ -81,10 +86,22 @@ namespace UnityEngine
                 return s;
             }
         }
-        public void Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; }
-        public void CrossFade(string animation) { playing = animation; }
-        public void Stop() { playing = null; }
-        public bool IsPlaying(string name) { return playing != null && playing == name; }
+        /// <summary>Stops the other clips of its layer (or all); a clip already playing goes on from where it is.</summary>
+        public void Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
+        {
+            AnimationState clip = this[animation];
+            bool going = IsPlaying(animation);
+            foreach (AnimationState s in states.Values)
+                if (mode == PlayMode.StopAll || s.layer == clip.layer) s.playing = false;
+            clip.playing = true;
+            if (!going) clip.started = Time.time;
+        }
+        public void CrossFade(string animation) { Play(animation); }
+        public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
+        public bool IsPlaying(string name)
+        {
+            return states.TryGetValue(name, out AnimationState s) && s.playing && (Time.time - s.started) * s.speed < s.length;
+        }
     }
 
     /// <summary>Mecanim Animator: its state machine is engine data, not here, so a trigger set on it

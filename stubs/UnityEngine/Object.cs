@@ -43,25 +43,25 @@ namespace UnityEngine
             if (go != null) go.dontDestroyOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Clone(original); }
+        public static Object Instantiate(Object original) { return Clone(original, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object copy = Clone(original);
-            Transform t = GameObjectOf(copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
+            return Clone(original, t => { t.position = position; t.rotation = rotation; });
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-        /// <summary>Copies the object's tree, pointing references inside it at the copies; names it "X(Clone)".</summary>
-        static Object Clone(Object original)
+        /// <summary>
+        /// Copies the object's tree, pointing references inside it at the copies; names it "X(Clone)",
+        /// places it (at the scene's root) and then wakes it.
+        /// </summary>
+        static Object Clone(Object original, Action<Transform> place)
         {
             GameObject source = GameObjectOf(original);
             if (source == null) throw new ArgumentException("Instantiate takes a GameObject or a Component");
             var map = new Dictionary<object, object>();
             GameObject copy = source.CloneTree(map);
             copy.name = source.name + "(Clone)";
+            place?.Invoke(copy.transform);
             foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             copy.Activate();
