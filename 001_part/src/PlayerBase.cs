@@ -241,8 +241,8 @@ public class PlayerBase : MonoBehaviour
                 monster.SendMessage("EnemySpecialDamage", (int)(WeaponBaseDamageAmount() * times));
     }
 
-    // Takes the act's bombs and bullets from the loadout; refused when it holds fewer, as the network
-    // twin refuses: without a cannon's option attack, and but for the shot without the weapon's.
+    // Takes the act's bombs and bullets from the loadout; refused, as by the network twin, when it
+    // holds fewer, when no cannon gives its option attack, or (but for the shot) no weapon.
     bool Spend(int booms, int bullets, bool weapon = true)
     {
         PlayerData p = PlayerData.Instance;
