@@ -95,9 +95,7 @@ public static class BattleScene
             p.robots = new[] { "Proto", "Speed", "Heavy", "Bomber" }.Select(n => Scene.Object(n, p.startPoint.gameObject)).ToArray();
         }, arrays: 18);
         // The state window holds the town's inventory and equipment slots.
-        GameObject bag = Scene.Object("InventoryBase", init.stateWindow), equipment = Scene.Object("EquipmentBase", init.stateWindow);
-        inventory.allSlots = Enumerable.Range(0, 8).Select(i => ItemsScene.NewSlot("Slot" + i, bag, ItemType.GENERIC))
-            .Concat(new[] { ItemType.SWORD, ItemType.CANNON, ItemType.ENGINE, ItemType.GEAR, ItemType.SYLINDER }.Select(t => ItemsScene.NewSlot(t.ToString(), equipment, t))).ToArray();
+        inventory.allSlots = ItemsScene.Slots(init.stateWindow);
         foreach (GameObject window in new[] { init.finishWindow, init.cuationWindow, init.stateWindow })
             window.SetActive(false);
         for (int i = 0; i < init.robots.Length; i++)

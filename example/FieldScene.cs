@@ -17,8 +17,8 @@ using UnityEngine.UI;
 public static class FieldScene
 {
     // Which clips send each animation event: the robot's acts, the monsters' attacks and deaths (a
-    // middle boss's attack events come from its three attack clips), the traps' Trap_Ani, the vine's
-    // strike, and the centipede quest's body and tail.
+    // middle boss's attack events come from its three attack clips), the traps' Trap_Ani and the
+    // vine's strike; the centipede quest's are QuestScene's.
     static readonly Dictionary<string, string> Events = new Dictionary<string, string>
     {
         { "GetWeaponDamage", "Attack01 Attack02 Attack03" }, { "ShootBullet", "Shoot Trap_Ani" },
@@ -37,8 +37,6 @@ public static class FieldScene
         { "PlayerMeleeAttack", "Attack01 Attack02" }, { "Attack02Event", "Attack02" }, { "Attack03Event", "Attack03" },
         { "ColliderOn", "Trap_Ani" }, { "ColliderOff", "Trap_Ani" }, { "TrapSoundPlay", "Trap_Ani" },
         { "FxOn", "TrapVine_Ani" }, { "CollOn", "TrapVine_Ani" }, { "CollOff", "TrapVine_Ani" },
-        { "StoneBulletShoot", "Attack Attack02" }, { "centiTailAttack", "Attack Attack02" }, { "CentiDieprcess", "Die" },
-        { "EnemySightProcessAttack", "centiTailAni" },
     };
     // What each robot's Special clip sends.
     static readonly string[][] Specials =
@@ -86,9 +84,7 @@ public static class FieldScene
         Scene.Object("TeleportWindow_Root", view.gameObject);
         GameObject state = Scene.Object("CharacterStateWindow_Root", view.gameObject);
         Scene.Add<CharacterPanel>("CharacterPanel", state);
-        GameObject bag = Scene.Object("InventoryBase", state), equipment = Scene.Object("EquipmentBase", state);
-        Scene.Add<Inventory>("Inventory", state).allSlots = Enumerable.Range(0, 8).Select(i => ItemsScene.NewSlot("Slot" + i, bag, ItemType.GENERIC))
-            .Concat(new[] { ItemType.SWORD, ItemType.CANNON, ItemType.ENGINE, ItemType.GEAR, ItemType.SYLINDER }.Select(t => ItemsScene.NewSlot(t.ToString(), equipment, t))).ToArray();
+        Scene.Add<Inventory>("Inventory", state).allSlots = ItemsScene.Slots(state);
         GameObject host = Scene.Object("FieldHost", view.gameObject);
         host.AddComponent<FieldHost>();
 

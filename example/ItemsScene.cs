@@ -28,9 +28,7 @@ public static class ItemsScene
         GameObject window = Scene.Live<ButtonManager>().FirstOrDefault()?.equipWindow ?? Scene.Object("equipWindow");
         Inventory inventory = Scene.Live<Inventory>().FirstOrDefault() ?? Scene.Add<Inventory>("Inventory");
         if (!Scene.Live<CharacterPanel>().Any()) Scene.Add<CharacterPanel>("CharacterPanel");
-        GameObject bag = Scene.Object("InventoryBase", window), equipmentBase = Scene.Object("EquipmentBase", window);
-        inventory.allSlots = Enumerable.Range(0, 8).Select(i => NewSlot("Slot" + i, bag, ItemType.GENERIC))
-            .Concat(Equipment.Select(e => NewSlot(e.name, equipmentBase, e.type))).ToArray();
+        inventory.allSlots = Slots(window);
 
         DungonMonsterGenerator generator = Scene.Add<DungonMonsterGenerator>("DungoenMonsterGenerator");
         generator.monsterLowLevel = 1;
@@ -55,6 +53,14 @@ public static class ItemsScene
             setting.GetField("item").SetValue(script, go.AddComponent<Item>());
             setting.GetField("pSystem").SetValue(script, Scene.Object("glow", go).AddComponent<ParticleSystem>());
         });
+    }
+
+    /// <summary>The bag's eight slots and the five equipment slots, in the window that holds them (the town's, the field's, the lobby's).</summary>
+    public static Slot[] Slots(GameObject window)
+    {
+        GameObject bag = Scene.Object("InventoryBase", window), equipmentBase = Scene.Object("EquipmentBase", window);
+        return Enumerable.Range(0, 8).Select(i => NewSlot("Slot" + i, bag, ItemType.GENERIC))
+            .Concat(Equipment.Select(e => NewSlot(e.name, equipmentBase, e.type))).ToArray();
     }
 
     /// <summary>A slot as the window holds it: icon, button, count text, and the host's tooltip label.</summary>

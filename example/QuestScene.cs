@@ -388,9 +388,7 @@ public static class QuestScene
         // A broken target's clip reports its step.
         Scene.EventClips["ResultProcess"] = "ItemAni_Tutorial";
         GameObject canvas = GameObject.FindWithTag("Canvas"), state = Scene.Object("CharacterStateWindow_Root", canvas);
-        GameObject bag = Scene.Object("InventoryBase", state), equipment = Scene.Object("EquipmentBase", state);
-        Scene.Add<Inventory>("Inventory", state).allSlots = Enumerable.Range(0, 8).Select(i => ItemsScene.NewSlot("Slot" + i, bag, ItemType.GENERIC))
-            .Concat(new[] { ItemType.SWORD, ItemType.CANNON, ItemType.ENGINE, ItemType.GEAR, ItemType.SYLINDER }.Select(k => ItemsScene.NewSlot(k.ToString(), equipment, k))).ToArray();
+        Scene.Add<Inventory>("Inventory", state).allSlots = ItemsScene.Slots(state);
         Scene.Object("FieldHost", canvas).AddComponent<FieldHost>();
         TutorialManager t = Scene.Object("TutorialManager").AddComponent<TutorialManager>();
         Scene.Words["steps"] = _ => Console.WriteLine("  steps: " + string.Join(", ", typeof(TutorialManager).GetFields().Select(f => f.Name + " " + f.GetValue(t))));

@@ -160,15 +160,14 @@ public static class Scene
 
     /// <summary>
     /// Sends the animation event to every object (or only that one) whose clip that sends it plays,
-    /// or played since the word before began, as the clip would; a script without a clip of its own
-    /// hears the clip of the animated object it is part of.
+    /// or played since the word before began, as the clip would.
     /// </summary>
     public static void Event(string name, GameObject only = null)
     {
         string[] clips = EventClips[name].Split(' ');
         foreach (MonoBehaviour b in Live<MonoBehaviour>().ToArray())
         {
-            Animation ani = b.GetComponentInChildren<Animation>() ?? b.GetComponentInParent<Animation>();
+            Animation ani = b.GetComponentInChildren<Animation>();
             if (b && (only == null || b.gameObject == only) && ani != null && clips.Any(c => Played(ani, c))
                 && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
                 b.SendMessage(name);

@@ -323,7 +323,7 @@ public class QuestTests
 
         // The robot picks up the tutorial's weapon and cannon, equips them and walks toward the
         // cannon's target; no target has broken, so no clip reports a step.
-        foreach (string word in new[] { "enter:TutorialWeapon", "enter:TutorialCannon", "swap:Slot0:SWORD", "swap:Slot1:CANNON", "move:1:2", "ResultProcess" })
+        foreach (string word in new[] { "enter:TutorialWeapon", "enter:TutorialCannon", "swap:Slot0:Weapon", "swap:Slot1:Cannon", "move:1:2", "ResultProcess" })
             Scene.Act(word);
         Assert.Null(GameObject.Find("TutorialWeapon") ?? GameObject.Find("TutorialCannon"));
         Assert.False(t.isFinishMelee || t.isFinishBoom);
@@ -343,8 +343,8 @@ public class QuestTests
         TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
         Scene.Run(0.2f);
         foreach (string drop in new[] { "TutorialWeapon", "TutorialCannon" }) Enter(GameObject.Find(drop), player);
-        Slot.SwapItems(Inventory.Instance.allSlots[0], Inventory.Instance.allSlots.First(s => s.name == "SWORD"));
-        Slot.SwapItems(Inventory.Instance.allSlots[1], Inventory.Instance.allSlots.First(s => s.name == "CANNON"));
+        Slot.SwapItems(Inventory.Instance.allSlots[0], Inventory.Instance.allSlots.First(s => s.name == "Weapon"));
+        Slot.SwapItems(Inventory.Instance.allSlots[1], Inventory.Instance.allSlots.First(s => s.name == "Cannon"));
 
         // The monsters around the robot each take only their step's act (its button, then its
         // clip's event), then fall as their air hit ends.
