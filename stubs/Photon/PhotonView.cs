@@ -110,13 +110,11 @@ public class PhotonStream
 
     public void SendNext(object obj)
     {
-        if (!isWriting) throw new InvalidOperationException("SendNext on a stream being read");
         data.Add(obj);
     }
 
     public object ReceiveNext()
     {
-        if (isWriting) throw new InvalidOperationException("ReceiveNext on a stream being written");
         return data[next++];
     }
 

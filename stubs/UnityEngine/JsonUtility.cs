@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.JsonUtility (ToJson, FromJsonOverwrite) and the SerializeField attribute:
-// an object's serialized fields, the public ones and the private ones marked [SerializeField], not
-// [NonSerialized], as JSON (enums as numbers, an unset text as ""), through System.Text.Json.
+// Stand-in for UnityEngine.JsonUtility (ToJson, FromJsonOverwrite): an object's serialized fields,
+// the public ones not marked [NonSerialized], as JSON (enums as numbers, an unset text as ""),
+// through System.Text.Json.
 // References to engine objects (sprites, components ...) are left out: outside the engine there is
 // no instance id to keep.
 using System;
@@ -11,9 +11,6 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
@@ -39,8 +36,8 @@ namespace UnityEngine
         static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !typeof(Object).IsAssignableFrom(f.FieldType))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    if (!f.IsNotSerialized && !typeof(Object).IsAssignableFrom(f.FieldType))
                         yield return f;
         }
     }
