@@ -121,7 +121,12 @@ public static class BattleScene
         GameObject result = Scene.Object("Result_Window");
         result.AddComponent<CanvasGroup>();
         Scene.Add<Text>("Link_resultText", result);
-        GameObject exit = Scene.Buttons["OnClickExitRoom"] = Scene.Object("Exit_Button");
+        GameObject exit = Scene.Object("Exit_Button");
+        Scene.Sit("OnClickExitRoom", exit);
+        // The robot's buttons sit on the battle HUD, which the game never hides.
+        GameObject hud = Scene.Object("Buttons");
+        foreach (string button in new[] { "AttackButton", "ShootButton", "BoomButton", "SpinButton", "DashButton", "DefenceButton", "SpecialButton" })
+            Scene.Sit(button, hud);
         Scene.Add<NetEndGameProcess>("NetEndGameProcess").endGameWindow.SetActive(false);
         NetMonsterView state = Scene.Add<NetMonsterView>("State_Root", tag: "State_Root");
         state.dieWindow.SetActive(false);

@@ -19,7 +19,7 @@ public static class CraftScene
         gem.topasEx = gem.rubbyEx = gem.emeraldEx = gem.sapairEx = 4;   // the "x4" (language 149) its labels show
         Window<MakeKit>(b.makeKitWindow, b.Gprocess);
         Window<StateUp>(b.smithyWindow, b.Gprocess).statusResultWindow = b.statusResultwindow;
-        Scene.Buttons["ResultWindowClose"] = b.statusResultwindow;
+        Scene.Sit("ResultWindowClose", b.statusResultwindow);
         Window<RulletManager>(b.rulletWindow, b.Gprocess, 12);   // the twelve prizes it pays
         b.pView.getItemWindow.SetActive(false);
         b.pView.getItemWindow.AddComponent<Animation>();
@@ -45,7 +45,7 @@ public static class CraftScene
         if (window.GetComponent<AudioSource>() == null) window.AddComponent<AudioSource>();
         T c = window.AddComponent<T>();
         typeof(T).GetField("Gprocess")?.SetValue(c, guide);
-        foreach (MethodInfo button in typeof(T).GetMethods().Where(m => m.DeclaringType == typeof(T) && m.Name.EndsWith("Button"))) Scene.Buttons[button.Name] = window;
+        foreach (MethodInfo button in typeof(T).GetMethods().Where(m => m.DeclaringType == typeof(T) && m.Name.EndsWith("Button"))) Scene.Sit(button.Name, window);
         Scene.Fill(c, arrays);
         return c;
     }

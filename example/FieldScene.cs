@@ -4,7 +4,7 @@
 // the monster generator with its group and boss spots, a cannon soldier, the goblin king, traps and
 // resource nodes, and the prefabs of monsters, projectiles and drops. Words beside the generic
 // ones: the robot's acts "attack", "shoot", "bomb", "spin", "special" (the button, then its clip's
-// events), "dash", "defence", "move:X:Z" (the joystick held that way for a second); an animation
+// events), "dash", "defence", "move:X:Z[:S]" (the joystick held that way for S seconds, or one); an animation
 // event's name goes to the objects whose clip sends it. The host delivers the trigger messages of
 // touching colliders, and shows the robot's numbers ("status") and what lies near it ("field").
 using System;
@@ -64,7 +64,7 @@ public static class FieldScene
         {
             float[] xz = arg.Split(':').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
             Robot._moveDir = new Vector3(xz[0], 0, xz[1]);
-            Scene.Run(1f);
+            Scene.Run(xz.Length > 2 ? xz[2] : 1f);
             Robot._moveDir = Vector3.zero;
         };
     }
@@ -73,16 +73,18 @@ public static class FieldScene
     public static void Build(int field)
     {
         RobotWords();
-        Scene.Words[field.ToString()] = _ => { };
 
         // The HUD, its die window and the state window with the equipment.
         PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
         foreach (GameObject w in new[] { view.levelUpFx, view.getItemWindow, view.stateWindow, view.questFailureWindow }) w.SetActive(false);
         Scene.Add<DieWindowLanguage>("DieWindow_Root", view.gameObject, arrays: 6).gameObject.SetActive(false);
         Scene.Add<DashBarProcess>("DashBar", view.gameObject);
+        Scene.Sit("StateWindowOpen", view.gameObject);
         Scene.Object("Joystick", view.gameObject);
-        Scene.Object("TeleportWindow_Root", view.gameObject);
-        GameObject state = Scene.Object("CharacterStateWindow_Root", view.gameObject);
+        // The teleport window, which the base shows when the robot walks in, holds the way back to the town.
+        Scene.Sit("TelePortGoVillage", Scene.Object("TeleportWindow_Root", view.gameObject));
+        // The state window that the HUD's state button opens is the one holding the equipment.
+        GameObject state = view.stateWindow = Scene.Object("CharacterStateWindow_Root", view.gameObject);
         Scene.Add<CharacterPanel>("CharacterPanel", state);
         Scene.Add<Inventory>("Inventory", state).allSlots = ItemsScene.Slots(state);
         GameObject host = Scene.Object("FieldHost", view.gameObject);
@@ -506,7 +508,7 @@ public static class FieldScene
 /// The host's part of the field: the physics engine's trigger messages (each collider a box the
 /// size of its object's scale on the ground) and the two lines the host shows.
 /// </summary>
-class FieldHost : MonoBehaviour
+public class FieldHost : MonoBehaviour
 {
     Text status, field;
     HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -538,7 +540,7 @@ class FieldHost : MonoBehaviour
         Show();
     }
 
-    static bool Touch(Collider a, Collider b)
+    internal static bool Touch(Collider a, Collider b)
     {
         Vector3 d = a.transform.position - b.transform.position, s = a.transform.localScale + b.transform.localScale;
         return Math.Abs(d.x) * 2 < s.x && Math.Abs(d.z) * 2 < s.z;

@@ -1,9 +1,9 @@
 // The start: plays the Unity host's part. With no scene it builds what the game's first scene
 // holds (the DataManager with its game data and the PlayerData), runs frames, loads the saved
 // progress and prints the player's main numbers; "set FIELD VALUE" changes one PlayerData value
-// and saves it, so the next run shows it (not what the store sells). "SCENE [word ...]" builds that
-// scene (Scene.cs and the scene's own file) and takes each word as the player's act. After the last
-// word the app quits as the engine quits it.
+// and saves it, so the next run shows it (not what the store sells or what is bought with it).
+// "SCENE [word ...]" builds that scene (Scene.cs and the scene's own file) and takes each word as
+// the player's act. After the last word the app quits as the engine quits it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +29,8 @@ static class Program
 
     // What the store sells (IAPManager: points, upgrade kits, oil): earned or bought in the game, never set.
     static readonly string[] StoreGoods = { "playerPoint", "normalKit", "oil" };
+    // What is bought with them or stands for a purchase: the robots (chosen in the town once bought) and the coupon's once-per-save flags.
+    static readonly string[] Bought = { "buySpeedRobot", "buyHeavyRobot", "buyBomberRobot", "robotSelect", "getPoint", "getChip", "getKit" };
 
     /// <summary>Field N from the start's words ("field N ..."), else 1.</summary>
     static int Field()
@@ -44,19 +46,26 @@ static class Program
         if (args.Length > 0 && Scenes.TryGetValue(args[0], out Action build))
         {
             build();
-            Scene.Play(args.Skip(1));
+            // "field N": N is the field, not a word.
+            Scene.Play(args.Skip(args[0] == "field" && args.Length > 1 && int.TryParse(args[1], out _) ? 2 : 1));
             Quit();
             return;
         }
+        var field = args.Length == 3 && args[0] == "set" ? typeof(PlayerData).GetField(args[1]) : null;
         if (args.Length == 3 && args[0] == "set" && StoreGoods.Contains(args[1]))
             Console.WriteLine($"{args[1]} is not set: the store sells it; earn it in the game (a coupon, a quest or field reward)");
+        else if (args.Length == 3 && args[0] == "set" && Bought.Contains(args[1]))
+            Console.WriteLine($"{args[1]} is not set: it is bought in the game (the robot shop, a coupon) and a robot is chosen in the town");
         else if (args.Length == 3 && args[0] == "set")
         {
-            var field = typeof(PlayerData).GetField(args[1]);
-            field.SetValue(PlayerData.Instance, Convert.ChangeType(args[2], field.FieldType, CultureInfo.InvariantCulture));
+            // A saved value is one that the game's Save writes and its Load reads back.
+            object value = field == null ? null : Convert.ChangeType(args[2], field.FieldType, CultureInfo.InvariantCulture);
+            field?.SetValue(PlayerData.Instance, value);
             DataManager.Save();
+            field?.SetValue(PlayerData.Instance, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
             DataManager.Load();
-            Console.WriteLine($"saved {args[1]} = {args[2]}");
+            Console.WriteLine(field != null && Equals(field.GetValue(PlayerData.Instance), value) ? $"saved {args[1]} = {args[2]}"
+                : $"{args[1]} is not set: the player has no saved value of that name");
         }
         Host.Frame();
 

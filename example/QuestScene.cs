@@ -5,7 +5,8 @@
 // 45-49 Dondon, then again from the search NPC; each counts for its level's questId, the search
 // NPC's by the field's kills and pickups, FieldScene.SearchQuest) and places the
 // accepted one; the quest NPC's dialog is the QuestAdjudge on the "Canvas". Words: "arrive:NAME"
-// walks NAME (the escorted NPC, a carried box, the pig) into its quest's arrive point; the
+// pushes the carried box NAME that the robot touches into its quest's area (the escorted NPC and the
+// pig walk there by themselves, and the host's touches deliver them); the
 // tutorial takes the field robot's words (FieldScene.RobotWords) and "swap:FROM:TO", and "steps"
 // prints TutorialManager's flags. The quest objects' and the tutorial's clip events go by the clip
 // table, as the field's do.
@@ -33,14 +34,21 @@ public static class QuestScene
             QuestAdjudge q = canvas.AddComponent<QuestAdjudge>();
             q.joystick = GameObject.Find("Joystick");
             Scene.Fill(q);
-            Scene.Sit(q, "QuestionButton:questionButton AnswerButton:answerButton defanceButton:defenceButton NormalFinishButton:normalFinishButton");
+            Scene.Sit(q, "QuestionButton:questionButton AnswerButton:answerButton defanceButton:defenceButton NormalFinishButton:normalFinishButton QuestXButton:dialogWindow");
         }
         // The centipede's body plays the clips whose events fire its stones and tail and end it.
         Scene.EventClips["StoneBulletShoot"] = "Attack";
         Scene.EventClips["centiTailAttack"] = "Attack02";
         Scene.EventClips["CentiDieprcess"] = "Die";
         Scene.EventClips["EnemySightProcessAttack"] = "centiTailAni";
-        Scene.Words["arrive"] = name => Scene.Send(Scene.Live<QuestArrivePoint>().First().gameObject, "OnTriggerEnter", GameObject.Find(name).GetComponent<Collider>());
+        // The push that physics would do: the carried box that the robot touches slides into its area.
+        Scene.Words["arrive"] = name =>
+        {
+            GameObject box = GameObject.Find(name);
+            if (box == null || box.GetComponent<Rigidbody>() == null || !FieldHost.Touch(Scene.PlayerCollider(), box.GetComponent<Collider>()))
+                Console.WriteLine($"  arrive:{name}: the robot touches no box of that name, nothing happens");
+            else box.transform.position = Scene.Live<QuestArrivePoint>().First().transform.position;
+        };
         GameObject at = Scene.Object("QuestGenerator");
         QuestGenerator g = at.AddComponent<QuestGenerator>();
         g.isForest = field == 1;
@@ -84,6 +92,9 @@ public static class QuestScene
             pBase._ani = robot.AddComponent<Animation>();
             pBase._bulletPrefab = FieldScene.Bullet();
             pBase._bigBoomFxPrefab = FieldScene.Bomb();
+            // Its blows land ahead of it, as the field robot's do.
+            pBase._attackPos = Scene.Object("AttackPos", robot).transform;
+            pBase._attackPos.localPosition = new Vector3(0, 0, 1.5f);
             Scene.Fill(pBase);
         }
         if (GameObject.FindWithTag("Canvas") == null)
@@ -388,8 +399,16 @@ public static class QuestScene
         // A broken target's clip reports its step.
         Scene.EventClips["ResultProcess"] = "ItemAni_Tutorial";
         GameObject canvas = GameObject.FindWithTag("Canvas"), state = Scene.Object("CharacterStateWindow_Root", canvas);
+        canvas.GetComponent<PlayerStatusUIView>().stateWindow = state;
         Scene.Add<Inventory>("Inventory", state).allSlots = ItemsScene.Slots(state);
         Scene.Object("FieldHost", canvas).AddComponent<FieldHost>();
+        // The base wakes as a field's does: its Start loads the player's state (the robot's speed,
+        // the stock) and closes the state window, which the HUD's state button opens.
+        Scene.Object("battleKebinMesh", GameObject.FindWithTag("Player"));
+        Scene.Object("TeleportWindow_Root", canvas);
+        Scene.Object("Joystick", canvas);
+        GameObject.Find("TelePortBaseRoot").GetComponent<TeleportBase>().enabled = true;
+        Scene.Sit("StateWindowOpen", canvas);
         TutorialManager t = Scene.Object("TutorialManager").AddComponent<TutorialManager>();
         Scene.Words["steps"] = _ => Console.WriteLine("  steps: " + string.Join(", ", typeof(TutorialManager).GetFields().Select(f => f.Name + " " + f.GetValue(t))));
         MovePoint move = Scene.At(Scene.Object("MovePoint"), 0, 10).AddComponent<MovePoint>();

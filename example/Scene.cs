@@ -22,10 +22,12 @@ public static class Scene
     static float wordBegan, lastWordBegan;
 
     /// <summary>
-    /// Where each handler's button sits: the object the game shows and hides for it, or the window
-    /// that holds it; each scene adds its own. A click goes through only while that object is shown.
+    /// Each button of the built scene: the click ("Handler", or "Handler:ARG" with the argument the
+    /// button gives) and where it sits, the objects the game shows and hides for it or the windows that
+    /// hold it (it is pressed where one of them is shown); each scene adds its own. A click goes only
+    /// to these.
     /// </summary>
-    public static readonly Dictionary<string, GameObject> Buttons = new Dictionary<string, GameObject>();
+    public static readonly Dictionary<string, GameObject[]> Buttons = new Dictionary<string, GameObject[]>();
 
     static Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
     static Dictionary<Image, float> shownFills = new Dictionary<Image, float>();
@@ -188,9 +190,8 @@ public static class Scene
     }
 
     /// <summary>
-    /// The player's act: "enter:NAME" walks into NAME's trigger, "exit:NAME" out of it, "wait:S"
-    /// lets S seconds pass, a scene's own word, an animation event of the clip table (EventClips),
-    /// or a handler name (with ":ARG" for one argument), a click on the button that calls it.
+    /// The player's act: "wait:S" lets S seconds pass, a scene's own word, an animation event of the
+    /// clip table (EventClips), or a click on a button of the scene ("Handler" or "Handler:ARG").
     /// </summary>
     public static void Act(string word)
     {
@@ -199,12 +200,6 @@ public static class Scene
         lastWordBegan = wordBegan;
         wordBegan = Time.time;
         if (Words.TryGetValue(parts[0], out Action<string> own)) own(arg);
-        else if (parts[0] == "enter" || parts[0] == "exit")
-        {
-            Collider touch = PlayerCollider();
-            GameObject target = GameObject.Find(arg) ?? throw new ArgumentException("nothing named " + arg);
-            Send(target, parts[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", touch);
-        }
         else if (parts[0] == "wait") Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
         else if (EventClips.ContainsKey(parts[0])) Event(parts[0]);
         else Click(parts[0], arg);
@@ -219,36 +214,56 @@ public static class Scene
     }
 
     /// <summary>
-    /// Notes where the handlers' buttons sit, from "Handler:field ..." of the component (the field
-    /// the game shows and hides; "field.N" for an array's N-th).
+    /// Notes where the component's buttons sit, from "CLICK:field[,field...] ..." (CLICK is "Handler"
+    /// or "Handler:ARG"; a field the game shows and hides, "field.N" for an array's N-th).
     /// </summary>
     public static void Sit(Component c, string table)
     {
-        foreach (string[] e in table.Split(' ').Select(s => s.Split(':')))
+        foreach (string e in table.Split(' '))
         {
-            string[] f = e[1].Split('.');
-            object at = c.GetType().GetField(f[0]).GetValue(c);
-            Buttons[e[0]] = (GameObject)(f.Length > 1 ? ((Array)at).GetValue(int.Parse(f[1])) : at);
+            int at = e.LastIndexOf(':');
+            Buttons[e.Substring(0, at)] = e.Substring(at + 1).Split(',').Select(field =>
+            {
+                string[] f = field.Split('.');
+                object value = c.GetType().GetField(f[0]).GetValue(c);
+                return (GameObject)(f.Length > 1 ? ((Array)value).GetValue(int.Parse(f[1])) : value);
+            }).ToArray();
         }
     }
 
-    /// <summary>Whether the handler's button is hidden (it or a window above it is not shown); says so when it is.</summary>
-    public static bool Hidden(string handler)
+    /// <summary>Notes that the click's button sits on these objects (pressed where one of them is shown).</summary>
+    public static void Sit(string click, params GameObject[] at)
     {
-        if (!Buttons.TryGetValue(handler, out GameObject button) || button == null || button.activeInHierarchy) return false;
-        Console.WriteLine($"  {handler}: its button is hidden ({button.name}), nothing happens");
+        Buttons[click] = at;
+    }
+
+    /// <summary>Whether the click's button is hidden (none of its objects, or a window above it, is shown, or it is gone); says so when it is.</summary>
+    public static bool Hidden(string click)
+    {
+        GameObject[] at = Buttons[click];
+        if (at.Any(b => b && b.activeInHierarchy)) return false;
+        Console.WriteLine($"  {click}: its button is hidden ({at[0].name}), nothing happens");
         return true;
     }
 
-    /// <summary>Calls the handler on the live component that has it, as a click on its button would, while the button is shown.</summary>
+    /// <summary>
+    /// Calls the public handler on the live component that has it, as a click on its button would:
+    /// only for a button of the scene (with the argument it gives), while the button is shown.
+    /// </summary>
     public static void Click(string handler, string arg = null)
     {
-        if (Hidden(handler)) return;
+        string click = arg == null ? handler : handler + ":" + arg;
+        if (!Buttons.ContainsKey(click))
+        {
+            Console.WriteLine($"  {click}: no button of this scene does that, nothing happens");
+            return;
+        }
+        if (Hidden(click)) return;
         foreach (MonoBehaviour b in Live<MonoBehaviour>())
         {
-            MethodInfo m = b.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null || m.GetParameters().Length > 1) continue;
-            object[] args = m.GetParameters().Length == 0 ? null
+            MethodInfo m = b.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public);
+            if (m == null || m.GetParameters().Length != (arg == null ? 0 : 1)) continue;
+            object[] args = arg == null ? null
                 : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
             object result = m.Invoke(b, args);
             if (result is System.Collections.IEnumerator routine) b.StartCoroutine(routine);

@@ -1,5 +1,6 @@
-// The town's score objects: ScoreBoard (the leaderboard buttons), ScoreBoardManager, ScoreUpdate on
-// the ranking window (ButtonManager's when the town has one) and the quit dialog EndGameProcess.
+// The town's score objects: ScoreBoard (the leaderboard buttons, in the ranking window),
+// ScoreBoardManager, ScoreUpdate on the ranking window (ButtonManager's when the town has one) and
+// the quit dialog EndGameProcess.
 // The host plays an Android phone for the word "escape", which presses the back key for a frame;
 // the sign-in words print whether the player is signed in.
 using System;
@@ -23,6 +24,9 @@ public static class ScoreScene
         ranking.SetActive(false);
         ranking.AddComponent<ScoreUpdate>().sBoard = board;
         ranking.SetActive(open);
+        // The leaderboard buttons sit in the ranking window.
+        foreach (System.Reflection.MethodInfo button in typeof(ScoreBoard).GetMethods().Where(m => m.DeclaringType == typeof(ScoreBoard) && m.GetParameters().Length == 0))
+            Scene.Sit(button.Name, ranking);
         EndGameProcess end = Scene.Add<EndGameProcess>("EndGameProcess");
         end.endGameWindow.SetActive(false);
         Scene.Sit(end, "EndGameNoButton:endGameWindow EndGameYesButton:endGameWindow");

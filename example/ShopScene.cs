@@ -14,6 +14,9 @@ public static class ShopScene
         Scene.Fill(shop, 24);
         shop.cautionNetworkWindow.SetActive(false);
         Scene.Sit(shop, "ShopButton:shopButton ShopCloseButton:shopWindow Buy1500:shopWindow Buy6000:shopWindow Buy10000:shopWindow BuyUpgradeKit:shopWindow BuyStamina:shopWindow CautionCloseButton:cautionWindow ShopOpeninCautionButton:cautionWindow");
+        // The robot buttons, the buy button and the way back sit on the shop's screen.
+        foreach (string button in new[] { "ProtoButton", "SpeedButton", "HeavyButton", "BomberButton", "RobotSaleButton", "GotoVillage" })
+            Scene.Sit(button, shop.gameObject);
         Scene.Add<IAPManager>("IAPManager");
         Scene.Words["offline"] = _ => Application.internetReachability = NetworkReachability.NotReachable;
         Scene.Words["GotoVillage"] = _ =>

@@ -17,15 +17,21 @@ public static class SlotScene
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene("SlotMachine");
         Host.Frame();
-        Scene.Add<VegasSlots>("SlotMachine", tag: "CameraRoot").isOpenWindow = true;
+        VegasSlots machine = Scene.Add<VegasSlots>("SlotMachine", tag: "CameraRoot");
+        machine.isOpenWindow = true;
         GameObject shop = Scene.Object("UserData");
         shop.SetActive(false);
         Shop(shop);
         shop.SetActive(true);
         SlotMachineLanguage language = Scene.Object("SlotMachineLanguage").AddComponent<SlotMachineLanguage>();
         language.tMesh = Enumerable.Range(0, 3).Select(i => Scene.Object("tMesh" + i, language.gameObject).AddComponent<TextMesh>()).ToArray();
+        // The shop window, which the machine (not in this code) shows while its isOpenWindow is set, holds the shop's buttons.
+        GameObject window = Scene.Object("ShopWindow");
         foreach (string handler in new[] { "RespawnItemSaleButton", "BattleTicketSaleButton", "TicketSaleButton", "TopazSaleButton", "XButtonProcess" })
-            Scene.Words[handler] = arg => { Scene.Click(handler); Scene.Run(); View(); if (handler == "XButtonProcess") Saved(); };
+        {
+            Scene.Sit(handler, window);
+            Scene.Words[handler] = arg => { window.SetActive(machine.isOpenWindow); Scene.Click(handler); Scene.Run(); View(); if (handler == "XButtonProcess") Saved(); };
+        }
         Scene.Words["close"] = arg => shop.GetComponent<UserData>().cuationWindow.SetActive(false);
         Scene.Run(0.1f);
         View();

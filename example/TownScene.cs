@@ -1,7 +1,9 @@
 // The town (scene 44): ButtonManager, its windows and the NPCs. Words beside the generic ones:
-// "close:NAME" (a window's close button, wired to SetActive(false) in the inspector) and
-// "type:TEXT" (typing into the open input field), and "guide.GuideButtonEvent" and
-// "guide.QuestButtonEvent" (the guide window's own buttons, whose names ButtonManager also has).
+// "enter:NAME" / "exit:NAME" (the player walks into or out of an NPC's or door's trigger; they stand
+// apart, so a walk to one first leaves the one it stood in), "close:NAME" (the close button of a
+// window that no game handler closes, wired to SetActive(false) in the inspector), "type:TEXT"
+// (typing into the open input field), and "guide.GuideButtonEvent" and "guide.QuestButtonEvent"
+// (the guide window's own buttons, whose names ButtonManager also has).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -17,17 +19,25 @@ public static class TownScene
     // ButtonManager's windows and buttons that the scene holds closed.
     const string Closed = "questResultWindow telePortFx firstDialogText dialogButton itemMakeBar dialogWindow smithyWindow makeKitWindow makeGemWindow makeItemWindow merchantWindow rulletWindow questWindow questRoot enterButton smithyButton makeKitButton makeGemButton makeItemButton battleButton rulletButton chipItemShopButton couponButton questAcceptButton questCompleteBtutton questButton merchantButton statusResultwindow saleWindow robotSelectWindow cuationWindow fieldRoot RankingWindowRoot chipItemShopWindowRoot couponWindowRoot";
 
-    // Where each click's button sits: the object ButtonManager shows and hides for it ("handler:field").
-    const string Buttons = "DialogButtonEvent:dialogButton CouponButtonEvent:couponButton SmithyButtonEvent:smithyButton MakeKitButtonEvent:makeKitButton MakeGemButtonEvent:makeGemButton MakeItemButtonEvent:makeItemButton MerchantButtonEvent:merchantButton RulletButtonEvent:rulletButton ChipItemShopButtonEvent:chipItemShopButton BattleButtonEvent:battleButton QuestButtonEvent:questButton QuestAcceptEvent:questAcceptButton QuestCompleteEvent:questCompleteBtutton EnterButtonEvent:enterButton StageChangeButtonEvent:fieldRoot ProtoSelectButton:robotSelectWindow SpeedSelectButton:robotSelectButton.0 HeavySelectButton:robotSelectButton.1 BomberSelectButton:robotSelectButton.2";
+    // Where each click's button sits: the object ButtonManager shows and hides for it, or the windows
+    // that hold it ("click:field,field"); the menu's buttons sit in stateRoot, the field window's
+    // fieldButton[i] gives field i+1, an X button sits in each window XButtonEvent closes.
+    const string Buttons = "EquipButtonEvent:stateRoot SaleButtonEvent:stateRoot ShopButtonEvent:stateRoot DialogButtonEvent:dialogButton CouponButtonEvent:couponButton SmithyButtonEvent:smithyButton MakeKitButtonEvent:makeKitButton MakeGemButtonEvent:makeGemButton MakeItemButtonEvent:makeItemButton MerchantButtonEvent:merchantButton RulletButtonEvent:rulletButton ChipItemShopButtonEvent:chipItemShopButton BattleButtonEvent:battleButton QuestButtonEvent:questButton QuestAcceptEvent:questAcceptButton QuestCompleteEvent:questCompleteBtutton EnterButtonEvent:enterButton StageChangeButtonEvent:1:fieldButton.0 StageChangeButtonEvent:2:fieldButton.1 StageChangeButtonEvent:3:fieldButton.2 StageChangeButtonEvent:4:fieldButton.3 ProtoSelectButton:robotSelectWindow SpeedSelectButton:robotSelectButton.0 HeavySelectButton:robotSelectButton.1 BomberSelectButton:robotSelectButton.2"
+        + " XButtonEvent:dialogWindow,equipWindow,saleWindow,smithyWindow,makeKitWindow,makeGemWindow,makeItemWindow,questWindow,merchantWindow,rulletWindow,chipItemShopWindowRoot,couponWindowRoot,RankingWindowRoot";
     // The windows that hold buttons ("button:window"), so a button in a closed window can't be pressed.
-    const string Holds = "questAcceptButton:questWindow questCompleteBtutton:questWindow robotSelectButton:robotSelectWindow fieldButton:fieldRoot smithyButton:dialogWindow makeKitButton:dialogWindow makeGemButton:dialogWindow makeItemButton:dialogWindow merchantButton:dialogWindow rulletButton:dialogWindow chipItemShopButton:dialogWindow battleButton:dialogWindow questButton:dialogWindow enterButton:dialogWindow";
+    const string Holds = "couponButton:stateRoot questAcceptButton:questWindow questCompleteBtutton:questWindow robotSelectButton:robotSelectWindow fieldButton:fieldRoot smithyButton:dialogWindow makeKitButton:dialogWindow makeGemButton:dialogWindow makeItemButton:dialogWindow merchantButton:dialogWindow rulletButton:dialogWindow chipItemShopButton:dialogWindow battleButton:dialogWindow questButton:dialogWindow enterButton:dialogWindow";
 
     // ButtonManager's arrays as long as the code indexes them (uiText, the longest, is 31).
     const string Lengths = "robotSelectButton:3 robotLockImage:3 robotStempImage:4 fieldButton:4 currentItemText:10 charImages:11 chaShopText:18 rankingText:11";
 
+    // Where the player stands: the trigger it walked into last.
+    static GameObject standing;
+
     public static ButtonManager Build()
     {
-        Scene.Words["close"] = name => GameObject.Find(name).SetActive(false);
+        standing = null;
+        Scene.Words["enter"] = name => Walk(name, true);
+        Scene.Words["exit"] = name => Walk(name, false);
         Scene.Words["type"] = text => Scene.Live<InputField>().First(f => f.gameObject.activeInHierarchy).text = text;
 
         GameObject bgm = Scene.Object("BGM");
@@ -83,7 +93,15 @@ public static class TownScene
             (c.itemName, c.itemCount) = (Scene.Object("itemName", reward).AddComponent<Text>(), Scene.Object("itemCount", reward).AddComponent<Text>());
         });
         coupon.cautionWindow.SetActive(false);
-        Scene.Buttons["CheckCouponButton"] = bm.couponWindowRoot;
+        Scene.Sit("CheckCouponButton", bm.couponWindowRoot);
+        // The windows that no game handler closes: the quest result and the coupon's reward and warning.
+        GameObject[] closable = { bm.questResultWindow, reward, coupon.cautionWindow };
+        Scene.Words["close"] = name =>
+        {
+            GameObject window = closable.FirstOrDefault(w => w.name == name && w.activeInHierarchy);
+            if (window == null) Console.WriteLine($"  close:{name}: no such window is open with a close button, nothing happens");
+            else window.SetActive(false);
+        };
 
         // NPCs are built inactive, so their Awake finds the waypoints set here.
         GameObject[] marks = new GameObject[Npcs.Length - 1];
@@ -121,5 +139,15 @@ public static class TownScene
         foreach (string id in Doors)
             Scene.Add<DoorId>(id, town, set: d => { d.ID = id; d.dialogButton = bm.dialogButton; d.talkTest = talk; }).betFx.SetActive(false);
         return bm;
+    }
+
+    /// <summary>The player walks into (or out of) the trigger of the NPC or door NAME, leaving the one it stood in first.</summary>
+    static void Walk(string name, bool into)
+    {
+        GameObject target = Npcs.Contains(name) || Doors.Contains(name) ? GameObject.Find(name) : null;
+        if (target == null) throw new ArgumentException("no NPC or door named " + name);
+        if (into && standing && standing != target) Scene.Send(standing, "OnTriggerExit", Scene.PlayerCollider());
+        Scene.Send(target, into ? "OnTriggerEnter" : "OnTriggerExit", Scene.PlayerCollider());
+        standing = into ? target : null;
     }
 }

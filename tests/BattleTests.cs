@@ -183,7 +183,8 @@ public class BattleTests : IDisposable
         Assert.Equal(4, drops.Length);
         Func<int> held = () => p.playerGold + p.gemRubby + p.stuffHorn + p.stuffBone;
         int was = held();
-        Scene.Act("enter:" + drops[0].name);
+        Scene.Send(drops[0].gameObject, "OnTriggerEnter", Scene.PlayerCollider());
+        Scene.Run();
         NetItemPickUpProcess popup = Scene.Live<NetItemPickUpProcess>().Single();
         Assert.True(popup.getItemWindowPrefab.activeSelf);
         Assert.Equal(was + int.Parse(popup.getItemText[1].text), held());

@@ -35,12 +35,11 @@ public class ExampleTests : IDisposable
 
         Assert.Contains("gold 0 ", Run(prefs));
         Run(prefs, "set", "playerGold", "777");
-        Run(prefs, "set", "robotSelect", "1");
+        Run(prefs, "set", "questLevel", "5");
         string next = Run(prefs);
 
         Assert.Contains("gold 777 ", next);
-        Assert.Contains("robot 1 ", next);
-        Assert.Contains("speed 15", next);
+        Assert.Contains("quest 5 (0)", next);
         File.Delete(prefs);
     }
 

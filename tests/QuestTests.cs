@@ -34,7 +34,10 @@ public class QuestTests
     }
 
     /// <summary>Walks up to the quest NPC and presses its dialog's question button.</summary>
-    void Ask() { Scene.Act("enter:QuestNpc"); Adjudge.QuestionButton(); }
+    void Ask() { Enter(GameObject.Find("QuestNpc"), player); Adjudge.QuestionButton(); }
+
+    /// <summary>The host's touches of colliders that come together, as a field has them.</summary>
+    static void Touches() { Scene.Object("FieldHost", GameObject.FindWithTag("Canvas")).AddComponent<FieldHost>(); }
 
     static void Enter(GameObject target, GameObject who) { target.SendMessage("OnTriggerEnter", who.GetComponent<Collider>() ?? who.AddComponent<SphereCollider>()); }
 
@@ -65,14 +68,14 @@ public class QuestTests
     {
         QuestFSM npc = Quest(0).GetComponentInChildren<QuestFSM>();
 
-        Scene.Act("enter:QuestNpc");
+        Enter(npc.gameObject, player);
 
         Assert.True(Adjudge.dialogWindow.activeSelf && Adjudge.questionButton.activeSelf);
         Assert.Equal((npc.MultiLanguage(270), npc.MultiLanguage(108)), (Adjudge.questDialog.text, Adjudge.characterName.text));
         Assert.False(Adjudge.joystick.activeSelf);
-        Scene.Act("exit:QuestNpc");
+        npc.SendMessage("OnTriggerExit", player.GetComponent<Collider>());
         Assert.False(Adjudge.dialogWindow.activeSelf);
-        Scene.Act("enter:QuestNpc");
+        Enter(npc.gameObject, player);
 
         Adjudge.QuestionButton();
         Scene.Run(0.2f);
@@ -122,8 +125,10 @@ public class QuestTests
         GameObject quest = Quest(10);
         QuestFSM npc = quest.GetComponentInChildren<QuestFSM>();
         Ask();
+        Touches();
 
-        Scene.Act("arrive:QuestNpc");
+        // It walks its waypoints to the arrive point, whose touch the host delivers.
+        for (int i = 0; i < 80 && !Adjudge.answerButton.activeSelf; i++) Scene.Run(1f);
 
         Assert.False(npc.GetComponent<QuestSpawnMonster>().isSpawn);
         Assert.True(Adjudge.dialogWindow.activeSelf && Adjudge.answerButton.activeSelf);
@@ -169,7 +174,11 @@ public class QuestTests
     {
         GameObject quest = Quest(15);
         Ask();
+        Touches();
         Scene.Run(0.2f);
+        Scene.Act("arrive:Box(Clone)");
+        Assert.False(Adjudge.answerButton.activeSelf);
+        player.transform.position = GameObject.Find("Box(Clone)").transform.position;
         Scene.Act("arrive:Box(Clone)");
         Assert.True(Adjudge.answerButton.activeSelf);
         Adjudge.AnswerButton();
@@ -188,7 +197,9 @@ public class QuestTests
         Scene.Run(0.5f);
         Assert.True(pig.GetComponent<Animation>().IsPlaying("Walk"));
         Assert.True(Vector3.Distance(pig.transform.position, player.transform.position) < 7);
-        Scene.Act("arrive:QuestPig(Clone)");
+        Touches();
+        player.transform.position = GameObject.Find("ArrivePoint").transform.position;
+        Scene.Run(3);
         Adjudge.AnswerButton();
         Scene.Run(0.2f);
         Assert.Equal(1, p.questCount);
@@ -312,52 +323,31 @@ public class QuestTests
     }
 
     [Fact]
-    public void TheTutorialsMovePointAndTargetsFallToTheRobotsOwnWalkShotAndBomb()
+    public void TheTutorialsStepsFallToTheRobotsOwnWalkAndActs()
     {
-        p.totalSpeed = 11;
-        p.totalAttack = 600;
-        p.currentBoomEx = p.currentBulletEx = 2;
+        p.upAttack = 1000;
+        p.currentBoomEx = 10;
+        p.currentBulletEx = 6;
+        DataManager.Save();
         QuestScene.BuildTutorial();
         TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
         Scene.Run(0.2f);
 
-        // The robot picks up the tutorial's weapon and cannon, equips them and walks toward the
-        // cannon's target; no target has broken, so no clip reports a step.
-        foreach (string word in new[] { "enter:TutorialWeapon", "enter:TutorialCannon", "swap:Slot0:Weapon", "swap:Slot1:Cannon", "move:1:2", "ResultProcess" })
+        // The robot walks over the tutorial's weapon and cannon, equips them and turns to the
+        // training monsters that followed it; no target has broken, so no clip reports a step.
+        foreach (string word in new[] { "move:-3:5", "move:8.7:-4.4", "StateWindowOpen", "swap:Slot0:Weapon", "swap:Slot1:Cannon", "move:-1:0:0.1", "ResultProcess" })
             Scene.Act(word);
         Assert.Null(GameObject.Find("TutorialWeapon") ?? GameObject.Find("TutorialCannon"));
         Assert.False(t.isFinishMelee || t.isFinishBoom);
 
-        // It shoots the cannon's target, walks over the move point to the bomb target and bombs
-        // it; each target's breaking clip reports its step.
-        foreach (string word in new[] { "shoot", "ResultProcess", "move:-1:0", "move:0:1", "bomb", "ResultProcess" })
+        // Each monster falls to its step's act, then the robot walks over the move point, shoots
+        // the cannon's target, walks to the bomb target and bombs it; each target's breaking clip
+        // reports its step.
+        foreach (string word in new[] { "attack", "UpperEnd", "special", "UpperEnd", "bomb", "UpperEnd", "spin", "UpperEnd",
+            "move:-3:6", "move:12:6:0.1", "shoot", "ResultProcess", "move:-9:5:0.8", "bomb", "bomb", "bomb", "ResultProcess" })
             Scene.Act(word);
 
-        Assert.Equal((true, true, true), (t.isFinishMove, t.isFinishMelee, t.isFinishBoom));
-    }
-
-    [Fact]
-    public void EachTrainingMonsterFallsToItsStepsActAndSetsItsFlag()
-    {
-        QuestScene.BuildTutorial();
-        TutorialManager t = GameObject.Find("TutorialManager").GetComponent<TutorialManager>();
-        Scene.Run(0.2f);
-        foreach (string drop in new[] { "TutorialWeapon", "TutorialCannon" }) Enter(GameObject.Find(drop), player);
-        Slot.SwapItems(Inventory.Instance.allSlots[0], Inventory.Instance.allSlots.First(s => s.name == "Weapon"));
-        Slot.SwapItems(Inventory.Instance.allSlots[1], Inventory.Instance.allSlots.First(s => s.name == "Cannon"));
-
-        // The monsters around the robot each take only their step's act (its button, then its
-        // clip's event), then fall as their air hit ends.
-        p.totalAttack = 600;
-        p.currentBoomEx = p.currentBulletEx = 5;
-        foreach (string[] step in new[] { new[] { "MeleeTarget", "attack" }, new[] { "CannonTarget", "special" }, new[] { "BigBoomTarget", "bomb" }, new[] { "SpinTarget", "spin" } })
-        {
-            Scene.Act(step[1]);
-            Scene.Act("UpperEnd");
-            Assert.Null(GameObject.Find(step[0]));
-        }
-
-        Assert.Equal((true, true, true, true), (t.isFinishCannon, t.isFinishBigBoom, t.isFinishSpin, t.isFinishTuto));
+        Assert.Equal(new[] { true, true, true, true, true, true, true }, typeof(TutorialManager).GetFields().Select(f => (bool)f.GetValue(t)));
     }
 
     [Fact]

@@ -300,8 +300,11 @@ public class TownTests : IDisposable
         p.battleticket = 1;
         p.playerChip = 50;
         Enter();
-        if (door != null) Scene.Act("enter:" + door);
-        town.DialogButtonEvent();
+        if (door != null)
+        {
+            Scene.Act("enter:" + door);
+            town.DialogButtonEvent();
+        }
 
         Scene.Click(button);
         Scene.Run(2f);
