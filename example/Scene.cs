@@ -255,7 +255,7 @@ public static class Scene
         string click = arg == null ? handler : handler + ":" + arg;
         if (!Buttons.ContainsKey(click))
         {
-            Console.WriteLine($"  {click}: no button of this scene does that, nothing happens");
+            Console.WriteLine($"  {click}: neither a word nor a button of this scene, nothing happens");
             return;
         }
         if (Hidden(click)) return;
