@@ -44,14 +44,26 @@ public class ExampleTests : IDisposable
     }
 
     [Fact]
-    public void TheStartSetsNoStoreGoodsClicksOnlyShownButtonsAndShowsTheStatBars()
+    public void TheStartSetsNothingBoughtClicksOnlyShownButtonsOfTheSceneAndShowsTheStatBars()
     {
         string prefs = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid() + ".json");
 
         Assert.Contains("playerPoint is not set", Run(prefs, "set", "playerPoint", "5"));
-        string town = Run(prefs, "town", "QuestCompleteEvent", "SpeedSelectButton");
+        Assert.Contains("robotSelect is not set", Run(prefs, "set", "robotSelect", "1"));
+        Assert.Contains("getPoint is not set", Run(prefs, "set", "getPoint", "1"));
+        Assert.Contains("playerchip is not set: the player has no saved value", Run(prefs, "set", "playerchip", "5"));
+        string town = Run(prefs, "town", "QuestCompleteEvent", "SpeedSelectButton", "XButtonEvent", "PlayerExit:39",
+            "enter:James", "DialogButtonEvent", "EquipButtonEvent", "XButtonEvent", "enter:Field", "DialogButtonEvent", "StageChangeButtonEvent:39", "StageChangeButtonEvent:2");
         Assert.Contains("QuestCompleteEvent: its button is hidden", town);
         Assert.Contains("SpeedSelectButton: its button is hidden", town);
+        Assert.Contains("PlayerExit:39: neither a word nor a button of this scene", town);
+        Assert.Contains("EquipButtonEvent: its button is hidden (stateRoot)", town);
+        Assert.Contains("StageChangeButtonEvent:39: neither a word nor a button", town);
+        Assert.Contains("StageChangeButtonEvent:2: its button is hidden (fieldButton1)", town);
+        Assert.DoesNotContain("scene:", town);
+        string field = Run(prefs, "field", "1", "enter:QuestNpc");
+        Assert.DoesNotContain("> 1", field);
+        Assert.Contains("enter:QuestNpc: neither a word nor a button", field);
         string next = Run(prefs);
         Assert.Contains("robot 0 ", next);
         Assert.Contains("points 0 ", next);

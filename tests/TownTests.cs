@@ -71,7 +71,7 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void WalkingUpToAnNpcAndTalkingOpensItsServiceWhichTheCloseButtonShuts()
+    public void WalkingUpToAnNpcAndTalkingOpensItsServiceWhichTheCloseButtonShutsAndTheNextWalkLeavesIt()
     {
         Enter();
 
@@ -90,6 +90,12 @@ public class TownTests : IDisposable
         Assert.False(town.makeKitWindow.activeSelf || town.dialogWindow.activeSelf || town.makeKitButton.activeSelf);
         Assert.True(town.joystick.activeSelf);
         Assert.Equal(1, p.firstStart);
+
+        // A walk to James leaves William's trigger first: the dialog is James's alone.
+        Scene.Act("enter:James");
+        town.DialogButtonEvent();
+        Assert.Equal(En(212), town.charName.text);
+        Assert.False(town.makeKitButton.activeSelf);
     }
 
     [Fact]
