@@ -391,6 +391,23 @@ public class FieldTests
     }
 
     [Fact]
+    public void ABombsKillCountsOnlyTheCopyItBroughtDown()
+    {
+        Field(equipped: true);
+        p.currentBoomEx = 2;
+        MiddleBossAIProcess near = Put("MiddleBoss0", 0, 2).GetComponent<MiddleBossAIProcess>();
+        GameObject[] far = { Put("MiddleBoss0", 40, 0), Put("MiddleBoss0", -40, 0), Put("MiddleBoss0", 0, 40) };
+        near.health = 1;
+
+        Scene.Act("bomb");
+        Scene.Act("EnemyDie");
+
+        Assert.False(near);
+        Assert.All(far, boss => Assert.True(boss));
+        Assert.Equal(1, p.monsterCountNum);
+    }
+
+    [Fact]
     public void TheGoblinKingStrikesAndLeavesABigCoin()
     {
         Field();

@@ -69,6 +69,7 @@ namespace UnityEngine
         public float length = 1f;
         internal bool playing;
         internal float started;
+        internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
     }
 
     /// <summary>Legacy Animation: each clip plays on its layer until a clip of the same layer (or

@@ -96,6 +96,13 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(Remap(item, map));
                 return copy;
             }
+            if (value is IDictionary dict && value.GetType().IsGenericType)
+            {
+                IDictionary copy = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry e in dict) copy.Add(Remap(e.Key, map), Remap(e.Value, map));
+                return copy;
+            }
+            if (value is AnimationState state) return state.Copy();
             return value;
         }
     }
