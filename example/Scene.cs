@@ -17,8 +17,11 @@ public static class Scene
     /// <summary>Which clips send each animation event ("clip clip ..."); each scene adds its own.</summary>
     public static readonly Dictionary<string, string> EventClips = new Dictionary<string, string>();
     // When each object's clips that send events were last seen playing, and when the last two words
-    // began: an event reaches the clips that played since the word before it began.
+    // began: an event reaches the clips that played since the word before it began. Each clip's play
+    // (counted when it starts or its time goes back) sends each of its events once.
     static readonly Dictionary<(Animation, string), float> seen = new Dictionary<(Animation, string), float>();
+    static readonly Dictionary<(Animation, string), (int play, bool playing, float time)> plays = new Dictionary<(Animation, string), (int, bool, float)>();
+    static readonly HashSet<(Animation, string, int, string)> delivered = new HashSet<(Animation, string, int, string)>();
     static float wordBegan, lastWordBegan;
 
     /// <summary>
@@ -160,7 +163,7 @@ public static class Scene
 
     /// <summary>
     /// Sends the animation event to every object (or only that one) whose clip that sends it plays,
-    /// or played since the word before began, as the clip would.
+    /// or played since the word before began, as the clip would: once a play of the clip.
     /// </summary>
     public static void Event(string name, GameObject only = null)
     {
@@ -168,8 +171,9 @@ public static class Scene
         foreach (MonoBehaviour b in Live<MonoBehaviour>().ToArray())
         {
             Animation ani = b.GetComponentInChildren<Animation>();
-            if (b && (only == null || b.gameObject == only) && ani != null && clips.Any(c => Played(ani, c))
-                && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            if (b && (only == null || b.gameObject == only) && ani != null
+                && b.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null
+                && clips.Any(c => Played(ani, c) && delivered.Add((ani, c, Look(ani, c), name))))
                 b.SendMessage(name);
         }
     }
@@ -179,10 +183,23 @@ public static class Scene
         return ani.IsPlaying(clip) || seen.TryGetValue((ani, clip), out float at) && at > lastWordBegan;
     }
 
+    // The clip's play: a new one when it plays and did not at the last look, or its time went back.
+    static int Look(Animation ani, string clip)
+    {
+        bool now = ani.IsPlaying(clip);
+        float time = now ? ani[clip].time : 0;
+        plays.TryGetValue((ani, clip), out var last);
+        int play = last.play + (now && (!last.playing || time < last.time) ? 1 : 0);
+        plays[(ani, clip)] = (play, now, time);
+        return play;
+    }
+
     /// <summary>The clips sending events that the object plays now, kept for Event.</summary>
     public static string Playing(Animation ani)
     {
-        string[] now = EventClips.Values.SelectMany(c => c.Split(' ')).Distinct().Where(ani.IsPlaying).ToArray();
+        string[] clips = EventClips.Values.SelectMany(c => c.Split(' ')).Distinct().ToArray();
+        foreach (string clip in clips) Look(ani, clip);
+        string[] now = clips.Where(ani.IsPlaying).ToArray();
         foreach (string clip in now) seen[(ani, clip)] = Time.time;
         return string.Join(" ", now);
     }

@@ -89,6 +89,20 @@ public class FieldTests
     }
 
     [Fact]
+    public void OnePlayOfTheAttackClipHitsOnce()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
+
+        Scene.Act("attack");
+        int health = monster.health;
+        Scene.Act("GetWeaponDamage");
+
+        Assert.True(health < monster.maxHealth);
+        Assert.Equal(health, monster.health);
+    }
+
+    [Fact]
     public void ShootingSpendsABulletThatFliesIntoTheMonster()
     {
         Field(equipped: true);

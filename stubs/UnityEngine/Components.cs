@@ -69,6 +69,8 @@ namespace UnityEngine
         public float length = 1f;
         internal bool playing;
         internal float started;
+        /// <summary>The time into the clip while it plays, else 0.</summary>
+        public float time { get { float t = (Time.time - started) * speed; return playing && t < length ? t : 0; } }
         internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
     }
 
