@@ -90,7 +90,9 @@ public static class BattleScene
             p.roomItem = Scene.Prefab("RoomItem", g => { g.tag = "Room_Item"; g.AddComponent<Button>(); Scene.Fill(g.AddComponent<NetRoomData>()); });
             p.scrollContents = Scene.Object("RoomList");
             p.scrollContents.AddComponent<GridLayoutGroup>();
-            p.pView = Scene.Add<PlayerStatusUIView>("PlayerStatusUIView");
+            // The equipment button opens PhotonInit's state window, which WindowClose closes: one window.
+            p.stateWindow = Scene.Object("stateWindow", p.gameObject);
+            p.pView = Scene.Add<PlayerStatusUIView>("PlayerStatusUIView", set: v => v.stateWindow = p.stateWindow);
             p.startPoint = Scene.Object("StartPoint").transform;
             p.robots = new[] { "Proto", "Speed", "Heavy", "Bomber" }.Select(n => Scene.Object(n, p.startPoint.gameObject)).ToArray();
         }, arrays: 18);
@@ -98,6 +100,7 @@ public static class BattleScene
         inventory.allSlots = ItemsScene.Slots(init.stateWindow);
         foreach (GameObject window in new[] { init.finishWindow, init.cuationWindow, init.stateWindow })
             window.SetActive(false);
+        Scene.Sit(init, "EquipWindowOpen:equepButton WindowClose:stateWindow OnClickCreateRoom:stateRoot OnClickJoinRandomRoom:stateRoot OnClickExit:stateRoot ResultWindowClose:finishWindow");
         for (int i = 0; i < init.robots.Length; i++)
             init.robots[i].SetActive(i == PlayerData.Instance.robotSelect);
         init.robots[PlayerData.Instance.robotSelect].tag = "Player";
