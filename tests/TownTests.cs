@@ -54,6 +54,18 @@ public class TownTests : IDisposable
         Assert.Equal("Lv 1", town.pView.levelText.text);
     }
 
+    [Fact]
+    public void ALevelUpShowsTheNewLevelsHealthMaximum()
+    {
+        p.currentExp = 700;
+
+        Enter();
+
+        // 700 exp takes level 1 (150), 2 (200) and 3 (250) to level 4, whose health is 120 (level 1's 105).
+        Assert.Equal(("Lv 4", "100 / 300"), (town.pView.levelText.text, town.pView.expText.text));
+        Assert.EndsWith(" / 120", town.pView.healthText.text);
+    }
+
     [Theory]
     [InlineData(SystemLanguage.Korean, 0, true)]
     [InlineData(SystemLanguage.Korean, 1, false)]

@@ -26,8 +26,8 @@ public class PlayerStatusUIView : MonoBehaviour {
     /// <summary>
     /// Every experience gain calls this. While the experience reaches the level's baseMaxExp and the
     /// level table holds the next one, the level rises: the surplus carries over, and saving and
-    /// loading apply the base stats (and baseMaxExp) of the new level. A baseMaxExp of 0 means no
-    /// level is loaded yet.
+    /// loading apply the base stats (and baseMaxExp) of the new level, and the health maximum follows
+    /// them. A baseMaxExp of 0 means no level is loaded yet.
     /// </summary>
     public void StatusUiView()
     {
@@ -41,6 +41,7 @@ public class PlayerStatusUIView : MonoBehaviour {
             DataManager.Save();
             DataManager.Load();
             p.questCount = count;
+            p.currentMaxHealth = p.totalHealth + (int)(p.totalHealth * CharacterPanel.Instance.optionHealth * 0.01f);
             levelUpFx.SetActive(true);
         }
         levelText.text = "Lv " + p.playerLevel;
