@@ -89,6 +89,20 @@ public class FieldTests
     }
 
     [Fact]
+    public void OnePlayOfTheAttackClipHitsOnce()
+    {
+        Field();
+        EnemyAIProcess monster = Put("Monster0", 0, 2).GetComponent<EnemyAIProcess>();
+
+        Scene.Act("attack");
+        int health = monster.health;
+        Scene.Act("GetWeaponDamage");
+
+        Assert.True(health < monster.maxHealth);
+        Assert.Equal(health, monster.health);
+    }
+
+    [Fact]
     public void ShootingSpendsABulletThatFliesIntoTheMonster()
     {
         Field(equipped: true);
@@ -388,6 +402,23 @@ public class FieldTests
         Assert.Equal((1, 2), (p.monsterCountNum, p.chipshopCount));
         Assert.Equal((2, 200 - 150), (p.playerLevel, p.currentExp));
         Assert.Equal(3, Scene.Live<GetItemProcess>().Count(i => i.horn || i.eye));
+    }
+
+    [Fact]
+    public void ABombsKillCountsOnlyTheCopyItBroughtDown()
+    {
+        Field(equipped: true);
+        p.currentBoomEx = 2;
+        MiddleBossAIProcess near = Put("MiddleBoss0", 0, 2).GetComponent<MiddleBossAIProcess>();
+        GameObject[] far = { Put("MiddleBoss0", 40, 0), Put("MiddleBoss0", -40, 0), Put("MiddleBoss0", 0, 40) };
+        near.health = 1;
+
+        Scene.Act("bomb");
+        Scene.Act("EnemyDie");
+
+        Assert.False(near);
+        Assert.All(far, boss => Assert.True(boss));
+        Assert.Equal(1, p.monsterCountNum);
     }
 
     [Fact]
