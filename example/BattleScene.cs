@@ -314,10 +314,7 @@ class SceneLoader : MonoBehaviour
         var now = new HashSet<(Collider, Collider)>();
         for (int i = 0; i < all.Length; i++)
             for (int j = i + 1; j < all.Length; j++)
-            {
-                Vector3 d = all[i].transform.position - all[j].transform.position, size = all[i].transform.localScale + all[j].transform.localScale;
-                if (Math.Abs(d.x) * 2 < size.x && Math.Abs(d.z) * 2 < size.z) now.Add((all[i], all[j]));
-            }
+                if (FieldHost.Touch(all[i], all[j])) now.Add((all[i], all[j]));
         foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
         {
             Scene.Send(a.gameObject, "OnTriggerEnter", b);

@@ -60,10 +60,13 @@ static class Program
         {
             // A saved value is one that the game's Save writes and its Load reads back.
             object value = field == null ? null : Convert.ChangeType(args[2], field.FieldType, CultureInfo.InvariantCulture);
-            field?.SetValue(PlayerData.Instance, value);
-            DataManager.Save();
-            field?.SetValue(PlayerData.Instance, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            DataManager.Load();
+            if (field != null)
+            {
+                field.SetValue(PlayerData.Instance, value);
+                DataManager.Save();
+                field.SetValue(PlayerData.Instance, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                DataManager.Load();
+            }
             Console.WriteLine(field != null && Equals(field.GetValue(PlayerData.Instance), value) ? $"saved {args[1]} = {args[2]}"
                 : $"{args[1]} is not set: the player has no saved value of that name");
         }

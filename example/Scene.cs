@@ -282,8 +282,7 @@ public static class Scene
             if (m == null || m.GetParameters().Length != (arg == null ? 0 : 1)) continue;
             object[] args = arg == null ? null
                 : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-            object result = m.Invoke(b, args);
-            if (result is System.Collections.IEnumerator routine) b.StartCoroutine(routine);
+            m.Invoke(b, args);
             return;
         }
         throw new ArgumentException("no component has " + handler);

@@ -54,18 +54,6 @@ public class TownTests : IDisposable
         Assert.Equal("Lv 1", town.pView.levelText.text);
     }
 
-    [Fact]
-    public void ALevelUpShowsTheNewLevelsHealthMaximum()
-    {
-        p.currentExp = 700;
-
-        Enter();
-
-        // 700 exp takes level 1 (150), 2 (200) and 3 (250) to level 4, whose health is 120 (level 1's 105).
-        Assert.Equal(("Lv 4", "100 / 300"), (town.pView.levelText.text, town.pView.expText.text));
-        Assert.EndsWith(" / 120", town.pView.healthText.text);
-    }
-
     [Theory]
     [InlineData(SystemLanguage.Korean, 0, true)]
     [InlineData(SystemLanguage.Korean, 1, false)]
@@ -275,7 +263,7 @@ public class TownTests : IDisposable
     }
 
     [Fact]
-    public void ExperiencePastTheLevelsMaximaRaisesEveryLevelItReachesWithTheSurplusAndTheNewBaseStatsKeepingTheQuestCount()
+    public void ExperiencePastTheLevelsMaximaRaisesEveryLevelItReachesWithTheSurplusTheNewBaseStatsAndHealthMaximumKeepingTheQuestCount()
     {
         Enter();
         p.currentExp = p.baseMaxExp + World.Data.PlayerData[2].ext + 30;
@@ -287,6 +275,7 @@ public class TownTests : IDisposable
         Assert.Equal((3, 30, row.ext, row.health, 2), (p.playerLevel, p.currentExp, p.baseMaxExp, p.totalHealth, p.questCount));
         Assert.True(town.pView.levelUpFx.activeSelf);
         Assert.Equal(("Lv 3", "30 / " + row.ext), (town.pView.levelText.text, town.pView.expText.text));
+        Assert.EndsWith(" / " + row.health, town.pView.healthText.text);
     }
 
     [Fact]
