@@ -143,8 +143,9 @@ public static class BattleScene
         pickup.getItemWindowPrefab.SetActive(false);
         NetMonsterManager manager = Scene.Add<NetMonsterManager>("NetBossMansterManager", set: m =>
         {
-            // The bosses appear and drop 6 units in front of the player.
+            // The bosses appear and drop 6 units in front of the player, each drop on its own spot.
             m.transform.position = new Vector3(0, 0, 6);
+            m.itemPos = Enumerable.Range(0, 20).Select(i => At("ItemPos" + i, i % 5 * 2 - 4, i / 5 * 2, m.gameObject).transform).ToArray();
             m.bossMonsters = new[] { Boss("Golem", 200), Boss("Crab", 201) };
             m.baseMonsterNum = m.monsterSelectNum = 2;
             m.bSounManager = sound;
@@ -253,6 +254,7 @@ public static class BattleScene
 
     static GameObject Item(string name, Action<NetItemProcess> flag) => Scene.Prefab("Items/" + name, g =>
     {
+        g.AddComponent<BoxCollider>();
         NetItemProcess item = g.AddComponent<NetItemProcess>();
         flag(item);
         Scene.Fill(item);
@@ -309,18 +311,7 @@ class SceneLoader : MonoBehaviour
         if (built && built.name == "BattleManager" && BattleScene.rival != null && !BattleScene.rivalRobot && PhotonNetwork.room != null
             && PhotonNetwork.room.playerCount == 2 && PhotonNetwork.isMessageQueueRunning)
             BattleScene.Rival();
-        // Colliders touch where their unit boxes, scaled, overlap on the ground.
-        Collider[] all = Scene.Live<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
-        var now = new HashSet<(Collider, Collider)>();
-        for (int i = 0; i < all.Length; i++)
-            for (int j = i + 1; j < all.Length; j++)
-                if (FieldHost.Touch(all[i], all[j])) now.Add((all[i], all[j]));
-        foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
-        {
-            Scene.Send(a.gameObject, "OnTriggerEnter", b);
-            Scene.Send(b.gameObject, "OnTriggerEnter", a);
-        }
-        touching = now;
+        touching = FieldHost.Deliver(touching);
         foreach (CanvasGroup group in Scene.Live<CanvasGroup>())
         {
             bool visible = group.alpha > 0;

@@ -77,12 +77,13 @@ public static class FieldScene
         // The HUD, its die window and the state window with the equipment.
         PlayerStatusUIView view = Scene.Add<PlayerStatusUIView>("Canvas", tag: "Canvas", arrays: 4);
         foreach (GameObject w in new[] { view.levelUpFx, view.getItemWindow, view.stateWindow, view.questFailureWindow }) w.SetActive(false);
-        Scene.Add<DieWindowLanguage>("DieWindow_Root", view.gameObject, arrays: 6).gameObject.SetActive(false);
+        GameObject die = Scene.Add<DieWindowLanguage>("DieWindow_Root", view.gameObject, arrays: 6).gameObject;
+        die.SetActive(false);
         Scene.Add<DashBarProcess>("DashBar", view.gameObject);
         Scene.Sit("StateWindowOpen", view.gameObject);
         Scene.Object("Joystick", view.gameObject);
-        // The teleport window, which the base shows when the robot walks in, holds the way back to the town.
-        Scene.Sit("TelePortGoVillage", Scene.Object("TeleportWindow_Root", view.gameObject));
+        // The teleport window, which the base shows when the robot walks in, and the die window hold the way back to the town.
+        Scene.Sit("TelePortGoVillage", Scene.Object("TeleportWindow_Root", view.gameObject), die);
         // The state window that the HUD's state button opens is the one holding the equipment.
         GameObject state = view.stateWindow = Scene.Object("CharacterStateWindow_Root", view.gameObject);
         Scene.Add<CharacterPanel>("CharacterPanel", state);
@@ -521,24 +522,36 @@ public class FieldHost : MonoBehaviour
 
     void LateUpdate()
     {
-        Collider[] all = Scene.Live<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
+        touching = Deliver(touching);
+        Show();
+    }
+
+    /// <summary>
+    /// Sends the trigger messages of the colliders that came to touch, and of those that parted while
+    /// both stayed on (one switched off or made inactive sends none, as in Unity); returns the pairs
+    /// touching now. Two controllers send none: a CharacterController is never a trigger.
+    /// </summary>
+    internal static HashSet<(Collider, Collider)> Deliver(HashSet<(Collider, Collider)> touching)
+    {
+        Collider[] all = Scene.Live<Collider>().Where(On).ToArray();
         var now = new HashSet<(Collider, Collider)>();
         for (int i = 0; i < all.Length; i++)
             for (int j = i + 1; j < all.Length; j++)
-                if (Touch(all[i], all[j])) now.Add((all[i], all[j]));
+                if (!(all[i] is CharacterController && all[j] is CharacterController) && Touch(all[i], all[j])) now.Add((all[i], all[j]));
         foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToArray())
         {
             Scene.Send(a.gameObject, "OnTriggerEnter", b);
             Scene.Send(b.gameObject, "OnTriggerEnter", a);
         }
-        foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1 && p.Item2).ToArray())
+        foreach (var (a, b) in touching.Where(p => !now.Contains(p) && On(p.Item1) && On(p.Item2)).ToArray())
         {
             Scene.Send(a.gameObject, "OnTriggerExit", b);
             Scene.Send(b.gameObject, "OnTriggerExit", a);
         }
-        touching = now;
-        Show();
+        return now;
     }
+
+    static bool On(Collider c) => c && c.enabled && c.gameObject.activeInHierarchy;
 
     internal static bool Touch(Collider a, Collider b)
     {
@@ -559,7 +572,7 @@ public class FieldHost : MonoBehaviour
             p.monsterCountNum, p.trapCountNum, p.stuffPoint, p.playerLevel, p.currentExp, p.playerGold, p.playerPoint,
             quest.questId, p.questCount, quest.questCount);
         Vector3 at = robot.transform.position;
-        var near = Host.Objects.Where(g => g.transform.parent == null && g != robot && Vector3.Distance(g.transform.position, at) < 20 && What(g) != null)
+        var near = Host.Objects.Where(g => (g.transform.parent == null || g.tag == "QuestNpc") && g != robot && Vector3.Distance(g.transform.position, at) < 20 && What(g) != null)
             .OrderBy(g => Vector3.Distance(g.transform.position, at)).Select(g => g.name + " " + What(g) + "at " + Where(g.transform.position));
         field.text = "robot at " + Where(at) + "; " + string.Join("; ", near);
     }
@@ -569,7 +582,7 @@ public class FieldHost : MonoBehaviour
         return (Math.Round(v.x) + 0.0) + "," + (Math.Round(v.z) + 0.0);
     }
 
-    // A monster's, trap's or node's health, or "" for a drop; null for anything else.
+    // A monster's, trap's or node's health, or "" for a drop or a quest NPC; null for anything else.
     static string What(GameObject g)
     {
         foreach (MonoBehaviour c in g.GetComponentsInChildren<MonoBehaviour>().Where(c => c.gameObject == g))
@@ -581,7 +594,7 @@ public class FieldHost : MonoBehaviour
                 string clip = ani == null ? "" : Scene.Playing(ani);
                 return "hp " + health.GetValue(c) + "/" + c.GetType().GetField("maxHealth").GetValue(c) + " " + (clip == "" ? "" : clip + " ");
             }
-            if (c is GetCoinProcess || c is GetItemProcess) return "";
+            if (c is GetCoinProcess || c is GetItemProcess || c is QuestFSM) return "";
         }
         return null;
     }

@@ -124,13 +124,13 @@ public static class QuestScene
 
     static GameObject Search(string questId) { return Npc("Search", questId, (fsm, root) => fsm.isSearch = true); }
     static GameObject Protect(string questId) { return Npc("Protect", questId, (fsm, root) => fsm.isProtect = true); }
-    static GameObject Escort(string questId) { return Npc("Escort", questId, (fsm, root) => fsm.isEscort = fsm.isStand = true); }
+    static GameObject Escort(string questId) { return Npc("Escort", questId, (fsm, root) => { fsm.isEscort = fsm.isStand = true; Arrive(fsm, root); }); }
     static GameObject Carry(string questId) { return Npc("Carry", questId, (fsm, root) => CarryObject(fsm, root, Box())); }
     static GameObject Pig(string questId) { return Npc("Pig", questId, (fsm, root) => CarryObject(fsm, root, QuestPig())); }
 
     /// <summary>
     /// The quest NPC (tagged "QuestNpc", under the quest's root, which the answer removes) with its
-    /// eight waypoints, the monsters of the protect and escort quests, and its arrive point.
+    /// eight waypoints and the monsters of the protect and escort quests.
     /// </summary>
     static GameObject Npc(string kind, string questId, Action<QuestFSM, GameObject> type)
     {
@@ -157,15 +157,21 @@ public static class QuestScene
             spawn.spawnPos = new[] { Scene.Object("SpawnPos", root).transform };
             spawn.spawnPos[0].position = new Vector3(0, 0, -12);
             spawn.maxTime = 5;
-            GameObject arrive = Scene.Object("ArrivePoint", root);
-            arrive.transform.position = new Vector3(28, 0, 10);
-            arrive.transform.localScale = new Vector3(4, 1, 4);
-            arrive.AddComponent<SphereCollider>();
-            QuestArrivePoint point = arrive.AddComponent<QuestArrivePoint>();
-            point.qFsm = fsm;
-            point.qSpawnMonster = spawn;
             type(fsm, root);
         });
+    }
+
+    /// <summary>The arrive point, at the end of the NPC's waypoints: only the escort, carry and pig quests have one.</summary>
+    static GameObject Arrive(QuestFSM fsm, GameObject root)
+    {
+        GameObject arrive = Scene.Object("ArrivePoint", root);
+        arrive.transform.position = new Vector3(28, 0, 10);
+        arrive.transform.localScale = new Vector3(4, 1, 4);
+        arrive.AddComponent<SphereCollider>();
+        QuestArrivePoint point = arrive.AddComponent<QuestArrivePoint>();
+        point.qFsm = fsm;
+        point.qSpawnMonster = fsm.GetComponent<QuestSpawnMonster>();
+        return arrive;
     }
 
     /// <summary>The carry quest: the object to bring is placed when the quest starts, and its area opens.</summary>
@@ -176,7 +182,7 @@ public static class QuestScene
         carry.CarryObject = carried;
         carry.objectPos = new[] { Scene.Object("ObjectPos", root).transform };
         carry.objectPos[0].position = new Vector3(5, 0, 5);
-        carry.arriveArea = root.transform.FindChild("ArrivePoint").gameObject;
+        carry.arriveArea = Arrive(fsm, root);
         carry.arriveArea.SetActive(false);
         // Off the NPC's waypoints: only the brought object reaches it.
         carry.arriveArea.transform.position = new Vector3(20, 0, -10);

@@ -170,7 +170,7 @@ public class BattleTests : IDisposable
     {
         PhotonInit lobby = Lobby();
         p.totalAttack = 5000;
-        Waiting(lobby);
+        NetPlayerData me = Waiting(lobby);
         NetBossProcess boss = Boss();
         Scene.Click("AttackButton");
         Scene.Event("GetWeaponDamage");
@@ -183,7 +183,7 @@ public class BattleTests : IDisposable
         Assert.Equal(4, drops.Length);
         Func<int> held = () => p.playerGold + p.gemRubby + p.stuffHorn + p.stuffBone;
         int was = held();
-        Scene.Send(drops[0].gameObject, "OnTriggerEnter", Scene.PlayerCollider());
+        me.transform.position = drops[0].transform.position;   // the robot walks over it
         Scene.Run();
         NetItemPickUpProcess popup = Scene.Live<NetItemPickUpProcess>().Single();
         Assert.True(popup.getItemWindowPrefab.activeSelf);

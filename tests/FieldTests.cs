@@ -314,6 +314,7 @@ public class FieldTests
         monster.EnemyBulletDamage(10);
         Host.Frame();
         Assert.True(monster.isDie && ani.IsPlaying("Airhit"));
+        Assert.Equal(0, monster.GetComponentInChildren<Image>().fillAmount);   // its bar empties, no further
 
         monster.UpperEnd();
         Host.Frame();
@@ -648,13 +649,11 @@ public class FieldTests
         Assert.Equal((0, true, true), (p.currentHealth, robot._isDie, robot._ani.IsPlaying("Die")));
         Assert.True(dieWindow.activeSelf && robot._dieFx.activeSelf);
 
-        dieWindow.SetActive(false);
         robot._dieFx.SetActive(false);
         robot.SendMessage("PlayerDamage", 10);
-        Assert.False(dieWindow.activeSelf || robot._dieFx.activeSelf);
+        Assert.False(robot._dieFx.activeSelf);
 
-        GameObject.Find("TelePortBaseRoot").GetComponent<TeleportBase>().TelePortGoVillage();
-        Scene.Run(1.5f);
+        Scene.Act("TelePortGoVillage");   // the die window's button
 
         Assert.Equal(44, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Assert.Null(GameObject.FindWithTag("Player"));

@@ -170,6 +170,40 @@ public class QuestTests
     }
 
     [Fact]
+    public void ASearchNpcLeftAloneNeverAnswersAndTheSearchedOneStopsNearTheRobot()
+    {
+        QuestFSM npc = Quest(0).GetComponentInChildren<QuestFSM>();
+        Touches();
+        Scene.Run(600);   // it walks its waypoints: none is an arrive point
+        Assert.False(Adjudge.answerButton.activeSelf);
+
+        Ask();
+        player.transform.position = npc.transform.position + npc.transform.forward * 10;
+        Scene.Run(5);   // pushed on the ground toward the robot it faces, it stops within 4 units
+        Assert.InRange(Vector3.Distance(npc.transform.position, player.transform.position), 3.5f, 4f);
+        Assert.Equal(0, npc.transform.position.y);
+    }
+
+    [Fact]
+    public void TheEscortsQuestionIsAskedOnceAndItRestsBeforeItWalks()
+    {
+        QuestFSM npc = Quest(10).GetComponentInChildren<QuestFSM>();
+        Vector3 from = npc.transform.position;
+        Touches();
+        player.transform.position = from;
+        Scene.Run(0.2f);
+        Adjudge.QuestionButton();
+
+        // Its trigger is off now: walking away and back neither ends nor reopens the dialog.
+        player.transform.position += new Vector3(0, 0, 10);
+        Scene.Run(0.2f);
+        player.transform.position = from;
+        Scene.Run(3);
+        Assert.False(Adjudge.dialogWindow.activeSelf || Adjudge.questionButton.activeSelf);
+        Assert.Equal(from, npc.transform.position);
+    }
+
+    [Fact]
     public void TheCarriedBoxAndThePigReachTheirArea()
     {
         GameObject quest = Quest(15);

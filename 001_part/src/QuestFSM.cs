@@ -83,8 +83,8 @@ public class QuestFSM : FSMBase
             questMark.SetActive(false);
             transform.GetComponent<SphereCollider>().enabled = false;
             distance = Vector3.Distance(pBase.transform.position, transform.position);
-            // Between 4 and 20 units from the player, the character is pushed forward, moving it
-            // away from the player; nearer or farther than that it stands still.
+            // Between 4 and 20 units from the player, the character is pushed forward, toward the
+            // player it turns to; nearer or farther than that it stands still.
             if (distance < 4 || distance > 20)
             {
                 SetState(CharacterMotion.Idle);

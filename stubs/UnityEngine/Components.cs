@@ -132,9 +132,14 @@ namespace UnityEngine
     }
 
     /// <summary>Moves its transform by what it is told to move; no physics.</summary>
+    /// <summary>Moves its transform, and stops on the ground the scenes stand on (y 0).</summary>
     public class CharacterController : Collider
     {
-        public void Move(Vector3 motion) { transform.position += motion; }
+        public void Move(Vector3 motion)
+        {
+            Vector3 to = transform.position + motion;
+            transform.position = new Vector3(to.x, Math.Max(to.y, 0), to.z);
+        }
     }
 
     /// <summary>No physics step; a ray is tested against every enabled collider as the engine's default

@@ -9,7 +9,9 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        /// <summary>Kept within 0 and 1.</summary>
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
     public class InputField : Behaviour
