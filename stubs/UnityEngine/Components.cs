@@ -131,8 +131,7 @@ namespace UnityEngine
         public Color startColor = Color.white;
     }
 
-    /// <summary>Moves its transform by what it is told to move; no physics.</summary>
-    /// <summary>Moves its transform, and stops on the ground the scenes stand on (y 0).</summary>
+    /// <summary>Moves its transform by what it is told to move, and stops on the ground the scenes stand on (y 0).</summary>
     public class CharacterController : Collider
     {
         public void Move(Vector3 motion)
