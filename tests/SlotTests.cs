@@ -171,15 +171,19 @@ public class SlotTests : IDisposable
     }
 
     [Fact]
-    public void TheCountdownShowsTheTimeLeftInTheTwoHourWindow()
+    public void TheCountdownShowsTheTimeLeftInTheCollectionWindow()
     {
         GameObject go = new GameObject("Lobby");
         go.SetActive(false);
         Lobby lobby = go.AddComponent<Lobby>();
+        lobby.hoursBetweenCollection = 2;
 
         Assert.Equal("01 : 49 : 54", lobby.GetTimeStamp(new TimeSpan(0, 10, 5)));
         Assert.Equal("00 : 00 : 09", lobby.GetTimeStamp(new TimeSpan(1, 59, 50)));
         Assert.Equal("0-1 : 59 : 59", lobby.GetTimeStamp(new TimeSpan(2, 0, 0)));
+
+        lobby.hoursBetweenCollection = 24;
+        Assert.Equal("20 : 49 : 54", lobby.GetTimeStamp(new TimeSpan(3, 10, 5)));
     }
 
     [Fact]

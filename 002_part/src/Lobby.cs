@@ -162,15 +162,15 @@ public class Lobby : MonoBehaviour
 	// Determines the time deduction from the collection time to now
 	public string GetTimeStamp(System.TimeSpan timeDeduction)
 	{
-		// Shows time left as 59 minus seconds and 59 minus minutes elapsed, counting down across a
-		// two-hour window; 0h 10m 5s elapsed shows "01 : 49 : 54".
+		// Shows time left as 59 minus seconds and 59 minus minutes elapsed, counting down across the
+		// hoursBetweenCollection window; with two hours, 0h 10m 5s elapsed shows "01 : 49 : 54".
 		int currentSecond = 59 - timeDeduction.Seconds;
 		int currentMinute = 59 - timeDeduction.Minutes;
-		int currentHour = 1 - timeDeduction.Hours;
+		int currentHour = hoursBetweenCollection - 1 - (int)timeDeduction.TotalHours;
 
-		// The hour gets a leading "0" with no check, so any elapsed hours past one give a negative
-		// hour text.
-		string timeStamp = "0" + currentHour.ToString();
+		string timeStamp;
+		if (currentHour < 10) timeStamp = "0" + currentHour.ToString();
+		else timeStamp = currentHour.ToString();
 
 		if (currentMinute < 10) timeStamp += " : 0" + currentMinute.ToString();
 		else timeStamp += " : " + currentMinute.ToString();

@@ -183,8 +183,7 @@ public class AudioInfo
 {
 	public string clipName;
 	/// <summary>
-	/// Range runs from 0 to 100, while UserData copies this value straight into AudioSource.volume,
-	/// whose range is 0 to 1.
+	/// Range runs from 0 to 100; UserData scales it to AudioSource.volume, whose range is 0 to 1.
 	/// </summary>
 	[Range(0, 100)]
 	public float audioVolume;

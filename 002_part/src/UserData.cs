@@ -116,7 +116,7 @@ public class UserData : MonoBehaviour
 				if (audioInfo.Length > 0 && GetComponent<AudioSource>().clip != audioInfo[0].audioClip)
 				{
 					GetComponent<AudioSource>().clip = audioInfo[0].audioClip;
-					GetComponent<AudioSource>().volume = audioInfo[0].audioVolume;
+					GetComponent<AudioSource>().volume = audioInfo[0].audioVolume * 0.01f;
 				}
 
 				GetComponent<AudioSource>().Play();
