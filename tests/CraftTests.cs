@@ -93,6 +93,14 @@ public class CraftTests
         Assert.False(sale.cautionWindow.activeSelf);
         sale.SaleNormalButton();
         Assert.Equal((0, 100), (p.normalKit, p.playerGold));
+
+        sale.SaleNormalButton();
+        sale.gameObject.SetActive(false);               // closed while the caution is up
+        Scene.Run(0.6f);
+        sale.gameObject.SetActive(true);
+        p.normalKit = 1;
+        sale.SaleNormalButton();
+        Assert.Equal((0, 200), (p.normalKit, p.playerGold));
     }
 
     [Fact]
@@ -169,6 +177,14 @@ public class CraftTests
         Assert.True(make.cautionWindow.activeSelf && kit.cautionWindow.activeSelf && gem.cautionWindow.activeSelf);
         Assert.Equal((100, 4, 4, 1, 1), (p.playerGold, p.stuffpowerBox, p.gemTopas, p.normalKit, p.oreCrystal));
         Assert.False(bar.isPlayBar);
+        MonoBehaviour[] windows = { make, kit, gem };
+        foreach (MonoBehaviour w in windows) w.gameObject.SetActive(false);   // closed while the caution is up
+        Scene.Run(0.6f);
+        foreach (MonoBehaviour w in windows) w.gameObject.SetActive(true);
+        make.BomMakeButton();
+        kit.RareKitMakeButton();
+        gem.RubbyMakeButton();
+        Assert.True(make.cautionWindow.activeSelf && kit.cautionWindow.activeSelf && gem.cautionWindow.activeSelf);
         Scene.Run(0.6f);
         Assert.False(make.cautionWindow.activeSelf);
     }
@@ -303,7 +319,9 @@ public class CraftTests
         p.playerLevel = p.healthLevel = 45;
         up.HealthUpButton();
         Assert.Equal((up.MultiLanguage(546), 45), (up.fulllevelwindowText.text, p.healthLevel));
+        up.gameObject.SetActive(false);                 // closed while the notice is up
         Scene.Run(0.6f);
+        up.gameObject.SetActive(true);
 
         p.staminaLevel = 45;                            // stamina knows no level limit
         up.StaminaUpButton();

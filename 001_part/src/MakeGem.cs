@@ -34,6 +34,7 @@ public class MakeGem : MonoBehaviour {
 
     void OnEnable() {
         cautionWindow.SetActive(false);
+        isCaution = false;
     }
 
     void OnDisable() {

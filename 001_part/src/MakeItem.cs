@@ -61,6 +61,7 @@ public class MakeItem : MonoBehaviour {
     {
         //시작할 때 캡션 윈도우를 비활성화 한다
         cautionWindow.SetActive(false);
+        this.isCaution = false;
         //이번 레벨의 제작 가격을 표시해준다
         hillKitGold *= PlayerData.Instance.playerLevel;
         // Additive scaling: with level 3, bomb and bullet show 7 and oil shows 17.

@@ -50,6 +50,7 @@ public class MakeKit : MonoBehaviour {
     {
         //시작할 때 캡션 윈도우를 비활성화 한다
         cautionWindow.SetActive(false);
+        this.isCaution = false;
     }
     //재료창이 비활성화될 때 실행되는 함수
     void OnDisable()

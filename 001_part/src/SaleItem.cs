@@ -52,6 +52,7 @@ public class SaleItem : MonoBehaviour {
     {
         //시작할 때 캡션 윈도우를 비활성화 한다
         cautionWindow.SetActive(false);
+        this.isCaution = false;
         //상점 활성화시에 아이템바 비활성화
         barObject.SetActive(false);
         // Must match the formula in SaleHiiKitButton. At level 3 with a base of 100 the label

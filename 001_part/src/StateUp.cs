@@ -55,6 +55,7 @@ public class StateUp : MonoBehaviour {
 		statusResultWindow.SetActive(false);
 		fulllevelWindow.SetActive(false);
 		cautionWindow.SetActive(false);
+		isCaution = false;
 	}
 	
 	void OnDisable() {
