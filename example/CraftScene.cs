@@ -14,7 +14,7 @@ public static class CraftScene
         Scene.Words["press"] = Press;
         ButtonManager b = Scene.Live<ButtonManager>().First();
         Window<SaleItem>(b.saleWindow, b.Gprocess).barObject = b.itemMakeBar;
-        Window<MakeItem>(b.makeItemWindow, b.Gprocess).hillKitGold = 20;   // the scene's price, the one its closing restores
+        Window<MakeItem>(b.makeItemWindow, b.Gprocess);
         MakeGem gem = Window<MakeGem>(b.makeGemWindow, b.Gprocess);
         gem.topasEx = gem.rubbyEx = gem.emeraldEx = gem.sapairEx = 4;   // the "x4" (language 149) its labels show
         Window<MakeKit>(b.makeKitWindow, b.Gprocess);

@@ -115,7 +115,7 @@ public class CraftTests
         town.MakeItemButtonEvent();
         Scene.Run(0.1f);
         MakeItem make = town.makeItemWindow.GetComponent<MakeItem>();
-        Assert.Equal(("40", "6", "6", "16"), (make.goldTexts[0].text, make.goldTexts[1].text, make.goldTexts[2].text, make.goldTexts[3].text));
+        Assert.Equal(("200", "6", "6", "16"), (make.goldTexts[0].text, make.goldTexts[1].text, make.goldTexts[2].text, make.goldTexts[3].text));
 
         make.HillKitMakeButton();
         Assert.True(town.iBar.isPlayBar);
@@ -128,7 +128,7 @@ public class CraftTests
         make.OilMakeButton();
 
         Assert.Equal((1, 5, 5, 5), (p.hillKit, p.boom, p.bullet, p.oil));
-        Assert.Equal(1000 - 40 - 6 - 6 - 16, p.playerGold);
+        Assert.Equal(1000 - 200 - 6 - 6 - 16, p.playerGold);
         Assert.Equal(0, p.stuffMushroom + p.stuffBlue + p.stuffWhite + p.stuffGreen + p.stuffVine + p.stuffpowerBox + p.stuffpowerBag + p.stuffCoal + p.stuffBrim + p.stuffMonsterOil);
         Assert.Equal(1, p.guideCount);
         Assert.True(town.Gprocess.guideButton.activeSelf);
@@ -244,7 +244,7 @@ public class CraftTests
         Assert.Equal((10, 10), (p.currentLimitBulletEx, p.currentBulletEx));
         Assert.Equal((2, 1), (p.currentHillKitEx, p.hillKit));
         make.gameObject.SetActive(true);
-        Assert.Equal("20", make.goldTexts[0].text);
+        Assert.Equal("100", make.goldTexts[0].text);
     }
 
     [Fact]

@@ -80,7 +80,7 @@ public class MakeItem : MonoBehaviour {
     void OnDisable()
     {
         //제작 액수를 초기화 한다
-        hillKitGold = 20;
+        hillKitGold = 100;
         boomGold = 4;
         bulletGold = 4;
         OilGold = 14;
