@@ -233,8 +233,11 @@ public class TownTests : IDisposable
         Assert.Equal(1, p.guideCount);
         Assert.True(guide.guideButton.activeSelf);
 
+        EquipmentData.GuideList step = World.Data.GuideData[2];
+        (step.guidePoint, step.guideKey) = (5, 2);      // a step that also pays points and keys
         guide.GuideButtonEvent();
-        Assert.Equal((3, 0, World.Data.GuideData[2].guideGold), (p.guideQuestCount, p.guideCount, p.playerGold));
+        (step.guidePoint, step.guideKey) = (0, 0);
+        Assert.Equal((3, 0, step.guideGold, 5, 2), (p.guideQuestCount, p.guideCount, p.playerGold, p.playerPoint, p.questKey));
         Assert.Equal(World.Data.GuideData[3].guideTitleEng, guide.uiText[0].text);
         Assert.False(guide.guideButton.activeSelf);
     }

@@ -117,6 +117,8 @@ public class GuideWindowProcess : MonoBehaviour
         PlayerData.Instance.hillKit += DataManager.Instance.eData.GuideData[PlayerData.Instance.guideQuestCount].guideHillKit;
         PlayerData.Instance.boom += DataManager.Instance.eData.GuideData[PlayerData.Instance.guideQuestCount].guideBoom;
         PlayerData.Instance.oil += DataManager.Instance.eData.GuideData[PlayerData.Instance.guideQuestCount].guideOil;
+        PlayerData.Instance.playerPoint += DataManager.Instance.eData.GuideData[PlayerData.Instance.guideQuestCount].guidePoint;
+        PlayerData.Instance.questKey += DataManager.Instance.eData.GuideData[PlayerData.Instance.guideQuestCount].guideKey;
         //퀘스터 클리어 했으니까 다음 퀘스트 정보로 변경.
         PlayerData.Instance.guideQuestCount++;
         // Clearing the flag makes the next step wait for GuideQuestCheck again.
