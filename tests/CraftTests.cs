@@ -93,6 +93,14 @@ public class CraftTests
         Assert.False(sale.cautionWindow.activeSelf);
         sale.SaleNormalButton();
         Assert.Equal((0, 100), (p.normalKit, p.playerGold));
+
+        sale.SaleNormalButton();
+        sale.gameObject.SetActive(false);               // closed while the caution is up
+        Scene.Run(0.6f);
+        sale.gameObject.SetActive(true);
+        p.normalKit = 1;
+        sale.SaleNormalButton();
+        Assert.Equal((0, 200), (p.normalKit, p.playerGold));
     }
 
     [Fact]
@@ -107,7 +115,7 @@ public class CraftTests
         town.MakeItemButtonEvent();
         Scene.Run(0.1f);
         MakeItem make = town.makeItemWindow.GetComponent<MakeItem>();
-        Assert.Equal(("40", "6", "6", "16"), (make.goldTexts[0].text, make.goldTexts[1].text, make.goldTexts[2].text, make.goldTexts[3].text));
+        Assert.Equal(("200", "6", "6", "16"), (make.goldTexts[0].text, make.goldTexts[1].text, make.goldTexts[2].text, make.goldTexts[3].text));
 
         make.HillKitMakeButton();
         Assert.True(town.iBar.isPlayBar);
@@ -120,7 +128,7 @@ public class CraftTests
         make.OilMakeButton();
 
         Assert.Equal((1, 5, 5, 5), (p.hillKit, p.boom, p.bullet, p.oil));
-        Assert.Equal(1000 - 40 - 6 - 6 - 16, p.playerGold);
+        Assert.Equal(1000 - 200 - 6 - 6 - 16, p.playerGold);
         Assert.Equal(0, p.stuffMushroom + p.stuffBlue + p.stuffWhite + p.stuffGreen + p.stuffVine + p.stuffpowerBox + p.stuffpowerBag + p.stuffCoal + p.stuffBrim + p.stuffMonsterOil);
         Assert.Equal(1, p.guideCount);
         Assert.True(town.Gprocess.guideButton.activeSelf);
@@ -169,6 +177,14 @@ public class CraftTests
         Assert.True(make.cautionWindow.activeSelf && kit.cautionWindow.activeSelf && gem.cautionWindow.activeSelf);
         Assert.Equal((100, 4, 4, 1, 1), (p.playerGold, p.stuffpowerBox, p.gemTopas, p.normalKit, p.oreCrystal));
         Assert.False(bar.isPlayBar);
+        MonoBehaviour[] windows = { make, kit, gem };
+        foreach (MonoBehaviour w in windows) w.gameObject.SetActive(false);   // closed while the caution is up
+        Scene.Run(0.6f);
+        foreach (MonoBehaviour w in windows) w.gameObject.SetActive(true);
+        make.BomMakeButton();
+        kit.RareKitMakeButton();
+        gem.RubbyMakeButton();
+        Assert.True(make.cautionWindow.activeSelf && kit.cautionWindow.activeSelf && gem.cautionWindow.activeSelf);
         Scene.Run(0.6f);
         Assert.False(make.cautionWindow.activeSelf);
     }
@@ -228,7 +244,7 @@ public class CraftTests
         Assert.Equal((10, 10), (p.currentLimitBulletEx, p.currentBulletEx));
         Assert.Equal((2, 1), (p.currentHillKitEx, p.hillKit));
         make.gameObject.SetActive(true);
-        Assert.Equal("20", make.goldTexts[0].text);
+        Assert.Equal("100", make.goldTexts[0].text);
     }
 
     [Fact]
@@ -303,7 +319,9 @@ public class CraftTests
         p.playerLevel = p.healthLevel = 45;
         up.HealthUpButton();
         Assert.Equal((up.MultiLanguage(546), 45), (up.fulllevelwindowText.text, p.healthLevel));
+        up.gameObject.SetActive(false);                 // closed while the notice is up
         Scene.Run(0.6f);
+        up.gameObject.SetActive(true);
 
         p.staminaLevel = 45;                            // stamina knows no level limit
         up.StaminaUpButton();
