@@ -378,11 +378,10 @@ public class DataManager : MonoBehaviour {
         PlayerData.Instance.buyHeavyRobot = ZPlayerPrefs.GetInt("buyHeavyRobot");
         PlayerData.Instance.buyBomberRobot = ZPlayerPrefs.GetInt("buyBomberRobot");
         // On a first run the stored string is empty and Split returns one element. The loop below
-        // then indexes past it whenever dungonComplete has more than one entry, so the array
-        // length must not grow beyond what was saved.
+        // reads no further than the saved entries.
         string[] holdData = PlayerPrefs.GetString("dungonComplete").Split('-');
 
-        for (int i = 0; i < PlayerData.Instance.dungonComplete.Length; i++)
+        for (int i = 0; i < PlayerData.Instance.dungonComplete.Length && i < holdData.Length; i++)
         {
             // An entry that does not parse leaves 0 in that slot.
             int.TryParse(holdData[i], out PlayerData.Instance.dungonComplete[i]);
