@@ -177,8 +177,10 @@ public class ItemsTests
         Slot.SwapItems(equipment[2], bag[0]);
         Slot.SwapItems(equipment[0], bag[1]);
 
-        Assert.Equal((engine, axe), (bag[0].CurrentItem, bag[1].CurrentItem));
+        Assert.Equal((engine, axe, 1), (bag[0].CurrentItem, bag[1].CurrentItem, inventory.EmptySlots));
         Assert.Equal((0, 50, 0, "none"), (panel.optionHealth, panel.currentDefence, panel.OptionMinAttack, p.meleeName));
+        Slot.SwapItems(bag[1], bag[2]);
+        Assert.Equal((axe, 1), (bag[2].CurrentItem, inventory.EmptySlots));
 
         // The town's Start loads the saved equipment into its window (this one) and sets the battle totals.
         Slot.SwapItems(bag[0], equipment[2]);
@@ -205,11 +207,16 @@ public class ItemsTests
 
         Assert.Equal((engine, gear, heavy), (bag[0].CurrentItem, bag[1].CurrentItem, bag[2].CurrentItem));
         Assert.True(equipment.All(s => s.IsEmpty));
-        Item axe = Loose("axe", ItemType.AXE);
+        Item axe = Loose("axe", ItemType.AXE, limitLevel: 6);
         bag[0].ClearSlot();
         bag[0].AddItem(axe);
+        Slot.SwapItems(bag[0], equipment[0]);   // above the player's level
+        Assert.True(equipment[0].IsEmpty);
+        p.playerLevel = 6;
         Slot.SwapItems(bag[0], equipment[0]);   // an axe fits the weapon slot
         Assert.Equal((axe, true), (equipment[0].CurrentItem, bag[0].IsEmpty));
+        Slot.SwapItems(equipment[0], bag[1]);   // the weapon onto a gear
+        Assert.Equal((axe, gear), (equipment[0].CurrentItem, bag[1].CurrentItem));
     }
 
     [Fact]

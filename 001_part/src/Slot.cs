@@ -202,10 +202,13 @@ public class Slot : MonoBehaviour
         // The item's real type is unchanged.
         if (temp == ItemType.AXE || temp == ItemType.MACE)
             temp = ItemType.SWORD;
-        // An item above the player's level cannot be dropped into GENERIC, CANNON, ENGINE, GEAR or
-        // SYLINDER slots. Other target types skip this level check.
+        // An item above the player's level cannot be dropped into GENERIC, SWORD, CANNON, ENGINE,
+        // GEAR or SYLINDER slots.
         if (PlayerData.Instance.playerLevel < from.CurrentItem.limitLevel)
             if (to.canContain == ItemType.GENERIC)
+                return;
+        if (PlayerData.Instance.playerLevel < from.CurrentItem.limitLevel)
+            if (to.canContain == ItemType.SWORD)
                 return;
         if (PlayerData.Instance.playerLevel < from.CurrentItem.limitLevel)
             if (to.canContain == ItemType.CANNON)
@@ -247,7 +250,7 @@ public class Slot : MonoBehaviour
             }
             // 예외 1) 슬롯 A 아이템을 B에 놓는데 B는 비어있지 않고 A도 비어있지 않다
             // 'B'의 타입이 아니라고 판단해 돌려보낸다
-            if (from.canContain == ItemType.CANNON && !to.IsEmpty && !from.IsEmpty)
+            if ((from.canContain == ItemType.SWORD || from.canContain == ItemType.CANNON) && !to.IsEmpty && !from.IsEmpty)
             {
                 if (to.CurrentItem.type != from.CurrentItem.type)
                 {
@@ -314,7 +317,7 @@ public class Slot : MonoBehaviour
                 if (temp == to.canContain)
                     Inventory.Instance.EmptySlots++;
 
-                if (temp != to.canContain && from.canContain == ItemType.GENERIC)
+                if (temp != to.canContain && from.canContain == ItemType.SWORD)
                     Inventory.Instance.EmptySlots--;
 
                 if (temp != to.canContain && from.canContain == ItemType.AXE)
