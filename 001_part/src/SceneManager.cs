@@ -45,7 +45,7 @@ public class SceneManager : MonoBehaviour {
             int r = 0;
             // The needed amount is truncated, so a fractional stamina can stay just below the
             // maximum after the refill.
-            r = PlayerData.Instance.currentMaxStamina - (int)PlayerData.Instance.currentStamina;
+            r = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 
             if (r <= PlayerData.Instance.oil)
             {

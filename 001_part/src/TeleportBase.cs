@@ -134,7 +134,7 @@ public class TeleportBase : MonoBehaviour {
 			int num= 0;
 			// Stamina is a float and the cast truncates. For example, 40.7 of 100 gives num 59,
 			// and 59 is refilled to make 99.7.
-			num = PlayerData.Instance.currentMaxStamina - (int)(PlayerData.Instance.currentStamina);
+			num = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 			// The missing amount comes from stock. For example, max 100, current 40 and oil 25
 			// give current 65 and oil 0. Zeroing num makes sure the partial branch below is
 			// skipped after a full refill.
