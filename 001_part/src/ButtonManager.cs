@@ -837,7 +837,7 @@ public class ButtonManager : MonoBehaviour {
 		}
 		if (PlayerData.Instance.currentStamina < PlayerData.Instance.currentMaxStamina) {
 			int extraNum = 0;
-			extraNum = PlayerData.Instance.currentMaxStamina - (int)PlayerData.Instance.currentStamina;
+			extraNum = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 			// Example: a cap of 120 with current stamina 90 needs 30. With oil 50, stamina becomes
 			// 120 and oil 20. With oil 10, the second branch runs instead, making stamina 100 and
 			// oil 0. After the first branch runs, extraNum is 0, so the second branch only runs

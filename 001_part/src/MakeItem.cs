@@ -98,7 +98,7 @@ public class MakeItem : MonoBehaviour {
         {
             int tempOil = 0;
             // The float stamina is truncated, so a fractional shortfall below 1 is not refilled.
-            tempOil = PlayerData.Instance.currentMaxStamina - (int)PlayerData.Instance.currentStamina;
+            tempOil = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
             // If the stockpile covers the shortfall the gap is filled exactly. Otherwise all
             // remaining oil is poured in. Setting tempOil to 0 keeps the second branch from
             // running after the first.
