@@ -263,7 +263,10 @@ public class QuestTests
         Scene.Run(0.5f);
         Assert.Single(Scene.Live<EnemyAIProcess>());
 
-        castle.EnemyDamage(castle.maxHealth);
+        // A hit lowers its health once, by the damage its popup shows.
+        castle.EnemyDamage(10);
+        Assert.Equal(castle.maxHealth - 10, castle.health);
+        castle.EnemyDamage(castle.maxHealth * 2);
         Scene.Run(0.2f);
 
         Assert.False(castle);
@@ -286,6 +289,8 @@ public class QuestTests
         for (int frame = 0; frame < 1200 && !body.IsPlaying("Attack02"); frame++) Scene.Run(0.05f);
         Scene.Act("centiTailAttack");
         Assert.NotNull(GameObject.Find("CentiTailRoot(Clone)"));
+        boss.EnemyDamage(10);
+        Assert.Equal(boss.maxHealth - 10, boss.health);
         boss.EnemyDamage(boss.maxHealth);
         Scene.Run(0.2f);
         Assert.True(boss.isDie && body.IsPlaying("Die"));
@@ -329,6 +334,8 @@ public class QuestTests
         p.baseHealth = 1000;
         QuestLongDefence defence = Quest(25).GetComponent<QuestLongDefence>();
         Adjudge.defanceButton();
+        defence.PlayerDamage(10);
+        Assert.Equal(defence.maxHealth - 10, defence.health);
 
         // Nobody fights the monsters: they reach the wall and strike it as their attack clips play.
         for (int strikes = 0; strikes < 30 && defence.health > 0; strikes++)
@@ -397,6 +404,6 @@ public class QuestTests
 
         player.GetComponent<PlayerBase>()._isAttackS = true;
         cannon.EnemySpecialDamage(100);
-        Assert.True(cannon.health < 1000);
+        Assert.Equal(900, cannon.health);
     }
 }

@@ -161,7 +161,6 @@ public class QuestCastleProcess : MonoBehaviour
 
 	private void EnemyHudView(int damage)
 	{
-		health = health - damage;
 		healthBar.fillAmount = (float)health / (float)maxHealth;
 		if (!isCritical) 
 		{

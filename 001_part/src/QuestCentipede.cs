@@ -296,7 +296,6 @@ public class QuestCentipede : MonoBehaviour
 
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
         // isCritical and isBigAttack describe the current hit only. They are cleared at the end,

@@ -192,7 +192,6 @@ public class QuestLongDefence : MonoBehaviour
 	
 	void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
         // Hits of 80 or more use the critical text style.

@@ -723,8 +723,6 @@ public class TutorialMonster : MonoBehaviour
                 {
                     upperCount = upperCount + 1;
                 }
-                // health is lowered here and again in EnemyHudView, so each hit removes twice the
-                // damage shown.
                 health -= damage;
                 isDamage = true;
                 isRush = false;
@@ -850,7 +848,6 @@ public class TutorialMonster : MonoBehaviour
 
     void EnemyHudView(int damage)
     {
-        health -= damage;
         healthBar.fillAmount = health / (float)maxHealth;
 
         // A critical big attack matches no branch, so no floating text appears.
