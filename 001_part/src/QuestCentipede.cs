@@ -353,7 +353,11 @@ public class QuestCentipede : MonoBehaviour
     void MonsterDieResult()
     {
         isbossArea = false;
+        _pBase._attackDistance = 2.5f;
+        _pBase._bigAttackDistance = 5;
+        _pBase._spinDistance = 3;
         _bossCam.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        _bossCam.transform.localPosition = new Vector3(0, 0, 0);
 
         if (isExp == false)
         {
