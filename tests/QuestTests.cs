@@ -356,10 +356,13 @@ public class QuestTests
     {
         GameObject root = Quest(45, 2);
         QuestDondonGetWay dondon = root.GetComponentInChildren<QuestDondonGetWay>();
+        dondon.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;   // it halts short of each point, as an agent does
         player.transform.position = dondon.transform.position + new Vector3(0, 0, -5);
         Scene.Run(0.5f);
         Assert.True(dondon.isStart);
         Assert.NotEqual(dondon.pathPos[0].position, dondon.transform.position);
+        Scene.Run(3);
+        Assert.NotEqual(1, dondon.pathNum);   // it reached its first point and runs on
 
         Enter(dondon.gameObject, player);
         Scene.Run(0.2f);

@@ -74,8 +74,8 @@ public class QuestDondonGetWay : MonoBehaviour
 
     void Patrol()
     {
-        // Arrival is detected only when the x position matches the target's exactly.
-        if (transform.position.x == pathPos[pathNum].position.x)
+        // Arrival is detected within one unit of the target.
+        if (Vector3.Distance(transform.position, pathPos[pathNum].position) < 1f)
         {
             _ani.Play("Idle");
             coolTime = maxTime;
