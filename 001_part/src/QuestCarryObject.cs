@@ -37,9 +37,8 @@ public class QuestCarryObject : MonoBehaviour {
 				Instantiate (CarryObject, objectPos [i].transform.position, objectPos [i].transform.rotation);
 			}
 		}
-		// This is checked every frame, so DialogStart repeats for as long as the count equals the
-		// target.
-		if (PlayerData.Instance.questCount == DataManager.Instance.eData.QuestData [PlayerData.Instance.questLevel].questCount) {
+		// isAnswer is set here, so the answer dialog opens once when the count reaches the target.
+		if (PlayerData.Instance.questCount == DataManager.Instance.eData.QuestData [PlayerData.Instance.questLevel].questCount && !transform.GetComponent<QuestFSM>().isAnswer) {
 			transform.GetComponent<QuestFSM>().isQuestion = false;
 			transform.GetComponent<QuestFSM>().isAnswer = true;
 			transform.GetComponent<QuestFSM>().DialogStart ();
