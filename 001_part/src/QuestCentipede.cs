@@ -300,7 +300,7 @@ public class QuestCentipede : MonoBehaviour
 
         // isCritical and isBigAttack describe the current hit only. They are cleared at the end,
         // so the next hit shows plain text unless set again.
-        if (isCritical == false)
+        if (isCritical == false && isBigAttack == false)
         {
             InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
         }

@@ -257,8 +257,8 @@ public class QuestFSM : FSMBase
         qAdjudge.questionButton.SetActive(false);
         qAdjudge.dialogWindow.SetActive(false);
         isDialog = false;
-        // restTime 0 lets the next Idle switch to Patrol on its first timed frame.
-        restTime = 0;
+        // The rest goes back from the dialog's 120 seconds to 3.
+        restTime = 3f;
     }
 
     /// <summary>

@@ -383,19 +383,18 @@ public class TutorialMonster : MonoBehaviour
             isEscape = false;
             isRush = false;
             _ani.Play("Idle");
+            // SturnFalse is queued once, on the frame the effect comes on.
+            if (sturnFx.activeSelf == false) Invoke("SturnFalse", sturnTime);
             sturnFx.SetActive(true);
-            // Invoke is queued again every frame while stunned, so SturnFalse can fire many times;
-            // each call only clears flags and resets speed.
-            Invoke("SturnFalse", sturnTime);
         }
 
         if (isSpeedDown == true)
         {
+            if (speedDownFx.activeSelf == false) Invoke("SturnFalse", sturnTime);
             speedDownFx.SetActive(true);
             nvAgent.speed = 2.0f;
             isEscape = false;
             isRush = false;
-            Invoke("SturnFalse", sturnTime);
         }
 
      
