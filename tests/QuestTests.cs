@@ -263,7 +263,10 @@ public class QuestTests
         Scene.Run(0.5f);
         Assert.Single(Scene.Live<EnemyAIProcess>());
 
-        castle.EnemyDamage(castle.maxHealth);
+        // A hit lowers its health once, by the damage its popup shows.
+        castle.EnemyDamage(10);
+        Assert.Equal(castle.maxHealth - 10, castle.health);
+        castle.EnemyDamage(castle.maxHealth * 2);
         Scene.Run(0.2f);
 
         Assert.False(castle);
@@ -286,11 +289,18 @@ public class QuestTests
         for (int frame = 0; frame < 1200 && !body.IsPlaying("Attack02"); frame++) Scene.Run(0.05f);
         Scene.Act("centiTailAttack");
         Assert.NotNull(GameObject.Find("CentiTailRoot(Clone)"));
+        boss.EnemyDamage(10);
+        Assert.Equal(boss.maxHealth - 10, boss.health);
         boss.EnemyDamage(boss.maxHealth);
         Scene.Run(0.2f);
         Assert.True(boss.isDie && body.IsPlaying("Die"));
-        Scene.Act("CentiDieprcess");
+        Scene.Event("CentiDieprcess");
 
+        // Its death gives back the robot's reach and the camera it had near the boss.
+        PlayerBase pBase = player.GetComponent<PlayerBase>();
+        Assert.Equal((2.5f, 5f, 3f), (pBase._attackDistance, pBase._bigAttackDistance, pBase._spinDistance));
+        Assert.Equal(Vector3.zero, GameObject.Find("BossCamRotate").transform.localPosition);
+        Scene.Run();
         Assert.False(boss);
         Assert.Equal((1, 1), (p.questCount, p.monsterCountNum));
     }
@@ -329,6 +339,8 @@ public class QuestTests
         p.baseHealth = 1000;
         QuestLongDefence defence = Quest(25).GetComponent<QuestLongDefence>();
         Adjudge.defanceButton();
+        defence.PlayerDamage(10);
+        Assert.Equal(defence.maxHealth - 10, defence.health);
 
         // Nobody fights the monsters: they reach the wall and strike it as their attack clips play.
         for (int strikes = 0; strikes < 30 && defence.health > 0; strikes++)
@@ -344,10 +356,13 @@ public class QuestTests
     {
         GameObject root = Quest(45, 2);
         QuestDondonGetWay dondon = root.GetComponentInChildren<QuestDondonGetWay>();
+        dondon.GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;   // it halts short of each point, as an agent does
         player.transform.position = dondon.transform.position + new Vector3(0, 0, -5);
         Scene.Run(0.5f);
         Assert.True(dondon.isStart);
         Assert.NotEqual(dondon.pathPos[0].position, dondon.transform.position);
+        Scene.Run(3);
+        Assert.NotEqual(1, dondon.pathNum);   // it reached its first point and runs on
 
         Enter(dondon.gameObject, player);
         Scene.Run(0.2f);
@@ -397,6 +412,6 @@ public class QuestTests
 
         player.GetComponent<PlayerBase>()._isAttackS = true;
         cannon.EnemySpecialDamage(100);
-        Assert.True(cannon.health < 1000);
+        Assert.Equal(900, cannon.health);
     }
 }

@@ -296,12 +296,11 @@ public class QuestCentipede : MonoBehaviour
 
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
         // isCritical and isBigAttack describe the current hit only. They are cleared at the end,
         // so the next hit shows plain text unless set again.
-        if (isCritical == false)
+        if (isCritical == false && isBigAttack == false)
         {
             InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
         }
@@ -354,7 +353,11 @@ public class QuestCentipede : MonoBehaviour
     void MonsterDieResult()
     {
         isbossArea = false;
+        _pBase._attackDistance = 2.5f;
+        _pBase._bigAttackDistance = 5;
+        _pBase._spinDistance = 3;
         _bossCam.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        _bossCam.transform.localPosition = new Vector3(0, 0, 0);
 
         if (isExp == false)
         {
