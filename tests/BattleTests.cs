@@ -321,8 +321,8 @@ public class BattleTests : IDisposable
         bomb.damage = 100;
         bomb.EnemySightProcessAttack();
 
-        // EnemySpecialDamage takes the hit off twice (once more in EnemyHudView).
-        Assert.Equal(new[] { 4400, 4400 }, bosses.Select(b => b.health));
+        // EnemySpecialDamage takes the hit off once; its popup shows it.
+        Assert.Equal(new[] { 4700, 4700 }, bosses.Select(b => b.health));
     }
 
     [Fact]

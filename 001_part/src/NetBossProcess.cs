@@ -571,7 +571,6 @@ public class NetBossProcess : MonoBehaviour {
 	/// they apply to one hit only.
 	/// </summary>
 	void EnemyHudView(int damage){
-		health = health - damage;
 		healthBar.fillAmount = (float)health / (float)maxHealth;
 		
 		////////////Hud//////////////////////////////////

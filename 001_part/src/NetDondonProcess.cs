@@ -169,8 +169,6 @@ public class NetDondonProcess : MonoBehaviour {
     {
         isStart = true;
         _ani.Play("Hit");
-        // health is reduced here and again inside EnemyHudView, so each hit removes 2 × damage,
-        // e.g. 50 damage takes 100 health.
         health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
         EnemyHudView(damage);
@@ -207,12 +205,10 @@ public class NetDondonProcess : MonoBehaviour {
     }
 
     /// <summary>
-    /// Also lowers health and refreshes the bar, so every caller that subtracts first doubles the
-    /// loss.
+    /// Refreshes the bar and shows the damage; each caller has already lowered health.
     /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
         InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
     }
