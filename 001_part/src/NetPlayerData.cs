@@ -152,7 +152,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 	}
 	private void Update()
 	{
-		if (photonView.isMine && netCurrentHealth <= 0)
+		if (photonView.isMine && netCurrentHealth <= 0 && !nBase._isDie)
 		{
 			netCurrentHealth = 0;
 			nBase._isDie = true;
