@@ -63,8 +63,11 @@ public class NetAllBulletShoot : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		boomTime += Time.deltaTime;
+		if (boomTime >= selfBoomTime) {
+			BoomSelf ();
+		}
 		// target stays null until Fire finishes after DelayTime, so until then the projectile does
-		// not move and boomTime is never compared against selfBoomTime.
+		// not move; with no BulletTarget it never moves and only selfBoomTime ends it.
 		if(target == null || objectRigidBody == null) {
 			return;
 		}
@@ -87,9 +90,6 @@ public class NetAllBulletShoot : MonoBehaviour
 				}
 			}
 			transform.Translate (0, 0, bulletspeed * Time.deltaTime);
-		}
-		if (boomTime >= selfBoomTime) {
-			BoomSelf ();
 		}
 	}
 
