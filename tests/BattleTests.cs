@@ -163,6 +163,38 @@ public class BattleTests : IDisposable
         // A second at the speed the town's level and equipment give.
         Scene.Act("move:1:0");
         Assert.InRange(me.transform.position.x, me.netPcurrentSpeed - 1, me.netPcurrentSpeed + 1);
+
+        // Changing the skill effect switches the one shown before off.
+        WeaponManager skill = me.GetComponent<WeaponManager>();
+        GameObject before = skill.GetGoEnabled();
+        skill.fxEnabled = skill.fxEnabled == 5 ? 4 : 5;
+        Scene.Send(me.gameObject, "ChangeFx");
+        Assert.Equal((false, true), (before.activeSelf, skill.GetGoEnabled().activeSelf));
+
+        // The boss's shot, still out when a rival arrives, hits the robot it touches, not the player's.
+        boss.PlayerSightProcessLongAttack01();
+        NetEnemyBossBullet shot = Scene.Live<NetEnemyBossBullet>().Single();
+        Scene.Act("arrive");
+        health = p.currentHealth;
+        Scene.Send(shot.gameObject, "OnTriggerEnter", BattleScene.rivalRobot.GetComponent<Collider>());
+        Assert.Equal(health, p.currentHealth);
+        Scene.Send(shot.gameObject, "OnTriggerEnter", me.GetComponent<Collider>());
+        Assert.True(p.currentHealth < health);
+    }
+
+    [Fact]
+    public void DondonWakesNearTheRobotWalksItsPathAndTakesEachHitOnce()
+    {
+        Waiting(Lobby());
+        NetDondonProcess dondon = Scene.Live<NetDondonProcess>().Single();
+        // Its agent stops near each point, not on it.
+        dondon.GetComponent<NavMeshAgent>().stoppingDistance = 0.3f;
+        Scene.Run(12);
+        Assert.True(dondon.pathNum > 3);
+
+        int health = dondon.health;
+        dondon.EnemyDamage(50);
+        Assert.Equal(health - 50, dondon.health);
     }
 
     [Fact]

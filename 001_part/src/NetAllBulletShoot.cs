@@ -134,16 +134,15 @@ public class NetAllBulletShoot : MonoBehaviour
 		}
 	}
 	void OnTriggerEnter(Collider Other) {
-		// Hits are ignored while the player is big-attacking; the damage goes to the player found
-		// in Awake, not to the collider.
-		if(Other.gameObject.tag == "Player" && isUnPlayer == false && pBase._isBigAttacking == false) {
+		// Hits are ignored while the player hit is big-attacking; the damage goes to that player.
+		if(Other.gameObject.tag == "Player" && isUnPlayer == false && Other.GetComponent<NetPlayerBase>()._isBigAttacking == false) {
 			int plusValue = Random.Range(0, mLevel);
 			int calcValue = (PlayerData.Instance.baseHealth + (int)(Random.Range ((PlayerData.Instance.baseHealth), (PlayerData.Instance.baseHealth*1.2f))));
 			int playerDamage = (calcValue / attackPerDivi) + plusValue;
 
 			isLook = false;
 			Instantiate (BulletHitTypeFx, transform.position , transform.rotation);
-			_player.transform.SendMessage("PlayerDamage", playerDamage);
+			Other.transform.SendMessage("PlayerDamage", playerDamage);
 			Destroy (	gameObject);
 		}
 		if(Other.transform.tag == "Ground") {

@@ -120,9 +120,8 @@ public class NetDondonProcess : MonoBehaviour {
 
     void Patrol()
     {
-        // Arrival is an exact float match on x only, so a point is counted as reached only if the
-        // agent ends on precisely that x.
-        if(transform.position.x == pathPos[pathNum].position.x)
+        // A point counts as reached within 0.5 units, as the agent stops near it, not exactly on it.
+        if(Vector3.Distance(transform.position, pathPos[pathNum].position) < 0.5f)
         {
             _ani.Play("Idle");
             coolTime = maxTime;

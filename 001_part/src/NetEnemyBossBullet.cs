@@ -59,7 +59,7 @@ public class NetEnemyBossBullet : MonoBehaviour {
             // Integer division, e.g. 1050 / 20 = 52 plus the random level bonus.
             int damageAmount = playerHealth / attackPerDivi + ran;
             GameObject bullet = Instantiate(BulletHitTypeFx, bulletTarget.position, bulletTarget.rotation) as GameObject;
-            _player.transform.SendMessage("PlayerDamage", damageAmount);
+            Other.transform.SendMessage("PlayerDamage", damageAmount);
         }
     }
 }

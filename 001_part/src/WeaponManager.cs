@@ -55,6 +55,7 @@ public class WeaponManager : Photon.MonoBehaviour
 	[PunRPC]
 	void DisableSkillFx()
 	{
-		GetGoEnabled().SetActive(false);
+		// fxEnabled may already hold the next index, so every effect is switched off.
+		foreach (GameObject fx in skillFxs) fx.SetActive(false);
 	}
 }
