@@ -96,6 +96,7 @@ public class NetBoomeExpotion : MonoBehaviour {
 		boomMesh.SetActive (false);
 		boomFx.SetActive (true);
 		_isBoom = true;
+		_coll.enabled = false;
 		damageAreaFx.SetActive (false);
 		// The root is removed 1.5 s later so the explosion effect can play.
 		Destroy (boomRoot, 1.5f);

@@ -156,13 +156,13 @@ public class NetBossProcess : MonoBehaviour {
 		// 3.5.
 		nvAgent.stoppingDistance = 0f;
 		
-		escapeTime = escapemaxTime;
 		// The integer Range excludes its upper bound, so this gives 0..3 for the four escape
 		// points and 0..2 for the three patrol points.
 		escapeNum = UnityEngine.Random.Range(0,4);
 		randomNum = UnityEngine.Random.Range(0,3);
 
 		escapemaxTime = UnityEngine.Random.Range(1f,3f);
+		escapeTime = escapemaxTime;
 		
 		EnemyHpProcess();
 	}
@@ -172,13 +172,15 @@ public class NetBossProcess : MonoBehaviour {
 			distance = Vector3.Distance(playerPos.position,transform.position);
 			tempDistance = Vector3.Distance(patrolPos[randomNum].position,transform.position);
 			
-			// WaitOff is queued every frame while waiting. Each queued call only sets flags, so
-			// repeated calls are harmless.
+			// WaitOff is queued once a wait; a call queued every frame would keep firing after the
+			// wait and undo TurnOff.
 			if(isWait == true && isTurn == false){
 				isChase = true;
 				
 				_ani.Play("Idle",PlayMode.StopAll);
-				Invoke("WaitOff",waitTime);
+				if(!IsInvoking("WaitOff")){
+					Invoke("WaitOff",waitTime);
+				}
 			}
 			
 			if(isTurn == true && isWait == false){

@@ -443,6 +443,8 @@ public class NetPlayerData : Photon.MonoBehaviour
 			myDashGauge.fillAmount = 1 - (nBase._coolDownTimer / nBase._coolDown);
 			photonView.RPC("OtherDash", PhotonTargets.Others, nBase._coolDownTimer);
 		}
+		if (photonView.isMine == false)
+			return;
 		if (myDashGauge.fillAmount >= 1)
 		{
 			myDashGauge.color = Color.green;

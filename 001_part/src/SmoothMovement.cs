@@ -15,6 +15,8 @@ public class SmoothMovement : Photon.MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        realPosition = transform.position;
+        realRotation = transform.rotation;
     }
 
     // Update is called once per frame

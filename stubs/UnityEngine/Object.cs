@@ -350,5 +350,6 @@ namespace UnityEngine
         {
             invocations.Add(new Host.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
+        public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
     }
 }
