@@ -363,6 +363,8 @@ public class BattleTests : IDisposable
     [Fact]
     public void TheSpeedRobotsBlastAndItsDronesMissilesHitTheBoss()
     {
+        // Rolls from a fixed seed, with which the boss attacks rather than escapes (an escaping boss takes no special hit).
+        UnityEngine.Random.InitState(1);
         p.robotSelect = 1;
         DataManager.Save();
         NetPlayerData me = Waiting(ArmedLobby());
