@@ -163,6 +163,38 @@ public class BattleTests : IDisposable
         // A second at the speed the town's level and equipment give.
         Scene.Act("move:1:0");
         Assert.InRange(me.transform.position.x, me.netPcurrentSpeed - 1, me.netPcurrentSpeed + 1);
+
+        // Changing the skill effect switches the one shown before off.
+        WeaponManager skill = me.GetComponent<WeaponManager>();
+        GameObject before = skill.GetGoEnabled();
+        skill.fxEnabled = skill.fxEnabled == 5 ? 4 : 5;
+        Scene.Send(me.gameObject, "ChangeFx");
+        Assert.Equal((false, true), (before.activeSelf, skill.GetGoEnabled().activeSelf));
+
+        // The boss's shot, still out when a rival arrives, hits the robot it touches, not the player's.
+        boss.PlayerSightProcessLongAttack01();
+        NetEnemyBossBullet shot = Scene.Live<NetEnemyBossBullet>().Single();
+        Scene.Act("arrive");
+        health = p.currentHealth;
+        Scene.Send(shot.gameObject, "OnTriggerEnter", BattleScene.rivalRobot.GetComponent<Collider>());
+        Assert.Equal(health, p.currentHealth);
+        Scene.Send(shot.gameObject, "OnTriggerEnter", me.GetComponent<Collider>());
+        Assert.True(p.currentHealth < health);
+    }
+
+    [Fact]
+    public void DondonWakesNearTheRobotWalksItsPathAndTakesEachHitOnce()
+    {
+        Waiting(Lobby());
+        NetDondonProcess dondon = Scene.Live<NetDondonProcess>().Single();
+        // Its agent stops near each point, not on it.
+        dondon.GetComponent<NavMeshAgent>().stoppingDistance = 0.3f;
+        Scene.Run(12);
+        Assert.True(dondon.pathNum > 3);
+
+        int health = dondon.health;
+        dondon.EnemyDamage(50);
+        Assert.Equal(health - 50, dondon.health);
     }
 
     [Fact]
@@ -253,7 +285,10 @@ public class BattleTests : IDisposable
         Scene.Act("rivalmove:" + near + ":Attack02");
         Scene.Act("rival:GetWeaponDamage");
         Assert.Equal(("en 21", 1f), (Label("Link_resultText"), me.resultWindow.GetComponent<CanvasGroup>().alpha));
-        Scene.Run(2);
+        // The defeat starts its result once, not again every frame until the robot goes.
+        Scene.Run(0.5f);
+        Assert.Single((System.Collections.IList)typeof(MonoBehaviour).GetField("coroutines", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(me));
+        Scene.Run(1.5f);
         lobby = Scene.Live<PhotonInit>().Single();
         Assert.Equal((0, 2, 150, 1, 1), (p.successiveCount, p.battleticket, p.playerGold, p.loseCount, p.winPoint));
         Assert.Equal((true, "- 1"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[0].text));
@@ -321,13 +356,15 @@ public class BattleTests : IDisposable
         bomb.damage = 100;
         bomb.EnemySightProcessAttack();
 
-        // EnemySpecialDamage takes the hit off twice (once more in EnemyHudView).
-        Assert.Equal(new[] { 4400, 4400 }, bosses.Select(b => b.health));
+        // EnemySpecialDamage takes the hit off once; its popup shows it.
+        Assert.Equal(new[] { 4700, 4700 }, bosses.Select(b => b.health));
     }
 
     [Fact]
     public void TheSpeedRobotsBlastAndItsDronesMissilesHitTheBoss()
     {
+        // Rolls from a fixed seed, with which the boss attacks rather than escapes (an escaping boss takes no special hit).
+        UnityEngine.Random.InitState(1);
         p.robotSelect = 1;
         DataManager.Save();
         NetPlayerData me = Waiting(ArmedLobby());

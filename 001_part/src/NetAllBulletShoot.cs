@@ -63,8 +63,11 @@ public class NetAllBulletShoot : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		boomTime += Time.deltaTime;
+		if (boomTime >= selfBoomTime) {
+			BoomSelf ();
+		}
 		// target stays null until Fire finishes after DelayTime, so until then the projectile does
-		// not move and boomTime is never compared against selfBoomTime.
+		// not move; with no BulletTarget it never moves and only selfBoomTime ends it.
 		if(target == null || objectRigidBody == null) {
 			return;
 		}
@@ -87,9 +90,6 @@ public class NetAllBulletShoot : MonoBehaviour
 				}
 			}
 			transform.Translate (0, 0, bulletspeed * Time.deltaTime);
-		}
-		if (boomTime >= selfBoomTime) {
-			BoomSelf ();
 		}
 	}
 
@@ -134,16 +134,15 @@ public class NetAllBulletShoot : MonoBehaviour
 		}
 	}
 	void OnTriggerEnter(Collider Other) {
-		// Hits are ignored while the player is big-attacking; the damage goes to the player found
-		// in Awake, not to the collider.
-		if(Other.gameObject.tag == "Player" && isUnPlayer == false && pBase._isBigAttacking == false) {
+		// Hits are ignored while the player hit is big-attacking; the damage goes to that player.
+		if(Other.gameObject.tag == "Player" && isUnPlayer == false && Other.GetComponent<NetPlayerBase>()._isBigAttacking == false) {
 			int plusValue = Random.Range(0, mLevel);
 			int calcValue = (PlayerData.Instance.baseHealth + (int)(Random.Range ((PlayerData.Instance.baseHealth), (PlayerData.Instance.baseHealth*1.2f))));
 			int playerDamage = (calcValue / attackPerDivi) + plusValue;
 
 			isLook = false;
 			Instantiate (BulletHitTypeFx, transform.position , transform.rotation);
-			_player.transform.SendMessage("PlayerDamage", playerDamage);
+			Other.transform.SendMessage("PlayerDamage", playerDamage);
 			Destroy (	gameObject);
 		}
 		if(Other.transform.tag == "Ground") {

@@ -120,9 +120,8 @@ public class NetDondonProcess : MonoBehaviour {
 
     void Patrol()
     {
-        // Arrival is an exact float match on x only, so a point is counted as reached only if the
-        // agent ends on precisely that x.
-        if(transform.position.x == pathPos[pathNum].position.x)
+        // A point counts as reached within 0.5 units, as the agent stops near it, not exactly on it.
+        if(Vector3.Distance(transform.position, pathPos[pathNum].position) < 0.5f)
         {
             _ani.Play("Idle");
             coolTime = maxTime;
@@ -169,8 +168,6 @@ public class NetDondonProcess : MonoBehaviour {
     {
         isStart = true;
         _ani.Play("Hit");
-        // health is reduced here and again inside EnemyHudView, so each hit removes 2 × damage,
-        // e.g. 50 damage takes 100 health.
         health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
         EnemyHudView(damage);
@@ -207,12 +204,10 @@ public class NetDondonProcess : MonoBehaviour {
     }
 
     /// <summary>
-    /// Also lowers health and refreshes the bar, so every caller that subtracts first doubles the
-    /// loss.
+    /// Refreshes the bar and shows the damage; each caller has already lowered health.
     /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
         InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
     }
