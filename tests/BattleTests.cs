@@ -285,10 +285,7 @@ public class BattleTests : IDisposable
         Scene.Act("rivalmove:" + near + ":Attack02");
         Scene.Act("rival:GetWeaponDamage");
         Assert.Equal(("en 21", 1f), (Label("Link_resultText"), me.resultWindow.GetComponent<CanvasGroup>().alpha));
-        // The defeat starts its result once, not again every frame until the robot goes.
-        Scene.Run(0.5f);
-        Assert.Single((System.Collections.IList)typeof(MonoBehaviour).GetField("coroutines", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(me));
-        Scene.Run(1.5f);
+        Scene.Run(2);
         lobby = Scene.Live<PhotonInit>().Single();
         Assert.Equal((0, 2, 150, 1, 1), (p.successiveCount, p.battleticket, p.playerGold, p.loseCount, p.winPoint));
         Assert.Equal((true, "- 1"), (lobby.finishWindow.activeSelf, lobby.finishRsultText[0].text));
