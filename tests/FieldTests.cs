@@ -76,7 +76,7 @@ public class FieldTests
         robot.GetWeaponDamage();
 
         Assert.True(robot._ani.IsPlaying("Attack01"));
-        Assert.Equal(near.maxHealth - 2 * damage, near.health);
+        Assert.Equal(near.maxHealth - damage, near.health);
         Assert.Contains(Texts(near.gameObject), t => t.text == damage.ToString());
         Assert.Equal(far.maxHealth, far.health);
 
@@ -114,7 +114,7 @@ public class FieldTests
         Scene.Run(0.5f);
 
         Assert.Equal((2, true), (p.currentBulletEx, robot._isShoot));
-        Assert.Equal(monster.maxHealth - 2 * (int)((p.totalAttack + 1) * 1.5f), monster.health);
+        Assert.Equal(monster.maxHealth - (int)((p.totalAttack + 1) * 1.5f), monster.health);
         Assert.Empty(Scene.Live<BulletMove>());
     }
 
@@ -133,7 +133,7 @@ public class FieldTests
 
         Assert.Equal((1, true, false, false), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut, robot._isBigAttacking));
         // The monster, not yet turned to the robot, is knocked back into the bomb, whose blast hits it too.
-        Assert.Equal(monster.maxHealth - 2 * 3 * (p.totalAttack + 1) - 2 * p.totalBoomAttack, monster.health);
+        Assert.Equal(monster.maxHealth - 3 * (p.totalAttack + 1) - p.totalBoomAttack, monster.health);
         Assert.Equal(40 - p.totalBoomAttack, ore.health);
         Assert.Equal(wall.maxHealth - p.totalBoomAttack, wall.health);
 
@@ -154,12 +154,12 @@ public class FieldTests
         robot.SpinButton();
         robot.AttackSpinDamageProcess();
         Assert.Equal((2, 2, true, true), (p.currentBoomEx, p.currentBulletEx, robot._isSpin, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * attack, monster.health);
+        Assert.Equal(monster.maxHealth - 2 * attack, monster.health);
 
         robot.SpecialButton();
         robot.AttackSDamageProcess();
         Assert.Equal((2, 0, true, false), (p.currentBoomEx, p.currentBulletEx, robot._isAttackS, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * attack - 2 * (int)(attack * 2.5f), monster.health);
+        Assert.Equal(monster.maxHealth - 2 * attack - (int)(attack * 2.5f), monster.health);
     }
 
     [Theory]
@@ -231,7 +231,7 @@ public class FieldTests
         robot.GetWeaponDamage();
         Host.Frame();
 
-        Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
+        Assert.Equal(monster.maxHealth - 3 * p.totalAttack, monster.health);
         Assert.Contains(Texts(monster.gameObject), t => t.text == "Criti" + 3 * p.totalAttack);
         Assert.True(monster.isSturn);
         Assert.True(monster.transform.FindChild("SturnFx").gameObject.activeSelf);
@@ -395,6 +395,8 @@ public class FieldTests
         Scene.Run(0.5f);
         Assert.True(p.currentHealth < health);
 
+        boss.EnemyBulletDamage(10);
+        Assert.Equal(boss.maxHealth - 10, boss.health);
         boss.EnemyBulletDamage(boss.health);
         Host.Frame();
         boss.EnemyDie();
@@ -434,7 +436,7 @@ public class FieldTests
         robot.AttackButton();
         robot.GetWeaponDamage();
         Assert.InRange(health - p.currentHealth, 1, 9);
-        Assert.Equal(king.maxHealth - 2 * 3 * p.totalAttack, king.health);
+        Assert.Equal(king.maxHealth - 3 * p.totalAttack, king.health);
         Assert.Equal(4f, robot._attackDistance);
 
         king.EnemyBulletDamage(king.health);
@@ -470,6 +472,8 @@ public class FieldTests
         Assert.InRange(health - p.currentHealth, 2 * p.baseHealth / 10, 2.2f * p.baseHealth / 10);
         Assert.Empty(Scene.Live<AllBulletShoot>());
 
+        cannon.EnemyBulletDamage(10);
+        Assert.Equal(cannon.maxHealth - 10, cannon.health);
         cannon.EnemyDie();
         Host.Frame();
         Assert.Equal((1, 30), (p.monsterCountNum, p.currentExp));

@@ -340,7 +340,6 @@ public class BossAIProcess : MonoBehaviour
     /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
       
         if (damage < 80)

@@ -280,7 +280,6 @@ public class CannonAIProcess : MonoBehaviour {
     /// one hit. If both flags are set, two critical popups appear.
     /// </summary>
     private void EnemyHudView(int damage) {
-        health = health - damage; // 몬스터의 체력에서 플레이어 데미지 만큼 감소
         healthBar.fillAmount = (float)health / (float)maxHealth; // 몬스터의 체력바 감소 처리
 
         if (!isCritical) // 몬스터가 치명타에 당하지 않을때

@@ -727,13 +727,8 @@ public class EnemyAIProcess : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Subtracts damage from health a second time, so each hit shown here costs the monster twice
-    /// the displayed number.
-    /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
         // Critical together with big attack matches no branch, so no floating number appears;

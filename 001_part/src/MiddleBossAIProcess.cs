@@ -607,13 +607,11 @@ public class MiddleBossAIProcess : MonoBehaviour
  
 
     /// <summary>
-    /// This subtracts damage a second time and refreshes the bar, so every caller above reduces
-    /// health by twice the damage shown. The floating text type depends on isCritical and
-    /// isBigAttack, and both flags are cleared after use.
+    /// The floating text type depends on isCritical and isBigAttack, and both flags are cleared
+    /// after use.
     /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
         if (!isCritical && !isBigAttack)
         {
