@@ -568,6 +568,12 @@ public class FieldTests
 
         Assert.False(trap);
         Assert.Equal(1, p.trapCountNum);
+
+        // A monster that walks into a bomb after its blast takes nothing from it.
+        Put("Bomb", 0, 20);
+        Scene.Run(0.6f);
+        EnemyAIProcess monster = Put("Monster0", 0, 20).GetComponent<EnemyAIProcess>();
+        Assert.Equal(monster.maxHealth, monster.health);
     }
 
     [Fact]

@@ -78,6 +78,7 @@ public class BoombExposion : MonoBehaviour
 
     void SelfBoom()
     {
+        _coll.enabled = false;
         AreaAttack();
         boomMesh.SetActive(false);
         _camAni.Play("CameraBigAttackMove");
@@ -95,6 +96,7 @@ public class BoombExposion : MonoBehaviour
             // A disabled collider gets no more trigger calls, so later Monsters entering do not
             // set this off again.
             _coll.enabled = false;
+            CancelInvoke("SelfBoom");
             AreaAttack();
             boomMesh.SetActive(false);
             _camAni.Play("CameraBigAttackMove");
