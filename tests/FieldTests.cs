@@ -503,6 +503,30 @@ public class FieldTests
         Assert.True(p.currentHealth < health);
     }
 
+    [Fact]
+    public void ATornadoPatrolsFromWaypointToWaypointAwayFromTheRobot()
+    {
+        Field();
+        GameObject tornado = Scene.Object("Tornado");
+        tornado.transform.position = new Vector3(300, 0, 0);
+        tornado.AddComponent<NavMeshAgent>().stoppingDistance = 0.1f;   // halts a little short of each stake, as an agent does
+        TornadoProcess process = tornado.AddComponent<TornadoProcess>();
+        GameObject path = Scene.Object("PathPos0", tornado);
+        process.pathPos = new[] { path.transform }.Concat(Enumerable.Range(1, 9).Select(i =>
+        {
+            Transform stake = Scene.Object("PathPos" + i, path).transform;
+            stake.localPosition = new Vector3(i % 3 * 6, 0, i / 3 * 6);
+            return stake;
+        })).ToArray();
+        Host.Frame();
+        Host.Frame();
+        int first = process.pathNum;
+
+        Scene.Run(3f);
+
+        Assert.NotEqual(first, process.pathNum);
+    }
+
     // ---- traps and resource nodes ----
 
     [Fact]

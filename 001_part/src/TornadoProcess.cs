@@ -59,9 +59,8 @@ public class TornadoProcess : MonoBehaviour
 
     void Patrol()
     {
-        // Exact float comparison of x. The index advances only when the agent lands on that exact
-        // x.
-        if (this.transform.position.x == pathPos[pathNum].position.x)
+        // The index advances once the agent is within 1 of the waypoint.
+        if (pathDistance < 1.0f)
         {
             pathNum++;
             // Patrolling restores the wider detection range that Attack narrowed.
