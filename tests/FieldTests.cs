@@ -243,6 +243,13 @@ public class FieldTests
         robot.GetWeaponDamage();
         Host.Frame();
         Assert.Equal((false, true, 2f), (other.isSturn, other.isSpeedDown, other.GetComponent<NavMeshAgent>().speed));
+
+        // Once the stun (cut to the slow's two seconds) is over, a new stun holds the monster again.
+        Scene.Run(3f);
+        Assert.False(monster.isSturn);
+        monster.SendMessage("SturnProcess");
+        Scene.Run(1f);
+        Assert.True(monster.isSturn);
     }
 
     [Fact]

@@ -332,8 +332,8 @@ public class EnemyAIProcess : MonoBehaviour
             isRush = false;
             _ani.Play("Idle");
             sturnFx.SetActive(true);
-            // Invoke is queued again each frame the stun lasts; the first call ends it, so the
-            // stun lasts sturnTime from its first frame.
+            // Invoke is queued again each frame the stun lasts; the first call ends it and cancels
+            // the rest, so the stun lasts sturnTime from its first frame.
             Invoke("SturnFalse", sturnTime);
         }
 
@@ -464,6 +464,7 @@ public class EnemyAIProcess : MonoBehaviour
 
     void SturnFalse()
     {
+        CancelInvoke("SturnFalse");
         isSturn = false;
         isSpeedDown = false;
         sturnFx.SetActive(false);
