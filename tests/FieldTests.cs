@@ -393,6 +393,8 @@ public class FieldTests
     {
         Field();
         MiddleBossAIProcess boss = Put("MiddleBoss0", 0, -3).GetComponent<MiddleBossAIProcess>();   // facing the robot as placed
+        boss.isQuestBoss = true;   // which turns and lifts the boss camera while the robot is near
+        Transform bossCam = GameObject.Find("BossCamRotate").transform;
         int health = p.currentHealth;
 
         boss.PlayerSightProcessAttack();
@@ -401,12 +403,14 @@ public class FieldTests
         boss.PlayerSightProcessLongAttack01();
         Scene.Run(0.5f);
         Assert.True(p.currentHealth < health);
+        Assert.Equal(new Vector3(0, 1.7f, 0), bossCam.localPosition);
 
         boss.EnemyBulletDamage(10);
         Assert.Equal(boss.maxHealth - 10, boss.health);
         boss.EnemyBulletDamage(boss.health);
         Host.Frame();
         boss.EnemyDie();
+        Assert.Equal(Vector3.zero, bossCam.localPosition);   // as the Die clip's frame ends with the boss gone
         Host.Frame();
 
         Assert.Equal((1, 2), (p.monsterCountNum, p.chipshopCount));

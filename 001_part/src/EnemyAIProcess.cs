@@ -172,14 +172,12 @@ public class EnemyAIProcess : MonoBehaviour
         nvAgent.stoppingDistance = 0.0f;
 
         coolTime = maxTime;
-        // Reads escapemaxTime before it is rolled below, so the first escape starts with
-        // escapeTime 0 and the timer only takes effect after one reset.
-        escapeTime = escapemaxTime;
-
         escapeNum = Random.Range(0, 4);
         randomNum = Random.Range(0, 3);
 
         escapemaxTime = Random.Range(1.0f, 3.0f);
+        // Read after the roll, so the first escape lasts it too.
+        escapeTime = escapemaxTime;
 
         EnemyHpProcess();
 

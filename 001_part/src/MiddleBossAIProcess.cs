@@ -184,13 +184,12 @@ public class MiddleBossAIProcess : MonoBehaviour
 
     void Start()
     {
-        // escapemaxTime is still 0 at this point, so the first escape ends after one frame. Later
-        // escapes use the random 1 to 3 seconds set below, because it is copied back when each
-        // escape ends.
-        escapeTime = escapemaxTime;
         escapeNum = Random.Range(0, 4);
         randomNum = Random.Range(0, 3);
         escapemaxTime = Random.Range(1f, 3f);
+        // Every escape, the first too, lasts these random 1 to 3 seconds, because they are copied
+        // back when each escape ends.
+        escapeTime = escapemaxTime;
 
         EnemyHpProcess();
     }
@@ -205,7 +204,7 @@ public class MiddleBossAIProcess : MonoBehaviour
             tempDistance = Vector3.Distance(patrolPos[randomNum].position, transform.position);
 
             // This runs every frame while waiting, so Invoke queues a new WaitOff each frame. The
-            // first one to fire clears isWait.
+            // first one to fire clears isWait and cancels the rest.
             if (isWait && !isTurn)
             {
                 isChase = true;
@@ -461,6 +460,7 @@ public class MiddleBossAIProcess : MonoBehaviour
     //웨이트 함수
     private void WaitOff()
     {
+        CancelInvoke("WaitOff");
         isWait = false;
         isTurn = true;
         isChase = false;
@@ -855,9 +855,9 @@ public class MiddleBossAIProcess : MonoBehaviour
     void MonsterDieResult()
     {
         isbossArea = false;
-        // The camera rotation is reset here, but its position is not, so a quest boss that dies
-        // while the player is in range leaves the camera offset.
+        // The camera rotation and position are reset here, as when the player leaves the range.
         _bossCam.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        _bossCam.transform.localPosition = new Vector3(0, 0, 0);
         
         if (isExp == false)
         {
