@@ -332,6 +332,21 @@ public class FieldTests
     }
 
     [Fact]
+    public void AQuestsMonsterWithNoQuestNpcAboutGoesForTheRobot()
+    {
+        Field();
+        GameObject monster = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/Monster0"), new Vector3(100, 0, 10), Quaternion.identity);
+        monster.SendMessage("IsnpcOn");   // as a quest's spawner sends it
+        EnemyAIProcess process = monster.GetComponent<EnemyAIProcess>();
+
+        Scene.Run(1f);
+
+        Assert.Equal(process.maxHealth, process.health);
+        Assert.True(process.isChase);
+        Assert.True(monster.transform.position.z < 10);
+    }
+
+    [Fact]
     public void ADeadMonsterLeavesACoinAQuarterOfTheTimeAndAnItemHalfOfIt()
     {
         Field();

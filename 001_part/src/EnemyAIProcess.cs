@@ -155,10 +155,10 @@ public class EnemyAIProcess : MonoBehaviour
 
         if (isNpc == true)
         {
-            // NPC-side enemies target the nearest QuestNpc; if none exists temp stays null and the
-            // next line throws.
+            // NPC-side enemies target the nearest QuestNpc; if none exists they keep the player
+            // that Awake found (the spawners set isNpc after it).
             FindClosestTarget();
-            playerPos = temp.transform;
+            if (temp != null) playerPos = temp.transform;
             isChase = true;
             isPtrol = false;
             traceDist = 500.0f;
