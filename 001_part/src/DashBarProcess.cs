@@ -25,7 +25,7 @@ public class DashBarProcess : MonoBehaviour {
             dashBar.color = Color.green;
         }
 
-        else if(dashBar.fillAmount > 0.3f && dashBar.fillAmount < 0.7f && pBase._isOn)
+        else if(dashBar.fillAmount > 0.3f && dashBar.fillAmount < 1f && pBase._isOn)
         {
             dashBar.color = Color.yellow;
         }

@@ -873,13 +873,13 @@ public class EnemyAIProcess : MonoBehaviour
             GameObject.FindGameObjectWithTag("QuestNpc").GetComponent<QuestSpawnMonster>().questFinishCount++;
         }
 
-        // Defence monsters are destroyed here, and the lines below run again, creating a second
-        // death effect.
+        // Defence monsters are destroyed here, with their one death effect.
         if (isNpc == true && isDefence == true)
         {
             GameObject.FindGameObjectWithTag("Defence").GetComponent<QuestLongDefence>().monsterCount++;
             Instantiate(dieFxPrefab, transform.position, Quaternion.identity);
             Destroy(this.gameObject);
+            return;
         }
 
         Instantiate(dieFxPrefab, transform.position, Quaternion.identity);
