@@ -305,6 +305,7 @@ public class FieldTests
     {
         Field();
         p.questWay = 1;
+        UnityEngine.Random.InitState(2);   // its first roll a strike: back from a flee, it may swing from the edge of its reach
         EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
         Animation ani = monster.GetComponent<Animation>();
         Until(() => ani.IsPlaying("Attack"));
