@@ -346,10 +346,10 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
+        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             invocations.Add(new Host.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.method == methodName); }
     }
 }
