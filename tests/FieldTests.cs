@@ -76,7 +76,7 @@ public class FieldTests
         robot.GetWeaponDamage();
 
         Assert.True(robot._ani.IsPlaying("Attack01"));
-        Assert.Equal(near.maxHealth - 2 * damage, near.health);
+        Assert.Equal(near.maxHealth - damage, near.health);
         Assert.Contains(Texts(near.gameObject), t => t.text == damage.ToString());
         Assert.Equal(far.maxHealth, far.health);
 
@@ -114,7 +114,7 @@ public class FieldTests
         Scene.Run(0.5f);
 
         Assert.Equal((2, true), (p.currentBulletEx, robot._isShoot));
-        Assert.Equal(monster.maxHealth - 2 * (int)((p.totalAttack + 1) * 1.5f), monster.health);
+        Assert.Equal(monster.maxHealth - (int)((p.totalAttack + 1) * 1.5f), monster.health);
         Assert.Empty(Scene.Live<BulletMove>());
     }
 
@@ -133,7 +133,7 @@ public class FieldTests
 
         Assert.Equal((1, true, false, false), (p.currentBoomEx, robot._isAttackB, robot._isZoomInOut, robot._isBigAttacking));
         // The monster, not yet turned to the robot, is knocked back into the bomb, whose blast hits it too.
-        Assert.Equal(monster.maxHealth - 2 * 3 * (p.totalAttack + 1) - 2 * p.totalBoomAttack, monster.health);
+        Assert.Equal(monster.maxHealth - 3 * (p.totalAttack + 1) - p.totalBoomAttack, monster.health);
         Assert.Equal(40 - p.totalBoomAttack, ore.health);
         Assert.Equal(wall.maxHealth - p.totalBoomAttack, wall.health);
 
@@ -154,12 +154,12 @@ public class FieldTests
         robot.SpinButton();
         robot.AttackSpinDamageProcess();
         Assert.Equal((2, 2, true, true), (p.currentBoomEx, p.currentBulletEx, robot._isSpin, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * attack, monster.health);
+        Assert.Equal(monster.maxHealth - 2 * attack, monster.health);
 
         robot.SpecialButton();
         robot.AttackSDamageProcess();
         Assert.Equal((2, 0, true, false), (p.currentBoomEx, p.currentBulletEx, robot._isAttackS, robot._isAttackSpin));
-        Assert.Equal(monster.maxHealth - 2 * 2 * attack - 2 * (int)(attack * 2.5f), monster.health);
+        Assert.Equal(monster.maxHealth - 2 * attack - (int)(attack * 2.5f), monster.health);
     }
 
     [Theory]
@@ -231,7 +231,7 @@ public class FieldTests
         robot.GetWeaponDamage();
         Host.Frame();
 
-        Assert.Equal(monster.maxHealth - 2 * 3 * p.totalAttack, monster.health);
+        Assert.Equal(monster.maxHealth - 3 * p.totalAttack, monster.health);
         Assert.Contains(Texts(monster.gameObject), t => t.text == "Criti" + 3 * p.totalAttack);
         Assert.True(monster.isSturn);
         Assert.True(monster.transform.FindChild("SturnFx").gameObject.activeSelf);
@@ -243,6 +243,13 @@ public class FieldTests
         robot.GetWeaponDamage();
         Host.Frame();
         Assert.Equal((false, true, 2f), (other.isSturn, other.isSpeedDown, other.GetComponent<NavMeshAgent>().speed));
+
+        // Once the stun (cut to the slow's two seconds) is over, a new stun holds the monster again.
+        Scene.Run(3f);
+        Assert.False(monster.isSturn);
+        monster.SendMessage("SturnProcess");
+        Scene.Run(1f);
+        Assert.True(monster.isSturn);
     }
 
     [Fact]
@@ -298,6 +305,7 @@ public class FieldTests
     {
         Field();
         p.questWay = 1;
+        UnityEngine.Random.InitState(2);   // its first roll a strike: back from a flee, it may swing from the edge of its reach
         EnemyAIProcess monster = Put("Monster0", 0, 10).GetComponent<EnemyAIProcess>();
         Animation ani = monster.GetComponent<Animation>();
         Until(() => ani.IsPlaying("Attack"));
@@ -322,6 +330,21 @@ public class FieldTests
         Assert.False(monster);
         Assert.Equal((1, 20, 1), (p.monsterCountNum, p.currentExp, p.questCount));
         Assert.Contains(Texts(GameObject.FindWithTag("Canvas")), t => t.name == "expText" && t.text.StartsWith("20 /"));
+    }
+
+    [Fact]
+    public void AQuestsMonsterWithNoQuestNpcAboutGoesForTheRobot()
+    {
+        Field();
+        GameObject monster = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Field/Monster0"), new Vector3(100, 0, 10), Quaternion.identity);
+        monster.SendMessage("IsnpcOn");   // as a quest's spawner sends it
+        EnemyAIProcess process = monster.GetComponent<EnemyAIProcess>();
+
+        Scene.Run(1f);
+
+        Assert.Equal(process.maxHealth, process.health);
+        Assert.True(process.isChase);
+        Assert.True(monster.transform.position.z < 10);
     }
 
     [Fact]
@@ -386,6 +409,8 @@ public class FieldTests
     {
         Field();
         MiddleBossAIProcess boss = Put("MiddleBoss0", 0, -3).GetComponent<MiddleBossAIProcess>();   // facing the robot as placed
+        boss.isQuestBoss = true;   // which turns and lifts the boss camera while the robot is near
+        Transform bossCam = GameObject.Find("BossCamRotate").transform;
         int health = p.currentHealth;
 
         boss.PlayerSightProcessAttack();
@@ -394,10 +419,14 @@ public class FieldTests
         boss.PlayerSightProcessLongAttack01();
         Scene.Run(0.5f);
         Assert.True(p.currentHealth < health);
+        Assert.Equal(new Vector3(0, 1.7f, 0), bossCam.localPosition);
 
+        boss.EnemyBulletDamage(10);
+        Assert.Equal(boss.maxHealth - 10, boss.health);
         boss.EnemyBulletDamage(boss.health);
         Host.Frame();
         boss.EnemyDie();
+        Assert.Equal(Vector3.zero, bossCam.localPosition);   // as the Die clip's frame ends with the boss gone
         Host.Frame();
 
         Assert.Equal((1, 2), (p.monsterCountNum, p.chipshopCount));
@@ -434,7 +463,7 @@ public class FieldTests
         robot.AttackButton();
         robot.GetWeaponDamage();
         Assert.InRange(health - p.currentHealth, 1, 9);
-        Assert.Equal(king.maxHealth - 2 * 3 * p.totalAttack, king.health);
+        Assert.Equal(king.maxHealth - 3 * p.totalAttack, king.health);
         Assert.Equal(4f, robot._attackDistance);
 
         king.EnemyBulletDamage(king.health);
@@ -470,6 +499,8 @@ public class FieldTests
         Assert.InRange(health - p.currentHealth, 2 * p.baseHealth / 10, 2.2f * p.baseHealth / 10);
         Assert.Empty(Scene.Live<AllBulletShoot>());
 
+        cannon.EnemyBulletDamage(10);
+        Assert.Equal(cannon.maxHealth - 10, cannon.health);
         cannon.EnemyDie();
         Host.Frame();
         Assert.Equal((1, 30), (p.monsterCountNum, p.currentExp));
@@ -497,6 +528,30 @@ public class FieldTests
 
         Assert.False(robot._isZoomInOut);
         Assert.True(p.currentHealth < health);
+    }
+
+    [Fact]
+    public void ATornadoPatrolsFromWaypointToWaypointAwayFromTheRobot()
+    {
+        Field();
+        GameObject tornado = Scene.Object("Tornado");
+        tornado.transform.position = new Vector3(300, 0, 0);
+        tornado.AddComponent<NavMeshAgent>().stoppingDistance = 0.1f;   // halts a little short of each stake, as an agent does
+        TornadoProcess process = tornado.AddComponent<TornadoProcess>();
+        GameObject path = Scene.Object("PathPos0", tornado);
+        process.pathPos = new[] { path.transform }.Concat(Enumerable.Range(1, 9).Select(i =>
+        {
+            Transform stake = Scene.Object("PathPos" + i, path).transform;
+            stake.localPosition = new Vector3(i % 3 * 6, 0, i / 3 * 6);
+            return stake;
+        })).ToArray();
+        Host.Frame();
+        Host.Frame();
+        int first = process.pathNum;
+
+        Scene.Run(3f);
+
+        Assert.NotEqual(first, process.pathNum);
     }
 
     // ---- traps and resource nodes ----
@@ -564,6 +619,12 @@ public class FieldTests
 
         Assert.False(trap);
         Assert.Equal(1, p.trapCountNum);
+
+        // A monster that walks into a bomb after its blast takes nothing from it.
+        Put("Bomb", 0, 20);
+        Scene.Run(0.6f);
+        EnemyAIProcess monster = Put("Monster0", 0, 20).GetComponent<EnemyAIProcess>();
+        Assert.Equal(monster.maxHealth, monster.health);
     }
 
     [Fact]

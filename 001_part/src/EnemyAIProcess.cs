@@ -155,10 +155,10 @@ public class EnemyAIProcess : MonoBehaviour
 
         if (isNpc == true)
         {
-            // NPC-side enemies target the nearest QuestNpc; if none exists temp stays null and the
-            // next line throws.
+            // NPC-side enemies target the nearest QuestNpc; if none exists they keep the player
+            // that Awake found (the spawners set isNpc after it).
             FindClosestTarget();
-            playerPos = temp.transform;
+            if (temp != null) playerPos = temp.transform;
             isChase = true;
             isPtrol = false;
             traceDist = 500.0f;
@@ -172,14 +172,12 @@ public class EnemyAIProcess : MonoBehaviour
         nvAgent.stoppingDistance = 0.0f;
 
         coolTime = maxTime;
-        // Reads escapemaxTime before it is rolled below, so the first escape starts with
-        // escapeTime 0 and the timer only takes effect after one reset.
-        escapeTime = escapemaxTime;
-
         escapeNum = Random.Range(0, 4);
         randomNum = Random.Range(0, 3);
 
         escapemaxTime = Random.Range(1.0f, 3.0f);
+        // Read after the roll, so the first escape lasts it too.
+        escapeTime = escapemaxTime;
 
         EnemyHpProcess();
 
@@ -332,8 +330,8 @@ public class EnemyAIProcess : MonoBehaviour
             isRush = false;
             _ani.Play("Idle");
             sturnFx.SetActive(true);
-            // Invoke is queued again each frame the stun lasts; the first call ends it, so the
-            // stun lasts sturnTime from its first frame.
+            // Invoke is queued again each frame the stun lasts; the first call ends it and cancels
+            // the rest, so the stun lasts sturnTime from its first frame.
             Invoke("SturnFalse", sturnTime);
         }
 
@@ -464,6 +462,7 @@ public class EnemyAIProcess : MonoBehaviour
 
     void SturnFalse()
     {
+        CancelInvoke("SturnFalse");
         isSturn = false;
         isSpeedDown = false;
         sturnFx.SetActive(false);
@@ -727,13 +726,8 @@ public class EnemyAIProcess : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Subtracts damage from health a second time, so each hit shown here costs the monster twice
-    /// the displayed number.
-    /// </summary>
     void EnemyHudView(int damage)
     {
-        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
 
         // Critical together with big attack matches no branch, so no floating number appears;
@@ -879,13 +873,13 @@ public class EnemyAIProcess : MonoBehaviour
             GameObject.FindGameObjectWithTag("QuestNpc").GetComponent<QuestSpawnMonster>().questFinishCount++;
         }
 
-        // Defence monsters are destroyed here, and the lines below run again, creating a second
-        // death effect.
+        // Defence monsters are destroyed here, with their one death effect.
         if (isNpc == true && isDefence == true)
         {
             GameObject.FindGameObjectWithTag("Defence").GetComponent<QuestLongDefence>().monsterCount++;
             Instantiate(dieFxPrefab, transform.position, Quaternion.identity);
             Destroy(this.gameObject);
+            return;
         }
 
         Instantiate(dieFxPrefab, transform.position, Quaternion.identity);
