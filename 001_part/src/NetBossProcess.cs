@@ -172,15 +172,13 @@ public class NetBossProcess : MonoBehaviour {
 			distance = Vector3.Distance(playerPos.position,transform.position);
 			tempDistance = Vector3.Distance(patrolPos[randomNum].position,transform.position);
 			
-			// WaitOff is queued once a wait; a call queued every frame would keep firing after the
-			// wait and undo TurnOff.
+			// WaitOff is queued every frame while waiting; the first call ends the wait and cancels
+			// the rest, so none fires after the wait to undo TurnOff.
 			if(isWait == true && isTurn == false){
 				isChase = true;
 				
 				_ani.Play("Idle",PlayMode.StopAll);
-				if(!IsInvoking("WaitOff")){
-					Invoke("WaitOff",waitTime);
-				}
+				Invoke("WaitOff",waitTime);
 			}
 			
 			if(isTurn == true && isWait == false){
@@ -406,6 +404,7 @@ public class NetBossProcess : MonoBehaviour {
 	/// Leaving the wait moves the boss into a turn toward the player.
 	/// </summary>
 	void WaitOff(){
+		CancelInvoke("WaitOff");
 		isWait = false;
 		isTurn = true;
 		

@@ -383,18 +383,19 @@ public class TutorialMonster : MonoBehaviour
             isEscape = false;
             isRush = false;
             _ani.Play("Idle");
-            // SturnFalse is queued once, on the frame the effect comes on.
-            if (sturnFx.activeSelf == false) Invoke("SturnFalse", sturnTime);
             sturnFx.SetActive(true);
+            // Invoke is queued again every frame while stunned; the first call ends it and cancels
+            // the rest, so the stun lasts sturnTime from its first frame.
+            Invoke("SturnFalse", sturnTime);
         }
 
         if (isSpeedDown == true)
         {
-            if (speedDownFx.activeSelf == false) Invoke("SturnFalse", sturnTime);
             speedDownFx.SetActive(true);
             nvAgent.speed = 2.0f;
             isEscape = false;
             isRush = false;
+            Invoke("SturnFalse", sturnTime);
         }
 
      
@@ -515,6 +516,7 @@ public class TutorialMonster : MonoBehaviour
     //찌르기 스피드 다운 해제
     void SturnFalse()
     {
+        CancelInvoke("SturnFalse");
         isSturn = false;
         isSpeedDown = false;
         sturnFx.SetActive(false);

@@ -351,6 +351,5 @@ namespace UnityEngine
         {
             invocations.Add(new Host.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
         }
-        public bool IsInvoking(string methodName) { return invocations.Exists(i => i.method == methodName); }
     }
 }
