@@ -426,8 +426,8 @@ public class FieldTests
         boss.EnemyBulletDamage(boss.health);
         Host.Frame();
         boss.EnemyDie();
-        Assert.Equal(Vector3.zero, bossCam.localPosition);   // as the Die clip's frame ends with the boss gone
         Host.Frame();
+        Assert.Equal(Vector3.zero, bossCam.localPosition);
 
         Assert.Equal((1, 2), (p.monsterCountNum, p.chipshopCount));
         Assert.Equal((2, 200 - 150), (p.playerLevel, p.currentExp));

@@ -295,13 +295,13 @@ public class QuestTests
         Scene.Run(0.2f);
         Assert.True(boss.isDie && body.IsPlaying("Die"));
         Scene.Event("CentiDieprcess");
+        Scene.Run();
+        Assert.False(boss);
 
         // Its death gives back the robot's reach and the camera it had near the boss.
         PlayerBase pBase = player.GetComponent<PlayerBase>();
         Assert.Equal((2.5f, 5f, 3f), (pBase._attackDistance, pBase._bigAttackDistance, pBase._spinDistance));
         Assert.Equal(Vector3.zero, GameObject.Find("BossCamRotate").transform.localPosition);
-        Scene.Run();
-        Assert.False(boss);
         Assert.Equal((1, 1), (p.questCount, p.monsterCountNum));
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop: the entry the host (the example or a test) calls,
-// Host.Frame, advances the clock and runs a frame of messages (Start, FixedUpdate, Update, navigation
-// agents, coroutines, Invoke, LateUpdate, OnGUI), then ends the frame's Destroy calls and a requested
+// Host.Frame, ends the Destroy calls made since the last frame, advances the clock and runs a frame
+// of messages (Start, FixedUpdate, Update, navigation agents, coroutines, Invoke, LateUpdate, OnGUI),
+// then ends the frame's Destroy calls and a requested
 // quit (every live script gets OnApplicationQuit, then PlayerPrefs are written, then every object goes),
 // and loads a requested scene. Host.Click is the host's click for the next OnGUI pass, Host.Drawn
 // what the last pass drew.
@@ -32,6 +33,9 @@ namespace UnityEngine
         /// <summary>Runs one frame of <paramref name="deltaTime"/> seconds.</summary>
         public static void Frame(float deltaTime = 0.02f)
         {
+            // A Destroy since the last frame (the host's clip events and clicks, which the engine
+            // runs within a frame's passes) ends with that frame, before this one's Update.
+            DestroyDue();
             Time.Advance(deltaTime);
             UnityEngine.SceneManagement.SceneManager.LoadPending();
             foreach (MonoBehaviour b in Running())
@@ -57,8 +61,7 @@ namespace UnityEngine
             GUI.drawn.Clear();
             foreach (MonoBehaviour b in Running()) if (b.running && b.started) { b.Call("OnGUI"); GUI.EndPass(); }
             Event.current = null;
-            foreach (var d in pendingDestroy.ToArray())
-                if (d.at <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
+            DestroyDue();
             if (quitting)
             {
                 quitting = false;
@@ -73,6 +76,12 @@ namespace UnityEngine
 
         /// <summary>Clicks the screen at <paramref name="position"/> (pixels from the top left) in the next OnGUI pass.</summary>
         public static void Click(Vector2 position) { click = position; }
+
+        static void DestroyDue()
+        {
+            foreach (var d in pendingDestroy.ToArray())
+                if (d.at <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
+        }
 
         internal static void DestroyNow(Object obj)
         {
