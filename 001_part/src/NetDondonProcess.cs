@@ -120,8 +120,8 @@ public class NetDondonProcess : MonoBehaviour {
 
     void Patrol()
     {
-        // A point counts as reached within 0.5 units, as the agent stops near it, not exactly on it.
-        if(Vector3.Distance(transform.position, pathPos[pathNum].position) < 0.5f)
+        // Arrival is detected within one unit of the target, as the agent stops near it.
+        if(Vector3.Distance(transform.position, pathPos[pathNum].position) < 1f)
         {
             _ani.Play("Idle");
             coolTime = maxTime;
