@@ -294,8 +294,8 @@ public class QuestTests
         boss.EnemyDamage(boss.maxHealth);
         Scene.Run(0.2f);
         Assert.True(boss.isDie && body.IsPlaying("Die"));
-        Scene.Event("CentiDieprcess");
-        Scene.Run();
+        Scene.Act("CentiDieprcess");
+
         Assert.False(boss);
 
         // Its death gives back the robot's reach and the camera it had near the boss.
