@@ -2,8 +2,8 @@
 // Host.Frame, ends the Destroy calls made since the last frame, advances the clock and runs a frame
 // of messages (Start, FixedUpdate, Update, navigation agents, coroutines, Invoke, LateUpdate, OnGUI),
 // then ends the frame's Destroy calls and a requested quit (every live script gets OnApplicationQuit,
-// then PlayerPrefs are written, then every object goes), and loads a requested scene. Host.Click is the host's click for the next OnGUI pass, Host.Drawn
-// what the last pass drew.
+// then PlayerPrefs are written, then every object goes), and loads a requested scene. Host.Click is
+// the host's click for the next OnGUI pass, Host.Drawn what the last pass drew.
 using System.Collections.Generic;
 using System.Linq;
 
