@@ -79,10 +79,10 @@ public class QuestCentipede : MonoBehaviour
     {
         _distance = Vector3.Distance(_playerPos.position, transform.position);
 
-        // Attacks only while the player is in range, the cooldown has run out and the player is
+        // Attacks only while the player is in range, the cooldown has run out and both are
         // alive. Otherwise Idle is requested every frame, and it cannot cut an attack playing on a
         // higher layer.
-        if (_distance < _attackDistance && _coolTime < 0 && _pBase._isDie == false)
+        if (_distance < _attackDistance && _coolTime < 0 && _pBase._isDie == false && health > 0)
         {
             SelectAction();
         }
