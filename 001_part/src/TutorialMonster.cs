@@ -215,14 +215,13 @@ public class TutorialMonster : MonoBehaviour
         nvAgent.stoppingDistance = 0f;
 
         coolTime = maxTime;
-        // escapemaxTime is still 0 here because it is randomised two lines later, so the first
-        // escape gets escapeTime 0; later escapes reset to the 1-3 second value.
-        escapeTime = escapemaxTime;
 
         escapeNum = Random.Range(0, 4);
         randomNum = Random.Range(0, 3);
 
         escapemaxTime = Random.Range(1.0f, 3.0f);
+        // Read after the roll, so the first escape lasts it too.
+        escapeTime = escapemaxTime;
 
         // Overwrites the inspector health values with 1000.
         EnemyHpProcess();
