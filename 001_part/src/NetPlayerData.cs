@@ -790,7 +790,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 	{
 		nBase._bigBoomb.SetActive(false);
 
-		if (netCurrentBoomEx > 0 && netPOptionLongMinAttack > 0 && netPOptionMinAttack > 0)
+		if (netCurrentBoomEx >= 2 && netPOptionLongMinAttack > 0 && netPOptionMinAttack > 0)
 		{
 			Instantiate(nBase._bigBoomFxPrefab, nBase._attackPos.position, nBase._attackPos.rotation);
 			EnemySightProcessAttackBigBoomb();
