@@ -1227,20 +1227,20 @@ public class NetPlayerData : Photon.MonoBehaviour
 	public int WeaponBaseDamageAmount()
 	{
 		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
-		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack);
+		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
 		int tempf = temp + tempr;
 		return tempf;
 	}
 	public int CannonBaseDamageAmount()
 	{
-		int tempr = Random.Range(netPOptionLongMinAttack, netPOptionLongMaxAttack);
+		int tempr = Random.Range(netPOptionLongMinAttack, netPOptionLongMaxAttack + 1);
 		int tempf = netTotalAttack + tempr;
 		return tempf;
 	}
 	public int BoomBaseDamageAmount()
 	{
-		int temp = netTotalAttack + netTotalAttack * netPoptionAttack;
-		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack);
+		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
+		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
 		int tempf = (temp + tempr) * 3;
 		return tempf;
 	}
