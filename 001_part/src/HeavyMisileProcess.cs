@@ -94,11 +94,11 @@ public class HeavyMisileProcess : MonoBehaviour {
 
     int BaseDamageAmount()
     {
-        // Attack plus its optionAttack percent, plus a random bonus; the int Random.Range never
-        // returns OptionMaxAttack. totalAttack 200 with optionAttack 10 gives 220 before the
+        // Attack plus its optionAttack percent, plus a random bonus from OptionMinAttack to
+        // OptionMaxAttack. totalAttack 200 with optionAttack 10 gives 220 before the
         // bonus.
         int PlayerMaxAttack = PlayerData.Instance.totalAttack + (int)(PlayerData.Instance.totalAttack * CharacterPanel.Instance.optionAttack * 0.01f);
-        int PlayerMinAttack = UnityEngine.Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack);
+        int PlayerMinAttack = UnityEngine.Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack + 1);
 
 
         int result = PlayerMaxAttack + PlayerMinAttack;

@@ -262,8 +262,8 @@ public class NetDondonProcess : MonoBehaviour {
         // The attack bonus is a percentage of netTotalAttack, e.g. 200 × 15 × 0.01 = 30, truncated
         // to int.
         int sum = PlayerData.Instance.totalAttack + (int)(PlayerPrefs.GetInt("netTotalAttack") * PlayerPrefs.GetInt("netOptionAttack") * 0.01f);
-        // Integer Random.Range excludes the max, so netOptionMaxAttack itself is never added.
-        int plus = UnityEngine.Random.Range(PlayerPrefs.GetInt("netOptionMinAttack"), PlayerPrefs.GetInt("netOptionMaxAttack"));
+        // Integer Random.Range excludes its upper bound, so one is added to reach netOptionMaxAttack.
+        int plus = UnityEngine.Random.Range(PlayerPrefs.GetInt("netOptionMinAttack"), PlayerPrefs.GetInt("netOptionMaxAttack") + 1);
      
         sum = sum + plus; 
 

@@ -261,7 +261,7 @@ public class PlayerBase : MonoBehaviour
     int WeaponBaseDamageAmount()
     {
         int attack = PlayerData.Instance.totalAttack + (int)(PlayerData.Instance.totalAttack * CharacterPanel.Instance.optionAttack * 0.01f);
-        return attack + Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack);
+        return attack + Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack + 1);
     }
 
     int RandomNumber()

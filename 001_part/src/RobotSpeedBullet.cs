@@ -71,9 +71,9 @@ public class RobotSpeedBullet : MonoBehaviour {
 
     int BaseDamageAmount()
     {
-        // Random.Range with ints excludes the maximum, so OptionLongMaxAttack itself is never
-        // rolled.
-        int minDamage = Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack);
+        // Random.Range with ints excludes its upper bound, so one is added to roll
+        // OptionLongMaxAttack too.
+        int minDamage = Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
         float totalDamage = PlayerData.Instance.totalAttack + minDamage;
 
         return (int)totalDamage;
