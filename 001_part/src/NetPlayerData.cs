@@ -812,7 +812,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 	{
 
 
-		if (netCurrentBulletEx > 0 && netPOptionLongMinAttack > 0 && netPOptionMinAttack > 0)
+		if (netCurrentBulletEx >= 2 && netPOptionLongMinAttack > 0 && netPOptionMinAttack > 0)
 		{
 			Instantiate(nBase._bigshootFxPrefab, nBase._bigShottPos.position, nBase._bigShottPos.rotation);
 			EnemySightProcessAttackBigShoot();
