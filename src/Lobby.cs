@@ -75,7 +75,6 @@ public class Lobby : MonoBehaviour
 
 		if (userData)
 		{
-			System.DateTime currentTime = new System.DateTime();
 			System.TimeSpan timeDeduction = System.DateTime.Now - lastCollectionDT;
 			// When hoursBetweenCollection is 0, Collect is always available.
 			if (timeDeduction.TotalHours >= hoursBetweenCollection)

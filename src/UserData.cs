@@ -184,9 +184,8 @@ public class UserData : MonoBehaviour
 	// 부활의 서 판매
 	public void RespawnItemSaleButton(){
 		// 구입 완료 창 
-		bool contro = true;
 		// While the message window is open, further purchase clicks do nothing until it is closed.
-		if(cuationWindow.activeInHierarchy == contro){
+		if(cuationWindow.activeInHierarchy){
 			return;
 		}
 		
@@ -229,8 +228,7 @@ public class UserData : MonoBehaviour
 	// 도전장 판매
 	public void BattleTicketSaleButton(){
 		// 구입 완료 창 
-		bool contro = true;
-		if(cuationWindow.activeInHierarchy == contro){
+		if(cuationWindow.activeInHierarchy){
 			return;
 		}
 		
@@ -271,8 +269,7 @@ public class UserData : MonoBehaviour
 	// 입장권 판매
 	public void TicketSaleButton(){
 		// 구입 완료 창 
-		bool contro = true;
-		if(cuationWindow.activeInHierarchy == contro){
+		if(cuationWindow.activeInHierarchy){
 			return;
 		}
 		
@@ -313,8 +310,7 @@ public class UserData : MonoBehaviour
 	// 토파즈 판매
 	public void TopazSaleButton(){
 		// 구입 완료 창
-		bool contro = true;
-		if(cuationWindow.activeInHierarchy == contro){
+		if(cuationWindow.activeInHierarchy){
 			return;
 		}
 		
