@@ -1247,7 +1247,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 	GameObject InitCBT(string text)
 	{
 
-		GameObject cbt = (GameObject)Instantiate(cbtPrefab);
+		GameObject cbt = Instantiate(cbtPrefab);
 		RectTransform cbtTransform = cbt.GetComponent<RectTransform>();
 		cbt.transform.SetParent(transform.FindChild("NetHudCanvas"));
 		cbtTransform.transform.localPosition = cbtPrefab.transform.localPosition;

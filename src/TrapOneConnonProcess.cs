@@ -103,7 +103,7 @@ public class TrapOneConnonProcess : MonoBehaviour {
 	}
 	
 	private void InitCBT (string text) {
-		GameObject cbt= (GameObject)Instantiate(cbtPrefab);
+		GameObject cbt= Instantiate(cbtPrefab);
 		RectTransform cbtTransform= cbt.GetComponent<RectTransform>();
 		cbt.transform.SetParent(transform.FindChild("EnemyCanvas"));
 		cbtTransform.transform.localPosition = cbtPrefab.transform.localPosition;
