@@ -95,15 +95,12 @@ public class BulletMove : MonoBehaviour
         // Example: totalAttack 100 and optionAttack 20 give a base of 120. With a min and max of 5
         // and 10 the roll is 5 to 10; a roll of 7 gives (127 × 1.5) = 190.
         int minDamage = UnityEngine.Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
-        int result =(int)((baseResultDamage + minDamage) * 1.5f);
-
-        return result;
+        return (int)((baseResultDamage + minDamage) * 1.5f);
     }
 
     int CriticalDamageAmount()
     {
-        int result = BaseDamageAmount() * 3;
-        return result;
+        return BaseDamageAmount() * 3;
     }
 
     void OnTriggerEnter(Collider other)

@@ -495,9 +495,7 @@ public class GearSetting:MonoBehaviour
     /// </summary>
     int IndexSet(int first, int last)
     {
-        int indexNum = Random.Range(first, last + 1);
-
-        return indexNum;
+        return Random.Range(first, last + 1);
     }
 
     /// <summary>

@@ -58,19 +58,15 @@ public class GetCoinProcess : MonoBehaviour
 
     int GoldProcess()
     {
-        int finalGold;
         // The upper bound is exclusive: monsterLevel 5 adds 5 to 9. With monsterLevel 0 the range
         // is (0,0), which returns 0.
-        finalGold = baseGold + (Random.Range(monsterLevel,monsterLevel + monsterLevel));
-        return finalGold;
+        return baseGold + (Random.Range(monsterLevel,monsterLevel + monsterLevel));
     }
 
     int PointProcess()
     {
-        int finalPoint;
         // 1 to 3 points, since the upper bound is exclusive.
-        finalPoint = Random.Range(1, 4);
-        return finalPoint;
+        return Random.Range(1, 4);
     }
 
     /// <summary>

@@ -335,7 +335,7 @@ public class NetItemProcess : MonoBehaviour {
 
     void ItemDestroy()
     {
-        GameObject p = Instantiate(pickItemFxPrefab, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(pickItemFxPrefab, transform.position, Quaternion.identity);
         // Destroy runs at the end of the frame, so later flag checks in the same trigger still
         // execute.
         Destroy(transform.gameObject);

@@ -631,16 +631,12 @@ public class NetPlayerData : Photon.MonoBehaviour
 	[PunRPC]
 	void AllHudCommon(int damage)
 	{
-		GameObject cbt = InitCBT(damage.ToString());
-		Animator anim = cbt.GetComponent<Animator>();
-		anim.SetTrigger("Hit");
+		InitCBT(damage.ToString()).GetComponent<Animator>().SetTrigger("Hit");
 	}
 	[PunRPC]
 	void AllHudCritical(int damage)
 	{
-		GameObject cbt = InitCBT("Criti" + damage.ToString());
-		Animator anim = cbt.GetComponent<Animator>();
-		anim.SetTrigger("Crit");
+		InitCBT("Criti" + damage.ToString()).GetComponent<Animator>().SetTrigger("Crit");
 	}
 	[PunRPC]
 	void AllHitSound()
@@ -1228,21 +1224,18 @@ public class NetPlayerData : Photon.MonoBehaviour
 	{
 		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
 		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
-		int tempf = temp + tempr;
-		return tempf;
+		return temp + tempr;
 	}
 	public int CannonBaseDamageAmount()
 	{
 		int tempr = Random.Range(netPOptionLongMinAttack, netPOptionLongMaxAttack + 1);
-		int tempf = netTotalAttack + tempr;
-		return tempf;
+		return netTotalAttack + tempr;
 	}
 	public int BoomBaseDamageAmount()
 	{
 		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
 		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
-		int tempf = (temp + tempr) * 3;
-		return tempf;
+		return (temp + tempr) * 3;
 	}
 	GameObject InitCBT(string text)
 	{

@@ -727,8 +727,7 @@ public class SwordSetting : MonoBehaviour {
     /// </summary>
     int IndexSet(int first, int last)
     {
-        int ran = Random.Range(first, last + 1);
-        return ran;
+        return Random.Range(first, last + 1);
     }
 
 
