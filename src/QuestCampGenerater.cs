@@ -46,7 +46,7 @@ public class QuestCampGenerater : MonoBehaviour {
 		if (monsterPraps != null) {
 			for (int i = 0; i < monsterPos.Length; i++) {
 				int k = Random.Range (0, monsterPraps.Length);
-				GameObject temp = Instantiate (monsterPraps[k] , monsterPos [i].transform.position, monsterPos [i].transform.rotation) as GameObject;
+				GameObject monster = Instantiate (monsterPraps[k] , monsterPos [i].transform.position, monsterPos [i].transform.rotation) as GameObject;
 				// The integer Random.Range excludes its upper bound, so levels span playerLevel to
 				// playerLevel+2. For example, player 10 gives 10–12. The cap of 61 keeps the top
 				// at 60, so player 58 gives 58–60.
@@ -57,10 +57,10 @@ public class QuestCampGenerater : MonoBehaviour {
 				}
 				// SendMessage matches by method name. Every monster prefab needs receivers with
 				// these exact names.
-				temp.SendMessage ("LevelSelect", Random.Range(PlayerData.Instance.playerLevel, monsterLevel));
-				temp.SendMessage ("AttackSelect", attackDivi);
-				temp.SendMessage ("HealthSelect", healthMulti);
-				temp.SendMessage ("ExpSelect", expPer);
+				monster.SendMessage ("LevelSelect", Random.Range(PlayerData.Instance.playerLevel, monsterLevel));
+				monster.SendMessage ("AttackSelect", attackDivi);
+				monster.SendMessage ("HealthSelect", healthMulti);
+				monster.SendMessage ("ExpSelect", expPer);
 			}
 		}
 	}

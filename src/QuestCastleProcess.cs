@@ -28,7 +28,7 @@ public class QuestCastleProcess : MonoBehaviour
 
 	private float coolTime;
 	private PlayerBase _pBase;
-	private GameObject tempObject;
+	private GameObject monster;
 	
 	public bool isCritical;
 	private bool isBigAttack;
@@ -71,25 +71,25 @@ public class QuestCastleProcess : MonoBehaviour
 	{
 		// 0 and 1 give type A and 2 and 3 give type B. The value is also the spawnPos index, so
 		// four spawn points are needed.
-		int temp = UnityEngine.Random.Range (0, 4);
+		int spawnIndex = UnityEngine.Random.Range (0, 4);
 		yield return new WaitForSeconds (0.1f);
-		if(temp < 2)
+		if(spawnIndex < 2)
 		{
-			tempObject = Instantiate (monsterTypeA, spawnPos [temp].transform.position, spawnPos [temp].transform.rotation) as GameObject;
-			tempObject.transform.parent = root.transform;
+			monster = Instantiate (monsterTypeA, spawnPos [spawnIndex].transform.position, spawnPos [spawnIndex].transform.rotation) as GameObject;
+			monster.transform.parent = root.transform;
 			// These monsters get exactly the player's level, unlike camp monsters, which get a
 			// random level.
-			tempObject.SendMessage ("LevelSelect", PlayerData.Instance.playerLevel);
-			tempObject.SendMessage ("AttackSelect", attackDivi);
-			tempObject.SendMessage ("HealthSelect", healthMulti);
+			monster.SendMessage ("LevelSelect", PlayerData.Instance.playerLevel);
+			monster.SendMessage ("AttackSelect", attackDivi);
+			monster.SendMessage ("HealthSelect", healthMulti);
 		}
-		if (temp >= 2) 
+		if (spawnIndex >= 2) 
 		{
-			tempObject = Instantiate (monsterTypeB, spawnPos [temp].transform.position, spawnPos [temp].transform.rotation) as GameObject;
-			tempObject.transform.parent = root.transform;
-			tempObject.SendMessage ("LevelSelect", PlayerData.Instance.playerLevel);
-			tempObject.SendMessage ("AttackSelect", attackDivi);
-			tempObject.SendMessage ("HealthSelect", healthMulti);
+			monster = Instantiate (monsterTypeB, spawnPos [spawnIndex].transform.position, spawnPos [spawnIndex].transform.rotation) as GameObject;
+			monster.transform.parent = root.transform;
+			monster.SendMessage ("LevelSelect", PlayerData.Instance.playerLevel);
+			monster.SendMessage ("AttackSelect", attackDivi);
+			monster.SendMessage ("HealthSelect", healthMulti);
 		}
 	}
 
