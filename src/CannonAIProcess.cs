@@ -238,8 +238,8 @@ public class CannonAIProcess : MonoBehaviour {
     public void EnemyDamage(int damage) { // 몬스터 데미지 처리
         // Reduces damage by a random 0 to mLevel × 0.5 percent. Example: level 10 and 200 damage
         // lose up to 10. The int cast truncates, so small hits often lose nothing.
-        float randDamage = Random.Range(0.0f, mLevel * 0.5f);
-        damage -= (int)(damage * randDamage * 0.01f);
+        float defencePer = Random.Range(0.0f, mLevel * 0.5f);
+        damage -= (int)(damage * defencePer * 0.01f);
         health = health - damage; // 몬스터의 체력에서 플레이어 데미지 만큼 감소
         healthBar.fillAmount = (float)health / (float)maxHealth; // 몬스터의 체력바 감소 처리
 
@@ -248,24 +248,24 @@ public class CannonAIProcess : MonoBehaviour {
 
     public void EnemyUpperDamage(int damage)
     {
-        float randDamage = Random.Range(0.0f, mLevel * 0.5f);
-        damage -= (int)(damage * randDamage * 0.01f);
+        float defencePer = Random.Range(0.0f, mLevel * 0.5f);
+        damage -= (int)(damage * defencePer * 0.01f);
         health = health - damage; // 몬스터의 체력에서 플레이어 데미지 만큼 감소
         healthBar.fillAmount = (float)health / (float)maxHealth; // 몬스터의 체력바 감소 처리
         EnemyHudView(damage);
     }
 
     public void EnemyBulletDamage(int damage) {
-        float randDamage = Random.Range(0.0f, mLevel * 0.5f);
-        damage -= (int)(damage * randDamage * 0.01f);
+        float defencePer = Random.Range(0.0f, mLevel * 0.5f);
+        damage -= (int)(damage * defencePer * 0.01f);
         health = health - damage; // 몬스터의 체력에서 플레이어 데미지 만큼 감소
         healthBar.fillAmount = (float)health / (float)maxHealth; // 몬스터의 체력바 감소 처리
         EnemyHudView(damage);
     }
 
     public void EnemySpecialDamage(int damage) {
-        float randDamage = Random.Range(0.0f, mLevel * 0.5f); // 레벨에 따른 데미지 감소율 랜덤
-        damage -= (int)(damage * randDamage * 0.01f); // 플레이어의 데미지 정수 처리
+        float defencePer = Random.Range(0.0f, mLevel * 0.5f); // 레벨에 따른 데미지 감소율 랜덤
+        damage -= (int)(damage * defencePer * 0.01f); // 플레이어의 데미지 정수 처리
         // Consumed and cleared by EnemyHudView on this same hit.
         if (!pBase._isAttackSpin) { // 플레이어가 회전으로 공격을 하지 않을 경우
             isBigAttack = true;

@@ -484,10 +484,10 @@ public class NetBossProcess : MonoBehaviour {
 	}
 
 	public void EnemyDamage(int damage){
-		// The reduction scales with level. At mLevel 10, tempFloat falls between 0 and 5, so a 200
+		// The reduction scales with level. At mLevel 10, defencePer falls between 0 and 5, so a 200
 		// damage hit loses up to 10 points (200*5*0.01). The int cast truncates.
-		float tempFloat = UnityEngine.Random.Range(0,mLevel*0.5f);
-		damage -= (int)(damage*tempFloat*0.01f);
+		float defencePer = UnityEngine.Random.Range(0,mLevel*0.5f);
+		damage -= (int)(damage*defencePer*0.01f);
 		
 		if(isDie == false){
 			health = health - damage;
@@ -498,8 +498,8 @@ public class NetBossProcess : MonoBehaviour {
 	}
 	
 	public void EnemyUpperDamage(int damage){
-		float tempFloat = UnityEngine.Random.Range(0,mLevel*0.5f);
-		damage -= (int)(damage*tempFloat*0.01f);
+		float defencePer = UnityEngine.Random.Range(0,mLevel*0.5f);
+		damage -= (int)(damage*defencePer*0.01f);
 		
 		if(isDie == false){
 			health = health - damage;
@@ -511,8 +511,8 @@ public class NetBossProcess : MonoBehaviour {
 	
 	public void EnemyBulletDamage(int damage){
 
-		float tempFloat = UnityEngine.Random.Range(0,mLevel*0.5f);
-		damage -= (int)(damage*tempFloat*0.01f);
+		float defencePer = UnityEngine.Random.Range(0,mLevel*0.5f);
+		damage -= (int)(damage*defencePer*0.01f);
 		
 		if(isDie == false){
 			// Bullet type 3 uses effect index 2 and type 2 uses index 3. longHitFx therefore needs
@@ -552,8 +552,8 @@ public class NetBossProcess : MonoBehaviour {
 	}
 	
 	public void EnemySpecialDamage(int damage){
-		float tempFloat = UnityEngine.Random.Range(0,mLevel*0.5f);
-		damage -= (int)(damage*tempFloat*0.01f);
+		float defencePer = UnityEngine.Random.Range(0,mLevel*0.5f);
+		damage -= (int)(damage*defencePer*0.01f);
 		
 		// Special damage is ignored while escaping.
 		if(isEscape == false && isDie == false){

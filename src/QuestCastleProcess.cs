@@ -117,8 +117,8 @@ public class QuestCastleProcess : MonoBehaviour
 	{
 		// Reduces damage by a random amount of up to mLevel*0.5 percent. At level 20 the reduction
 		// is up to 10%, so a 200 hit becomes 180–200, truncated to an int.
-		float f = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
-		damage -= (int)(damage * f * 0.01f);
+		float defencePer = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
+		damage -= (int)(damage * defencePer * 0.01f);
 		
 		health = health - damage;
 		healthBar.fillAmount = (float)health/ (float)maxHealth;
@@ -127,8 +127,8 @@ public class QuestCastleProcess : MonoBehaviour
 
 	public void EnemyUpperDamage(int damage)
 	{
-		float f = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
-		damage -= (int)(damage * f * 0.01f);
+		float defencePer = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
+		damage -= (int)(damage * defencePer * 0.01f);
 
 		health = health - damage;
 		healthBar.fillAmount = (float)health/ (float)maxHealth;
@@ -137,8 +137,8 @@ public class QuestCastleProcess : MonoBehaviour
 
 	public void EnemyBulletDamage(int damage)
 	{
-		float f = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
-		damage -= (int)(damage * f * 0.01f);
+		float defencePer = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
+		damage -= (int)(damage * defencePer * 0.01f);
 
 		health = health - damage;
 		healthBar.fillAmount = (float)health/ (float)maxHealth;
@@ -147,8 +147,8 @@ public class QuestCastleProcess : MonoBehaviour
 
 	public void EnemySpecialDamage(int damage)
 	{
-		float f = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
-		damage -= (int)(damage * f * 0.01f);
+		float defencePer = UnityEngine.Random.Range(0.0f, mLevel * 0.5f);
+		damage -= (int)(damage * defencePer * 0.01f);
 		// The extra popup is only flagged when the player is not spin-attacking.
 		if (!_pBase._isAttackSpin) 
 		{
