@@ -328,20 +328,20 @@ public class CannonAIProcess : MonoBehaviour {
     private void MonsterDieResult() {
         // Positive means the cannon is above the player's level. With resultExp 50 the gain is:
         // same level 50; one above 60; two or more above 70; one below 25; two or more below 10.
-        int levelSum = mLevel - PlayerData.Instance.playerLevel;
-        if (levelSum == 0) {
+        int levelGap = mLevel - PlayerData.Instance.playerLevel;
+        if (levelGap == 0) {
             PlayerData.Instance.currentExp += resultExp;
         }
-        if (levelSum == 1) {
+        if (levelGap == 1) {
             PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.2f);
         }
-        if (levelSum > 1) {
+        if (levelGap > 1) {
             PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.4f);
         }
-        if (levelSum == -1) {
+        if (levelGap == -1) {
             PlayerData.Instance.currentExp += (int)(resultExp * 0.5f);
         }
-        if (levelSum < -1) {
+        if (levelGap < -1) {
             PlayerData.Instance.currentExp += (int)(resultExp * 0.2f);
         }
         pView.StatusUiView();

@@ -362,13 +362,13 @@ public class NetBossProcess : MonoBehaviour {
 		
 		if(isAttack == false && isEscape == false){
 			// Values 0..24 give escape and 25..99 give attack, a 25% / 75% split.
-			int tempRandomNum = UnityEngine.Random.Range(0,100);
+			int actionRoll = UnityEngine.Random.Range(0,100);
 			
-			if(tempRandomNum < 25){
+			if(actionRoll < 25){
 				isEscape = true;
 			}
 			
-			if(tempRandomNum >= 25){
+			if(actionRoll >= 25){
 				isAttack = true;
 			}
 		}
@@ -429,16 +429,16 @@ public class NetBossProcess : MonoBehaviour {
 	{
 		Vector3 heading = target.position - self.position;
 		
-		Vector3 temp = new Vector3(heading.x,0,heading.z);
+		Vector3 direction = new Vector3(heading.x,0,heading.z);
 		
 		// LookRotation cannot build a rotation from a zero vector, so this returns when the target
 		// is directly above or below.
-		if(temp == Vector3.zero){
+		if(direction == Vector3.zero){
 			return;
 		}
 		
 		// The step is 720 * 0.5 degrees per second, a turn rate of 360°/s.
-		self.rotation = Quaternion.RotateTowards(self.rotation,Quaternion.LookRotation(temp),720*Time.deltaTime*0.5f);
+		self.rotation = Quaternion.RotateTowards(self.rotation,Quaternion.LookRotation(direction),720*Time.deltaTime*0.5f);
 	}
 	
 	/// <summary>

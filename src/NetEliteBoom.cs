@@ -32,8 +32,8 @@ public class NetEliteBoom : MonoBehaviour
     public void EnemySightProcessAttack()
     {
         // Player 데미지
-        GameObject[] temp = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject target in temp)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject target in players)
         {
             // Players whose ownerId equals myId are skipped. Other players and every Monster
             // within 12 units of boomfxPos are hit.
@@ -53,8 +53,8 @@ public class NetEliteBoom : MonoBehaviour
         }
 
         // Monster들 데미지
-        GameObject[] temp2 = GameObject.FindGameObjectsWithTag("Monster");
-        foreach (GameObject target in temp2)
+        GameObject[] monsters = GameObject.FindGameObjectsWithTag("Monster");
+        foreach (GameObject target in monsters)
         {
             Transform target2 = target.transform;
             float _distance = Vector3.Distance(boomfxPos.position, target2.transform.position);
