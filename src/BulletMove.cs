@@ -90,12 +90,12 @@ public class BulletMove : MonoBehaviour
 
     int BaseDamageAmount()
     {
-        int enemyAppendix = (int)((PlayerData.Instance.totalAttack) * CharacterPanel.Instance.optionAttack * 0.01f);
-        int baseResultDamage = PlayerData.Instance.totalAttack + enemyAppendix;
+        int optionBonus = (int)((PlayerData.Instance.totalAttack) * CharacterPanel.Instance.optionAttack * 0.01f);
+        int baseResultDamage = PlayerData.Instance.totalAttack + optionBonus;
         // Example: totalAttack 100 and optionAttack 20 give a base of 120. With a min and max of 5
         // and 10 the roll is 5 to 10; a roll of 7 gives (127 × 1.5) = 190.
-        int minDamage = UnityEngine.Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
-        return (int)((baseResultDamage + minDamage) * 1.5f);
+        int optionDamage = UnityEngine.Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
+        return (int)((baseResultDamage + optionDamage) * 1.5f);
     }
 
     int CriticalDamageAmount()

@@ -398,11 +398,11 @@ public class NetPlayerData : Photon.MonoBehaviour
 	{
 		if (name == "none")
 			return;
-		GameObject forcePrefab = Resources.Load("Equipments/" + name) as GameObject;
-		GameObject force = Instantiate(forcePrefab, weaponPos.transform.position, Quaternion.identity) as GameObject;
-		force.transform.parent = weaponPos.transform;
-		force.transform.position = weaponPos.transform.position;
-		force.transform.rotation = weaponPos.transform.rotation;
+		GameObject equipmentPrefab = Resources.Load("Equipments/" + name) as GameObject;
+		GameObject equipment = Instantiate(equipmentPrefab, weaponPos.transform.position, Quaternion.identity) as GameObject;
+		equipment.transform.parent = weaponPos.transform;
+		equipment.transform.position = weaponPos.transform.position;
+		equipment.transform.rotation = weaponPos.transform.rotation;
 
 	}
 	[PunRPC]
@@ -410,11 +410,11 @@ public class NetPlayerData : Photon.MonoBehaviour
 	{
 		if (name == "none")
 			return;
-		GameObject forcePrefab = Resources.Load("Equipments/" + name) as GameObject;
-		GameObject force = Instantiate(forcePrefab, cannonPos.transform.position, Quaternion.identity) as GameObject;
-		force.transform.parent = cannonPos.transform;
-		force.transform.position = cannonPos.transform.position;
-		force.transform.rotation = cannonPos.transform.rotation;
+		GameObject equipmentPrefab = Resources.Load("Equipments/" + name) as GameObject;
+		GameObject equipment = Instantiate(equipmentPrefab, cannonPos.transform.position, Quaternion.identity) as GameObject;
+		equipment.transform.parent = cannonPos.transform;
+		equipment.transform.position = cannonPos.transform.position;
+		equipment.transform.rotation = cannonPos.transform.rotation;
 	}
 	[PunRPC]
 	public void DashFxProcess()
@@ -495,7 +495,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 			if (netCurrentHealth > 0)
 			{
 				
-				int temp = Random.Range(0, 3);
+				int hitFxNum = Random.Range(0, 3);
 				if ((nBase.RandomNumber() > (netPoptionCritical + netBaseCritical)) && nBase._isBoom == false)
 				{
 					dmg -= (int)(dmg * (netPcurrentDefence * 0.003f));
@@ -506,7 +506,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 
 					photonView.RPC("AllHudCommon", PhotonTargets.All, dmg);
 					photonView.RPC("AllHitSound", PhotonTargets.All);
-					photonView.RPC("AllHitFxs", PhotonTargets.All, temp);
+					photonView.RPC("AllHitFxs", PhotonTargets.All, hitFxNum);
 					photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
 				}
 				else if (nBase._isBoom && nBase._isOn == true)
@@ -522,7 +522,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 					
 					photonView.RPC("AllHudCommon", PhotonTargets.All, dmg);
 					photonView.RPC("AllHitSound", PhotonTargets.All);
-					photonView.RPC("AllHitFxs", PhotonTargets.All, temp); photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
+					photonView.RPC("AllHitFxs", PhotonTargets.All, hitFxNum); photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
 				}
 				else if (nBase._isBoom == false)
 				{
@@ -536,7 +536,7 @@ public class NetPlayerData : Photon.MonoBehaviour
 
 					photonView.RPC("AllHudCritical", PhotonTargets.All, dmg);
 					photonView.RPC("AllHitSound", PhotonTargets.All);
-					photonView.RPC("AllHitFxs", PhotonTargets.All, temp);
+					photonView.RPC("AllHitFxs", PhotonTargets.All, hitFxNum);
 					photonView.RPC("OtherHealthBar", PhotonTargets.Others, netCurrentHealth);
 				}
 			}
@@ -1222,20 +1222,20 @@ public class NetPlayerData : Photon.MonoBehaviour
 
 	public int WeaponBaseDamageAmount()
 	{
-		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
-		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
-		return temp + tempr;
+		int attack = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
+		int optionDamage = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
+		return attack + optionDamage;
 	}
 	public int CannonBaseDamageAmount()
 	{
-		int tempr = Random.Range(netPOptionLongMinAttack, netPOptionLongMaxAttack + 1);
-		return netTotalAttack + tempr;
+		int optionDamage = Random.Range(netPOptionLongMinAttack, netPOptionLongMaxAttack + 1);
+		return netTotalAttack + optionDamage;
 	}
 	public int BoomBaseDamageAmount()
 	{
-		int temp = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
-		int tempr = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
-		return (temp + tempr) * 3;
+		int attack = netTotalAttack + ((int)(netTotalAttack * (netPoptionAttack * (0.01f))));
+		int optionDamage = Random.Range(netPOptionMinAttack, netPOptionMaxAttack + 1);
+		return (attack + optionDamage) * 3;
 	}
 	GameObject InitCBT(string text)
 	{
