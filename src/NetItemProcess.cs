@@ -317,20 +317,20 @@ public class NetItemProcess : MonoBehaviour {
     int randomNumber()
     {
         int ran = Random.Range(0, 100);
-        int num = 0;
+        int count = 0;
 
         //30퍼센트
         if (ran < 30)
         {
-            num = 2;
+            count = 2;
         }
 
         if( ran >= 30)
         {
-            num = 1;
+            count = 1;
         }
 
-        return num;
+        return count;
     }
 
     void ItemDestroy()
