@@ -798,8 +798,7 @@ public class EngineSetting : MonoBehaviour
         // The integer overload of Random.Range excludes its maximum, so adding 1 makes last
         // inclusive. If first is greater than last + 1, the arguments are out of order and the
         // result no longer falls between them.
-        int equipRandom = Random.Range(first, last + 1);
-        return equipRandom;
+        return Random.Range(first, last + 1);
     }
    
     /// <summary>

@@ -101,18 +101,13 @@ public class HeavyMisileProcess : MonoBehaviour {
         int PlayerMinAttack = UnityEngine.Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack + 1);
 
 
-        int result = PlayerMaxAttack + PlayerMinAttack;
-        return result;
+        return PlayerMaxAttack + PlayerMinAttack;
     }
 
 
     int CriticalDamageAmount()
     {
-        int PlayerMaxAttack = (int)(BaseDamageAmount() * 4.0f);
-
-
-        int result = PlayerMaxAttack;
-        return result;
+        return (int)(BaseDamageAmount() * 4.0f);
     }
 
     void SelfBoom()

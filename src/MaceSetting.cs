@@ -720,8 +720,7 @@ public class MaceSetting : MonoBehaviour {
     /// </summary>
     int IndexSet(int first, int last)
     {
-        int amount = Random.Range(first, last + 1);
-        return amount;
+        return Random.Range(first, last + 1);
     }
 
 

@@ -127,8 +127,7 @@ public class NetDondonProcess : MonoBehaviour {
             coolTime = maxTime;
             // Each leg gets a new speed between 9 and 12, so the creature's pace changes from
             // point to point.
-            float temp = Random.Range(9.0f, 12.0f);
-            nvAgent.speed = temp;
+            nvAgent.speed = Random.Range(9.0f, 12.0f);
 
             pathNum += 1;
 
@@ -231,8 +230,8 @@ public class NetDondonProcess : MonoBehaviour {
 
     void EnemyDie()
     {
-        GameObject p = Instantiate(dieFxPrefab, transform.position, Quaternion.identity) as GameObject;
-        GameObject r = Instantiate(rubbyPrefab, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(dieFxPrefab, transform.position, Quaternion.identity);
+        Instantiate(rubbyPrefab, transform.position, Quaternion.identity);
         
 
         dondonRoot.SetActive(false);

@@ -58,7 +58,7 @@ public class NetEnemyBossBullet : MonoBehaviour {
 
             // Integer division, e.g. 1050 / 20 = 52 plus the random level bonus.
             int damageAmount = playerHealth / attackPerDivi + ran;
-            GameObject bullet = Instantiate(BulletHitTypeFx, bulletTarget.position, bulletTarget.rotation) as GameObject;
+            Instantiate(BulletHitTypeFx, bulletTarget.position, bulletTarget.rotation);
             Other.transform.SendMessage("PlayerDamage", damageAmount);
         }
     }

@@ -198,9 +198,7 @@ public class TutorialCannon : MonoBehaviour
     /// </summary>
     int IndexSet(int first, int last)
     {
-        int num = Random.Range(first, last + 1);
-
-        return num;
+        return Random.Range(first, last + 1);
     }
 
 
