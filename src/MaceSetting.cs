@@ -148,20 +148,20 @@ public class MaceSetting : MonoBehaviour {
         // The int overload of Random.Range excludes its upper bound, so this gives 0 to 100
         // inclusive, which is 101 values. The odds are 16/101 for qualityNum 1, 25/101 for 2,
         // 30/101 for 3 and 30/101 for 4, about 15.8%, 24.8%, 29.7% and 29.7%.
-        int experience = Random.Range(0, 101);
+        int qualityRandom = Random.Range(0, 101);
 
         // The four ranges together cover 0 to 100 with no gaps or overlaps, so qualityNum always
         // ends up between 1 and 4.
-        if (experience < 16)
+        if (qualityRandom < 16)
             qualityNum = 1;
 
-        if (experience >= 16 && experience < 41)
+        if (qualityRandom >= 16 && qualityRandom < 41)
             qualityNum = 2;
 
-        if (experience >= 41 && experience < 71)
+        if (qualityRandom >= 41 && qualityRandom < 71)
             qualityNum = 3;
 
-        if (experience >= 71 && experience < 101)
+        if (qualityRandom >= 71 && qualityRandom < 101)
             qualityNum = 4;
 
     }

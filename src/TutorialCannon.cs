@@ -127,34 +127,34 @@ public class TutorialCannon : MonoBehaviour
     }
 
     /// <summary>
-    /// Random.Range with ints excludes the maximum, so num is 0..100, 101 values. The bands overlap
-    /// at 15 and 50: num 15 first sets 2 then 3, num 50 sets 3 then 4, because later checks
-    /// overwrite. Result: 0-4 gives 1, 5-14 gives 2, 15-49 gives 3, 50-100 gives 4.
+    /// Random.Range with ints excludes the maximum, so qualityRandom is 0..100, 101 values. The
+    /// bands overlap at 15 and 50: qualityRandom 15 first sets 2 then 3, 50 sets 3 then 4, because
+    /// later checks overwrite. Result: 0-4 gives 1, 5-14 gives 2, 15-49 gives 3, 50-100 gives 4.
     /// </summary>
     void SelectQuality()
     {
-        int num = Random.Range(0, 101);
+        int qualityRandom = Random.Range(0, 101);
 
         //전설
-        if (num < 5)
+        if (qualityRandom < 5)
         {
             qualityNum = 1;
         }
 
         //희귀
-        if (num >= 5 && num < 16)
+        if (qualityRandom >= 5 && qualityRandom < 16)
         {
             qualityNum = 2;
         }
 
         //고급
-        if (num >= 15 && num < 51)
+        if (qualityRandom >= 15 && qualityRandom < 51)
         {
             qualityNum = 3;
         }
 
         //일반
-        if (num >= 50 && num < 101)
+        if (qualityRandom >= 50 && qualityRandom < 101)
         {
             qualityNum = 4;
         }
