@@ -97,11 +97,11 @@ public class HeavyMisileProcess : MonoBehaviour {
         // Attack plus its optionAttack percent, plus a random bonus from OptionMinAttack to
         // OptionMaxAttack. totalAttack 200 with optionAttack 10 gives 220 before the
         // bonus.
-        int PlayerMaxAttack = PlayerData.Instance.totalAttack + (int)(PlayerData.Instance.totalAttack * CharacterPanel.Instance.optionAttack * 0.01f);
-        int PlayerMinAttack = UnityEngine.Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack + 1);
+        int attack = PlayerData.Instance.totalAttack + (int)(PlayerData.Instance.totalAttack * CharacterPanel.Instance.optionAttack * 0.01f);
+        int bonus = UnityEngine.Random.Range(CharacterPanel.Instance.OptionMinAttack, CharacterPanel.Instance.OptionMaxAttack + 1);
 
 
-        return PlayerMaxAttack + PlayerMinAttack;
+        return attack + bonus;
     }
 
 

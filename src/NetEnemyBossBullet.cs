@@ -52,12 +52,12 @@ public class NetEnemyBossBullet : MonoBehaviour {
         {
             
             // Adds 0 to mLevel − 1 extra damage; a level of 0 or 1 adds nothing.
-            int ran = Random.Range(0, mLevel);
+            int mBonus = Random.Range(0, mLevel);
             // Health is base plus a random 100–120 % of base, e.g. base 500 gives 1000 to 1100.
             int playerHealth = PlayerData.Instance.baseHealth + (int)(UnityEngine.Random.Range(PlayerData.Instance.baseHealth, (PlayerData.Instance.baseHealth * 1.2f)));
 
             // Integer division, e.g. 1050 / 20 = 52 plus the random level bonus.
-            int damageAmount = playerHealth / attackPerDivi + ran;
+            int damageAmount = playerHealth / attackPerDivi + mBonus;
             Instantiate(BulletHitTypeFx, bulletTarget.position, bulletTarget.rotation);
             Other.transform.SendMessage("PlayerDamage", damageAmount);
         }
