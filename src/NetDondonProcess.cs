@@ -215,17 +215,17 @@ public class NetDondonProcess : MonoBehaviour {
     {
         // The popup copies the prefab's local transform after parenting, so it keeps the prefab
         // layout relative to EnemyCanvas; it is destroyed after 0.8 s.
-        GameObject prefab = GameObject.Instantiate<GameObject>(cbtPrefab);
-        RectTransform rt = prefab.GetComponent<RectTransform>();
-        prefab.transform.SetParent(transform.FindChild("EnemyCanvas"));
+        GameObject cbt = GameObject.Instantiate<GameObject>(cbtPrefab);
+        RectTransform rt = cbt.GetComponent<RectTransform>();
+        cbt.transform.SetParent(transform.FindChild("EnemyCanvas"));
         rt.transform.localPosition = cbtPrefab.transform.localPosition;
         rt.transform.localScale = cbtPrefab.transform.localScale;
         rt.transform.localRotation = cbtPrefab.transform.localRotation;
 
-        prefab.GetComponent<Text>().text = text;
-        Destroy(prefab.gameObject, 0.8f);
+        cbt.GetComponent<Text>().text = text;
+        Destroy(cbt.gameObject, 0.8f);
 
-        return prefab;
+        return cbt;
     }
 
     void EnemyDie()

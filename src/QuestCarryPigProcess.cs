@@ -57,13 +57,13 @@ public class QuestCarryPigProcess : MonoBehaviour
 
 	void MKnockBack(float speed)
 	{
-		Vector3 temp = Vector3.zero;
-		temp = new Vector3 (0, 0, 1);
-		temp = transform.TransformDirection (temp);
-		temp *= speed;
+		Vector3 moveDirection = Vector3.zero;
+		moveDirection = new Vector3 (0, 0, 1);
+		moveDirection = transform.TransformDirection (moveDirection);
+		moveDirection *= speed;
 		// Steps along its own forward axis with y zeroed. CharacterController.Move adds no
 		// gravity.
-		temp.y = 0;
-		_cc.Move (temp * Time.deltaTime);
+		moveDirection.y = 0;
+		_cc.Move (moveDirection * Time.deltaTime);
 	}
 }

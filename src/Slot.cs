@@ -191,7 +191,7 @@ public class Slot : MonoBehaviour
     public static void SwapItems(Slot from, Slot to)
     {
         // The type is read before the stacks move. The call throws if from is empty.
-        ItemType temp = from.CurrentItem.type;
+        ItemType fromType = from.CurrentItem.type;
 
         // 내가 드래운드랍하는 화면에서 장착창의 장비를 드래그나 드랍하지 않는이상
         // 능력치가 바뀌지 않게끔 스탯창 리로드를 막아두었다.
@@ -200,8 +200,8 @@ public class Slot : MonoBehaviour
           
         // Axes and maces are matched as SWORD, so they fit weapon slots whose canContain is SWORD.
         // The item's real type is unchanged.
-        if (temp == ItemType.AXE || temp == ItemType.MACE)
-            temp = ItemType.SWORD;
+        if (fromType == ItemType.AXE || fromType == ItemType.MACE)
+            fromType = ItemType.SWORD;
         // An item above the player's level cannot be dropped into GENERIC, SWORD, CANNON, ENGINE,
         // GEAR or SYLINDER slots.
         if (PlayerData.Instance.playerLevel < from.CurrentItem.limitLevel)
@@ -227,7 +227,7 @@ public class Slot : MonoBehaviour
         // Anything goes into a GENERIC slot. Otherwise the possibly remapped type must match the
         // target's canContain. When neither holds, nothing moves, but the stat refresh below still
         // runs.
-        if (to.canContain == ItemType.GENERIC || temp == to.canContain)
+        if (to.canContain == ItemType.GENERIC || fromType == to.canContain)
         {
             // 복사를 하여 슬롯의 아이템이 바뀐다 하더라도
             // 이 코드가 실행되는 시점에서 스택을 받아올 수 있도록
@@ -314,28 +314,28 @@ public class Slot : MonoBehaviour
                 // The EmptySlots counter changes only in the cases listed here. A matching type
                 // gives +1 and a mismatched move out of these source kinds gives -1. Other
                 // combinations leave the count unchanged.
-                if (temp == to.canContain)
+                if (fromType == to.canContain)
                     Inventory.Instance.EmptySlots++;
 
-                if (temp != to.canContain && from.canContain == ItemType.SWORD)
+                if (fromType != to.canContain && from.canContain == ItemType.SWORD)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.AXE)
+                if (fromType != to.canContain && from.canContain == ItemType.AXE)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.MACE)
+                if (fromType != to.canContain && from.canContain == ItemType.MACE)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.CANNON)
+                if (fromType != to.canContain && from.canContain == ItemType.CANNON)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.ENGINE)
+                if (fromType != to.canContain && from.canContain == ItemType.ENGINE)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.GEAR)
+                if (fromType != to.canContain && from.canContain == ItemType.GEAR)
                     Inventory.Instance.EmptySlots--;
 
-                if (temp != to.canContain && from.canContain == ItemType.SYLINDER)
+                if (fromType != to.canContain && from.canContain == ItemType.SYLINDER)
                     Inventory.Instance.EmptySlots--;
 
                 from.ClearSlot();
