@@ -297,7 +297,7 @@ public class ButtonManager : MonoBehaviour {
 	/// The exit sequence runs about 1.3 s in total (0.5 s then 0.8 s) before the final save and the
 	/// scene load.
 	/// </summary>
-	IEnumerator PlayerExit(int num) {
+	IEnumerator PlayerExit(int stage) {
 		joystick.SetActive(false);
 		telePortFx.SetActive (true);
 		dialogWindow.SetActive (false);
@@ -308,7 +308,7 @@ public class ButtonManager : MonoBehaviour {
 		// SaveData Event
 		DataManager.Save();
 		Inventory.Instance.SaveInventory();
-		LoadingScreenManager.LoadScene(num);
+		LoadingScreenManager.LoadScene(stage);
 	}
 	// button event
 	// dialogWindow

@@ -808,24 +808,24 @@ public class EngineSetting : MonoBehaviour
     public string MultiLanguageItemName()
     {
         // Any system language other than Korean or Japanese falls back to the English field.
-        string el = string.Empty;
+        string text = string.Empty;
 
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
-            el = DataManager.Instance.eData.Engines[equipNum].itemName;
+            text = DataManager.Instance.eData.Engines[equipNum].itemName;
         }
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
             // The Japanese text comes from the fields ending in Jar, and the English text from the
             // fields ending in Eng.
-            el = DataManager.Instance.eData.Engines[equipNum].itemNameJar;
+            text = DataManager.Instance.eData.Engines[equipNum].itemNameJar;
         }
         else
         {
-            el = DataManager.Instance.eData.Engines[equipNum].itemNameEng;
+            text = DataManager.Instance.eData.Engines[equipNum].itemNameEng;
         }
 
-        return el;
+        return text;
     }
 
     /// <summary>
@@ -834,23 +834,23 @@ public class EngineSetting : MonoBehaviour
     /// <returns></returns>
     public string MultiLanguageQualityName()
     {
-        string el = string.Empty;
+        string text = string.Empty;
 
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
             // The Korean quality string shown here is the same one that Start compares against to
             // choose the Quality enum value and the effect colour.
-            el = DataManager.Instance.eData.Engines[equipNum].quality;
+            text = DataManager.Instance.eData.Engines[equipNum].quality;
         }
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
-            el = DataManager.Instance.eData.Engines[equipNum].qualityJar;
+            text = DataManager.Instance.eData.Engines[equipNum].qualityJar;
         }
         else
         {
-            el = DataManager.Instance.eData.Engines[equipNum].qualityEng;
+            text = DataManager.Instance.eData.Engines[equipNum].qualityEng;
         }
-        return el;
+        return text;
     }
 
     /// <summary>

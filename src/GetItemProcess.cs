@@ -186,23 +186,23 @@ public class GetItemProcess : MonoBehaviour
     /// </summary>
     int randomNumber()
     {
-        int returnNum = Random.Range(0,100);
-        int ex = 0;
+        int number = Random.Range(0,100);
+        int itemCount = 0;
 
-        if (returnNum < 20)
+        if (number < 20)
         {
-            ex = 2;
+            itemCount = 2;
         }
-        if (returnNum >= 20 && returnNum < 50)
+        if (number >= 20 && number < 50)
         {
-            ex = 1;
+            itemCount = 1;
         }
 
-        if (returnNum >= 50)
+        if (number >= 50)
         {
-            ex = 1;
+            itemCount = 1;
         }
-        return ex;
+        return itemCount;
     }
 
     void ItemDestroy()
