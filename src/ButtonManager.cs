@@ -836,21 +836,21 @@ public class ButtonManager : MonoBehaviour {
 			PlayerData.Instance.currentStamina = PlayerData.Instance.currentMaxStamina;
 		}
 		if (PlayerData.Instance.currentStamina < PlayerData.Instance.currentMaxStamina) {
-			int extraNum = 0;
-			extraNum = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
+			int staminaNeeded = 0;
+			staminaNeeded = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 			// Example: a cap of 120 with current stamina 90 needs 30. With oil 50, stamina becomes
 			// 120 and oil 20. With oil 10, the second branch runs instead, making stamina 100 and
-			// oil 0. After the first branch runs, extraNum is 0, so the second branch only runs
+			// oil 0. After the first branch runs, staminaNeeded is 0, so the second branch only runs
 			// when the first did not.
-			if (extraNum <= PlayerData.Instance.oil) {
-				PlayerData.Instance.currentStamina += extraNum;
-				PlayerData.Instance.oil -= extraNum;
-				extraNum = 0;
+			if (staminaNeeded <= PlayerData.Instance.oil) {
+				PlayerData.Instance.currentStamina += staminaNeeded;
+				PlayerData.Instance.oil -= staminaNeeded;
+				staminaNeeded = 0;
 			}
-			if (extraNum > PlayerData.Instance.oil) {
+			if (staminaNeeded > PlayerData.Instance.oil) {
 				PlayerData.Instance.currentStamina += PlayerData.Instance.oil;
 				PlayerData.Instance.oil = 0;
-				extraNum = 0;
+				staminaNeeded = 0;
 			}
 		}
 		// boom Setting
@@ -859,17 +859,17 @@ public class ButtonManager : MonoBehaviour {
 			PlayerData.Instance.currentBoomEx = PlayerData.Instance.currentLimitBoomEx;
 		}
 		if (PlayerData.Instance.currentBoomEx < PlayerData.Instance.currentLimitBoomEx) {
-			int boomIn = 0;
-			boomIn = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
-			if (boomIn <= PlayerData.Instance.boom) {
-				PlayerData.Instance.currentBoomEx += boomIn;
-				PlayerData.Instance.boom -= boomIn;
-				boomIn = 0;
+			int boomNeeded = 0;
+			boomNeeded = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
+			if (boomNeeded <= PlayerData.Instance.boom) {
+				PlayerData.Instance.currentBoomEx += boomNeeded;
+				PlayerData.Instance.boom -= boomNeeded;
+				boomNeeded = 0;
 			}
-			if (boomIn > PlayerData.Instance.boom) {
+			if (boomNeeded > PlayerData.Instance.boom) {
 				PlayerData.Instance.currentBoomEx += PlayerData.Instance.boom;
 				PlayerData.Instance.boom = 0;
-				boomIn = 0;
+				boomNeeded = 0;
 			}
 		}
 		// bullet Setting
@@ -878,17 +878,17 @@ public class ButtonManager : MonoBehaviour {
 			PlayerData.Instance.currentBulletEx = PlayerData.Instance.currentLimitBulletEx;
 		}
 		if (PlayerData.Instance.currentBulletEx < PlayerData.Instance.currentLimitBulletEx) {
-			int bulletEx = 0;
-			bulletEx = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
-			if (bulletEx <= PlayerData.Instance.bullet) {
-				PlayerData.Instance.currentBulletEx += bulletEx;
-				PlayerData.Instance.bullet -= bulletEx;
-				bulletEx = 0;
+			int bulletNeeded = 0;
+			bulletNeeded = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
+			if (bulletNeeded <= PlayerData.Instance.bullet) {
+				PlayerData.Instance.currentBulletEx += bulletNeeded;
+				PlayerData.Instance.bullet -= bulletNeeded;
+				bulletNeeded = 0;
 			}
-			if (bulletEx > PlayerData.Instance.bullet) {
+			if (bulletNeeded > PlayerData.Instance.bullet) {
 				PlayerData.Instance.currentBulletEx += PlayerData.Instance.bullet;
 				PlayerData.Instance.bullet = 0;
-				bulletEx = 0;
+				bulletNeeded = 0;
 			}
 		}
 		// hillKit
@@ -896,17 +896,17 @@ public class ButtonManager : MonoBehaviour {
 			PlayerData.Instance.currentHillKitEx = 2;
 		}
 		if(PlayerData.Instance.currentHillKitEx < 2) {
-			int hillKit = 0;
-			hillKit = 2 - PlayerData.Instance.currentHillKitEx;
-			if(hillKit <= PlayerData.Instance.hillKit) {
-				PlayerData.Instance.currentHillKitEx += hillKit;
-				PlayerData.Instance.hillKit -= hillKit;
-				hillKit = 0;
+			int hillKitNeeded = 0;
+			hillKitNeeded = 2 - PlayerData.Instance.currentHillKitEx;
+			if(hillKitNeeded <= PlayerData.Instance.hillKit) {
+				PlayerData.Instance.currentHillKitEx += hillKitNeeded;
+				PlayerData.Instance.hillKit -= hillKitNeeded;
+				hillKitNeeded = 0;
 			}
-			if(hillKit > PlayerData.Instance.hillKit) {
+			if(hillKitNeeded > PlayerData.Instance.hillKit) {
 				PlayerData.Instance.currentHillKitEx += PlayerData.Instance.hillKit;
 				PlayerData.Instance.hillKit = 0;
-				hillKit = 0;
+				hillKitNeeded = 0;
 			}
 		}
 		pView.levelUpFx.SetActive(false);

@@ -96,23 +96,23 @@ public class MakeItem : MonoBehaviour {
         }
         if (PlayerData.Instance.currentStamina < PlayerData.Instance.currentMaxStamina)
         {
-            int tempOil = 0;
+            int staminaNeeded = 0;
             // The float stamina is truncated, so a fractional shortfall below 1 is not refilled.
-            tempOil = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
+            staminaNeeded = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
             // If the stockpile covers the shortfall the gap is filled exactly. Otherwise all
-            // remaining oil is poured in. Setting tempOil to 0 keeps the second branch from
+            // remaining oil is poured in. Setting staminaNeeded to 0 keeps the second branch from
             // running after the first.
-            if (tempOil <= PlayerData.Instance.oil)
+            if (staminaNeeded <= PlayerData.Instance.oil)
             {
-                PlayerData.Instance.currentStamina += tempOil;
-                PlayerData.Instance.oil -= tempOil;
-                tempOil = 0;
+                PlayerData.Instance.currentStamina += staminaNeeded;
+                PlayerData.Instance.oil -= staminaNeeded;
+                staminaNeeded = 0;
             }
-            if (tempOil > PlayerData.Instance.oil)
+            if (staminaNeeded > PlayerData.Instance.oil)
             {
                 PlayerData.Instance.currentStamina += PlayerData.Instance.oil;
                 PlayerData.Instance.oil = 0;
-                tempOil = 0;
+                staminaNeeded = 0;
             }
         }
         // The bomb cap uses the same percentage-bonus rule as stamina.
@@ -124,20 +124,20 @@ public class MakeItem : MonoBehaviour {
         }
         if (PlayerData.Instance.currentBoomEx < PlayerData.Instance.currentLimitBoomEx)
         {
-            int tempCurrentBoom = 0;
+            int boomNeeded = 0;
             // Example: cap 10, equipped 6 and 3 in stock gives 9 equipped and 0 in stock.
-            tempCurrentBoom =  PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
-            if (tempCurrentBoom <= PlayerData.Instance.boom)
+            boomNeeded =  PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
+            if (boomNeeded <= PlayerData.Instance.boom)
             {
-                PlayerData.Instance.currentBoomEx += tempCurrentBoom;
-                PlayerData.Instance.boom -= tempCurrentBoom;
-                tempCurrentBoom = 0;
+                PlayerData.Instance.currentBoomEx += boomNeeded;
+                PlayerData.Instance.boom -= boomNeeded;
+                boomNeeded = 0;
             }
-            if (tempCurrentBoom > PlayerData.Instance.boom)
+            if (boomNeeded > PlayerData.Instance.boom)
             {
                 PlayerData.Instance.currentBoomEx += PlayerData.Instance.boom;
                 PlayerData.Instance.boom = 0;
-                tempCurrentBoom = 0;
+                boomNeeded = 0;
             }
         }
 
@@ -149,19 +149,19 @@ public class MakeItem : MonoBehaviour {
         }
         if (PlayerData.Instance.currentBulletEx < PlayerData.Instance.currentLimitBulletEx)
         {
-            int tempBullet = 0;
-            tempBullet = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
-            if (tempBullet <= PlayerData.Instance.bullet)
+            int bulletNeeded = 0;
+            bulletNeeded = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
+            if (bulletNeeded <= PlayerData.Instance.bullet)
             {
-                PlayerData.Instance.currentBulletEx += tempBullet;
-                PlayerData.Instance.bullet -= tempBullet;
-                tempBullet = 0;
+                PlayerData.Instance.currentBulletEx += bulletNeeded;
+                PlayerData.Instance.bullet -= bulletNeeded;
+                bulletNeeded = 0;
             }
-            if (tempBullet > PlayerData.Instance.bullet)
+            if (bulletNeeded > PlayerData.Instance.bullet)
             {
                 PlayerData.Instance.currentBulletEx += PlayerData.Instance.bullet;
                 PlayerData.Instance.bullet = 0;
-                tempBullet = 0;
+                bulletNeeded = 0;
             }
         }
 
@@ -172,19 +172,19 @@ public class MakeItem : MonoBehaviour {
         }
         if (PlayerData.Instance.currentHillKitEx < 2)
         {
-            int temphillKit = 0;
-            temphillKit = 2 - PlayerData.Instance.currentHillKitEx;
-            if (temphillKit <= PlayerData.Instance.hillKit)
+            int hillKitNeeded = 0;
+            hillKitNeeded = 2 - PlayerData.Instance.currentHillKitEx;
+            if (hillKitNeeded <= PlayerData.Instance.hillKit)
             {
-                PlayerData.Instance.currentHillKitEx += temphillKit;
-                PlayerData.Instance.hillKit -= temphillKit;
-                temphillKit = 0;
+                PlayerData.Instance.currentHillKitEx += hillKitNeeded;
+                PlayerData.Instance.hillKit -= hillKitNeeded;
+                hillKitNeeded = 0;
             }
-            if (temphillKit > PlayerData.Instance.hillKit)
+            if (hillKitNeeded > PlayerData.Instance.hillKit)
             {
                 PlayerData.Instance.currentHillKitEx += PlayerData.Instance.hillKit;
                 PlayerData.Instance.hillKit = 0;
-                temphillKit = 0;
+                hillKitNeeded = 0;
             }
         }
         // Hides the level-up effect before the status view is redrawn.
