@@ -148,20 +148,20 @@ public class TalkBoxProcess : MonoBehaviour
             // yet reached the target in QuestData. In any other case the quest status is shown.
             if(PlayerData.Instance.questKey > 0 && PlayerData.Instance.questWay ==1 && DataManager.Instance.eData.QuestData[PlayerData.Instance.questLevel].questCount != PlayerData.Instance.questCount)
             {
-                // The integer overload of Random.Range excludes the upper bound, so num is 0, 1 or
+                // The integer overload of Random.Range excludes the upper bound, so hint is 0, 1 or
                 // 2.
-                int num = Random.Range(0, 3);
-                if (num == 0)
+                int hint = Random.Range(0, 3);
+                if (hint == 0)
                 {
                     talkText.text = MultiLanguage(520);
                     talkBoxWindow.SetActive(true);
                 }
-                else if (num == 1)
+                else if (hint == 1)
                 {
                     talkText.text = MultiLanguage(521);
                     talkBoxWindow.SetActive(true);
                 }
-                else if (num == 2)
+                else if (hint == 2)
                 {
                     talkText.text = MultiLanguage(522);
                     talkBoxWindow.SetActive(true);
@@ -180,13 +180,13 @@ public class TalkBoxProcess : MonoBehaviour
             if (PlayerData.Instance.questWay == 1)
             {
                 // The result is 0 or 1.
-                int num = Random.Range(0, 2);
-                if (num == 0)
+                int line = Random.Range(0, 2);
+                if (line == 0)
                 {
                     talkText.text = MultiLanguage(523);
                     talkBoxWindow.SetActive(true);
                 }
-                else if (num == 1)
+                else if (line == 1)
                 {
                     talkText.text = MultiLanguage(524);
                     talkBoxWindow.SetActive(true);
