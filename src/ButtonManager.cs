@@ -469,7 +469,7 @@ public class ButtonManager : MonoBehaviour {
 	}
 	public void QuestCompleteEvent() {
 		// Rewards are read from QuestData at the current questLevel, so they must be added before
-		// the increment at line 447.
+		// the questLevel increment below.
 		if(PlayerData.Instance.questLevel <= questMaxLevel) {
 			questResultWindow.SetActive(true);
 			PlayerData.Instance.questCount = 0;
