@@ -27,9 +27,9 @@ public class IceMachineBulletProcess : MonoBehaviour
         {
             // Deals 15 percent of max health, truncated: 1000 gives 150. No damage is dealt during
             // a big attack, and after a hit the collider is disabled so each bullet hits once.
-            int bulletDamageTemp = (int)(PlayerData.Instance.currentMaxHealth * 0.15f);
+            int bulletDamage = (int)(PlayerData.Instance.currentMaxHealth * 0.15f);
             Instantiate(PlayertHitTypeBFx, Other.transform.FindChild("BulletTarget").position, Other.transform.FindChild("BulletTarget").rotation);
-            _player.transform.SendMessage("PlayerDamage", bulletDamageTemp);
+            _player.transform.SendMessage("PlayerDamage", bulletDamage);
             _coll.enabled = false;
         }
     }

@@ -73,8 +73,8 @@ public class RobotSpeedBullet : MonoBehaviour {
     {
         // Random.Range with ints excludes its upper bound, so one is added to roll
         // OptionLongMaxAttack too.
-        int minDamage = Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
-        float totalDamage = PlayerData.Instance.totalAttack + minDamage;
+        int optionDamage = Random.Range(CharacterPanel.Instance.OptionLongMinAttack, CharacterPanel.Instance.OptionLongMaxAttack + 1);
+        float totalDamage = PlayerData.Instance.totalAttack + optionDamage;
 
         return (int)totalDamage;
     }

@@ -102,10 +102,10 @@ public class TrapThornProcess : MonoBehaviour {
         if(Other.gameObject.tag=="Player" )
         {
             //loseHp
-            int maxHealth = (int)(PlayerData.Instance.currentMaxHealth * 0.1f);
+            int damage = (int)(PlayerData.Instance.currentMaxHealth * 0.1f);
             Instantiate(hitGrounFx, Other.transform.FindChild("BulletTarget").position, Other.transform.FindChild("BulletTarget").rotation);
             // Damage goes to the player cached in Start, not to the collider that entered.
-            _player.transform.SendMessage("PlayerDamage", maxHealth);
+            _player.transform.SendMessage("PlayerDamage", damage);
             // Turned off after a hit, so one activation hurts at most once.
             _coll.enabled = false;
         }

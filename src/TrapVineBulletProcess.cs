@@ -56,9 +56,9 @@ public class TrapVineBulletProcess : MonoBehaviour {
         }
         if (Other.gameObject.tag == "Player")
         {
-            int maxHealth = (int)(PlayerData.Instance.currentMaxHealth * 0.1f);
+            int damage = (int)(PlayerData.Instance.currentMaxHealth * 0.1f);
             Instantiate(PlayertHitTypeBFx, Other.transform.FindChild("BulletTarget").position, Other.transform.FindChild("BulletTarget").rotation);
-            _player.transform.SendMessage("PlayerDamage", maxHealth);
+            _player.transform.SendMessage("PlayerDamage", damage);
         }
     }
 }
