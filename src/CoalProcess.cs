@@ -17,7 +17,7 @@ public class CoalProcess : MonoBehaviour {
     private GameObject canvasObject;                        // 상부 UI 캔버스 오브젝트
     private bool isPickup;
     public bool isStuffPoint;
-    private int temp;
+    private int materialRoll;
     private int itemEx;
     PlayerStatusUIView pView;
     public Text itemName;
@@ -41,10 +41,10 @@ public class CoalProcess : MonoBehaviour {
             if(!isPickup)
             {
                 // Integer range 0 to 1: an even chance of either material.
-                temp = Random.Range(0, 2);
+                materialRoll = Random.Range(0, 2);
 
 
-                if(temp == 0)
+                if(materialRoll == 0)
                 {
                     isPickup = true;
                     itemEx = randomNumber();
@@ -54,7 +54,7 @@ public class CoalProcess : MonoBehaviour {
                     StuffResultProcess();
                 }
 
-                if (temp == 1)
+                if (materialRoll == 1)
                 {
                     isPickup = true;
                     itemEx = randomNumber();
@@ -113,24 +113,24 @@ public class CoalProcess : MonoBehaviour {
     int randomNumber()
     {
         int random = Random.Range(0, 100);
-        int temp = 0;
+        int count = 0;
 
         if(random < 20)
         {
-            temp = 1;
+            count = 1;
         }
 
         if (random >= 20 && random < 50)
         {
-            temp = 3;
+            count = 3;
         }
 
         if (random >= 50)
         {
-            temp = 2;
+            count = 2;
         }
 
-        return temp;
+        return count;
     }
 	
     void StuffResultProcess()

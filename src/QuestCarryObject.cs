@@ -14,7 +14,7 @@ public class QuestCarryObject : MonoBehaviour {
 	public GameObject arriveArea;
 
 	public bool isCarryObject;
-	private bool istemp;
+	private bool isSpawned;
 
 	void Awake()
 	{
@@ -29,9 +29,9 @@ public class QuestCarryObject : MonoBehaviour {
 
 	void Update () 
 	{
-		// istemp makes the spawn happen once, even though isCarryObject stays true.
-		if (isCarryObject && !istemp) {
-			istemp = true;
+		// isSpawned makes the spawn happen once, even though isCarryObject stays true.
+		if (isCarryObject && !isSpawned) {
+			isSpawned = true;
 			arriveArea.SetActive (true);
 			for (int i = 0; i < objectPos.Length; i++) {
 				Instantiate (CarryObject, objectPos [i].transform.position, objectPos [i].transform.rotation);

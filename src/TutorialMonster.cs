@@ -13,7 +13,7 @@ public class TutorialMonster : MonoBehaviour
     public float monsterSpeed;
     public int resultExp;
 
-    private GameObject temp;
+    private GameObject closestNpc;
 
     public GameObject pointPrefab;
     public GameObject coinPrefab;
@@ -76,7 +76,7 @@ public class TutorialMonster : MonoBehaviour
     //쿨타임
     private float coolTime;
 
-    private float tempDistance;
+    private float patrolDistance;
 
     //나갈 수 있도록
     private TutorialManager tManager;
@@ -195,9 +195,9 @@ public class TutorialMonster : MonoBehaviour
         {
             FindClosestTarget();
 
-            // temp is only set if a QuestNpc exists; with none, temp stays null and this line
+            // closestNpc is only set if a QuestNpc exists; with none, closestNpc stays null and this line
             // throws.
-            playerPos = temp.transform;
+            playerPos = closestNpc.transform;
             isChase = true;
             isPtrol = false;
 
@@ -447,7 +447,7 @@ public class TutorialMonster : MonoBehaviour
                     distance = curDistance;
                 }
             }
-            temp = closest;
+            closestNpc = closest;
         }
         else
         {
@@ -459,10 +459,10 @@ public class TutorialMonster : MonoBehaviour
     //몬스터의 기본적인 플레이어 시야 갈림길
     void CommonEnemyProcess()
     {
-        // tempDistance measures how far the current patrol point is; Patrol stands idle once it is
+        // patrolDistance measures how far the current patrol point is; Patrol stands idle once it is
         // within 0.1.
         distance = Vector3.Distance(playerPos.position, monsterPos.position);
-        tempDistance = Vector3.Distance(patrolPos[randomNum].position, monsterPos.position);
+        patrolDistance = Vector3.Distance(patrolPos[randomNum].position, monsterPos.position);
 
         //패트롤을 플레이어 존재 여부에 따라 공통으로 작용
         if (distance > traceDist)
@@ -563,7 +563,7 @@ public class TutorialMonster : MonoBehaviour
 
         // Runs toward the point while coolTime is above 0 and the point is farther than 0.1;
         // otherwise idles until coolTime runs out and a new point is drawn.
-        if (coolTime > 0.0f && tempDistance >= 0.1f)
+        if (coolTime > 0.0f && patrolDistance >= 0.1f)
         {
             _ani.Play("Run");
             nvAgent.destination = patrolPos[randomNum].position;
