@@ -34,11 +34,11 @@ public class FieldMonserGenerator : MonoBehaviour {
 
     private int[] randomNumbers;
     private int[] randomNumbersM;
-    private int temp;
+    private int monsterIndex;
 
     private List<int> numbers = new List<int>();
     private List<int> numbersM = new List<int>();
-    private GameObject tempObject;
+    private GameObject monsterPrefab;
 
     void Start()
     {
@@ -63,10 +63,10 @@ public class FieldMonserGenerator : MonoBehaviour {
 
         for (int i = 0; i < randomNumbers.Length; i++)
         {
-            // This local hides the selectNum field; the field only sets the array size.
-            int selectNum = Random.Range(0, numbers.Count);
-            randomNumbers[i] = numbers[selectNum];
-            numbers.RemoveAt(selectNum);
+            // The selectNum field only sets the array size.
+            int pick = Random.Range(0, numbers.Count);
+            randomNumbers[i] = numbers[pick];
+            numbers.RemoveAt(pick);
         }
     }
 
@@ -81,9 +81,9 @@ public class FieldMonserGenerator : MonoBehaviour {
 
         for (int i = 0; i < randomNumbersM.Length; i++)
         {
-            int selectNum = Random.Range(0, numbersM.Count);
-            randomNumbersM[i] = numbersM[selectNum];
-            numbersM.RemoveAt(selectNum);
+            int pick = Random.Range(0, numbersM.Count);
+            randomNumbersM[i] = numbersM[pick];
+            numbersM.RemoveAt(pick);
         }
     }
 
@@ -137,13 +137,13 @@ public class FieldMonserGenerator : MonoBehaviour {
             {
                 RandomMonster();               
 
-                // temp is the prefab index from RandomMonster. Tiers 0 to 3 send a level from
+                // monsterIndex is the prefab index from RandomMonster. Tiers 0 to 3 send a level from
                 // level(N+1) to level(N+2), with slots 0 and 1 lowest, slot 2 one higher and slot
                 // 3 the next threshold. Once the player passes the tier cap, every slot gets the
                 // cap. Slots past 3 receive no level while under the cap.
-                if (temp == 0)
+                if (monsterIndex == 0)
                 {
-                    GameObject subObj = Instantiate(tempObject, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level02)
                     {                       
@@ -166,9 +166,9 @@ public class FieldMonserGenerator : MonoBehaviour {
                     }
                 }
 
-                if (temp == 1)
+                if (monsterIndex == 1)
                 {
-                    GameObject subObj = Instantiate(tempObject, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level03)
                     {
@@ -191,9 +191,9 @@ public class FieldMonserGenerator : MonoBehaviour {
                     }
                 }
 
-                if (temp == 2)
+                if (monsterIndex == 2)
                 {
-                    GameObject subObj = Instantiate(tempObject, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level04)
                     {
@@ -216,9 +216,9 @@ public class FieldMonserGenerator : MonoBehaviour {
                     }
                 }
 
-                if (temp == 3)
+                if (monsterIndex == 3)
                 {
-                    GameObject subObj = Instantiate(tempObject, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level05)
                     {
@@ -242,9 +242,9 @@ public class FieldMonserGenerator : MonoBehaviour {
                 }
 
                 // The top tier has no higher threshold and caps at level05 + 3.
-                if (temp == 4)
+                if (monsterIndex == 4)
                 {
-                    GameObject subObj = Instantiate(tempObject, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level05 + 3)
                     {
@@ -271,7 +271,7 @@ public class FieldMonserGenerator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets temp and tempObject together; a higher player level unlocks more prefab indexes, up to
+    /// Sets monsterIndex and monsterPrefab together; a higher player level unlocks more prefab indexes, up to
     /// 5 prefabs needed past level04.
     /// </summary>
     void RandomMonster()
@@ -279,32 +279,32 @@ public class FieldMonserGenerator : MonoBehaviour {
         if (PlayerData.Instance.playerLevel <= level01)
         {
             // Range(0, 1) always gives 0, so at or below level01 only the first prefab appears.
-            temp = Random.Range(0, 1); 
-            tempObject = monsterPrefabs[temp];         
+            monsterIndex = Random.Range(0, 1); 
+            monsterPrefab = monsterPrefabs[monsterIndex];         
         }
 
         if (PlayerData.Instance.playerLevel > level01 && PlayerData.Instance.playerLevel <= level02)
         {
-            temp = Random.Range(0, 2);
-            tempObject = monsterPrefabs[temp];
+            monsterIndex = Random.Range(0, 2);
+            monsterPrefab = monsterPrefabs[monsterIndex];
         }
 
         if (PlayerData.Instance.playerLevel > level02 && PlayerData.Instance.playerLevel <= level03)
         {
-            temp = Random.Range(0, 3);
-            tempObject = monsterPrefabs[temp];
+            monsterIndex = Random.Range(0, 3);
+            monsterPrefab = monsterPrefabs[monsterIndex];
         }
 
         if (PlayerData.Instance.playerLevel > level03 && PlayerData.Instance.playerLevel <= level04)
         {
-            temp = Random.Range(0, 4);
-            tempObject = monsterPrefabs[temp];
+            monsterIndex = Random.Range(0, 4);
+            monsterPrefab = monsterPrefabs[monsterIndex];
         }
 
         if (PlayerData.Instance.playerLevel > level04)
         {
-            temp = Random.Range(0, 5);
-            tempObject = monsterPrefabs[temp];
+            monsterIndex = Random.Range(0, 5);
+            monsterPrefab = monsterPrefabs[monsterIndex];
         }
     }
 }
