@@ -846,8 +846,7 @@ public class AxeSetting : MonoBehaviour
     /// </summary>
     private int IndexSet(int first, int last)
     {
-        int index = Random.Range(first, last + 1);
-        return index;
+        return Random.Range(first, last + 1);
     }
     #endregion
 

@@ -83,7 +83,6 @@ public class RobotSpeedBullet : MonoBehaviour {
     {
         // A critical rolls its own base damage and multiplies it by 4, e.g. totalAttack 30 plus a
         // roll of 5 gives 35, so 140.
-        float totalDamage = BaseDamageAmount() * 4.0f;
-        return (int)totalDamage;
+        return (int)(BaseDamageAmount() * 4.0f);
     }
 }

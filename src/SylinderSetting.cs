@@ -709,8 +709,7 @@ public class SylinderSetting : MonoBehaviour
     /// </summary>
     int IndexSet(int first, int last)
     {
-        int reNum = Random.Range(first, last + 1);
-        return reNum;
+        return Random.Range(first, last + 1);
     }
 
     /// <summary>

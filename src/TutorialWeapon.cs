@@ -176,8 +176,7 @@ public class TutorialWeapon : MonoBehaviour {
     {
         // Unity's integer Random.Range excludes its max, so the +1 makes last inclusive.
         // IndexSet(0, 1) returns 0 or 1.
-        int num = Random.Range(first, last + 1);
-        return num;
+        return Random.Range(first, last + 1);
     }
    
     public string MultiLanguageItemName()
