@@ -364,25 +364,25 @@ public class QuestCentipede : MonoBehaviour
             // The bonus depends on monster level minus player level: +20% at +1 and +40% at +2 or
             // more. Lower or equal levels give the base amount. For example, resultExp 50 at +2
             // gives 50 + 20 = 70.
-            int tempValue = mLevel - PlayerData.Instance.playerLevel;
+            int levelGap = mLevel - PlayerData.Instance.playerLevel;
 
-            if (tempValue == 0)
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
-            if (tempValue == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp + (int)(resultExp * 0.2f);
             }
-            if (tempValue > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp + (int)(resultExp * 0.4f);
             }
-            if (tempValue == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
-            if (tempValue < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
@@ -391,25 +391,25 @@ public class QuestCentipede : MonoBehaviour
         // The isExp branch uses the same level table.
         if (isExp == true)
         {
-            int tempValue = mLevel - PlayerData.Instance.playerLevel;
+            int levelGap = mLevel - PlayerData.Instance.playerLevel;
 
-            if (tempValue == 0)
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
-            if (tempValue == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp + (int)(resultExp * 0.2f);
             }
-            if (tempValue > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp + (int)(resultExp * 0.4f);
             }
-            if (tempValue == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
-            if (tempValue < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp = PlayerData.Instance.currentExp + resultExp;
             }
@@ -417,17 +417,17 @@ public class QuestCentipede : MonoBehaviour
         pView.StatusUiView();
 
         // Each outcome has a one-in-three chance: a coin, an item drop, or no extra drop.
-        int temp = Random.Range(0, 3);
+        int dropRoll = Random.Range(0, 3);
 
         // Coin Generator
-        if (temp == 0)
+        if (dropRoll == 0)
         {
             GameObject coin =(GameObject) Instantiate(coinPrefab, transform.position, transform.rotation);
             coin.GetComponent<GetCoinProcess>().monsterLevel = mLevel;
         }
 
         // Item Generator
-        if (temp == 1)
+        if (dropRoll == 1)
         {
             // Dispatched by method name with this transform as the argument, so the receiver needs
             // an ItemGenerator method taking a Transform.
@@ -435,7 +435,7 @@ public class QuestCentipede : MonoBehaviour
         }
 
         //Exp Generator
-        if (temp == 2)
+        if (dropRoll == 2)
         {
             return;
         }
