@@ -98,7 +98,7 @@ public class NPCFSM : FSMBase
 
     protected override IEnumerator Idle()
     {
-        float _t = 0f;//타이머 변수 초기화
+        float timer = 0f;//타이머 변수 초기화
         do
         {
             yield return null;
@@ -106,11 +106,11 @@ public class NPCFSM : FSMBase
             {
                 break;
             }
-            _t += Time.deltaTime;
+            timer += Time.deltaTime;
 
             // restTime is 3 seconds normally and 120 seconds after talk starts, so a talked-to NPC
             // stays idle for up to two minutes.
-            if (_t > restTime)
+            if (timer > restTime)
             {
                 SetState(CharacterMotion.Patrol);
                 break;

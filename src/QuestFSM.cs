@@ -116,7 +116,7 @@ public class QuestFSM : FSMBase
 
     protected override IEnumerator Idle()
     {
-        float _t = 0f;//타이머 변수 초기화
+        float timer = 0f;//타이머 변수 초기화
         do
         {
             yield return null;
@@ -124,9 +124,9 @@ public class QuestFSM : FSMBase
             {
                 break;
             }
-            _t += Time.deltaTime;
+            timer += Time.deltaTime;
 
-            if (_t > restTime)
+            if (timer > restTime)
             {
                 SetState(CharacterMotion.Patrol);
                 break;
