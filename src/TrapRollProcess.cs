@@ -75,10 +75,10 @@ public class TrapRollProcess : MonoBehaviour {
     }
     void FindSoundTarget()
     {
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject tgr in enemys)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject player in players)
         {
-            float dist = Vector3.Distance(transform.position, tgr.transform.position);
+            float dist = Vector3.Distance(transform.position, player.transform.position);
             if (dist < 35)
             {
                 _aSource.PlayOneShot(aClip);

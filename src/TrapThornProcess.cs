@@ -117,10 +117,10 @@ public class TrapThornProcess : MonoBehaviour {
     }
     void FindSoundTarget()
     {
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject tgr in enemys)
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject player in players)
         {
-            float dist = Vector3.Distance(transform.position, tgr.transform.position);
+            float dist = Vector3.Distance(transform.position, player.transform.position);
             // Plays once per Player-tagged object within 35 units.
             if (dist < 35)
             {
