@@ -859,44 +859,44 @@ public class AxeSetting : MonoBehaviour
     /// </summary>
     public string MultiLanguageItemName()
     {
-        string multiItem = string.Empty;
+        string itemName = string.Empty;
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].itemName;
+            itemName = DataManager.Instance.eData.Axes[equipNum].itemName;
         }
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].itemNameJar;
+            itemName = DataManager.Instance.eData.Axes[equipNum].itemNameJar;
         }
         else
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].itemNameEng;
+            itemName = DataManager.Instance.eData.Axes[equipNum].itemNameEng;
 
         }
 
-        return multiItem;
+        return itemName;
     }
 
 
 
     public string MultiLanguageQualityName()
     {
-        string multiItem = string.Empty;
+        string qualityName = string.Empty;
         if (Application.systemLanguage == SystemLanguage.Korean)
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].quality;
+            qualityName = DataManager.Instance.eData.Axes[equipNum].quality;
         }
         else if (Application.systemLanguage == SystemLanguage.Japanese)
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].qualityJar;
+            qualityName = DataManager.Instance.eData.Axes[equipNum].qualityJar;
         }
         else
         {
-            multiItem = DataManager.Instance.eData.Axes[equipNum].qualityEng;
+            qualityName = DataManager.Instance.eData.Axes[equipNum].qualityEng;
 
         }
 
-        return multiItem;
+        return qualityName;
     }
 
 
