@@ -137,20 +137,20 @@ public class SylinderSetting : MonoBehaviour
     /// </summary>
     void SelectQuality()
     {
-        int num = Random.Range(0, 101);
-        if(num<16)
+        int roll = Random.Range(0, 101);
+        if(roll<16)
         {
             qualityNum = 1;
         }
-        if(num >= 16 && num<41)
+        if(roll >= 16 && roll<41)
         {
             qualityNum = 2;
         }
-        if (num >= 41 && num < 71)
+        if (roll >= 41 && roll < 71)
         {
             qualityNum = 3;
         }
-        if (num >= 71 && num < 101)
+        if (roll >= 71 && roll < 101)
         {
             qualityNum = 4;
         }
