@@ -81,13 +81,13 @@ public class QuestGenerator : MonoBehaviour
     /// The prefab index equals the quest level, so questPrefabs needs an entry per level. Spawning
     /// happens only when questWay is 1. The spawn point index comes from the level's questPosition.
     /// </summary>
-    public void QuestPrefabGenerator(int num)
+    public void QuestPrefabGenerator(int questLevel)
     {
-        if (PlayerData.Instance.questLevel == num)
+        if (PlayerData.Instance.questLevel == questLevel)
         {
             if (PlayerData.Instance.questWay == 1)
             {
-                Instantiate(questPrefabs[num], questPos[DataManager.Instance.eData.QuestData[PlayerData.Instance.questLevel].questPosition].position, questPos[DataManager.Instance.eData.QuestData[PlayerData.Instance.questLevel].questPosition].rotation);
+                Instantiate(questPrefabs[questLevel], questPos[DataManager.Instance.eData.QuestData[PlayerData.Instance.questLevel].questPosition].position, questPos[DataManager.Instance.eData.QuestData[PlayerData.Instance.questLevel].questPosition].rotation);
             }
         }
     }
