@@ -226,13 +226,13 @@ public class PhotonInit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// These texts must mirror the amounts BattleGameIni paid; num 0 is a loss, 1 a win. Slot 6 is
+	/// These texts must mirror the amounts BattleGameIni paid; outcome 0 is a loss, 1 a win. Slot 6 is
 	/// the gold total, for example streak 2 gives 150 + 100 = 250.
 	/// </summary>
-	void FinishResultView(int num)
+	void FinishResultView(int outcome)
 	{
 		// 연승/승리/패배...
-		if (num == 0)
+		if (outcome == 0)
 		{
 			// ticket/gold/gems
 			finishRsultText[0].text = "- " + 1;
@@ -245,7 +245,7 @@ public class PhotonInit : MonoBehaviour
 			finishWindow.SetActive(true);
 		}
 
-		if (num == 1)
+		if (outcome == 1)
 		{
 			finishRsultText[0].text = "+ " + PlayerData.Instance.successiveCount.ToString();
 			finishRsultText[1].text = "+ " + 50;
