@@ -107,16 +107,16 @@ public class FieldMonserGenerator : MonoBehaviour {
             {
                 int randomNum = Random.Range(0, 3);
 
-                GameObject obj = Instantiate(bossMonsterPrefabs[0], BossMonsterPos[randomNumbersM[i]].transform.position, BossMonsterPos[randomNumbersM[i]].rotation) as GameObject;
-                obj.SendMessage("LevelSelect", level03 + 1 + randomNum);
+                GameObject boss = Instantiate(bossMonsterPrefabs[0], BossMonsterPos[randomNumbersM[i]].transform.position, BossMonsterPos[randomNumbersM[i]].rotation) as GameObject;
+                boss.SendMessage("LevelSelect", level03 + 1 + randomNum);
             }
 
             if (PlayerData.Instance.playerLevel >= level05)
             {
                 int randomNum = Random.Range(0, 2);
 
-                GameObject obj = Instantiate(bossMonsterPrefabs[randomNum], BossMonsterPos[randomNumbersM[i]].transform.position, BossMonsterPos[randomNumbersM[i]].rotation) as GameObject;
-                obj.SendMessage("LevelSelect", level04 + 1 + randomNum);
+                GameObject boss = Instantiate(bossMonsterPrefabs[randomNum], BossMonsterPos[randomNumbersM[i]].transform.position, BossMonsterPos[randomNumbersM[i]].rotation) as GameObject;
+                boss.SendMessage("LevelSelect", level04 + 1 + randomNum);
             }
         }
     }
@@ -129,11 +129,11 @@ public class FieldMonserGenerator : MonoBehaviour {
     {
         for (int i = 0; i < randomNumbers.Length; i++)
         {
-            GameObject obj = Instantiate(monstersPosRootPrefab, groupPos[randomNumbers[i]].transform.position, groupPos[randomNumbers[i]].rotation) as GameObject;
+            GameObject groupRoot = Instantiate(monstersPosRootPrefab, groupPos[randomNumbers[i]].transform.position, groupPos[randomNumbers[i]].rotation) as GameObject;
 
             // The children array is rebuilt each time it is read; the count is taken again on
             // every pass.
-            for (int j = 0; j < obj.GetComponentsInChildren<Transform>().Length; j++)
+            for (int j = 0; j < groupRoot.GetComponentsInChildren<Transform>().Length; j++)
             {
                 RandomMonster();               
 
@@ -143,7 +143,7 @@ public class FieldMonserGenerator : MonoBehaviour {
                 // cap. Slots past 3 receive no level while under the cap.
                 if (monsterIndex == 0)
                 {
-                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, groupRoot.GetComponentsInChildren<Transform>()[j].position, groupRoot.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level02)
                     {                       
@@ -168,7 +168,7 @@ public class FieldMonserGenerator : MonoBehaviour {
 
                 if (monsterIndex == 1)
                 {
-                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, groupRoot.GetComponentsInChildren<Transform>()[j].position, groupRoot.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level03)
                     {
@@ -193,7 +193,7 @@ public class FieldMonserGenerator : MonoBehaviour {
 
                 if (monsterIndex == 2)
                 {
-                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, groupRoot.GetComponentsInChildren<Transform>()[j].position, groupRoot.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level04)
                     {
@@ -218,7 +218,7 @@ public class FieldMonserGenerator : MonoBehaviour {
 
                 if (monsterIndex == 3)
                 {
-                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, groupRoot.GetComponentsInChildren<Transform>()[j].position, groupRoot.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level05)
                     {
@@ -244,7 +244,7 @@ public class FieldMonserGenerator : MonoBehaviour {
                 // The top tier has no higher threshold and caps at level05 + 3.
                 if (monsterIndex == 4)
                 {
-                    GameObject subObj = Instantiate(monsterPrefab, obj.GetComponentsInChildren<Transform>()[j].position, obj.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
+                    GameObject subObj = Instantiate(monsterPrefab, groupRoot.GetComponentsInChildren<Transform>()[j].position, groupRoot.GetComponentsInChildren<Transform>()[j].rotation) as GameObject;
 
                     if (j <= 1 && PlayerData.Instance.playerLevel <= level05 + 3)
                     {
