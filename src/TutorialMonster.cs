@@ -52,7 +52,7 @@ public class TutorialMonster : MonoBehaviour
     private float escapeTime;
     private float escapemaxTime;
 
-    private int randomNum;
+    private int patrolIndex;
     private Transform[] patrolPos = new Transform[3];
 
     //몬스터의 각종 it건들기 위한 변수
@@ -217,7 +217,7 @@ public class TutorialMonster : MonoBehaviour
         coolTime = maxTime;
 
         escapeNum = Random.Range(0, 4);
-        randomNum = Random.Range(0, 3);
+        patrolIndex = Random.Range(0, 3);
 
         escapemaxTime = Random.Range(1.0f, 3.0f);
         // Read after the roll, so the first escape lasts it too.
@@ -462,7 +462,7 @@ public class TutorialMonster : MonoBehaviour
         // patrolDistance measures how far the current patrol point is; Patrol stands idle once it is
         // within 0.1.
         distance = Vector3.Distance(playerPos.position, monsterPos.position);
-        patrolDistance = Vector3.Distance(patrolPos[randomNum].position, monsterPos.position);
+        patrolDistance = Vector3.Distance(patrolPos[patrolIndex].position, monsterPos.position);
 
         //패트롤을 플레이어 존재 여부에 따라 공통으로 작용
         if (distance > traceDist)
@@ -557,7 +557,7 @@ public class TutorialMonster : MonoBehaviour
         if (coolTime <= 0.0f)
         {
             coolTime = maxTime;
-            randomNum = Random.Range(0, 3);
+            patrolIndex = Random.Range(0, 3);
 
         }
 
@@ -566,7 +566,7 @@ public class TutorialMonster : MonoBehaviour
         if (coolTime > 0.0f && patrolDistance >= 0.1f)
         {
             _ani.Play("Run");
-            nvAgent.destination = patrolPos[randomNum].position;
+            nvAgent.destination = patrolPos[patrolIndex].position;
 
         }
         else
@@ -873,15 +873,15 @@ public class TutorialMonster : MonoBehaviour
     GameObject InitCBT(string text)
     {
         GameObject go = Instantiate(cbtPrefab);
-        RectTransform statsLayout = go.GetComponent<RectTransform>();
+        RectTransform textTransform = go.GetComponent<RectTransform>();
 
         // Parented to the monster's canvas, then the prefab's local transform is copied so it sits
         // the same under any monster.
         go.transform.SetParent(transform.FindChild("EnemyCanvas"));
 
-        statsLayout.transform.localPosition = cbtPrefab.transform.localPosition;
-        statsLayout.transform.localScale = cbtPrefab.transform.localScale;
-        statsLayout.transform.localRotation = cbtPrefab.transform.localRotation;
+        textTransform.transform.localPosition = cbtPrefab.transform.localPosition;
+        textTransform.transform.localScale = cbtPrefab.transform.localScale;
+        textTransform.transform.localRotation = cbtPrefab.transform.localRotation;
         go.GetComponent<Text>().text = text;
         Destroy(go.gameObject, 0.8f);
 
