@@ -156,13 +156,13 @@ public class QuestCentipede : MonoBehaviour
         _maxTime = Random.Range(2.5f, 4f);
         _coolTime = _maxTime;
 
-        // The integer Random.Range excludes the upper bound, so value is 0 or 1 and picks one of
+        // The integer Random.Range excludes the upper bound, so attackRoll is 0 or 1 and picks one of
         // the two attacks.
-        int value = Random.Range(0, 2);
+        int attackRoll = Random.Range(0, 2);
 
         isAttack = true;
 
-        if (value == 0)
+        if (attackRoll == 0)
         {
             if (isAttack == true)
             {
@@ -171,7 +171,7 @@ public class QuestCentipede : MonoBehaviour
                 isAttack = false;
             }
         }
-        if (value == 1)
+        if (attackRoll == 1)
         {
             if (isAttack == true)
             {

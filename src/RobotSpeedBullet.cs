@@ -46,7 +46,7 @@ public class RobotSpeedBullet : MonoBehaviour {
         // One roll per tick, so all monsters hit in the same tick are either all critical or all
         // normal. Range gives 0..99; with a summed critical value of 10, rolls 0..10 are critical,
         // which is 11 out of 100.
-        int r = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
 
         foreach (GameObject monster in GameObject.FindGameObjectsWithTag("Monster"))
         {
@@ -54,7 +54,7 @@ public class RobotSpeedBullet : MonoBehaviour {
 
             if (dist < attackRange)
             {
-                if (r <= (CharacterPanel.Instance.optionCritical + PlayerData.Instance.baseCritical))
+                if (roll <= (CharacterPanel.Instance.optionCritical + PlayerData.Instance.baseCritical))
                 {
                     monster.SendMessage("EnemyDamage", CriticalDamageAmount());
                     monster.SendMessage("CriticalProcess");
