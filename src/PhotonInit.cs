@@ -359,9 +359,7 @@ public class PhotonInit : MonoBehaviour
 		PhotonNetwork.isMessageQueueRunning = false;
 		// The queue stays paused during the load, so incoming messages wait instead of being
 		// dispatched into the scene being unloaded.
-		AsyncOperation ao = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("BattleField");
-		
-		yield return ao;
+		yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("BattleField");
 	}
 
 	// Random Join 버튼 클릭시  = 남의 방 입장

@@ -79,8 +79,7 @@ public class QuestDondonGetWay : MonoBehaviour
         {
             _ani.Play("Idle");
             coolTime = maxTime;
-            float randomSpeed = Random.Range(21f, 25f);
-            nvAgent.speed = randomSpeed;
+            nvAgent.speed = Random.Range(21f, 25f);
             // Advances 1 to 3 points, then wraps to 1 at 10 or more. For example, 8 + 3 = 11
             // becomes 1. pathPos needs at least 10 entries.
             pathNum = pathNum + Random.Range(0, 3) + 1;
