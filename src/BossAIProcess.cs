@@ -20,12 +20,12 @@ public class BossAIProcess : MonoBehaviour
     public int escapeNum = 0;
 
     public float _camChangeDistance= 0.0f;
-    float tempDistance = 0.0f;
+    float patrolPointDistance = 0.0f;
     Transform _bossCam;
     Transform[] escapePos = new Transform[4];
     Transform[] patrolPos = new Transform[3];
 
-    int randomNum;
+    int patrolIndex;
     public int health = 100;
     public int maxHealth = 100;
     public float maxTime = 3.0f;
@@ -100,7 +100,7 @@ public class BossAIProcess : MonoBehaviour
         // The integer Range excludes its max: 0 to 3 picks one of four escape points, and 0 to 2
         // one of three patrol points.
         escapeNum = UnityEngine.Random.Range(0, 4);
-        randomNum = UnityEngine.Random.Range(0, 3);
+        patrolIndex = UnityEngine.Random.Range(0, 3);
 
         escapemaxTime = UnityEngine.Random.Range(1.0f, 3.0f);
     }
@@ -110,7 +110,7 @@ public class BossAIProcess : MonoBehaviour
         if (isDie == false)
         {
             distance = Vector3.Distance(playerPos.position, this.transform.position);
-            tempDistance = Vector3.Distance(patrolPos[randomNum].position, transform.position);
+            patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
 
             //그냥 시작 했을때 플레이어가 몬스터를 관찰하는 거리보다 몬스터가 멀리 있다면
             if (distance > chaseDist)
@@ -227,15 +227,15 @@ public class BossAIProcess : MonoBehaviour
         if (coolTime <= 0f)
         {
             coolTime = maxTime;
-            randomNum = UnityEngine.Random.Range(0, 3);
+            patrolIndex = UnityEngine.Random.Range(0, 3);
             nvAgent.stoppingDistance = 0.0f;
         }
         
         // Within 0.1 of the waypoint, the boss idles until the next draw.
-        if (coolTime > 0f && tempDistance >= 0.1f)
+        if (coolTime > 0f && patrolPointDistance >= 0.1f)
         {
             _ani.Play("Run");
-            nvAgent.destination = patrolPos[randomNum].position;
+            nvAgent.destination = patrolPos[patrolIndex].position;
         }
         else
         {
@@ -252,7 +252,7 @@ public class BossAIProcess : MonoBehaviour
 
     /// <summary>
     /// The roll runs from 0 to 99: below 20 escape (20%), 20 to 49 Attack01 (30%), 50 to 74
-    /// Attack02 (25%), 75 and up Attack03 (25%). The local randomNum hides the patrol field.
+    /// Attack02 (25%), 75 and up Attack03 (25%).
     /// </summary>
     void SelectAction()
     {

@@ -31,7 +31,7 @@ public class EnemyAIProcess : MonoBehaviour
     public float traceDist;
     public float attackDist;
 
-    private GameObject temp;
+    private GameObject closestTarget;
     private Transform playerPos;
     private float distance;
 
@@ -46,7 +46,7 @@ public class EnemyAIProcess : MonoBehaviour
 
     private int AttackOX;
     private int escapeNum;
-    private int randomNum;
+    private int patrolIndex;
 
     /// <summary>
     /// Three patrol points read from child objects; Start detaches the first so they stay fixed in
@@ -71,7 +71,7 @@ public class EnemyAIProcess : MonoBehaviour
     private GameObject sturnFx;
     private GameObject speedDownFx;
 
-    private float tempDistance;
+    private float patrolPointDistance;
     private int pointNum;
 
     private MonsterItemGenerator mGenerator;
@@ -158,7 +158,7 @@ public class EnemyAIProcess : MonoBehaviour
             // NPC-side enemies target the nearest QuestNpc; if none exists they keep the player
             // that Awake found (the spawners set isNpc after it).
             FindClosestTarget();
-            if (temp != null) playerPos = temp.transform;
+            if (closestTarget != null) playerPos = closestTarget.transform;
             isChase = true;
             isPtrol = false;
             traceDist = 500.0f;
@@ -173,7 +173,7 @@ public class EnemyAIProcess : MonoBehaviour
 
         coolTime = maxTime;
         escapeNum = Random.Range(0, 4);
-        randomNum = Random.Range(0, 3);
+        patrolIndex = Random.Range(0, 3);
 
         escapemaxTime = Random.Range(1.0f, 3.0f);
         // Read after the roll, so the first escape lasts it too.
@@ -403,7 +403,7 @@ public class EnemyAIProcess : MonoBehaviour
                     distance = curDistance;
                 }
             }
-            temp = closest;
+            closestTarget = closest;
         }
         else
         {
@@ -419,7 +419,7 @@ public class EnemyAIProcess : MonoBehaviour
     {
         distance = Vector3.Distance(playerPos.position, monsterPos.position);
 
-        tempDistance = Vector3.Distance(patrolPos[randomNum].position, monsterPos.position);
+        patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, monsterPos.position);
 
         if (distance > traceDist)
         {
@@ -507,12 +507,12 @@ public class EnemyAIProcess : MonoBehaviour
         if (coolTime <= 0)
         {
             coolTime = maxTime;
-            randomNum = Random.Range(0, 3);
+            patrolIndex = Random.Range(0, 3);
         }
-        if (coolTime > 0 && tempDistance >= 0.1f)
+        if (coolTime > 0 && patrolPointDistance >= 0.1f)
         {
             _ani.Play("Run");
-            nvAgent.destination = patrolPos[randomNum].position;
+            nvAgent.destination = patrolPos[patrolIndex].position;
         }
         else
         {
@@ -796,7 +796,7 @@ public class EnemyAIProcess : MonoBehaviour
         }
         int levelPer = Random.Range(0, mLevel);
         int maxHp = PlayerData.Instance.baseHealth + (int)((PlayerData.Instance.baseHealth) * CharacterPanel.Instance.optionHealth * 0.01f);
-        int damage = (int)(maxHp / attackPerDivi + levelPer);
+        int damage = maxHp / attackPerDivi + levelPer;
 
         foreach (GameObject targetPlayer in GameObject.FindGameObjectsWithTag("Player"))
         {
