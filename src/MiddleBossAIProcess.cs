@@ -59,8 +59,8 @@ public class MiddleBossAIProcess : MonoBehaviour
     Transform[] escapePos = new Transform[4];
     Transform[] longAttackPos = new Transform[5];
 
-    private int randomNum;
-    private float tempDistance;
+    private int patrolIndex;
+    private float patrolPointDistance;
     public float distance;
     private int escapeNum;
     private float escapemaxTime, escapeTime;
@@ -168,7 +168,7 @@ public class MiddleBossAIProcess : MonoBehaviour
 
         coolTime = maxTime;
         nvAgent.stoppingDistance = 0f;
-        randomNum = Random.Range(0, 3);
+        patrolIndex = Random.Range(0, 3);
 
         // Attack03 and Die are on layer 3, above the other attacks, so they override them when
         // played at the same time.
@@ -185,7 +185,7 @@ public class MiddleBossAIProcess : MonoBehaviour
     void Start()
     {
         escapeNum = Random.Range(0, 4);
-        randomNum = Random.Range(0, 3);
+        patrolIndex = Random.Range(0, 3);
         escapemaxTime = Random.Range(1f, 3f);
         // Every escape, the first too, lasts these random 1 to 3 seconds, because they are copied
         // back when each escape ends.
@@ -201,7 +201,7 @@ public class MiddleBossAIProcess : MonoBehaviour
             // This distance field is also read by the camera switch and the rush checks further
             // down, including after death.
             distance = Vector3.Distance(playerPos.position, transform.position);
-            tempDistance = Vector3.Distance(patrolPos[randomNum].position, transform.position);
+            patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
 
             // This runs every frame while waiting, so Invoke queues a new WaitOff each frame. The
             // first one to fire clears isWait and cancels the rest.
@@ -387,13 +387,13 @@ public class MiddleBossAIProcess : MonoBehaviour
         if (coolTime <= 0f)
         {
             coolTime = maxTime;
-            randomNum = Random.Range(0, 3);
+            patrolIndex = Random.Range(0, 3);
             nvAgent.stoppingDistance = 0f;
         }
-        if (coolTime > 0f && tempDistance >= 0.1f)
+        if (coolTime > 0f && patrolPointDistance >= 0.1f)
         {
             _ani.Play("Run", PlayMode.StopAll);
-            nvAgent.destination = patrolPos[randomNum].position;
+            nvAgent.destination = patrolPos[patrolIndex].position;
         }
         else
         {
@@ -654,18 +654,18 @@ public class MiddleBossAIProcess : MonoBehaviour
     {
         _aSource.PlayOneShot(aClip[0]);
         //플레이어 레벨차이
-        int range = Random.Range(0, mLevel);
-        int pDamage = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
-        int result = (pDamage / attackPerDivi) + range;
-        GameObject[] playerPos = GameObject.FindGameObjectsWithTag("Player");
-        for (int i = 0; i < playerPos.Length; i++)
+        int levelBonus = Random.Range(0, mLevel);
+        int maxHp = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
+        int result = (maxHp / attackPerDivi) + levelBonus;
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        for (int i = 0; i < players.Length; i++)
         {
-            float distance = Vector3.Distance(attackPos.position, playerPos[i].transform.position);
+            float distance = Vector3.Distance(attackPos.position, players[i].transform.position);
             // Only players within 3.5 units of AttackPos take the hit. The hit effect always
             // appears at BulletTarget, not at the player.
             if (distance < 3.5f)
             {
-                playerPos[i].SendMessage("PlayerDamage", result);
+                players[i].SendMessage("PlayerDamage", result);
                 Instantiate(hitDelFxPrefab, bulletTarget.position, bulletTarget.rotation);
 
             }
@@ -688,11 +688,11 @@ public class MiddleBossAIProcess : MonoBehaviour
         _camAni.Play("CameraBigAttackMove");
     
         //플레이어 레벨차이
-        int range = Random.Range(mLevel, mLevel * 2);
-        int pDamage = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
-        int result = (pDamage / attackPerDivi) + range;
-        GameObject[] playerPos = GameObject.FindGameObjectsWithTag("Player");
-        for (int i = 0; i < playerPos.Length; i++)
+        int levelBonus = Random.Range(mLevel, mLevel * 2);
+        int maxHp = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
+        int result = (maxHp / attackPerDivi) + levelBonus;
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        for (int i = 0; i < players.Length; i++)
         {
 
             // A quest boss measures from AttackPos with an 8-unit radius. Others measure from the
@@ -700,13 +700,13 @@ public class MiddleBossAIProcess : MonoBehaviour
             // whether or not that player was hit.
             if (!isQuestBoss)
             {
-                float distance = Vector3.Distance(transform.position, playerPos[i].transform.position);
+                float distance = Vector3.Distance(transform.position, players[i].transform.position);
               
 
                 if (distance < 7f)
                 {
                    
-                    playerPos[i].SendMessage("PlayerDamage", result);
+                    players[i].SendMessage("PlayerDamage", result);
                     Instantiate(hitDelFxPrefab, bulletTarget.position, bulletTarget.rotation);
 
                 }
@@ -715,12 +715,12 @@ public class MiddleBossAIProcess : MonoBehaviour
             }
             if (isQuestBoss)
             {
-                float distance = Vector3.Distance(attackPos.position, playerPos[i].transform.position);
+                float distance = Vector3.Distance(attackPos.position, players[i].transform.position);
 
                 if (distance < 8f)
                 {
                   
-                    playerPos[i].SendMessage("PlayerDamage", result);
+                    players[i].SendMessage("PlayerDamage", result);
                     Instantiate(hitDelFxPrefab, bulletTarget.position, bulletTarget.rotation);
 
                 }
@@ -734,16 +734,16 @@ public class MiddleBossAIProcess : MonoBehaviour
 
         _camAni.Play("CameraBigAttackMove");       
         //플레이어 레벨차이
-        int range = Random.Range(mLevel, mLevel * 2);
-        int pDamage = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
-        int result = (pDamage / attackPerDivi) + range;
-        GameObject[] playerPos = GameObject.FindGameObjectsWithTag("Player");
-        for (int i = 0; i < playerPos.Length; i++)
+        int levelBonus = Random.Range(mLevel, mLevel * 2);
+        int maxHp = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
+        int result = (maxHp / attackPerDivi) + levelBonus;
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        for (int i = 0; i < players.Length; i++)
         {
-                float distance = Vector3.Distance(transform.position, playerPos[i].transform.position);
+                float distance = Vector3.Distance(transform.position, players[i].transform.position);
                 if (distance < 6f)
                 {
-                    playerPos[i].SendMessage("PlayerDamage", result);
+                    players[i].SendMessage("PlayerDamage", result);
                     Instantiate(hitDelFxPrefab, bulletTarget.position, bulletTarget.rotation);
 
                 }
@@ -861,35 +861,35 @@ public class MiddleBossAIProcess : MonoBehaviour
         
         if (isExp == false)
         {
-            // tg is the boss level minus the player level. For a normal kill, a boss 1 level above
+            // levelDifference is the boss minus the player level. For a normal kill, a boss 1 level above
             // gives +20% exp and 2 or more above gives +40%; 100 exp becomes 120 or 140.
             // Lower-level bosses give the base amount.
-            int tg = mLevel - PlayerData.Instance.playerLevel;
-            if (tg == 0)
+            int levelDifference = mLevel - PlayerData.Instance.playerLevel;
+            if (levelDifference == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (tg == 1)
+            if (levelDifference == 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.2f);
 
             }
 
-            if (tg > 1)
+            if (levelDifference > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.4f);
 
             }
 
-            if (tg == -1)
+            if (levelDifference == -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (tg < -1)
+            if (levelDifference < -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
@@ -900,32 +900,32 @@ public class MiddleBossAIProcess : MonoBehaviour
         // player: +10%.
         if (isExp == true)
         {
-            int gt = mLevel - PlayerData.Instance.playerLevel;
-            if (gt == 0)
+            int levelDifference = mLevel - PlayerData.Instance.playerLevel;
+            if (levelDifference == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (gt == 1)
+            if (levelDifference == 1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (gt > 1)
+            if (levelDifference > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.1f);
 
             }
 
-            if (gt == -1)
+            if (levelDifference == -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (gt < -1)
+            if (levelDifference < -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
