@@ -39,7 +39,7 @@ public class QuestLongDefence : MonoBehaviour
 
     GameObject tempObject;
 
-    bool isTemp;
+    bool isDefenceStarted;
     public bool isSpawn;
     bool isFinish;
 
@@ -71,7 +71,7 @@ public class QuestLongDefence : MonoBehaviour
 
         if (isFinish == false)
         {
-            if (qAdjudge.isDefenceStart == true && isTemp == false)
+            if (qAdjudge.isDefenceStart == true && isDefenceStarted == false)
             {
                 DefenceStart();
             }
@@ -100,13 +100,13 @@ public class QuestLongDefence : MonoBehaviour
             // is removed.
             if (monsterCount >= finishMonsterCount)
             {
-                GameObject[] monster = GameObject.FindGameObjectsWithTag("Monster");
-                foreach (GameObject flag in monster)
+                GameObject[] monsters = GameObject.FindGameObjectsWithTag("Monster");
+                foreach (GameObject monster in monsters)
                 {
-                    if (flag.tag == "Monster")
+                    if (monster.tag == "Monster")
                     {
-                        flag.SetActive(false);
-                        Instantiate(pickItemFxPrefab, flag.transform.position, flag.transform.rotation);
+                        monster.SetActive(false);
+                        Instantiate(pickItemFxPrefab, monster.transform.position, monster.transform.rotation);
                     }
                 }
                 transform.GetComponent<ResultItemProcess>().QuestCheckProcess();
@@ -128,13 +128,13 @@ public class QuestLongDefence : MonoBehaviour
     {
         // 0 or 1 spawns type A at that spawn point, and 2 spawns type B at point 2, so spawnPoint
         // needs three entries.
-        int temp = Random.Range(0, 3);
+        int spawnIndex = Random.Range(0, 3);
 
         yield return new WaitForSeconds(0.1f);
 
-        if (temp < 2)
+        if (spawnIndex < 2)
         {
-            tempObject = Instantiate(monsterTypeA, spawnPoint[temp].transform.position, spawnPoint[temp].transform.rotation) as GameObject;
+            tempObject = Instantiate(monsterTypeA, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
             tempObject.transform.parent = transform;
             // Sent immediately after Instantiate, before the clone's Start runs, so level and
             // stats are set before its own setup.
@@ -146,9 +146,9 @@ public class QuestLongDefence : MonoBehaviour
             tempObject.GetComponent<EnemyAIProcess>().maxTime = 2f;
         }
 
-        if (temp >= 2)
+        if (spawnIndex >= 2)
         {
-            tempObject = Instantiate(monsterTypeB, spawnPoint[temp].transform.position, spawnPoint[temp].transform.rotation) as GameObject;
+            tempObject = Instantiate(monsterTypeB, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
             tempObject.transform.parent = transform;
             tempObject.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
             tempObject.SendMessage("AttackSelect", attackDivi);
@@ -161,12 +161,12 @@ public class QuestLongDefence : MonoBehaviour
 
     void DefenceStart()
     {
-        GameObject[] monster = GameObject.FindGameObjectsWithTag("Monster");
-        foreach (GameObject flag in monster)
+        GameObject[] monsters = GameObject.FindGameObjectsWithTag("Monster");
+        foreach (GameObject monster in monsters)
         {
-            if (flag.tag == "Monster")
+            if (monster.tag == "Monster")
             {
-                flag.SetActive(false);
+                monster.SetActive(false);
             }
         }
 
@@ -181,13 +181,13 @@ public class QuestLongDefence : MonoBehaviour
         bossCamRotate.transform.localRotation = Quaternion.Euler(-5, 0, 0);
         door.SetActive(true);
         isSpawn = true;
-        isTemp = true;
+        isDefenceStarted = true;
     }
-    public void PlayerDamage(int num)
+    public void PlayerDamage(int damage)
     {
-        health = health - num;
+        health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
-        EnemyHudView(num);
+        EnemyHudView(damage);
     }
 	
 	void EnemyHudView(int damage)
