@@ -23,7 +23,7 @@ public class NetMonsterManager : MonoBehaviour {
     public int baseMonsterNum;
     public int monsterSelectNum;
 
-    private List<int> bnumbers = new List<int>();
+    private List<int> bossNumbers = new List<int>();
     private int[] monsterFinalNumbers;
 
     public Transform[] itemPos;
@@ -63,7 +63,7 @@ public class NetMonsterManager : MonoBehaviour {
 
         // Integer range 0–3, so spawnPos needs at least four entries.
         int posRandom = Random.Range(0, 4);
-        GameObject r = Instantiate(respawnFx, spawnPos[posRandom].position, spawnPos[posRandom].rotation) as GameObject;
+        Instantiate(respawnFx, spawnPos[posRandom].position, spawnPos[posRandom].rotation);
         // The 0.3 s delay lets the respawn effect play before the boss and its music appear.
         yield return new WaitForSeconds(0.3f);
         bSounManager._aSource.Stop();
@@ -110,7 +110,7 @@ public class NetMonsterManager : MonoBehaviour {
         monsterCountWindow.SetActive(false);
 
         int posRandom = Random.Range(0, 4);
-        GameObject r = Instantiate(respawnFx, spawnPos[posRandom].position, spawnPos[posRandom].rotation) as GameObject;
+        Instantiate(respawnFx, spawnPos[posRandom].position, spawnPos[posRandom].rotation);
         
         yield return new WaitForSeconds(0.3f);
         bSounManager._aSource.Stop();
@@ -126,7 +126,7 @@ public class NetMonsterManager : MonoBehaviour {
         //1.리스트 번호 넣기
         for (int i = 0; i < baseMonsterNum; i++)
         {
-            bnumbers.Add(i);
+            bossNumbers.Add(i);
             
         }
 
@@ -136,20 +136,20 @@ public class NetMonsterManager : MonoBehaviour {
         //3.섞은 순서대로 미리 만들어놓은 배열에 넣기
         for (int i = 0; i < monsterFinalNumbers.Length; i++)
         {
-            int ranIndex = Random.Range(0, bnumbers.Count);
-            monsterFinalNumbers[i] = bnumbers[ranIndex];
-            bnumbers.RemoveAt(ranIndex);
+            int ranIndex = Random.Range(0, bossNumbers.Count);
+            monsterFinalNumbers[i] = bossNumbers[ranIndex];
+            bossNumbers.RemoveAt(ranIndex);
         }
     }
 
     //몬스터 제너레이션
     void MonsterGeneration(int selectNum, int spawnPosNum)
     {
-        GameObject monsters = Instantiate(bossMonsters[monsterFinalNumbers[selectNum]], spawnPos[spawnPosNum].position, spawnPos[spawnPosNum].rotation) as GameObject;
-        monsters.name = "Monster";
+        GameObject monster = Instantiate(bossMonsters[monsterFinalNumbers[selectNum]], spawnPos[spawnPosNum].position, spawnPos[spawnPosNum].rotation) as GameObject;
+        monster.name = "Monster";
 
         // Each boss gets its own attack rhythm between 2.5 and 3.4 s.
-        monsters.GetComponent<NetBossProcess>().maxTime = Random.Range(2.5f, 3.4f);
+        monster.GetComponent<NetBossProcess>().maxTime = Random.Range(2.5f, 3.4f);
     }
 
     /// <summary>
@@ -265,15 +265,13 @@ public class NetMonsterManager : MonoBehaviour {
     int RandomNumber(int maxNum)
     {
         // Inclusive of maxNum, e.g. 3 gives 0 to 3; the target array needs maxNum + 1 entries.
-        int ran = Random.Range(0, maxNum + 1);
-       
-        return ran;
+        return Random.Range(0, maxNum + 1);
     }
 
-    void CreateItems(int itemEx, int monRange, int gemRange)
+    void CreateItems(int itemCount, int monRange, int gemRange)
     {
         // One item per itemPos slot, so itemPos needs at least 20 points.
-        for (int i = 0; i < itemEx; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             // Each item has an equal chance of being monster, common, coin or gem.
             int itemCategory = Random.Range(0, 4);
@@ -281,25 +279,25 @@ public class NetMonsterManager : MonoBehaviour {
              if (itemCategory == 0)
             {
                 int num = RandomNumber(monRange);
-                GameObject itemSelect = Instantiate(monsterItems[num], itemPos[i].position, Quaternion.identity) as GameObject;
+                Instantiate(monsterItems[num], itemPos[i].position, Quaternion.identity);
             }
 
             else if (itemCategory == 1)
             {
                 int num = Random.Range(0, commonItems.Length);
-                GameObject itemSelect = Instantiate(commonItems[num], itemPos[i].position, Quaternion.identity) as GameObject;
+                Instantiate(commonItems[num], itemPos[i].position, Quaternion.identity);
             }
 
             else if (itemCategory == 2)
             {
                 int num = Random.Range(0, coinItems.Length);
-                GameObject itemSelect = Instantiate(coinItems[num], itemPos[i].position, Quaternion.identity) as GameObject;
+                Instantiate(coinItems[num], itemPos[i].position, Quaternion.identity);
             }
 
             else if (itemCategory == 3)
             {
                 int num = RandomNumber(gemRange);
-                GameObject itemSelect = Instantiate(gemItems[num], itemPos[i].position, Quaternion.identity) as GameObject;
+                Instantiate(gemItems[num], itemPos[i].position, Quaternion.identity);
             }
         }
     }
