@@ -27,16 +27,16 @@ public class NetSkillDamageProcess : MonoBehaviour
 
 	void SkillDamage()
     {
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("Player");
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
-		foreach (GameObject e in temp)
+		foreach (GameObject player in players)
 		{
-			NetPlayerData tt = e.GetComponent<NetPlayerData>();
+			NetPlayerData playerData = player.GetComponent<NetPlayerData>();
 			// The player whose ownerId matches is skipped, so the caster never takes its own skill
 			// damage.
-			if (tt.ownerId != ownerId)
+			if (playerData.ownerId != ownerId)
 			{
-				Transform target = e.transform;
+				Transform target = player.transform;
 				float _distance = Vector3.Distance(transform.position, target.transform.position);
 
 				if (_distance < _attackDistance)

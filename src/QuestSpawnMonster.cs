@@ -27,9 +27,9 @@ public class QuestSpawnMonster : MonoBehaviour
             {
                 coolTime = maxTime;
                 Transform pos = spawnPos[Random.Range(0, spawnPos.Length)];
-                GameObject temp = Instantiate(monsterPrefab, pos.position, pos.rotation) as GameObject;
-                temp.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
-                temp.SendMessage("IsnpcOn");
+                GameObject monster = Instantiate(monsterPrefab, pos.position, pos.rotation) as GameObject;
+                monster.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
+                monster.SendMessage("IsnpcOn");
             }
             coolTime -= Time.deltaTime;
         }
