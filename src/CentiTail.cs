@@ -72,8 +72,8 @@ public class CentiTail : MonoBehaviour
 
         // Damage scales with the player's boosted health, e.g. base 1000 with option 20 gives 1000
         // + 200 = 1200, and 1200 / 10 + addDamage = 120 + addDamage.
-        int hps = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
-		int playerDamage = (hps / attackPerDivi) + addDamage;
+        int maxHp = PlayerData.Instance.baseHealth + (int)(PlayerData.Instance.baseHealth * CharacterPanel.Instance.optionHealth * 0.01f);
+		int playerDamage = (maxHp / attackPerDivi) + addDamage;
         
         GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 

@@ -86,15 +86,15 @@ public class MonsterItemGenerator : MonoBehaviour
 
         for (int i = 0; i <mItemPos.Length; i ++)
         {
-            int radom1 = Random.Range(0, 2);
+            int itemCategory = Random.Range(0, 2);
 
-            if (radom1 == 0)
+            if (itemCategory == 0)
             {
                 int radomSelectMonster = Random.Range(0, monsterItems.Length);
                 Instantiate(monsterItems[radomSelectMonster], mItemPos[i].position, mItemPos[i].rotation);
             }
 
-            if (radom1 == 1)
+            if (itemCategory == 1)
             {
                 int radomSelectCommon = Random.Range(0, commonItems.Length);
                 Instantiate(commonItems[radomSelectCommon], mItemPos[i].position, mItemPos[i].rotation);
