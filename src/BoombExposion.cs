@@ -70,10 +70,8 @@ public class BoombExposion : MonoBehaviour
     {
         // The cast truncates. With totalBoomAttack 200 and optionBoomAttack 15, the bonus is 30
         // and the damage is 230.
-        int enemyAppendix = (int)((PlayerData.Instance.totalBoomAttack) * CharacterPanel.Instance.optionBoomAttack * 0.01f);
-        int baseResultDamage = PlayerData.Instance.totalBoomAttack + enemyAppendix;
-
-        return baseResultDamage;
+        int optionBonus = (int)((PlayerData.Instance.totalBoomAttack) * CharacterPanel.Instance.optionBoomAttack * 0.01f);
+        return PlayerData.Instance.totalBoomAttack + optionBonus;
     }
 
     void SelfBoom()

@@ -666,8 +666,7 @@ public class CannonSetting : MonoBehaviour {
 	/// and IndexSet(73, 73) always yields 73.
 	/// </summary>
 	int IndexSet(int first, int last){
-		int num = Random.Range (first,last+1);
-		return num;
+		return Random.Range (first,last+1);
 	}
 
 	/// <summary>
