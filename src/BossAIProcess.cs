@@ -20,7 +20,7 @@ public class BossAIProcess : MonoBehaviour
     public int escapeNum = 0;
 
     public float _camChangeDistance= 0.0f;
-    float patrolPointDistance = 0.0f;
+    float patrolDistance = 0.0f;
     Transform _bossCam;
     Transform[] escapePos = new Transform[4];
     Transform[] patrolPos = new Transform[3];
@@ -110,7 +110,7 @@ public class BossAIProcess : MonoBehaviour
         if (isDie == false)
         {
             distance = Vector3.Distance(playerPos.position, this.transform.position);
-            patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
+            patrolDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
 
             //그냥 시작 했을때 플레이어가 몬스터를 관찰하는 거리보다 몬스터가 멀리 있다면
             if (distance > chaseDist)
@@ -232,7 +232,7 @@ public class BossAIProcess : MonoBehaviour
         }
         
         // Within 0.1 of the waypoint, the boss idles until the next draw.
-        if (coolTime > 0f && patrolPointDistance >= 0.1f)
+        if (coolTime > 0f && patrolDistance >= 0.1f)
         {
             _ani.Play("Run");
             nvAgent.destination = patrolPos[patrolIndex].position;

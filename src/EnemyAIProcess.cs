@@ -31,7 +31,7 @@ public class EnemyAIProcess : MonoBehaviour
     public float traceDist;
     public float attackDist;
 
-    private GameObject closestTarget;
+    private GameObject closestNpc;
     private Transform playerPos;
     private float distance;
 
@@ -71,7 +71,7 @@ public class EnemyAIProcess : MonoBehaviour
     private GameObject sturnFx;
     private GameObject speedDownFx;
 
-    private float patrolPointDistance;
+    private float patrolDistance;
     private int pointNum;
 
     private MonsterItemGenerator mGenerator;
@@ -158,7 +158,7 @@ public class EnemyAIProcess : MonoBehaviour
             // NPC-side enemies target the nearest QuestNpc; if none exists they keep the player
             // that Awake found (the spawners set isNpc after it).
             FindClosestTarget();
-            if (closestTarget != null) playerPos = closestTarget.transform;
+            if (closestNpc != null) playerPos = closestNpc.transform;
             isChase = true;
             isPtrol = false;
             traceDist = 500.0f;
@@ -403,7 +403,7 @@ public class EnemyAIProcess : MonoBehaviour
                     distance = curDistance;
                 }
             }
-            closestTarget = closest;
+            closestNpc = closest;
         }
         else
         {
@@ -419,7 +419,7 @@ public class EnemyAIProcess : MonoBehaviour
     {
         distance = Vector3.Distance(playerPos.position, monsterPos.position);
 
-        patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, monsterPos.position);
+        patrolDistance = Vector3.Distance(patrolPos[patrolIndex].position, monsterPos.position);
 
         if (distance > traceDist)
         {
@@ -509,7 +509,7 @@ public class EnemyAIProcess : MonoBehaviour
             coolTime = maxTime;
             patrolIndex = Random.Range(0, 3);
         }
-        if (coolTime > 0 && patrolPointDistance >= 0.1f)
+        if (coolTime > 0 && patrolDistance >= 0.1f)
         {
             _ani.Play("Run");
             nvAgent.destination = patrolPos[patrolIndex].position;

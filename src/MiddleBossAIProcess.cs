@@ -60,7 +60,7 @@ public class MiddleBossAIProcess : MonoBehaviour
     Transform[] longAttackPos = new Transform[5];
 
     private int patrolIndex;
-    private float patrolPointDistance;
+    private float patrolDistance;
     public float distance;
     private int escapeNum;
     private float escapemaxTime, escapeTime;
@@ -201,7 +201,7 @@ public class MiddleBossAIProcess : MonoBehaviour
             // This distance field is also read by the camera switch and the rush checks further
             // down, including after death.
             distance = Vector3.Distance(playerPos.position, transform.position);
-            patrolPointDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
+            patrolDistance = Vector3.Distance(patrolPos[patrolIndex].position, transform.position);
 
             // This runs every frame while waiting, so Invoke queues a new WaitOff each frame. The
             // first one to fire clears isWait and cancels the rest.
@@ -390,7 +390,7 @@ public class MiddleBossAIProcess : MonoBehaviour
             patrolIndex = Random.Range(0, 3);
             nvAgent.stoppingDistance = 0f;
         }
-        if (coolTime > 0f && patrolPointDistance >= 0.1f)
+        if (coolTime > 0f && patrolDistance >= 0.1f)
         {
             _ani.Play("Run", PlayMode.StopAll);
             nvAgent.destination = patrolPos[patrolIndex].position;
@@ -861,35 +861,35 @@ public class MiddleBossAIProcess : MonoBehaviour
         
         if (isExp == false)
         {
-            // levelDifference is the boss minus the player level. For a normal kill, a boss 1 level above
+            // levelGap is the boss level minus the player level. For a normal kill, a boss 1 level above
             // gives +20% exp and 2 or more above gives +40%; 100 exp becomes 120 or 140.
             // Lower-level bosses give the base amount.
-            int levelDifference = mLevel - PlayerData.Instance.playerLevel;
-            if (levelDifference == 0)
+            int levelGap = mLevel - PlayerData.Instance.playerLevel;
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (levelDifference == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.2f);
 
             }
 
-            if (levelDifference > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.4f);
 
             }
 
-            if (levelDifference == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (levelDifference < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
@@ -900,32 +900,32 @@ public class MiddleBossAIProcess : MonoBehaviour
         // player: +10%.
         if (isExp == true)
         {
-            int levelDifference = mLevel - PlayerData.Instance.playerLevel;
-            if (levelDifference == 0)
+            int levelGap = mLevel - PlayerData.Instance.playerLevel;
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (levelDifference == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (levelDifference > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.1f);
 
             }
 
-            if (levelDifference == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
             }
 
-            if (levelDifference < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp += resultExp;
 
