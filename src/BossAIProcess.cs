@@ -392,16 +392,16 @@ public class BossAIProcess : MonoBehaviour
         //플레이어에게 전달되는 공격값
         int playerDamage = UnityEngine.Random.Range(1, 10);
 
-        foreach (GameObject players in GameObject.FindGameObjectsWithTag("Player"))
+        foreach (GameObject player in GameObject.FindGameObjectsWithTag("Player"))
         {
             //공격하는 사람의 포지션과 맞은 Rectransform의 포지션을 가져와서 거리를 계산
-            float dist = Vector3.Distance(MeleeAttackPos.position, players.transform.position);
+            float dist = Vector3.Distance(MeleeAttackPos.position, player.transform.position);
 
             //10f , 몬스터가 공격하는 넓이의 범위를 말함
             if (dist < 10f)
             {
                 //플레이어 게임에 있는 이름과 같아야 한다.
-                players.SendMessage("PlayerDamage", playerDamage);
+                player.SendMessage("PlayerDamage", playerDamage);
                 // The hit effect spawns at the BulletTarget position found in Start, not at each
                 // player's position.
                 Instantiate(playerhitFxPrefab, playerBulletTargetPos.position, Quaternion.identity);
@@ -414,16 +414,16 @@ public class BossAIProcess : MonoBehaviour
         //플레이어에게 전달되는 공격값
         int playerDamage = UnityEngine.Random.Range(1, 10);
 
-        foreach (GameObject players in GameObject.FindGameObjectsWithTag("Player"))
+        foreach (GameObject player in GameObject.FindGameObjectsWithTag("Player"))
         {
             //공격하는 사람의 포지션과 맞은 Rectransform의 포지션을 가져와서 거리를 계산
-            float dist = Vector3.Distance(MeleeAttackPos.position, players.transform.position);
+            float dist = Vector3.Distance(MeleeAttackPos.position, player.transform.position);
 
             //3.5f, 몬스터가 공격하는 넓이의 범위를 말함
             if (dist < 3.5f)
             {
                 //플레이어 게임에 있는 이름과 같아야 한다.
-                players.SendMessage("PlayerDamage", playerDamage);
+                player.SendMessage("PlayerDamage", playerDamage);
                 Instantiate(playerhitFxPrefab, playerBulletTargetPos.position, Quaternion.identity);
             }
         }

@@ -134,13 +134,13 @@ public class TrapFiveCannonProcess : MonoBehaviour {
 	/// </summary>
 	void FindSoundTarget()
 	{
-		GameObject[] enemySoundTarget = GameObject.FindGameObjectsWithTag("Player");
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
 		
-		foreach (GameObject go in enemySoundTarget )
+		foreach (GameObject player in players )
 		{
-			float _distance = Vector3.Distance (transform.position, go.transform.position);
-			if(_distance < 35f)
+			float dist = Vector3.Distance (transform.position, player.transform.position);
+			if(dist < 35f)
 			_aSource.PlayOneShot(aClip);
 			
 		}
