@@ -282,22 +282,22 @@ public class BattleManager : Photon.MonoBehaviour{
 	/// </summary>
 	public string MultiLanguage(int num)
 	{
-		string strOu = string.Empty;
+		string text = string.Empty;
 
 		if(Application.systemLanguage == SystemLanguage.Korean)
 		{
-			strOu = DataManager.Instance.eData.LanguageData[num].korLanguage;
+			text = DataManager.Instance.eData.LanguageData[num].korLanguage;
 		}
 		else if(Application.systemLanguage == SystemLanguage.Japanese)
 		{
-			strOu = DataManager.Instance.eData.LanguageData[num].jarLanguage;
+			text = DataManager.Instance.eData.LanguageData[num].jarLanguage;
 		}
 		else
 		{
-			strOu = DataManager.Instance.eData.LanguageData[num].engLanguage;
+			text = DataManager.Instance.eData.LanguageData[num].engLanguage;
 		}
 
-		return strOu;
+		return text;
 	}
 
 }

@@ -14,7 +14,7 @@ public class MerchaentTalkBox : MonoBehaviour {
 
     public GameObject talkBox;
     public Text uiText;
-    private float tempTime = 0f;
+    private float talkTimer = 0f;
 
     private ButtonManager bManager;
 
@@ -38,26 +38,26 @@ public class MerchaentTalkBox : MonoBehaviour {
             talkBox.SetActive(false);
             // Setting the timer to 5 keeps the bubble hidden for 1 to 2 more seconds after the
             // collision ends, so it does not pop back at once.
-            tempTime = 5f;
+            talkTimer = 5f;
         }
         else
         {
             //3초간만 보여지게 해준다
-            if (tempTime <= 3f)
+            if (talkTimer <= 3f)
             {
                 talkBox.SetActive(true);
             }
-            if (tempTime > 3f)
+            if (talkTimer > 3f)
             {
                 talkBox.SetActive(false);
             }
             //6초후 루프 시작
-            if (tempTime >= 6f)
+            if (talkTimer >= 6f)
             {
-                tempTime = 0f;
+                talkTimer = 0f;
             }
             // 타이머
-            tempTime += Time.deltaTime;
+            talkTimer += Time.deltaTime;
         }
     }
 

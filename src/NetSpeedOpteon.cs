@@ -14,7 +14,7 @@ public class NetSpeedOpteon : MonoBehaviour
     public Transform bulletPos;
     public float coolTime = 3f;
     public float lifeTime = 10f;
-    float tempTime;
+    float fireTimer;
 
     void Start()
     {
@@ -23,7 +23,7 @@ public class NetSpeedOpteon : MonoBehaviour
 
     void Update()
     {
-        tempTime += Time.deltaTime;
+        fireTimer += Time.deltaTime;
         Transform target = null;
         float nearest = 40f;
         foreach (string tag in new[] { "Player", "Monster" })
@@ -36,12 +36,12 @@ public class NetSpeedOpteon : MonoBehaviour
                     target = go.transform;
                 }
             }
-        if (target == null || tempTime < coolTime)
+        if (target == null || fireTimer < coolTime)
             return;
         transform.rotation = Quaternion.LookRotation(target.position - transform.position);
         GameObject misile = Instantiate(bullet, bulletPos.position, bulletPos.rotation) as GameObject;
         misile.GetComponent<NetHeavyMisile>().myId = misileId;
         misile.GetComponent<NetHeavyMisile>().damage = misileDamage;
-        tempTime = 0;
+        fireTimer = 0;
     }
 }
