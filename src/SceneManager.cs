@@ -42,24 +42,24 @@ public class SceneManager : MonoBehaviour {
 
         if (PlayerData.Instance.currentStamina < PlayerData.Instance.currentMaxStamina)
         {
-            int r = 0;
+            int staminaNeeded = 0;
             // The needed amount is truncated, so a fractional stamina can stay just below the
             // maximum after the refill.
-            r = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
+            staminaNeeded = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 
-            if (r <= PlayerData.Instance.oil)
+            if (staminaNeeded <= PlayerData.Instance.oil)
             {
-                PlayerData.Instance.currentStamina += r;
-                PlayerData.Instance.oil -= r;
-                r = 0;
+                PlayerData.Instance.currentStamina += staminaNeeded;
+                PlayerData.Instance.oil -= staminaNeeded;
+                staminaNeeded = 0;
             }
-            // Reached only on a shortfall, because a full refill sets r to 0 first; the remaining
+            // Reached only on a shortfall, as a full refill zeroes staminaNeeded first; the remaining
             // stock is then all used up.
-            if (r > PlayerData.Instance.oil)
+            if (staminaNeeded > PlayerData.Instance.oil)
             {
                 PlayerData.Instance.currentStamina += PlayerData.Instance.oil;
                 PlayerData.Instance.oil = 0;
-                r = 0;
+                staminaNeeded = 0;
             }
         }
 
@@ -79,20 +79,20 @@ public class SceneManager : MonoBehaviour {
 
         if (PlayerData.Instance.currentBoomEx < PlayerData.Instance.currentLimitBoomEx)
         {
-            int r = 0;
-            r = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
+            int boomNeeded = 0;
+            boomNeeded = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
 
-            if (r <= PlayerData.Instance.boom)
+            if (boomNeeded <= PlayerData.Instance.boom)
             {
-                PlayerData.Instance.currentBoomEx += r;
-                PlayerData.Instance.boom -= r;
-                r = 0;
+                PlayerData.Instance.currentBoomEx += boomNeeded;
+                PlayerData.Instance.boom -= boomNeeded;
+                boomNeeded = 0;
             }
-            if (r > PlayerData.Instance.boom)
+            if (boomNeeded > PlayerData.Instance.boom)
             {
                 PlayerData.Instance.currentBoomEx += PlayerData.Instance.boom;
                 PlayerData.Instance.boom = 0;
-                r = 0;
+                boomNeeded = 0;
             }
         }
 
@@ -111,20 +111,20 @@ public class SceneManager : MonoBehaviour {
 
         if (PlayerData.Instance.currentBulletEx < PlayerData.Instance.currentLimitBulletEx)
         {
-            int r = 0;
-            r = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
+            int bulletNeeded = 0;
+            bulletNeeded = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
 
-            if (r <= PlayerData.Instance.bullet)
+            if (bulletNeeded <= PlayerData.Instance.bullet)
             {
-                PlayerData.Instance.currentBulletEx += r;
-                PlayerData.Instance.bullet -= r;
-                r = 0;
+                PlayerData.Instance.currentBulletEx += bulletNeeded;
+                PlayerData.Instance.bullet -= bulletNeeded;
+                bulletNeeded = 0;
             }
-            if (r > PlayerData.Instance.bullet)
+            if (bulletNeeded > PlayerData.Instance.bullet)
             {
                 PlayerData.Instance.currentBulletEx += PlayerData.Instance.bullet;
                 PlayerData.Instance.bullet = 0;
-                r = 0;
+                bulletNeeded = 0;
             }
         }
 
@@ -136,20 +136,20 @@ public class SceneManager : MonoBehaviour {
 
         if (PlayerData.Instance.currentHillKitEx < 3)
         {
-            int r = 0;
-            r = 3 - PlayerData.Instance.currentHillKitEx;
+            int hillKitNeeded = 0;
+            hillKitNeeded = 3 - PlayerData.Instance.currentHillKitEx;
 
-            if (r <= PlayerData.Instance.hillKit)
+            if (hillKitNeeded <= PlayerData.Instance.hillKit)
             {
-                PlayerData.Instance.currentHillKitEx += r;
-                PlayerData.Instance.hillKit -= r;
-                r = 0;
+                PlayerData.Instance.currentHillKitEx += hillKitNeeded;
+                PlayerData.Instance.hillKit -= hillKitNeeded;
+                hillKitNeeded = 0;
             }
-            if (r > PlayerData.Instance.hillKit)
+            if (hillKitNeeded > PlayerData.Instance.hillKit)
             {
                 PlayerData.Instance.currentHillKitEx += PlayerData.Instance.hillKit;
                 PlayerData.Instance.hillKit = 0;
-                r = 0;
+                hillKitNeeded = 0;
             }
         }
     }

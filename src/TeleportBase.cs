@@ -131,23 +131,23 @@ public class TeleportBase : MonoBehaviour {
 			PlayerData.Instance.currentStamina = PlayerData.Instance.currentMaxStamina;
 		}
 		if(PlayerData.Instance.currentStamina < PlayerData.Instance.currentMaxStamina){
-			int num= 0;
-			// Stamina is a float and the cast truncates. For example, 40.7 of 100 gives num 59,
+			int staminaNeeded= 0;
+			// Stamina is a float and the cast truncates. For example, 40.7 of 100 gives staminaNeeded 59,
 			// and 59 is refilled to make 99.7.
-			num = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
+			staminaNeeded = (int)(PlayerData.Instance.currentMaxStamina - PlayerData.Instance.currentStamina);
 			// The missing amount comes from stock. For example, max 100, current 40 and oil 25
-			// give current 65 and oil 0. Zeroing num makes sure the partial branch below is
+			// give current 65 and oil 0. Zeroing staminaNeeded makes sure the partial branch below is
 			// skipped after a full refill.
-			if(num <= PlayerData.Instance.oil){
-				PlayerData.Instance.currentStamina += num;
-				PlayerData.Instance.oil -= num;
-				num = 0;
+			if(staminaNeeded <= PlayerData.Instance.oil){
+				PlayerData.Instance.currentStamina += staminaNeeded;
+				PlayerData.Instance.oil -= staminaNeeded;
+				staminaNeeded = 0;
 					
 			}
-			if(num > PlayerData.Instance.oil) {
+			if(staminaNeeded > PlayerData.Instance.oil) {
 				PlayerData.Instance.currentStamina += PlayerData.Instance.oil;
 				PlayerData.Instance.oil = 0;
-				num = 0;
+				staminaNeeded = 0;
 			}
 		}
 		
@@ -158,18 +158,18 @@ public class TeleportBase : MonoBehaviour {
 		}
 		
 		if(PlayerData.Instance.currentBoomEx < PlayerData.Instance.currentLimitBoomEx){
-			int num= 0;
-			num = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
-			if(num <= PlayerData.Instance.boom){
-				PlayerData.Instance.currentBoomEx += num;
-				PlayerData.Instance.boom -= num;
-				num = 0;
+			int boomNeeded= 0;
+			boomNeeded = PlayerData.Instance.currentLimitBoomEx - PlayerData.Instance.currentBoomEx;
+			if(boomNeeded <= PlayerData.Instance.boom){
+				PlayerData.Instance.currentBoomEx += boomNeeded;
+				PlayerData.Instance.boom -= boomNeeded;
+				boomNeeded = 0;
 				
 			}
-			if(num > PlayerData.Instance.boom){
+			if(boomNeeded > PlayerData.Instance.boom){
 				PlayerData.Instance.currentBoomEx += PlayerData.Instance.boom;
 				PlayerData.Instance.boom = 0;
-				num = 0;
+				boomNeeded = 0;
 				
 			}
 		}
@@ -179,18 +179,18 @@ public class TeleportBase : MonoBehaviour {
 		}
 		
 		if(PlayerData.Instance.currentBulletEx < PlayerData.Instance.currentLimitBulletEx){
-			int num= 0;
-			num = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
-			if(num <= PlayerData.Instance.bullet){
-				PlayerData.Instance.currentBulletEx += num;
-				PlayerData.Instance.bullet -= num;
-				num = 0;
+			int bulletNeeded= 0;
+			bulletNeeded = PlayerData.Instance.currentLimitBulletEx - PlayerData.Instance.currentBulletEx;
+			if(bulletNeeded <= PlayerData.Instance.bullet){
+				PlayerData.Instance.currentBulletEx += bulletNeeded;
+				PlayerData.Instance.bullet -= bulletNeeded;
+				bulletNeeded = 0;
 				
 			}
-			if(num > PlayerData.Instance.bullet) {
+			if(bulletNeeded > PlayerData.Instance.bullet) {
 				PlayerData.Instance.currentBulletEx += PlayerData.Instance.bullet;
 				PlayerData.Instance.bullet = 0;
-				num = 0;
+				bulletNeeded = 0;
 				
 			}
 		}
@@ -199,17 +199,17 @@ public class TeleportBase : MonoBehaviour {
 			PlayerData.Instance.currentHillKitEx = 2;
 		}
 		if(PlayerData.Instance.currentHillKitEx < 2) {
-			int num =0;
-			num = 2 - PlayerData.Instance.currentHillKitEx;
-			if(num <=PlayerData.Instance.hillKit) {
-				PlayerData.Instance.currentHillKitEx += num;
-				PlayerData.Instance.hillKit -=num;
-				num= 0;
+			int hillKitNeeded =0;
+			hillKitNeeded = 2 - PlayerData.Instance.currentHillKitEx;
+			if(hillKitNeeded <=PlayerData.Instance.hillKit) {
+				PlayerData.Instance.currentHillKitEx += hillKitNeeded;
+				PlayerData.Instance.hillKit -=hillKitNeeded;
+				hillKitNeeded= 0;
 			}
-			if(num > PlayerData.Instance.hillKit) {
+			if(hillKitNeeded > PlayerData.Instance.hillKit) {
 				PlayerData.Instance.currentHillKitEx += PlayerData.Instance.hillKit;
 				PlayerData.Instance.hillKit = 0;
-				num = 0;
+				hillKitNeeded = 0;
 			}
 			
 		}
