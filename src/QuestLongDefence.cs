@@ -37,7 +37,7 @@ public class QuestLongDefence : MonoBehaviour
     PlayerStatusUIView pView;
     PlayerBase pBase;
 
-    GameObject tempObject;
+    GameObject spawnedMonster;
 
     bool isDefenceStarted;
     public bool isSpawn;
@@ -134,28 +134,28 @@ public class QuestLongDefence : MonoBehaviour
 
         if (spawnIndex < 2)
         {
-            tempObject = Instantiate(monsterTypeA, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
-            tempObject.transform.parent = transform;
+            spawnedMonster = Instantiate(monsterTypeA, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
+            spawnedMonster.transform.parent = transform;
             // Sent immediately after Instantiate, before the clone's Start runs, so level and
             // stats are set before its own setup.
-            tempObject.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
-            tempObject.SendMessage("AttackSelect", attackDivi);
-            tempObject.SendMessage("HealthSelect", healthMulti);
-            tempObject.GetComponent<EnemyAIProcess>().isNpc = true;
-            tempObject.GetComponent<EnemyAIProcess>().isDefence = true;
-            tempObject.GetComponent<EnemyAIProcess>().maxTime = 2f;
+            spawnedMonster.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
+            spawnedMonster.SendMessage("AttackSelect", attackDivi);
+            spawnedMonster.SendMessage("HealthSelect", healthMulti);
+            spawnedMonster.GetComponent<EnemyAIProcess>().isNpc = true;
+            spawnedMonster.GetComponent<EnemyAIProcess>().isDefence = true;
+            spawnedMonster.GetComponent<EnemyAIProcess>().maxTime = 2f;
         }
 
         if (spawnIndex >= 2)
         {
-            tempObject = Instantiate(monsterTypeB, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
-            tempObject.transform.parent = transform;
-            tempObject.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
-            tempObject.SendMessage("AttackSelect", attackDivi);
-            tempObject.SendMessage("HealthSelect", healthMulti);
-            tempObject.GetComponent<EnemyAIProcess>().isNpc = true;
-            tempObject.GetComponent<EnemyAIProcess>().isDefence = true;
-            tempObject.GetComponent<EnemyAIProcess>().maxTime = 2f;
+            spawnedMonster = Instantiate(monsterTypeB, spawnPoint[spawnIndex].transform.position, spawnPoint[spawnIndex].transform.rotation) as GameObject;
+            spawnedMonster.transform.parent = transform;
+            spawnedMonster.SendMessage("LevelSelect", PlayerData.Instance.playerLevel);
+            spawnedMonster.SendMessage("AttackSelect", attackDivi);
+            spawnedMonster.SendMessage("HealthSelect", healthMulti);
+            spawnedMonster.GetComponent<EnemyAIProcess>().isNpc = true;
+            spawnedMonster.GetComponent<EnemyAIProcess>().isDefence = true;
+            spawnedMonster.GetComponent<EnemyAIProcess>().maxTime = 2f;
         }
     }
 
