@@ -893,24 +893,24 @@ public class EnemyAIProcess : MonoBehaviour
         {
             // Level difference sets the experience: with resultExp 100, equal gives 100, one above
             // 120, more 140, one below 50, lower 20.
-            int expResult = mLevel - PlayerData.Instance.playerLevel; //몬스터와의 레벨 차이에 따라서 경험치 처리
-            if (expResult == 0)
+            int levelGap = mLevel - PlayerData.Instance.playerLevel; //몬스터와의 레벨 차이에 따라서 경험치 처리
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
             }
-            if (expResult == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.2f);
             }
-            if (expResult > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.4f);
             }
-            if (expResult == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp += (int)(resultExp * 0.5f);
             }
-            if (expResult < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp += (int)(resultExp * 0.2f);
             }
@@ -918,24 +918,24 @@ public class EnemyAIProcess : MonoBehaviour
         //던전 경험치
         if (isExp == true)
         {
-            int expResult = mLevel - PlayerData.Instance.playerLevel;
-            if (expResult == 0)
+            int levelGap = mLevel - PlayerData.Instance.playerLevel;
+            if (levelGap == 0)
             {
                 PlayerData.Instance.currentExp += resultExp;
             }
-            if (expResult == 1)
+            if (levelGap == 1)
             {
                 PlayerData.Instance.currentExp += resultExp;
             }
-            if (expResult > 1)
+            if (levelGap > 1)
             {
                 PlayerData.Instance.currentExp += resultExp + (int)(resultExp * 0.1f);
             }
-            if (expResult == -1)
+            if (levelGap == -1)
             {
                 PlayerData.Instance.currentExp += (int)(resultExp * 0.8f);
             }
-            if (expResult < -1)
+            if (levelGap < -1)
             {
                 PlayerData.Instance.currentExp += (int)(resultExp * 0.5f);
             }
