@@ -63,8 +63,8 @@ public class NetBossProcess : MonoBehaviour {
 	
 	private Transform[] longAttackPos = new Transform[5];
 
-	private int randomNum;
-	private float tempDistance;
+	private int patrolIndex;
+	private float patrolDistance;
 	public float distance;
 
 	private int escapeNum;
@@ -159,7 +159,7 @@ public class NetBossProcess : MonoBehaviour {
 		// The integer Range excludes its upper bound, so this gives 0..3 for the four escape
 		// points and 0..2 for the three patrol points.
 		escapeNum = UnityEngine.Random.Range(0,4);
-		randomNum = UnityEngine.Random.Range(0,3);
+		patrolIndex = UnityEngine.Random.Range(0,3);
 
 		escapemaxTime = UnityEngine.Random.Range(1f,3f);
 		escapeTime = escapemaxTime;
@@ -170,7 +170,7 @@ public class NetBossProcess : MonoBehaviour {
 	void Update () {
 		if(isDie == false){
 			distance = Vector3.Distance(playerPos.position,transform.position);
-			tempDistance = Vector3.Distance(patrolPos[randomNum].position,transform.position);
+			patrolDistance = Vector3.Distance(patrolPos[patrolIndex].position,transform.position);
 			
 			// WaitOff is queued every frame while waiting; the first call ends the wait and cancels
 			// the rest, so none fires after the wait to undo TurnOff.
@@ -333,15 +333,15 @@ public class NetBossProcess : MonoBehaviour {
 		// cooldown.
 		if(coolTime <= 0){
 			coolTime = maxTime;
-			randomNum = UnityEngine.Random.Range(0,3);
+			patrolIndex = UnityEngine.Random.Range(0,3);
 			
 			nvAgent.stoppingDistance = 0f;
 		}
 
 		// Within 0.1 units of the point, the boss idles instead of running in place.
-		if(coolTime > 0 && tempDistance >= 0.1f){
+		if(coolTime > 0 && patrolDistance >= 0.1f){
 			_ani.Play("Run",PlayMode.StopAll);
-			nvAgent.destination = patrolPos[randomNum].position;
+			nvAgent.destination = patrolPos[patrolIndex].position;
 		}else{
 			_ani.Play("Idle");
 		}
