@@ -12,7 +12,7 @@ public class EscapeTargetRotate : MonoBehaviour
     /// <summary>
     /// Scales RotationSpeed into degrees per second: 0.5 * 100 gives 50 degrees per second.
     /// </summary>
-    private int Dumping = 100;
+    private int SpeedScale = 100;
     private bool isChangeDir = false;
 
     void Update () 
@@ -38,12 +38,12 @@ public class EscapeTargetRotate : MonoBehaviour
 
         if (!isChangeDir) 
         {
-            transform.Rotate(0f,-RotationSpeed * Time.deltaTime * Dumping,0f);
+            transform.Rotate(0f,-RotationSpeed * Time.deltaTime * SpeedScale,0f);
         }
 
         if (isChangeDir) 
         {
-            transform.Rotate(0f,RotationSpeed * Time.deltaTime * Dumping,0f);
+            transform.Rotate(0f,RotationSpeed * Time.deltaTime * SpeedScale,0f);
         }
     }
 }

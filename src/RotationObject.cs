@@ -10,24 +10,24 @@ public class RotationObject : MonoBehaviour {
     public bool isRotationZ;
 
     public float RotationSpeed = 3.0f;
-    int Dumping = 1000;
+    int SpeedScale = 1000;
 
     private void Update()
     {
 
         if (isRotationX)
         {
-            // Frame-rate independent. Degrees per second are RotationSpeed × Dumping, so the
+            // Frame-rate independent. Degrees per second are RotationSpeed × SpeedScale, so the
             // default of 3 × 1000 gives 3000° per second.
-            transform.Rotate(RotationSpeed * Time.deltaTime * Dumping, 0f, 0f);
+            transform.Rotate(RotationSpeed * Time.deltaTime * SpeedScale, 0f, 0f);
         }
         if (isRotationY)
         {
-            transform.Rotate(0f, RotationSpeed * Time.deltaTime * Dumping, 0f);
+            transform.Rotate(0f, RotationSpeed * Time.deltaTime * SpeedScale, 0f);
         }
         if (isRotationZ)
         {
-            transform.Rotate(0f, 0f, RotationSpeed * Time.deltaTime * Dumping);
+            transform.Rotate(0f, 0f, RotationSpeed * Time.deltaTime * SpeedScale);
         }
 
     }

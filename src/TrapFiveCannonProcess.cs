@@ -28,7 +28,7 @@ public class TrapFiveCannonProcess : MonoBehaviour {
 	public Text itemName;
 	public int mLevel = 1;
 	public int attackPerDivi = 18;
-	private int Dumping = 1000;
+	private int SpeedScale = 1000;
 
 
 
@@ -50,9 +50,9 @@ public class TrapFiveCannonProcess : MonoBehaviour {
 		_distance = Vector3.Distance (_playerPos.position, transform.position);
 
 		if(!_ani.IsPlaying("Trap_Ani")){
-			// Dumping scales the speed, so 0.2 turns 200 degrees per second. The spin pauses while
+			// SpeedScale multiplies the speed, so 0.2 turns 200 degrees per second. The spin pauses while
 			// Trap_Ani plays.
-			transform.Rotate(0f, RotationSpeed  * Time.deltaTime * Dumping, 0f);
+			transform.Rotate(0f, RotationSpeed  * Time.deltaTime * SpeedScale, 0f);
 		}
 		// isAttack lets only one attack run at a time, and attackTime sets the gap before the next
 		// one.

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class TrapTreeProcess : MonoBehaviour {
     AudioSource _aSource;
     public float RotationSpeed = 3.0f;
-    int Dumping = 1000;
+    int SpeedScale = 1000;
     public AudioClip aClip;
     public int health;
     public int maxHealth;
@@ -32,9 +32,9 @@ public class TrapTreeProcess : MonoBehaviour {
 	void Update () {
         if (!_ani.IsPlaying("Trap_Ani"))
         {
-          // RotationSpeed 3 times Dumping 1000 is 3000 degrees per second, about 50 degrees per
+          // RotationSpeed 3 times SpeedScale 1000 is 3000 degrees per second, about 50 degrees per
           // frame at 60 fps.
-          transform.Rotate(0, RotationSpeed * Time.deltaTime * Dumping, 0);
+          transform.Rotate(0, RotationSpeed * Time.deltaTime * SpeedScale, 0);
         }
         // The isAttack latch keeps a single attack coroutine running; it clears after attackTime.
         if (!isAttack)
