@@ -621,12 +621,12 @@ public class NetBossProcess : MonoBehaviour {
 		
 		int attackDamage = (plusHealth/attackPerDivi)+addDamage;
 		
-		foreach(GameObject objs in GameObject.FindGameObjectsWithTag("Player")){
-			float tempDistance = Vector3.Distance(attackPos.position,objs.transform.position);
+		foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
+			float dist = Vector3.Distance(attackPos.position,player.transform.position);
 			
 			// The 3.5 radius is measured from AttackPos, not from the boss centre.
-			if(tempDistance < 3.5f){
-					objs.SendMessage("PlayerDamage",attackDamage);
+			if(dist < 3.5f){
+					player.SendMessage("PlayerDamage",attackDamage);
 					Instantiate(hitDelFxPrefab,bulletTarget.position,bulletTarget.rotation);
 			}
 		}
@@ -652,25 +652,25 @@ public class NetBossProcess : MonoBehaviour {
 		
 		int attackDamage = (plusHealth/attackPerDivi)+addDamage;
 		
-		foreach(GameObject objs in GameObject.FindGameObjectsWithTag("Player")){
+		foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
 		
 			// A quest boss centres the blast on AttackPos with radius 8. Otherwise the blast is
 			// centred on the boss with radius 7.
 			if(isQuestBoss == false){
-				float tempDistance = Vector3.Distance(transform.position,objs.transform.position);
+				float dist = Vector3.Distance(transform.position,player.transform.position);
 				
-				if(tempDistance < 7f){
-						objs.SendMessage("PlayerDamage",attackDamage);
+				if(dist < 7f){
+						player.SendMessage("PlayerDamage",attackDamage);
 						Instantiate(hitDelFxPrefab,bulletTarget.position,bulletTarget.rotation);
 				}
 				Instantiate(groundDamageFxPrefab,transform.position,transform.rotation);
 			}
 			
 			if(isQuestBoss == true){
-				float tempDistance = Vector3.Distance(attackPos.position,objs.transform.position);
+				float dist = Vector3.Distance(attackPos.position,player.transform.position);
 				
-				if(tempDistance < 8f){
-						objs.SendMessage("PlayerDamage",attackDamage);
+				if(dist < 8f){
+						player.SendMessage("PlayerDamage",attackDamage);
 						Instantiate(hitDelFxPrefab,bulletTarget.position,bulletTarget.rotation);
 				}
 				Instantiate(groundDamageFxPrefab,attackPos.position,attackPos.rotation);
@@ -686,11 +686,11 @@ public class NetBossProcess : MonoBehaviour {
 		
 		int attackDamage = (plusHealth/attackPerDivi)+addDamage;
 		
-		foreach(GameObject objs in GameObject.FindGameObjectsWithTag("Player")){
-			float tempDistance = Vector3.Distance(transform.position,objs.transform.position);
+		foreach(GameObject player in GameObject.FindGameObjectsWithTag("Player")){
+			float dist = Vector3.Distance(transform.position,player.transform.position);
 			
-			if(tempDistance < 6f){
-					objs.SendMessage("PlayerDamage",attackDamage);
+			if(dist < 6f){
+					player.SendMessage("PlayerDamage",attackDamage);
 					Instantiate(hitDelFxPrefab,bulletTarget.position,bulletTarget.rotation);
 			}
 		}
