@@ -143,21 +143,21 @@ public class AxeSetting : MonoBehaviour
     {
         // The roll covers 0 to 100 inclusive, which is 101 values. The tiers get 16, 25, 30 and 30
         // of them: 0-15 gives 1, 16-40 gives 2, 41-70 gives 3 and 71-100 gives 4.
-        int random = Random.Range(0, 101);
-        if (random < 16)
+        int qualityRandom = Random.Range(0, 101);
+        if (qualityRandom < 16)
         {
             qualityNum = 1;
 
         }
-        if (random >= 16 && random < 41)
+        if (qualityRandom >= 16 && qualityRandom < 41)
         {
             qualityNum = 2;
         }
-        if (random >= 41 && random < 71)
+        if (qualityRandom >= 41 && qualityRandom < 71)
         {
             qualityNum = 3;
         }
-        if (random >= 71 && random < 101)
+        if (qualityRandom >= 71 && qualityRandom < 101)
         {
             qualityNum = 4;
         }

@@ -121,22 +121,22 @@ public class CannonSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets qualityNum to 1..4; every value of randCase falls into exactly one branch, so
+	/// Sets qualityNum to 1..4; every value of qualityRandom falls into exactly one branch, so
 	/// qualityNum is always overwritten here.
 	/// </summary>
 	private void SelectQuality(){
 		//기본형,고급형,희귀형,전설형
-		int randCase =  Random.Range(0, 101);
-		if(randCase < 16 ){
+		int qualityRandom =  Random.Range(0, 101);
+		if(qualityRandom < 16 ){
 			qualityNum = 1;
 		}
-		if(15 < randCase  && randCase < 41 ){
+		if(15 < qualityRandom  && qualityRandom < 41 ){
 			qualityNum = 2;
 		}
-		if(40 < randCase  && randCase < 71 ){
+		if(40 < qualityRandom  && qualityRandom < 71 ){
 			qualityNum = 3;
 		}
-		if(70 < randCase  && randCase < 101 ){
+		if(70 < qualityRandom  && qualityRandom < 101 ){
 			qualityNum = 4;
 		}
 	}

@@ -157,24 +157,24 @@ public class EngineSetting : MonoBehaviour
     {
         // Random.Range with ints excludes its upper bound, so this yields 0 to 100, which is 101
         // equally likely values.
-        int QualityRandom = Random.Range(0, 101);
+        int qualityRandom = Random.Range(0, 101);
 
         // The four bands cover 0 to 100 with no gaps or overlaps, so qualityNum is always set to a
         // value from 1 to 4. Grade 1 gets 16 of the 101 values (about 15.8%), grade 2 gets 25
         // (about 24.8%), and grades 3 and 4 get 30 each (about 29.7% apiece).
-        if (QualityRandom < 16)
+        if (qualityRandom < 16)
         {
             qualityNum = 1;
         }
-        if (QualityRandom >= 16 && QualityRandom < 41)
+        if (qualityRandom >= 16 && qualityRandom < 41)
         {
             qualityNum = 2;
         }
-        if (QualityRandom >= 41 && QualityRandom < 71)
+        if (qualityRandom >= 41 && qualityRandom < 71)
         {
             qualityNum = 3;
         }
-        if (QualityRandom >= 71 && QualityRandom < 101)
+        if (qualityRandom >= 71 && qualityRandom < 101)
         {
             qualityNum = 4;
         }

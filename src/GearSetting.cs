@@ -143,19 +143,19 @@ public class GearSetting:MonoBehaviour
     /// </summary>
     void SelectQuality()
     {
-        int randomNum = Random.Range(0, 101);
+        int qualityRandom = Random.Range(0, 101);
 
         // A roll of 0–4 gives 1: 5 outcomes out of 101.
-        if (randomNum < 5) { qualityNum = 1; }
+        if (qualityRandom < 5) { qualityNum = 1; }
 
         // A roll of 15 also passes the next check, which runs later and overwrites this one. So 2
         // comes only from rolls 5–14, 10 outcomes.
-        if (randomNum >= 5 && randomNum < 16) { qualityNum = 2; }
+        if (qualityRandom >= 5 && qualityRandom < 16) { qualityNum = 2; }
 
-        if (randomNum >= 15 && randomNum < 30) { qualityNum = 3; }
+        if (qualityRandom >= 15 && qualityRandom < 30) { qualityNum = 3; }
 
         // A roll of 30–100 gives 4, which is 71 of 101 outcomes and the most common result.
-        if (randomNum >= 30 && randomNum < 101) { qualityNum = 4; }
+        if (qualityRandom >= 30 && qualityRandom < 101) { qualityNum = 4; }
     }
 
     /// <summary>

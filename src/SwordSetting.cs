@@ -112,26 +112,26 @@ public class SwordSetting : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Rolls a quality tier from 1 to 4. Random.Range with ints excludes the upper bound, so ran is
+    /// Rolls a quality tier from 1 to 4. Random.Range with ints excludes the upper bound, so qualityRandom is
     /// 0 to 100, which is 101 equally likely values. Tier 1 covers 0 to 15 (16 of 101, about 16%),
     /// tier 2 covers 16 to 40 (25, about 25%), tier 3 covers 41 to 70 (30, about 30%) and tier 4
     /// covers 71 to 100 (30, about 30%). The bands leave no gaps, so qualityNum is always assigned.
     /// </summary>
     void SelectQuality()
     {
-        int ran = Random.Range(0, 101);
-        if (ran < 16) {
+        int qualityRandom = Random.Range(0, 101);
+        if (qualityRandom < 16) {
             qualityNum = 1;
         }
-        if (ran >= 16 && ran < 41)
+        if (qualityRandom >= 16 && qualityRandom < 41)
         {
             qualityNum = 2;
         }
-        if (ran >= 41 && ran < 71)
+        if (qualityRandom >= 41 && qualityRandom < 71)
         {
             qualityNum = 3;
         }
-        if (ran >= 71 && ran < 101)
+        if (qualityRandom >= 71 && qualityRandom < 101)
         {
             qualityNum = 4;
         }

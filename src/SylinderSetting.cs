@@ -137,20 +137,20 @@ public class SylinderSetting : MonoBehaviour
     /// </summary>
     void SelectQuality()
     {
-        int roll = Random.Range(0, 101);
-        if(roll<16)
+        int qualityRandom = Random.Range(0, 101);
+        if(qualityRandom<16)
         {
             qualityNum = 1;
         }
-        if(roll >= 16 && roll<41)
+        if(qualityRandom >= 16 && qualityRandom<41)
         {
             qualityNum = 2;
         }
-        if (roll >= 41 && roll < 71)
+        if (qualityRandom >= 41 && qualityRandom < 71)
         {
             qualityNum = 3;
         }
-        if (roll >= 71 && roll < 101)
+        if (qualityRandom >= 71 && qualityRandom < 101)
         {
             qualityNum = 4;
         }

@@ -126,24 +126,24 @@ public class TutorialWeapon : MonoBehaviour {
 
     private void SelectQuality()
     {   //Rare에 따른 품질 선택
-        // The integer overload excludes 101, so rand is 0 to 100, which is 101 outcomes. Later
-        // checks overwrite earlier ones where the ranges meet. Rand 15 ends as 3 and rand 50 ends
+        // The integer overload excludes 101, so qualityRandom is 0 to 100, which is 101 outcomes. Later
+        // checks overwrite earlier ones where the ranges meet. qualityRandom 15 ends as 3 and qualityRandom 50 ends
         // as 4. Tier 1 covers 0 to 4 (5/101), tier 2 covers 5 to 14 (10/101), tier 3 covers 15 to
         // 49 (35/101) and tier 4 covers 50 to 100 (51/101).
-        int rand = Random.Range(0, 101);
-        if (rand < 5)
+        int qualityRandom = Random.Range(0, 101);
+        if (qualityRandom < 5)
         {
             qualityNum = 1;
         }
-        if (rand >= 5 && rand < 16)
+        if (qualityRandom >= 5 && qualityRandom < 16)
         {
             qualityNum = 2;
         }
-        if (rand >= 15 && rand < 51)
+        if (qualityRandom >= 15 && qualityRandom < 51)
         {
             qualityNum = 3;
         }
-        if (rand >= 50 && rand < 101)
+        if (qualityRandom >= 50 && qualityRandom < 101)
         {
             qualityNum = 4;
         }
