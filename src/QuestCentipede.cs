@@ -240,9 +240,9 @@ public class QuestCentipede : MonoBehaviour
     {
         // Random reduction of up to mLevel * 0.5 percent. For example, at level 10 a 200 hit loses
         // up to 5%, i.e. 0 to 10 points. The int cast truncates toward zero.
-        float reductionPercent = Random.Range(0f, mLevel * 0.5f);
+        float defencePer = Random.Range(0f, mLevel * 0.5f);
 
-        damage = damage - (int)(damage * reductionPercent * 0.01f);
+        damage = damage - (int)(damage * defencePer * 0.01f);
 
         health = health - damage;
         // Float division keeps the bar as a fraction. Unity clamps fillAmount to 0..1, so overkill
@@ -254,9 +254,9 @@ public class QuestCentipede : MonoBehaviour
 
     public void EnemyUpperDamage(int damage)
     {
-        float reductionPercent = Random.Range(0f, mLevel * 0.5f);
+        float defencePer = Random.Range(0f, mLevel * 0.5f);
 
-        damage = damage - (int)(damage * reductionPercent * 0.01f);
+        damage = damage - (int)(damage * defencePer * 0.01f);
 
         health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
@@ -266,8 +266,8 @@ public class QuestCentipede : MonoBehaviour
 
     public void EnemyBulletDamage(int damage)
     {
-        float reductionPercent = Random.Range(0f, mLevel * 0.5f);
-        damage = damage - (int)(damage * reductionPercent * 0.01f);
+        float defencePer = Random.Range(0f, mLevel * 0.5f);
+        damage = damage - (int)(damage * defencePer * 0.01f);
 
         health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
@@ -277,9 +277,9 @@ public class QuestCentipede : MonoBehaviour
 
     public void EnemySpecialDamage(int damage)
     {
-        float reductionPercent = Random.Range(0f, mLevel * 0.5f);
+        float defencePer = Random.Range(0f, mLevel * 0.5f);
 
-        damage = damage - (int)(damage * reductionPercent * 0.01f);
+        damage = damage - (int)(damage * defencePer * 0.01f);
 
         // The big-attack text style is applied only when the hit does not come from the player's
         // spin attack.

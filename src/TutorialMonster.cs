@@ -714,8 +714,8 @@ public class TutorialMonster : MonoBehaviour
 
             // The float Random.Range gives 0..mLevel*0.5 percent damage cut; at mLevel 1 a 100 hit
             // loses 0 to 0.5, which the int cast drops, so it stays 100.
-            float reductionPercent = Random.Range(0, mLevel * 0.5f);
-            damage -= (int)(damage * reductionPercent * 0.01f);
+            float defencePer = Random.Range(0, mLevel * 0.5f);
+            damage -= (int)(damage * defencePer * 0.01f);
 
             if (isAttackProgress == false)
             {
@@ -741,8 +741,8 @@ public class TutorialMonster : MonoBehaviour
 
         if (isMeleeTarget == true)
         {
-            float reductionPercent = Random.Range(0, mLevel * 0.5f);
-            damage -= (int)(damage * reductionPercent * 0.01f);
+            float defencePer = Random.Range(0, mLevel * 0.5f);
+            damage -= (int)(damage * defencePer * 0.01f);
 
             if (isAttackProgress == false)
             {
@@ -773,8 +773,8 @@ public class TutorialMonster : MonoBehaviour
     {
         if (isCannonTarget == true && pBase._isAttackS == true)
         {
-            float reductionPercent = Random.Range(0, mLevel * 0.5f);
-            damage -= (int)(damage * reductionPercent * 0.01f);
+            float defencePer = Random.Range(0, mLevel * 0.5f);
+            damage -= (int)(damage * defencePer * 0.01f);
 
 
             if (isUpper == true)
@@ -800,8 +800,8 @@ public class TutorialMonster : MonoBehaviour
 
         if (isBigboomTarget == true && pBase._isAttackB == true)
         {
-            float reductionPercent = Random.Range(0, mLevel * 0.5f);
-            damage -= (int)(damage * reductionPercent * 0.01f);
+            float defencePer = Random.Range(0, mLevel * 0.5f);
+            damage -= (int)(damage * defencePer * 0.01f);
 
             if (isUpper == true)
             {
@@ -822,8 +822,8 @@ public class TutorialMonster : MonoBehaviour
 
         if (isBigSpinTarget == true && pBase._isAttackSpin == true)
         {
-            float reductionPercent = Random.Range(0, mLevel * 0.5f);
-            damage -= (int)(damage * reductionPercent * 0.01f);
+            float defencePer = Random.Range(0, mLevel * 0.5f);
+            damage -= (int)(damage * defencePer * 0.01f);
 
             if (isUpper == true)
             {
